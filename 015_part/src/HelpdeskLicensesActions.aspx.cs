@@ -1,0 +1,14 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using GARTATRO;
+
+public partial class hdconfig_HelpdeskLicenses_HelpdeskLicensesActions : GARTATRO.NoViewStatePage
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.IS_ADMIN);
+        // Runs only after the admin role check, and receives the page's own sender and event args.
+        CF.HelpdeskLicensesActions.Load(sender, e);
+    }
+}

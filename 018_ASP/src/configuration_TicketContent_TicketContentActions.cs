@@ -1,0 +1,7 @@
+public partial class configuration_TicketContent_TicketContentActions : System.Web.UI.Page
+{
+    /// <summary>
+    /// This is assigned when the add-field popup form is built, before it renders.
+    /// </summary>
+    protected System.Web.UI.HtmlControls.HtmlForm addfieldtovaluefrm;
+}

@@ -1,0 +1,24 @@
+partial class printpreview : global::System.Web.UI.Page
+{
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+
+    }
+#pragma warning disable 0109
+    /// <summary>
+    /// The new modifier may hide nothing; warning 0109 is silenced so this still compiles cleanly.
+    /// </summary>
+    protected new System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
+    }
+    /// <summary>
+    /// With auto events off, the empty Page_Load above is never bound by name.
+    /// </summary>
+    protected override bool SupportAutoEvents { get { return false; } }
+    protected new ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)Context.ApplicationInstance; }
+    }
+#pragma warning restore 0109
+}

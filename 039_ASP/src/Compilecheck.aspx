@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Compilecheck.aspx.cs" Inherits="Compilecheck" %>
+OK

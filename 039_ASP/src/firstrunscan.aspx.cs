@@ -1,0 +1,7 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+public partial class scanstatus : System.Web.UI.Page
+{
+}

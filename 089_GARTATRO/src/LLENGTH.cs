@@ -1,0 +1,66 @@
+namespace GARTATRO {
+    using System.CodeDom.Compiler;
+    using System.DirectoryServices;
+    using System.DirectoryServices.AccountManagement;
+    using System.Net.NetworkInformation;
+    using System.Net.Sockets;
+    using System.Resources;
+    using System.Security.Cryptography;
+    using System.Security.Principal;
+    using System.Web;
+    using System.Web.Configuration;
+    using System.Web.Hosting;
+    using System.Web.UI.WebControls;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Values are implicit by position from DefaultError = 0. Inserting or reordering a member
+    /// shifts every later value, so add new errors at the end.
+    /// </summary>
+    public enum ScanError
+    {
+        DefaultError,
+        AccessDenied,
+        RpcUnavailable,
+        IPUnresolvable,
+        PingFailed,
+        WMIServiceDisabled,
+        SSHError,
+        VmwareError,
+        LinuxSoftwareError,
+        LinuxTtyRequired,
+        LinuxNoSudoRights,
+        LinuxNotInstalled,
+        LinuxWrongSudoPassword,
+        LinuxMacError,
+        SSHUndefinedCredentials,
+        SSHGlobalCredentials
+    }
+    /// <summary>
+    /// An unset LicenseStatus holds 0, which is InvalidKey.
+    /// </summary>
+    public enum LicenseStatus
+    {
+        InvalidKey,
+        ValidKey,
+        ExpiredKey,
+        Banned
+    }
+    /// <summary>
+    /// Values run by position from Freeware = 0 to Corporate = 9. Keep this order if the numbers
+    /// are stored.
+    /// </summary>
+    public enum LicenseType
+    {
+        Freeware,
+        Trial,
+        Standard,
+        Professional,
+        Premium,
+        Consultant,
+        Enterprise,
+        NetworkSupport,
+        Ultimate,
+        Corporate
+    }
+}

@@ -1,0 +1,54 @@
+using System.Data;
+using System.Web;
+using System.Xml.Serialization;
+using GARTATRO;
+using GARTATRO.WS.Exclude;
+using GARTATRO.Controllers;
+
+namespace GARTATRO.Widgets
+{
+    public static class WidgetActions
+    {
+        /// <summary>
+        /// Only "getreporttotal" writes a response; any other or missing action writes nothing.
+        /// </summary>
+        public static void Load()
+        {
+            var response = HttpContext.Current;
+
+            if (response.Request["action"] != null)
+            {
+                switch (response.Request["action"])
+                {
+                    case "getreporttotal":
+                        GetTotal();
+                        break;
+                }
+            }
+        }
+
+        private static void GetTotal()
+        {
+            var response = HttpContext.Current;
+            var jso = new JsReturnObject();
+
+            string query;
+
+            int page = int.Parse(response.Request["page"]);
+            // A non-numeric page throws. Only page queries that match a report's query text are
+            // returned.
+            DataTable tblview = DB.ExecuteDataset("SELECT  HomepageQuery,tsysreports.Reporttitle,Priority, Showcolor FROM  tsysreportpages INNER JOIN tsysreports ON tsysreports.Reportquery = tsysreportpages.HomepageQuery WHERE PageID = @page", true, DB.NewDBParameter("@page", page));
+            foreach (DataRow rows in tblview.Rows)
+            {
+                query = rows["HomepageQuery"].ToString();
+                string error;
+                int count = DB.GetReportTotal(query, out error, true);
+
+                // Each row holds the query, its count, title, priority and color, in that order.
+                jso.AddedRows.Add(new string[] { query, count.ToString(), rows["Reporttitle"].ToString(), rows["Priority"].ToString(), rows["Showcolor"].ToString() });
+            }
+
+            response.Response.Write(jso.GetJson());
+        }
+    }
+}
