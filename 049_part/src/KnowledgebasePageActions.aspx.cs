@@ -21,7 +21,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
         {
             Response.Write(@"<form method=""post"" id=""addkbfrm"" class=""frmConfigPopup"" enctype=""multipart/form-data""><table id=""addarticletbl""><tr><td><label for=""category"">" + HttpUtility.HtmlEncode(Tr.Do("Category")) + @":</label></td><td>
                             <select id=""category"" name=""category""> ");
-            lock (CacheController.GetFromCache(CacheItem.KBCategories))
+            lock (CacheController.GetFromCache(CacheItem.KBCategories_lock))
             {
                 foreach (KBCategory row in GARTATRO.Controllers.KBCategoryController.GetClonedCachedKbCategories().Values.ToList())
                 {
@@ -102,7 +102,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
                 <td>
                     <select id=""category"" name=""category"">
                         ");
-            lock (CacheController.GetFromCache(CacheItem.KBCategories))
+            lock (CacheController.GetFromCache(CacheItem.KBCategories_lock))
             {
                 foreach (KBCategory category in GARTATRO.Controllers.KBCategoryController.GetClonedCachedKbCategories().Values.ToList())
                 {
@@ -281,7 +281,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
                     <td>
                         <select id=""category"" name=""category"">
                             ");
-            lock (CacheController.GetFromCache(CacheItem.KBCategories))
+            lock (CacheController.GetFromCache(CacheItem.KBCategories_lock))
             {
                 foreach (KBCategory row in GARTATRO.Controllers.KBCategoryController.GetClonedCachedKbCategories().Values.ToList())
                 {
@@ -353,7 +353,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
             string catrows = "";
             if (usekbasapublicpage && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0)
             {
-                lock (CacheController.GetFromCache(CacheItem.KBCategories))
+                lock (CacheController.GetFromCache(CacheItem.KBCategories_lock))
                 {
                     foreach (GARTATRO.Models.KBCategory cat in GARTATRO.Controllers.KBCategoryController.GetClonedCachedKbCategories().Values.ToList())
                     {

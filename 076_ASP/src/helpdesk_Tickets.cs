@@ -77,12 +77,12 @@ namespace ASP {
                 tabs.Add(0, GARTATRO.WS.HelpdeskActions2.AddSessionFilter(0, 0, 0, false, 0, 0, 0, 0, 0, 0, "", "", "", "", false, null));
                 // This indexer throws if the shared cache holds no entry for the current session
                 // id.
-                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.HdTabs))[Session.SessionID]).TabsLock)
+                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.WebUsers))[Session.SessionID]).TabsLock)
                 {
                     // The same dictionary instance is stored both in the session and in the shared
                     // cache keyed by session id, so later in-place changes are seen through both;
                     // the write is made under this session's TabsLock.
-                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.TabsBySession))[Session.SessionID] = tabs;
+                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.Tabs))[Session.SessionID] = tabs;
                 }
                 lock (GARTATRO.User.Current().Cache_lock)
                 {
@@ -107,9 +107,9 @@ namespace ASP {
                 int max = (tabs.Count == 0 ? 0 : tabs.Keys.Max() + 1);
 
                 tabs.Add(max, GARTATRO.WS.HelpdeskActions2.AddSessionFilter(-10, 0, 0, false, 0, 0, 0, 0, 0, 0, "", "", "", "", false, null));
-                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.HdTabs))[Session.SessionID]).TabsLock)
+                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.WebUsers))[Session.SessionID]).TabsLock)
                 {
-                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.TabsBySession))[Session.SessionID] = tabs;
+                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.Tabs))[Session.SessionID] = tabs;
                 }
                 lock (GARTATRO.User.Current().Cache_lock)
                 {
@@ -174,9 +174,9 @@ namespace ASP {
                     (Request["if"] != null && Request["if"] == "1"),
                     tstsarr)
                 );
-                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.HdTabs))[Session.SessionID]).TabsLock)
+                lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.WebUsers))[Session.SessionID]).TabsLock)
                 {
-                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.TabsBySession))[Session.SessionID] = tabs;
+                    Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.Tabs))[Session.SessionID] = tabs;
                 }
                 lock (GARTATRO.User.Current().Cache_lock)
                 {
@@ -211,9 +211,9 @@ namespace ASP {
                         tabs = new Dictionary<int, DataRow>();
                     int max = (tabs.Count == 0 ? 0 : tabs.Keys.Max() + 1);
                     tabs.Add(max, GARTATRO.WS.HelpdeskActions2.AddSessionFilter(int.Parse(Request["ff"]), 0, 0, false, 0, 0, 0, 0, 0, 0, "", "", "", "", false, null));
-                    lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.HdTabs))[Session.SessionID]).TabsLock)
+                    lock ((((Dictionary<string, GARTATRO.WebUser>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.WebUsers))[Session.SessionID]).TabsLock)
                     {
-                        Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.TabsBySession))[Session.SessionID] = tabs;
+                        Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.Tabs))[Session.SessionID] = tabs;
                     }
                     lock (GARTATRO.User.Current().Cache_lock)
                     {

@@ -137,11 +137,11 @@ namespace ASP {
                 // The MachineGroups cache object is the lock, not the Sessions dictionary that is
                 // changed. This only keeps the shared Dictionary consistent if every other writer
                 // locks the same object. Enter throws if the cache returns null.
-                System.Threading.Monitor.Enter(__lockObject = global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.MachineGroups), ref __intryblock);
+                System.Threading.Monitor.Enter(__lockObject = global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.LoginReturn_lock), ref __intryblock);
                 // Removes this session's entry from the shared sessions map, so a user sent here
                 // is no longer listed as active. If the key is absent nothing happens.
-                if (((System.Collections.Generic.Dictionary<string, string>)(global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.Sessions))).ContainsKey(this.Session.SessionID)) {
-                    ((System.Collections.Generic.Dictionary<string, string>)(global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.Sessions))).Remove(this.Session.SessionID);
+                if (((System.Collections.Generic.Dictionary<string, string>)(global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.LoginReturn))).ContainsKey(this.Session.SessionID)) {
+                    ((System.Collections.Generic.Dictionary<string, string>)(global::GARTATRO.Controllers.CacheController.GetFromCache(global::GARTATRO.Enums.CacheItem.LoginReturn))).Remove(this.Session.SessionID);
                 }
             }
             finally {

@@ -1308,7 +1308,7 @@ namespace ASP {
                             27690,
                             105,
                             false});
-                @__w.Write(global::System.Web.HttpUtility.HtmlEncode(GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Teams, GARTATRO.Enums.TranslationAttribute.Name, team.TeamID.ToString())));
+                @__w.Write(global::System.Web.HttpUtility.HtmlEncode(GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Team, GARTATRO.Enums.TranslationAttribute.Name, team.TeamID.ToString())));
                 this.__PageInspector_EndRenderTracing(new object[] {
                             @__w});
                 this.__PageInspector_BeginRenderTracing(new object[] {

@@ -126,9 +126,9 @@ namespace ASP {
 
             context.Application.UnLock();
 
-            CacheController.SetCacheItem (CacheItem.CDictSessions, new Dictionary<string, int>());
+            CacheController.SetCacheItem (CacheItem.SessionCount, new Dictionary<string, int>());
             // Session_Start locks on this object, so it must be stored before any session begins.
-            CacheController.SetCacheItem (CacheItem.SyncObject, new Object()); // for concurrency
+            CacheController.SetCacheItem (CacheItem.SessionCounts_lock, new Object()); // for concurrency
             CacheController.SetCacheItem (CacheItem.ScanServerVersion, "");
             CacheController.SetCacheItem (CacheItem.ScanServerAvailable, true);
             CacheController.SetCacheItem (CacheItem.InventoryServerAvailable, true);
@@ -136,7 +136,7 @@ namespace ASP {
 
             //We check for IIS Express here by looking at this running process name
             bool isIISExpress = (string.Compare(Process.GetCurrentProcess().ProcessName, "iisexpress") == 0);
-            CacheController.SetCacheItem(CacheItem.WebServer, isIISExpress ? "IIS Express" : "IIS Server");
+            CacheController.SetCacheItem(CacheItem.IISVersion, isIISExpress ? "IIS Express" : "IIS Server");
 
             CacheController.SetCacheItem(CacheItem.LockObjDailyScansComplete, new object());
             CacheController.SetCacheItem(CacheItem.ScanServerStatus, 0);
@@ -173,8 +173,8 @@ namespace ASP {
 
             // The lock makes concurrent session starts on different threads increment the shared
             // counter dictionary without losing updates.
-            lock (CacheController.GetFromCache(GARTATRO.Enums.CacheItem.SyncObject)) {
-                Dictionary<string, int> CDictSessions = (Dictionary<string, int>)CacheController.GetFromCache(CacheItem.CDictSessions);
+            lock (CacheController.GetFromCache(GARTATRO.Enums.CacheItem.SessionCounts_lock)) {
+                Dictionary<string, int> CDictSessions = (Dictionary<string, int>)CacheController.GetFromCache(CacheItem.SessionCount);
                 if (CDictSessions.ContainsKey(Session.SessionID)) {
                     // A session ID that is already present is counted again instead of being added
                     // twice, which would throw.

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GARTATRO.Controllers;
 using GARTATRO.Models;
-using LS.UI;
 using GARTATRO.WS;
 using GARTATRO.WS.Exclude;
 using Newtonsoft.Json;

@@ -10,16 +10,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Script.Serialization;
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
-using ActiveDatabaseSoftware.ActiveQueryBuilder;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
-using GARTATRO.WS.Exclude.JSONclasses;
 
-using MsgBox;
 using System.Web.Caching;
 using Newtonsoft.Json;
-using static GARTATRO.Enums;
+using GARTATRO.Enums;
 using GARTATRO.Controllers;
 using System.IO.Compression;
 using System.Diagnostics.Eventing.Reader;
@@ -63,26 +59,26 @@ namespace GARTATRO.CF
 					HelpdeskActions.cki();
 					break;
 				case "editsetting":
-					editsetting();
+					EmailSettingsSave();
 					break;
 				case "addfilter":
-					addfilter();
+					AddEmailFilter();
 					break;
 				case "deletefilter":
-					deletefilter();
+					DeleteFilter();
 					break;
 				case "editfilter":
-					editfilter();
+					UpdateFilter();
 					break;
 				case "testemailaccounts":
 					TestEmailAccounts(false, "");
 					break;
 				case "testEmailSettings":
-					testEmailSettings();
+					TestMailServerSettings();
 					break;
 				case "tbltemplates":
 				case "tbltemplates2":
-					tbltemplates();
+					UpdateTemplateName();
 					break;
 				case "changetemplatetext":
 					if (page.IsPostBack)
@@ -94,71 +90,71 @@ namespace GARTATRO.CF
 					break;
 				case "addtemplate":
 					if (page.IsPostBack)
-						addtemplate();
+						SaveNewTemplate();
 					break;
 				case "deltemplate":
-					deltemplate();
+					DeleteTemplate();
 					break;
 				case "typesnotinstate":
-					typesnotinstate();
+					UpdateTypes();
 					break;
 				case "unfilledstates":
-					unfilledstates();
+					UpdateStates();
 					break;
 				case "CHKtbltemplates":
-					CHKtbltemplates();
+					SaveEmailTemplateSetting();
 					break;
 				case "prioritynotused":
-					prioritynotused();
+					UpdatePriorities();
 					break;
 				case "getemailtemplateattachment":
-					getemailtemplateattachment();
+					DownloadTemplateAttachment();
 					break;
 				case "testemailaccount":
 					testemailaccount();
 					break;
 				case "addrule":
 					if (page.IsPostBack)
-						addrule();
+						AddDispatchingRule();
 					break;
 				case "getdata":
-					getdata();
+					GetLookupList();
 					break;
 				case "deleterule":
-					deleterule();
+					DeleteDispatchingRule();
 					break;
 				case "tbldispatching":
-					tbldispatching();
+					UpdateDispatchingRule();
 					break;
 				case "editrule":
 					if (page.IsPostBack)
-						editrule();
+						SaveDispatchingRule();
 					break;
 				case "dispatchingsort":
-					dispatchingsort();
+					SortDispatchingRules();
 					break;
 				case "CHKtbldispatching":
-					CHKtbldispatching();
+					ToggleRuleCheckbox();
 					break;
 				case "addautomaticclose":
 					if (page.IsPostBack)
-						addautomaticclose();
+						AddAutoCloseRule();
 					break;
 				case "autoclosechange":
-					autoclosechange();
+					UpdateAutoCloseRule();
 					break;
 				case "alterautoclosetypes":
 					if (page.IsPostBack)
-						alterautoclosetypes();
+						SaveAutoCloseRule();
 					break;
 				case "deleteautomaticclose":
-					deleteautomaticclose();
+					DeleteAutoCloseRule();
 					break;
 				case "actypesnotinstate":
-					actypesnotinstate();
+					GetAvailableTicketTypes();
 					break;
 				case "acunfilledstates":
-					acunfilledstates();
+					GetAvailableTicketStates();
 					break;
 			}
 		}

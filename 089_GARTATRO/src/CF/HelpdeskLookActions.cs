@@ -92,7 +92,7 @@ namespace GARTATRO.CF
                         // Save new logo file
                         FileLogo.PostedFile.SaveAs(physicalLocation);
 
-                        ActivityLog.me(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
+                        at.me(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
                         jro.AddedRows.Add(new string[] { ranNo + "_" + fileName + Path.GetExtension(FileLogo.FileName) });
 
                         // Close overlayframe
@@ -195,11 +195,11 @@ namespace GARTATRO.CF
                                     DB.ExecuteNonQuery(strUpdate, parUpdate);
                                     if (id == "singlebg")
                                     {
-                                        ActivityLog.me(1, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
+                                        at.me(1, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
                                     }
                                     else
                                     {
-                                        ActivityLog.me(1, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
+                                        at.me(1, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
                                     }
                                 }
                                 else
@@ -217,43 +217,43 @@ namespace GARTATRO.CF
                                     switch (context.Request["id"])
                                     {
                                         case "name":
-                                            ActivityLog.me(1, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorbg":
-                                            ActivityLog.me(1, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient1":
-                                            ActivityLog.me(1, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient2":
-                                            ActivityLog.me(1, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colortext":
-                                            ActivityLog.me(1, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "font":
-                                            ActivityLog.me(1, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabcolor":
-                                            ActivityLog.me(1, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabtext":
-                                            ActivityLog.me(1, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabcolor":
-                                            ActivityLog.me(1, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabtext":
-                                            ActivityLog.me(1, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            at.me(1, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
                                     }
                                 }
@@ -299,7 +299,7 @@ namespace GARTATRO.CF
                                     file.Delete();
                                 }
 
-                                ActivityLog.me(3, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
+                                at.me(3, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
                             }
                             catch
                             {

@@ -9,7 +9,6 @@ using System.IO;
 using System.Data.SqlClient;
 using System.Data;
 using System.Security.Cryptography;
-using ActiveDatabaseSoftware;
 using GARTATRO.Exceptions;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
@@ -401,7 +400,7 @@ namespace GARTATRO.CF
                 CacheController.FillCache(items, true);
 
 
-                AuditLog.Add(1, "Altered user: '" + oldUsername + "'. (Users)", User.Current());
+                at.me(1, "Altered user: '" + oldUsername + "'. (Users)", User.Current());
             }
 
             catch (Exception ex)

@@ -1,5 +1,4 @@
 using GARTATRO.Controllers;
-using GARTATRO.DomainObjects;
 
 using System;
 using System.Data;
@@ -272,7 +271,7 @@ namespace GARTATRO.CF
                 ClientController.DeleteClient(userId);
 
                 // Only reached after every delete has succeeded.
-                ActivityLog.me(3, "Deleted user :'" + username + "' (Users)", User.Current());
+                at.me(3, "Deleted user :'" + username + "' (Users)", User.Current());
 
             }
             catch (Exception ex)

@@ -6,7 +6,6 @@ using System.Net.Mail;
 using System.Linq;
 using GARTATRO;
 using GARTATRO.Models;
-using GARTATRO.Objects;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
 using System.Web.UI;
@@ -43,8 +42,8 @@ public partial class HelpdeskUsersActions
 
         switch (c.Request["action"])
         {
-            case "validateemailrequest": validateemailrequest(); break;
-            case "deleteemailrequest": deleteemailrequest(); break;
+            case "validateemailrequest": ChangeEmail(); break;
+            case "deleteemailrequest": CancelEmail(); break;
 
             case "tblteams": LoadTeams(); break;
             case "teamcolor": LoadTeamColor(); break;
@@ -54,39 +53,39 @@ public partial class HelpdeskUsersActions
 
             case "tblclients": LoadClients(); break;
             case "addclient": if (p.IsPostBack) AddNewClient(); break;
-            case "addadclients": if (!p.IsPostBack) LoadADClients(ref data, ref userdoms); else AddADClients(); break;
-            case "addlocalclients": if (!p.IsPostBack) LoadADClients(ref data); else AddADClients(); break;
+            case "addadclients": if (!p.IsPostBack) writeAdusers(ref data, ref userdoms); else addAdUsers(); break;
+            case "addlocalclients": if (!p.IsPostBack) writeAdusers(ref data); else addAdUsers(); break;
             case "delclient": RemClient(); break;
-            case "editclientdata": if (p.IsPostBack) EditClientData(); break;
+            case "editclientdata": if (p.IsPostBack) SaveSettings(); break;
 #region "Agents"
             case "tblusers": LoadHDUsers(); break;
-            case "changeteams": if (p.IsPostBack) ChangeAgentsTeams(); break;
-            case "delagent": DelAgent(); break;
-            case "agentactivity": changeAgentActivity(); break;
+            case "changeteams": if (p.IsPostBack) AddTeamLeader(); break;
+            case "delagent": DeleteAgent(); break;
+            case "agentactivity": UpdateActive(); break;
             case "SELECTtblusers": LoadSelectHDUsers(); break;
-            case "copyfromagent": if (p.IsPostBack) copyAgent(); break;
-            case "transferfromagent": if (p.IsPostBack) transferAgent(); break;
-            case "changeuserrole": ChangeAgentRole(); break;
+            case "copyfromagent": if (p.IsPostBack) copyagentsoptions(); break;
+            case "transferfromagent": if (p.IsPostBack) copyagentinfo(); break;
+            case "changeuserrole": UpdateRole(); break;
             case "lastagent": deactivateLastAgentWarning(); break;
             case "lastteam": deleteLastTeamWarning(); break;
-            case "showadusers": showADUsers(); break;
-            case "addcsvusers": if (User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) addCSVUsers(); break;
+            case "showadusers": searchaddAdusers(); break;
+            case "addcsvusers": if (User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) ImportUsers(); break;
             case "selectteams": if (p.IsPostBack) getTeamsAndAgents(); break;
 #endregion
 #region "Users"
-            case "deluser": DelUser(); break;
+            case "deluser": DeleteUser(); break;
 #endregion
 #region "Permissions"
             case "oldwebroles": data = DB.ExecuteDataset("SELECT * FROM tsysWebRoles"); break;
-            case "addpermission": if (p.IsPostBack) AddPermission(); break;
-            case "delpermission": RemPermission(); break;
-            case "changepermission": if (p.IsPostBack) ChangePermission(); break;
-            case "tblpermissions": LoadPermissions(); break;
-            case "defaultpermission": if (!p.IsPostBack) ChangeDefaultPermission(); break;
+            case "addpermission": if (p.IsPostBack) AddRole(); break;
+            case "delpermission": DeleteRole(); break;
+            case "changepermission": if (p.IsPostBack) ChangeRoleName(); break;
+            case "tblpermissions": ChangeRole(); break;
+            case "defaultpermission": if (!p.IsPostBack) DefaultRuleToggle(); break;
             case "changemembers": if (p.IsPostBack) ChangeMembers(); else data = DB.ExecuteDataset("SELECT MemberID, Member FROM tsysRoleMembers WHERE RoleID = @roleid ORDER BY Member", DB.NewDBParameter("@roleid", c.Request["id"])); break;
 #endregion
-            case "uploadhduserimage": if (p.IsPostBack) uploadUserImage(); break;
-            case "tempuserpic": tempUserPic(); break;
+            case "uploadhduserimage": if (p.IsPostBack) SaveFileAgents(); break;
+            case "tempuserpic": WriteThumbnailResponse(); break;
         }
     }
 
@@ -107,7 +106,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            AuditLog.Log(GARTATRO.Enums.AuditAction.Edit, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
+            at.me(1, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
         }
         catch (Exception ex)
         {
@@ -138,7 +137,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            AuditLog.Log(GARTATRO.Enums.AuditAction.Edit, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
+            at.me(1, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
         }
         catch (Exception ex)
         {
@@ -188,7 +187,7 @@ public partial class HelpdeskUsersActions
 
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-                AuditLog.Log(GARTATRO.Enums.AuditAction.Add, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+                at.me(2, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -240,7 +239,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.DeleteCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            AuditLog.Log(GARTATRO.Enums.AuditAction.Delete, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+            at.me(3, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
         }
         catch (Exception ex)
         {
@@ -424,7 +423,7 @@ public partial class HelpdeskUsersActions
                 js.AddedRows.Add(resultarray);
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id, false);
 
-                AuditLog.Log(GARTATRO.Enums.AuditAction.Add, "Added user: '" + name + "'. (Users)", name, User.Current());
+                at.me(2, "Added user: '" + name + "'. (Users)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -506,7 +505,7 @@ public partial class HelpdeskUsersActions
             
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id);
             
-            AuditLog.Log(GARTATRO.Enums.AuditAction.Edit, "Altered agent. (Users)", User.Current());
+            at.me(1, "Altered agent. (Users)", User.Current());
         }
         catch (Exception ex)
         {

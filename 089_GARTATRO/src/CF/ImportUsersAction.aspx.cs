@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.XPath;
 using System.IO;
-using DB = DataAccess;
 using GARTATRO.Exceptions;
 using System.Data;
 using System.Web.UI;
@@ -234,7 +233,7 @@ namespace GARTATRO.CF
             }
             else
             {
-                at.me(AuditCategory.Helpdesk_users, "Added .CSV-users (Users)", User.Current());
+                at.me(2, "Added .CSV-users (Users)", User.Current());
                 foreach (string id in addUsers)
                 {
                     GARTATRO.Controllers.CacheController.UpdateCacheItem(CacheItem.Client, int.Parse(id), false);
@@ -314,7 +313,7 @@ namespace GARTATRO.CF
                     result.AddedRows.Add(Add);
 
                     WebroleController.UpdateWebRole(id);
-                    at.me(AuditCategory.Helpdesk_users, "Added user role: '" + name + "'. (User roles)", name, User.Current());
+                    at.me(2, "Added user role: '" + name + "'. (User roles)", name, User.Current());
                 }
             }
             catch (Exception ex)
@@ -360,7 +359,7 @@ namespace GARTATRO.CF
                 result.AddedRows.Add(new string[] { "ok" });
 
                 WebroleController.DeleteWebrole(permissionid);
-                at.me(AuditCategory.Helpdesk_teams, "Deleted user role: '" + rolename + "'. (Helpdesk teams)", rolename, User.Current());
+                at.me(3, "Deleted user role: '" + rolename + "'. (Helpdesk teams)", rolename, User.Current());
             }
             catch (Exception ex)
             {
@@ -426,7 +425,7 @@ namespace GARTATRO.CF
                     result.AddedRows.Add(Add);
 
                     WebroleController.UpdateWebRole(permissionid);
-                    at.me(AuditCategory.Configuration_management, "Altered user role: '" + rolename + "'. (Helpdesk teams)", User.Current());
+                    at.me(1, "Altered user role: '" + rolename + "'. (Helpdesk teams)", User.Current());
                 }
             }
             catch (Exception ex)
@@ -467,7 +466,7 @@ namespace GARTATRO.CF
                 result.AddedRows.Add(new string[] { context.Request["value"] });
 
                 WebroleController.UpdateWebRole(permissionid);
-                at.me(AuditCategory.Configuration_management, "Altered user role: '" + rolename + "'. (Helpdesk teams)", rolename, context.Request["value"], User.Current());
+                at.me(1, "Altered user role: '" + rolename + "'. (Helpdesk teams)", rolename, context.Request["value"], User.Current());
             }
             catch (Exception ex)
             {

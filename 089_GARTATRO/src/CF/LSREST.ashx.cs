@@ -6,23 +6,20 @@ using System.Data;
 using System.Web.UI;
 using System.Globalization;
 using GARTATRO.WS;
-using GARTATRO.DAL;
 using GARTATRO.Exceptions;
 using GARTATRO.Models;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using System.Drawing.Imaging;
 using Newtonsoft.Json.Linq;
-using GARTATRO.Support;
 using System.Management;
 using System.DirectoryServices;
 using ECC = GARTATRO.Controllers.CacheController;
 using GARTATRO.Enums;
-using GARTATRO.Global;
 
 namespace GARTATRO.CF
 {
-    public class HelpdeskUsersActions
+    public partial class HelpdeskUsersActions
     {
         private static void writeAdusers(ref DataTable tbl)
         {
@@ -374,6 +371,17 @@ namespace GARTATRO.CF
                 ctx.Session["addingstandardfilters"] = null;
             }
           
+        }
+
+        internal static void SetupNewAgent(int userid)
+        {
+            // A new agent gets the default ticket filters unless it has filters already, and the
+            // team, agent and event caches are refilled so the new agent is known everywhere.
+            if (DB.ExecuteDataset("SELECT filterid FROM htblcustomticketfilters WHERE userid = @p1", DB.NewDBParameter("@p1", userid)).Rows.Count == 0)
+            {
+                createDefaultTicketFilters(userid);
+            }
+            Controllers.CacheController.FillCache(new List<CacheItem> { CacheItem.Team, CacheItem.Agent, CacheItem.Event }, true);
         }
     }
 }

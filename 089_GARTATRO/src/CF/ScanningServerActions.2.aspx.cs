@@ -16,7 +16,7 @@ namespace GARTATRO.CF
     /// JSON straight to the current response, so it must run inside a request whose handler is a
     /// Page; the cast sits outside the try and fails there otherwise.
     /// </summary>
-    public static class ScanningServerActions
+    public static partial class ScanningServerActions
     {
         #region ScanNow
         /// <summary>

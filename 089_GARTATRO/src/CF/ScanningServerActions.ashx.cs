@@ -7,10 +7,8 @@ using System.Web.SessionState;
 using GARTATRO;
 using GARTATRO.Enums;
 using GARTATRO.Controllers;
-using GARTATRO.App;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARTATRO.Log;
 using Newtonsoft.Json.Linq;
 
 namespace GARTATRO.CF
@@ -408,7 +406,7 @@ namespace GARTATRO.CF
 
                 // This runs for every split entry, empty ones included, so one batch produces one
                 // log line per entry.
-                MainLog.Me(LogType.Short, "Batch scanned targets. (Batch scanning)", User.Current());
+                at.me(1, "Batch scanned targets. (Batch scanning)", User.Current());
             }
 
 

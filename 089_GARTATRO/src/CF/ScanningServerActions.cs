@@ -10,7 +10,6 @@ using GARTATRO.Enums;
 using GARTATRO.Exceptions;
 using GARTATRO.Controllers;
 using Microsoft.Win32;
-using ImpFilters = LS.Importfilters;
 using GARTATRO.WS.Exclude;
 
 namespace GARTATRO.CF {
@@ -38,19 +37,19 @@ namespace GARTATRO.CF {
                 // An action not listed in the branch that runs writes nothing to the response.
                 switch (action) {
                     case "editASsettings":
-                        editASsettings();
+                        EditSetting();
                         break;
                     case "toggleScan":
                         toggleScan();
                         break;
                     case "scanAllIpranges":
-                        scanAllIpranges();
+                        ScanAllIpRanges();
                         break;
                     case "scanschedulenow":
                         scheduledScanNow();
                         break;
                     case "scanmethodsstatus":
-                        scanmethodsstatus();
+                        SetScanningEnabledState();
                         break;
                     case "delserver":
                         delserver();
@@ -68,39 +67,39 @@ namespace GARTATRO.CF {
 
                     //Asset groups
                     case "addassetgroup":
-                        save(ref assettypes, ref assetGroups, ref reports);
+                        GetWMINamespaces(ref assettypes, ref assetGroups, ref reports);
                         break;
                     case "enableallassetgroups":
-                        enableallassetgroups();
+                        ToggleActiveScanning();
                         break;
                     // Several actions appear in both switches. A first load goes to save() with
                     // the refs, while a postback goes to the matching act/add method.
                     case "addtypeexclusion":
-                        save(ref assettypes);
+                        GetAssetTypes(ref assettypes);
                         break;
                     case "delExcludedType":
-                        actdelexclusion();
+                        RemoveExcludedType();
                         break;
                     case "getscantime":
-                        getscantimes();
+                        CalculateScanRange();
                         break;
                     // On a first load this does nothing. Only a postback runs loadimportranges().
                     case "loadimportranges":
                         break;
                     case "acteditexclusion":
-                        save(ref assettypes);
+                        GetAssetTypes(ref assettypes);
                         break;
                     case "actaddscanningtarget":
-                        save(ref assettypes, ref assetGroups, ref reports);
+                        GetWMINamespaces(ref assettypes, ref assetGroups, ref reports);
                         break;
                     case "delExclude":
-                        actdelexcdomain();
+                        RemoveDomainExclusion();
                         break;
                     case "actDelScanTarget":
-                        actdelscandomain();
+                        DeleteTarget();
                         break;
                     case "actEditScanTarget":
-                        save(
+                        LoadTargetDetails(
                             ref assettypes,
                             ref assetGroups,
                             ref reports,
@@ -110,94 +109,94 @@ namespace GARTATRO.CF {
                         );
                         break;
                     case "CHKactaddscanningtarget":
-                        chkactaddscandomain();
+                        SetTargetEnabled();
                         break;
                     case "enableallscanningtargets":
-                        enableallscanningtargets();
+                        SetAllTargetsEnabled();
                         break;
                     case "scantargetnow":
-                        scantargetnow();
+                        ScanTargetNow();
                         break;
                     case "scanactivescanning":
-                        scanactiveDomain();
+                        QueueDomainScan();
                         break;
                     case "scanworkgroup":
-                        scanworkgroup();
+                        QueueWorkgroupScan();
                         break;
                     case "scaniprange":
-                        scaniprange();
+                        QueueIpRangeScan();
                         break;
                     case "scanassetgroup":
-                        scanassetgroup();
+                        QueueAssetGroupScanType1();
                         break;
                     case "scanassettype":
-                        scanassettype();
+                        QueueAssetGroupScanType2();
                         break;
                     case "scanassetreport":
-                        scanassetreport();
+                        QueueAssetGroupScanType3();
                         break;
                     case "scanwindowscomputer":
-                        scanwindowscomputer();
+                        QueueAdsScheduleScanType1();
                         break;
                     case "scancomputerpath":
-                        scancomputerpath();
+                        QueueAdsScheduleScanType2();
                         break;
                     case "scanuserpath":
-                        scanuserpath();
+                        QueueUserScheduleScan();
                         break;
                     case "scaneventlogcomputer":
-                        scaneventlogcomputer();
+                        QueueLogScheduleScanType1();
                         break;
                     case "scaneventlogpath":
-                        scaneventlogpath();
+                        QueueLogScheduleScanType2();
                         break;
                     case "scantimerange":
-                        scantimerange();
+                        CalculateScanRangePost();
                         break;
                     case "getsubnettime":
-                        getsubnettimes();
+                        CalculateScanRangeBit();
                         break;
                     case "delPrefDomainController":
-                        delPrefDomainController();
+                        DeletePreferredDomainController();
                         break;
                     case "EditPreferredDomainController":
-                        save(ref CurrentDomainController);
+                        LoadDomainController(ref CurrentDomainController);
                         break;
                 }
             } else
                 switch (action) {
                     case "ipexcludeadd":
-                        ipexclude();
+                        AddIpExclusion();
                         break;
                     case "frmaddexclusion":
                         frmaddexclusion();
                         break;
                     case "addscanningtext":
-                        addscanningtext();
+                        AddToScanningQueue();
                         break;
                     case "addDomainExclusion":
-                        addDomainExclusion();
+                        ExcludeDomain();
                         break;
                     case "addtypeexclusion":
-                        addtypeexclusion();
+                        ExcludeAssetType();
                         break;
                     case "loadimportranges":
-                        loadimportranges();
+                        ImportIPRanges();
                         break;
                     case "acteditexclusion":
                         acteditexclusion();
                         break;
                     case "actaddscanningtarget":
-                        actaddscandomain();
+                        AddTarget();
                         break;
                     case "actEditScanTarget":
-                        actEditScanTarget();
+                        SaveScanningTarget();
                         break;
                     case "AddPreferredDomainController":
                     // On a postback, Add and Edit share one handler. On a first load, Edit is
                     // routed to save(ref CurrentDomainController) instead.
                     case "EditPreferredDomainController":
-                        AddPreferredDomainController();
+                        SavePreferredDomainController();
                         break;
                 }
         }

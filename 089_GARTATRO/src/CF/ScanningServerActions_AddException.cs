@@ -10,12 +10,9 @@ using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
 using Ralvorix;
 using System.Data;
-using Ralvorix.Database.Access;
-using Ralvorix.Controls;
 using System.Web.UI;
 using System.Web.Services;
 using System.Web;
-using Ralvorix.Logging;
 
 namespace GARTATRO.CF
 {

@@ -7,8 +7,6 @@ using GARTATRO.Enums;
 using GARTATRO.Exceptions;
 using Ralvorix;
 using GARTATRO.WS.Exclude;
-using Ralvorix.Database.Access;
-using Ralvorix.Logging;
 
 namespace GARTATRO.CF
 {
@@ -28,37 +26,37 @@ namespace GARTATRO.CF
                 switch (context.Request["ScanningTarget"])
                 {
                     case "1":
-                        result = bmu(context);
+                        result = AddDomainTarget(context);
                         break;
                     case "2":
-                        result = bmt(context);
+                        result = AddWorkgroupTarget(context);
                         break;
                     case "3":
-                        result = det(context);
+                        result = detail(context);
                         break;
                     case "4":
-                        result = bmt(context, 1);
+                        result = AddScantarget(context, ScanCollectionTypes.AssetGroup);
                         break;
                     case "5":
-                        result = bmt(context, 2);
+                        result = AddScantarget(context, ScanCollectionTypes.AssetType);
                         break;
                     case "6":
-                        result = bmt(context, 3);
+                        result = AddScantarget(context, ScanCollectionTypes.Report);
                         break;
                     case "7":
-                        result = bmr(context, 1);
+                        result = AddAdsiSchedule(context, 1);
                         break;
                     case "8":
-                        result = bmr(context, 2);
+                        result = AddAdsiSchedule(context, 2);
                         break;
                     case "9":
-                        result = bmq(context);
+                        result = save1(context);
                         break;
                     case "10":
-                        result = bmo(context, 1);
+                        result = AddEventlogScanTarget(context, 1);
                         break;
                     case "11":
-                        result = bmo(context, 2);
+                        result = AddEventlogScanTarget(context, 2);
                         break;
                 }
             }
@@ -89,15 +87,15 @@ namespace GARTATRO.CF
             switch (context.Request["TargetName"].Trim())
             {
                 case "Active Directory Domain":
-                    dew(context);
+                    RemoveDomain(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Workgroup":
-                    dev(context);
+                    DeleteWorkgroupTarget(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "IP Range":
-                    bms(context);
+                    DeleteDetail(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 // Group, type and report targets share one delete handler.
@@ -105,21 +103,21 @@ namespace GARTATRO.CF
                 case "Asset Type":
                 case "Asset Report":
                 case "Report":
-                    dex(context);
+                    DelScanTarget(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Windows Computer":
                 case "Active Directory Computer Path":
-                    bmr(context);
+                    DeleteAdsiSchedule(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Active Directory User Path":
-                    der(context);
+                    deleteDomainUserSchedule(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Windows Computer (Eventlog only)":
                 case "Active Directory Path (Eventlog only)":
-                    des(context);
+                    DeleteEventlogSchedule(context);
                     at.me(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
             }

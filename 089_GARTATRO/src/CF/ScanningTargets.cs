@@ -212,7 +212,7 @@ namespace GARTATRO.CF
                 {
                     // The result must contain a comma: the text before it is the scan time and the
                     // text after it is the colour. Without a comma, the [1] index throws.
-                    string time_color = ScanningServerActions.bmo(row["Ipstart"].ToString(), row["Ipend"].ToString(), scanserver);
+                    string time_color = ScanningServerActions.SetScanTimeRangesDetails(row["Ipstart"].ToString(), row["Ipend"].ToString(), scanserver);
 
                     row["scantime"] = time_color.Split(',')[0];
                     row["color"] = time_color.Split(',')[1];

@@ -144,7 +144,22 @@ namespace GARTATRO.Enums {
         [Description("TicketCustomField_lock")]
         TicketCustomField_lock,
         [Description("Ticketdescription_lock")]
-        Ticketdescription_lock
+        Ticketdescription_lock,
+        #endregion
+
+        #region scan server state (set at the start)
+        [Description("ScanServerVersion")]
+        ScanServerVersion,
+        [Description("ScanServerAvailable")]
+        ScanServerAvailable,
+        [Description("InventoryServerAvailable")]
+        InventoryServerAvailable,
+        [Description("ServerType")]
+        ServerType,
+        [Description("LockObjDailyScansComplete")]
+        LockObjDailyScansComplete,
+        [Description("ScanServerStatus")]
+        ScanServerStatus
         #endregion
     }
 }

@@ -2,11 +2,8 @@ using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
 using GARTATRO.Exceptions;
-using LS.Helpers;
 using GARTATRO.Models;
 using GARTATRO.WS.Exclude;
-using GARTATRO.WS.Exclude.Access;
-using GARTATRO.WS.Exclude.CCAuthorize.NET;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -23,7 +20,7 @@ using System.Web.UI;
 
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void GetCustomFieldValue()
         {

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 
 namespace GARTATRO.WS
 {
-    public partial class HelpdeskActions : IHttpHandler, IRequiresSessionState
+    public partial class HelpdeskActions : IRequiresSessionState
     {
         /// <summary>
         /// Value type, so copies are independent and a default instance has a null name.

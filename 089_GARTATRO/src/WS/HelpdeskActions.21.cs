@@ -11,17 +11,15 @@ using System.IO;
 using System.IO.Compression;
 using System.Web.UI.WebControls;
 using GARTATRO;
-using GARTATRO.Data;
 using Newtonsoft.Json;
 using GARTATRO.Controllers;
 using GARTATRO.WS.Exclude;
-using GARTATRO.Helpers;
 using GARTATRO.Exceptions;
 using GARTATRO.Enums;
 using System.Web.Script.Serialization;
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void JsAddSubscriberTask()
         {

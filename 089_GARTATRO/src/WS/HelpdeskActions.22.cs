@@ -7,7 +7,7 @@ using GARTATRO.Controllers;
 
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void cmb()
         {

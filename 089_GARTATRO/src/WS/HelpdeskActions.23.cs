@@ -816,7 +816,7 @@ namespace GARTATRO.WS
                     // those written by the assigned agent's user.
                     tickets.Rows[i]["clientnotes"] = DB.ExecuteScalar(@"SELECT COUNT(noteid) FROM htblnotes WHERE ticketid = @p1 AND userid = @p2 AND notetype = 1", true, DB.NewDBParameter("@p1", tickets.Rows[i]["ticketid"]), DB.NewDBParameter("@p2", tickets.Rows[i]["fromuserid"]));
                     tickets.Rows[i]["agentnotes"] = DB.ExecuteScalar(@"SELECT COUNT(noteid) FROM htblnotes WHERE ticketid = @p1 AND userid = @p2 AND notetype = 1", true, DB.NewDBParameter("@p1", tickets.Rows[i]["ticketid"]), DB.NewDBParameter("@p2", tickets.Rows[i]["agentuserid"]));
-                    var customs = GetTicketCustomFields(int.Parse(tickets.Rows[i]["ticketid"].ToString()), false);
+                    var customs = GetTicketCustomFieldValues(int.Parse(tickets.Rows[i]["ticketid"].ToString()), false);
 
                     string custom = "";
 

@@ -5,19 +5,17 @@ using System.Web;
 using System.Web.Script.Serialization;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
-using GARTATRO.Controls;
 using System.Data;
 using System.Xml.XPath;
 using System.Net.Mail;
 using System.DirectoryServices;
-using Helpdesk = GARTATRO.HD;
 using GARTATRO.WS.Exclude;
 using System.Net.Sockets;
 using System.Web.UI;
 
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void MoveAssoUsers()
         {

@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using GARTATRO.Enums;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
-using GARTATRO.Management;
 
 namespace GARTATRO.WS
 {

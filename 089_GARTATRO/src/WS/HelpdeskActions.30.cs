@@ -1,7 +1,6 @@
 namespace GARTATRO.WS {
     using DDay.iCal;
     using GARTATRO;
-    using GARTATRO.Classes;
     using GARTATRO.Controllers;
     using GARTATRO.Enums;
     using GARTATRO.Exceptions;
@@ -217,7 +216,7 @@ namespace GARTATRO.WS {
                             string updateQuery = "UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2";
                             DB.ExecuteNonQuery(updateQuery, new IDbDataParameter[] { DB.NewDBParameter("@p1", result), DB.NewDBParameter("@p2", id) });
                             at.me(1, "Altered ticket template: " + templateName + ". (Ticket templates)", templateName, name, User.Current());
-                            CacheController.UpdateCacheItem(CacheItem.Template, id, true);
+                            CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Template, id, true);
                             js.AddedRows.Add(new string[] { name, categoryId.ToString(), filesSaved.ToString() });
                             break;
                         }
@@ -385,12 +384,12 @@ namespace GARTATRO.WS {
             object lockObject = null;
             bool lockTaken = false;
             try {
-                Monitor.Enter(lockObject = CacheController.GetFromCache(CacheItem.LoginReturn_lock), ref lockTaken);
+                Monitor.Enter(lockObject = CacheController.GetFromCache(GARTATRO.Enums.CacheItem.LoginReturn_lock), ref lockTaken);
                 current = HttpContext.Current;
-                if (((Dictionary<string, string>) CacheController.GetFromCache(CacheItem.LoginReturn)).ContainsKey(current.Session.SessionID)) {
-                    ((Dictionary<string, string>) CacheController.GetFromCache(CacheItem.LoginReturn))[current.Session.SessionID] = url;
+                if (((Dictionary<string, string>) CacheController.GetFromCache(GARTATRO.Enums.CacheItem.LoginReturn)).ContainsKey(current.Session.SessionID)) {
+                    ((Dictionary<string, string>) CacheController.GetFromCache(GARTATRO.Enums.CacheItem.LoginReturn))[current.Session.SessionID] = url;
                 } else {
-                    ((Dictionary<string, string>) CacheController.GetFromCache(CacheItem.LoginReturn)).Add(current.Session.SessionID, url);
+                    ((Dictionary<string, string>) CacheController.GetFromCache(GARTATRO.Enums.CacheItem.LoginReturn)).Add(current.Session.SessionID, url);
                 }
             } finally {
                 if (lockTaken) {

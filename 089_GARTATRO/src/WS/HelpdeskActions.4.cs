@@ -931,7 +931,7 @@ namespace GARTATRO.WS
                             foreach (Team i in teamsdic.Values)
                             {
                                 teams.Add(i.TeamID);
-                                bannedCategoryIds.AddRange(CacheController.GetItemFromCache(CacheItem.TeamBannedCategories,
+                                bannedCategoryIds.AddRange(CacheController.GetItemFromCache(CacheItem.Team,
                                     TranslationAttribute.BannedCategories, i.TeamID.ToString()).Split(','));
                             }
                         }

@@ -16,7 +16,7 @@ namespace GARTATRO.WS
     using System.Text.RegularExpressions;
     using System.Threading;
 
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         public static JsReturnObject AllTickets(WebUser user, string sessionID, int filterid = 0)
         {
@@ -491,7 +491,7 @@ namespace GARTATRO.WS
                         {
                             teamIds.Add(team.TeamID);
 
-                            string[] teamAgents = CacheController.GetItemFromCache(CacheItem.TicketTeam, TranslationAttribute.AgentsUsernameList, team.TeamID.ToString(), user).Split(',');
+                            string[] teamAgents = CacheController.GetItemFromCache(CacheItem.Team, TranslationAttribute.AgentsUsernameList, team.TeamID.ToString(), user).Split(',');
                             foreach (string agent2 in teamAgents)
                             {
                                 teamUsernames.Add(agent2);

@@ -10,11 +10,10 @@ using System.Security.Cryptography;
 using System.Net.Mail;
 using System.DirectoryServices;
 using System.Web.Configuration;
-using GARTATRO.Classes.Helper;
 
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
 
         public static GARTATRO.WS.Exclude.JsReturnObject GetCustomFilterInternal(int filterid, bool istab)

@@ -2,8 +2,6 @@ using HtmlAgilityPack;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
 using GARTATRO.Models;
-using LS.Helpers;
-using GARTATRO.Models.Configuration;
 using GARTATRO.WS.Exclude;
 using Newtonsoft.Json;
 using System;
@@ -15,13 +13,8 @@ using System.Threading;
 using System.Web.UI;
 using System.Globalization;
 using ICSharpCode.SharpZipLib.Zip;
-using LS.Helpers.AgentMacro;
 using System.Web;
-using LS.Helpers.Email2Ticket;
-using LS.Helpers.FormIntegration;
 using System.Xml.Linq;
-using GARTATRO.Models.ActionResult;
-using GARTATRO.Models.Table;
 
 namespace GARTATRO.WS
 {

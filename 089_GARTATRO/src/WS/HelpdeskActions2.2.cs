@@ -2,7 +2,6 @@ namespace GARTATRO.WS
 {
 	#region
 
-	using global::GARTATRO.Web.Tickets;
 
 	using System;
 	using System.Collections.Generic;
@@ -10,16 +9,9 @@ namespace GARTATRO.WS
 	using System.Web;
 	using System.Linq;
 
-	using GARTATRO.Controllers.Tickets;
-	using GARTATRO.Controllers.Tickets.SLA;
-	using GARTATRO.Controllers.Workflow;
 	using GARTATRO.WS.Exclude;
-	using GARTATRO.Web;
 	using GARTATRO.Controllers;
 	using GARTATRO.Enums;
-	using GARTATRO.Model.Cache;
-	using GARTATRO.Web.Inventory;
-	using Model.Workflow;
 
 	#endregion
 

@@ -1,12 +1,8 @@
 using HtmlAgilityPack;
 using GARTATRO.CF;
 
-using LS.Config;
-using LS.DataAPI;
 using GARTATRO.Enums;
 using GARTATRO.Exceptions;
-using LS.Reporting;
-using LS.Reporting.Views.Helpdesk;
 using GARTATRO.WS.Exclude;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -284,7 +280,7 @@ namespace GARTATRO.WS
 
                     if (filters.Rows.Count == 0)
                     {
-                        GARTATRO.CF.HelpdeskUsersActions.CreateDefaultFilters(int.Parse(User.Current().UserID.ToString()));
+                        GARTATRO.CF.HelpdeskUsersActions.createDefaultTicketFilters(int.Parse(User.Current().UserID.ToString()));
                         filters = DB.ExecuteDataset("SELECT TOP 5 filterid FROM htblcustomticketfilters WHERE userid = @p1", new IDbDataParameter[1] {
                             DB.NewDBParameter("@p1", User.Current().UserID)
                         });

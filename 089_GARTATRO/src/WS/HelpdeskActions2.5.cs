@@ -11,12 +11,11 @@ using System.Web.Script.Serialization;
 using GARTATRO.WS.Exclude;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
-using LS.Entity;
 using DDay.iCal;
 
 namespace GARTATRO.WS
 {
-    public class HelpdeskActions2
+    public partial class HelpdeskActions2
     {
         private static bool HasStateRights(int ticketid)
         {

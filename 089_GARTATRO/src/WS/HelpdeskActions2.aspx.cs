@@ -54,7 +54,7 @@ namespace GARTATRO.WS
             }
             page.Response.Write(jReturn.GetJson());
         }
-        private static void MergeTickets()
+        private static void MergeTicketsPost()
         {
             var context = HttpContext.Current;
             var jReturn = new GARTATRO.WS.Exclude.JsReturnObject();

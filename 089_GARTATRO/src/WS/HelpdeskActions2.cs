@@ -9,8 +9,6 @@ using System.Net.Mail;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using FN = LS.Core.FN;
-using LS.Helpdesk;
 using GARTATRO.Controllers;
 using Newtonsoft.Json;
 

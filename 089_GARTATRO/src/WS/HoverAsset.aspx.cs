@@ -16,7 +16,6 @@ using GARTATRO.Controllers;
 
 
 using GARTATRO.Enums;
-using LS.Services.Wmi;
 
 namespace GARTATRO.WS
 {

@@ -1066,7 +1066,7 @@ namespace GARTATRO.WS
                                 }
                             }
                         }
-                        Log.Write(2, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
+                        at.me(2, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
                     }
                     else
                     {

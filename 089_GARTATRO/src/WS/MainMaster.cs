@@ -16,7 +16,6 @@ using System.Data.SqlClient;
 using GARTATRO.Models;
 using System.Text;
 using GARTATRO.Controllers;
-using LS.Assets;
 
 namespace GARTATRO.WS
 {

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Ralvorix.Authentication.ADWebService;
 using System.Data.SqlClient;
 using System.DirectoryServices;
 using System.DirectoryServices.ActiveDirectory;

@@ -14,7 +14,7 @@ namespace GARTATRO.WS
     /// <summary>
     /// Widgethandler
     /// </summary>
-    public static class WidgetHandler
+    public partial class WidgetHandler
     {
         
         public static void DeleteTabs(HttpContext context)

@@ -1,0 +1,1 @@
+-- The database of the site (SQLite behind the SQL CE stand-in), made by start.sh when absent.

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Xunit;
+
+namespace Tests {
+
+    /// <summary>
+    /// Starts the site as the README does (start.sh) on a port of its own, once for all tests,
+    /// and stops it at the end.
+    /// </summary>
+    public class SiteFixture : IDisposable {
+        public static readonly string Root = FindRoot();
+        public readonly string Address;
+        public readonly HttpClient Client;
+
+        public SiteFixture() {
+            string port = Environment.GetEnvironmentVariable("TEST_PORT") ?? "18080";
+            Address = "http://127.0.0.1:" + port;
+            Run("start.sh", port);
+            Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Address), Timeout = TimeSpan.FromSeconds(120) };
+            // The first request compiles and starts the application: wait until it answers.
+            for (int i = 0; i < 60; i++) {
+                try { Client.GetAsync("/").Wait(); return; } catch { Thread.Sleep(1000); }
+            }
+        }
+
+        static void Run(string script, string port, string arg = "") {
+            var info = new ProcessStartInfo("bash", Path.Combine(Root, script) + " " + arg) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["PORT"] = port;
+            info.EnvironmentVariables["RUN_DIR"] = Path.Combine(Root, "run-tests");
+            var p = Process.Start(info);
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+        }
+
+        static string FindRoot() {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "start.sh"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        public void Dispose() { Run("start.sh", "0", "stop"); }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+}
