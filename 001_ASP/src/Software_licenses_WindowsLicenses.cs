@@ -19,7 +19,7 @@ namespace ASP {
         /// </summary>
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            GARTATRO.User.Current().CheckRoleRedirect((GARTATRO.Enums.Permission.display_mapping));
+            GARTATRO.User.Current().CheckRoleRedirect((GARTATRO.Enums.Permission.EditLicenses));
             
             // The permission check comes first so that a user without the display_mapping
             // permission is redirected before any license data is loaded into the table.

@@ -102,8 +102,8 @@ public partial class helpdesk_ticket : GARTATRO.NoViewStatePage, System.Web.Sess
             else if(User.Current().UserID != 
                 int.Parse(ticketdetails.Rows[0]["fromuserid"].ToString()) && 
                 User.Current().IsAgent() && 
-                !User.Current().IsInRole(Permission.managedesk) &&
-                !User.Current().IsInRole(Permission.managedesk_tickets))
+                !User.Current().IsInRole(Permission.AccessAllTickets) &&
+                !User.Current().IsInRole(Permission.PerformTicketActions))
             {
                     mayaddnote = false;
                     abletoadd = false;

@@ -26,7 +26,7 @@ public partial class softcomp : GARTATRO.NoViewStatePage
     {
         // The permission check runs first so that unauthorised users are redirected before any
         // data is loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.OrgAssetView);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
         GARTATRO.WS.Softcomp.Load(ref DsSoftware,
                             ref DsSerials,

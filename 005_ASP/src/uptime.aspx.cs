@@ -27,7 +27,7 @@ public partial class uptime : GARTATRO.NoViewStatePage {
         // Both checks run before the database query, so the last-seen lookup only happens for
         // users who pass website access and the Scanning_Add_restart permission.
         User.Current().CheckUserWebsiteAccess();
-        User.Current().CheckRoleRedirect(Permission.Scanning_Add_restart);
+        User.Current().CheckRoleRedirect(Permission.AccessUptimeInformation);
         // AssetID comes straight from the request and is passed as a parameter, never concatenated
         // into the SQL text.
         DsAsset = DB.ExecuteDataset(

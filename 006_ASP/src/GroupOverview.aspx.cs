@@ -12,7 +12,7 @@ public class Widgets_GroupOverview : GARTATRO.NoViewStatePage, System.Web.Sessio
     protected void Page_Load(object sender, System.EventArgs e)
     {
         // Access requires CanViewAssetInfo, which is checked before any action is handled.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.CanViewAssetInfo);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
         HttpContext context = HttpContext.Current;
 

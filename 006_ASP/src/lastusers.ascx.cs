@@ -7,7 +7,7 @@ public class Lastusers : GARTATRO.BaseControl, System.Web.SessionState.IReadOnly
     protected void Page_Load(object sender, System.EventArgs e) {
         // The permission check runs first, so users without CanViewAssetInfo are redirected before
         // the query runs.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.CanViewAssetInfo);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
         // dt is public so the markup can read it after load.
         dt = GARTATRO.DB.ExecuteObject("Web50LastSeenUsers", true);
     }

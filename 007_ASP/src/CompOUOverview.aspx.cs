@@ -28,7 +28,7 @@ public class widgets_compouoverview_aspx : GARTATRO.BaseControl
 
          // The role check runs before any query or output, so users without report rights are
          // redirected and never receive the data.
-         GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Reports);
+         GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
          DataTable dbDomain = GARTATRO.DB.ExecuteObject("web50getdomains", true);
          DataTable dbOu = new DataTable();

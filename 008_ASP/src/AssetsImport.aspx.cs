@@ -26,7 +26,7 @@ public class AssetsImport : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         // Runs before any file handling, so users without settings rights never reach the upload.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.CanChangeSettings);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditData);
 
         // These three settings stop browsers and proxies from caching the page.
         Response.CacheControl = "no-cache";

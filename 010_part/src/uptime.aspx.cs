@@ -10,7 +10,7 @@ public partial class uptime : GARTATRO.NoViewStatePage
         // Access checks run before the query, so a user without website access or login is handled
         // before any asset data is read.
         GARTATRO.User.Current().CheckUserWebsiteAccess();
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.LoggedIn);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
 
         // AssetID is passed as a parameter rather than concatenated into the SQL.
         DsAsset = DB.ExecuteDataset(@"SELECT Lastseen FROM tblAssets WHERE AssetID = @p1", true, new System.Data.IDbDataParameter[] { DB.NewDBParameter("@p1", Request["AssetID"]) });

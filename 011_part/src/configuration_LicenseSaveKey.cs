@@ -24,7 +24,7 @@ public class configuration_LicenseSaveKey : GARTATRO.NoViewStatePage, System.Web
     protected void Page_Load(object sender, System.EventArgs e) {
         // Runs before the key box is filled so users without ManageLicenses are sent away before
         // any license data is loaded or saved.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ManageLicenses);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
         // Passed by ref, so the shared logic may replace the licensekey field with another TextBox
         // instance.

@@ -23,7 +23,7 @@ public partial class configuration_HelpdeskUsers_Default : GARTATRO.NoViewStateP
     {
         // The permission check runs before any data is loaded, so a user without ETASupport is
         // redirected before the help desk user data is read.
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.ETASupport);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.EditConfiguration);
 
         // DsAllTeams is not passed here and keeps its null value.
         GARTATRO.WS.HelpdeskUsers.Load(ref DsTeams, ref DsRoles, ref OldWebroles, ref hasdemotickets);

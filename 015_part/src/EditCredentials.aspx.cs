@@ -11,6 +11,6 @@ public partial class Configuration_EditCredentials : GARTATRO.NoViewStatePage
     {
         // Only the admin check runs here; the markup renders the credential form only when the
         // request is not a postback.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.IS_ADMIN);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
     }
 }

@@ -7,7 +7,7 @@ public partial class hdconfig_HelpdeskLicenses_HelpdeskLicensesActions : GARTATR
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.IS_ADMIN);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // Runs only after the admin role check, and receives the page's own sender and event args.
         CF.HelpdeskLicensesActions.Load(sender, e);
     }

@@ -12,7 +12,7 @@ public partial class configuration_LicenseSaveKey:GARTATRO.NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.IS_ADMIN);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // Passed by ref, so the callee may replace this control reference as well as set its text.
         CF.LicenseSaveKey.Load(ref licensekey);
     }

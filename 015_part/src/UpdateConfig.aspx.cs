@@ -16,7 +16,7 @@ public partial class Configuration_updateConfig : GARTATRO.NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.IS_ADMIN);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // All three are passed by ref, so this call may replace the table and set both flags.
         CF.UpdateConfig.Load(ref scanservers, ref multipleServers, ref customReports);
     }

@@ -54,7 +54,7 @@ public partial class quicksearch : System.Web.UI.Page
         writer.Write("\r\n    ");
 
         // Checked during rendering, so the redirect happens before any search query runs.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ViewReports);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
         DataTable results;
         // An empty or missing q skips the database and shows zero items.

@@ -30,7 +30,7 @@ public partial class reporttest : GARTATRO.NoViewStatePage
 	/// </summary>
 	protected void Page_Load(object sender, EventArgs e)
 	{
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ViewReports);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
         // Fills every public field in one call; the markup reads these fields, so all must be set
         // before rendering.
         GARTATRO.WS.Reportaspx.Report_Load(sender, e, out url,out  title, out  reportname, out  dbparams, out  isreadonly, out  dschanges, out  ScanServers, out  licensedAssets);

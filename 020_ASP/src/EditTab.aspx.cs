@@ -18,10 +18,10 @@ public partial class EditTab : GARTATRO.NoViewStatePage
     {
         HttpContext CurrentContext=HttpContext.Current;
 
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.GROUPS_WIDGETS_TABSGROUPS);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
 
         // Check globals
-        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ADMIN_GLOBAL))
+        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs))
         {
             globalConfig.Visible = true;
         }
@@ -31,7 +31,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
             tabid = Convert.ToInt32(Request["tabID"]);
 
             DataTable DT = GARTATRO.DB.ExecuteDataset("SELECT GlobalTabs, Helpdesk FROM tsysWebTabs WHERE TabID = @p1", GARTATRO.DB.NewDBParameter("@p1", tabid));
-            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ADMIN_GLOBAL) || ! (bool)DT.Rows[0]["GlobalTabs"])
+            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs) || ! (bool)DT.Rows[0]["GlobalTabs"])
             {
                 UpdateTab(Request.Form["txtTabs"]);
                 makeTabGlobal(GARTATRO.Utils.FixDbNull<bool>(DT.Rows[0]["Helpdesk"]) ? false : isGlobal.Checked); 
@@ -54,7 +54,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
 
     private void UpdateTab(string newName)
     {
-        if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ADMIN_GLOBAL))
+        if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs))
         {
             if (!(bool)GARTATRO.DB.ExecuteScalar("SELECT GlobalTabs FROM tsysWebTabs WHERE TabID = @p1", GARTATRO.DB.NewDBParameter("@p1", tabid) ) )
             {
@@ -89,7 +89,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
 
     private void makeTabGlobal(bool isGlobal)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ADMIN_GLOBAL);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.GlobalTabs);
        
         DataTable query;
         query = GARTATRO.DB.ExecuteDataset("select GlobalTabs, Sortorder, PageID from tsysWebTabs where TabID = @tabid", GARTATRO.DB.NewDBParameter("@tabid", tabid));

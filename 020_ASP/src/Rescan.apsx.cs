@@ -23,7 +23,7 @@ public class Rescan : GARTATRO.NoViewStatePage
     {
         // The permission check comes first so a rescan is only started for callers holding
         // rescanassets.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.rescanassets);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Rescan);
         // Sender and event args pass through unchanged to the shared handler.
         GARTATRO.WS.Rescan.Load(sender,e);        
     }

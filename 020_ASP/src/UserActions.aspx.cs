@@ -35,7 +35,7 @@ public class UserActions : GARTATRO.NoViewStatePage
     {
         // The edituser permission check runs before any delete or upload handling, so a caller
         // without that right is redirected before the shared loader is reached.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.edituser);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditData);
         GARTATRO.WS.UserActions.Load();      
     }
 }

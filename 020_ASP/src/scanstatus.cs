@@ -31,7 +31,7 @@ public class scanstatus : GARTATRO.NoViewStatePage, System.Web.SessionState.IRea
             return;
         }
 
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Read);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
         GARTATRO.WS.Scanstatus.Load(sender, e, ref Inprogress, ref Placeinqueue, ref Serverdown);
 	}

@@ -16,7 +16,7 @@ public partial class configuration_Asset_Groups_Default : GARTATRO.NoViewStatePa
 	{
 		// Runs before any query or header so users without ConfigureAssetGroups permission are
 		// sent away without the page data being loaded.
-		GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ConfigureAssetGroups);
+		GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 		// The three headers together keep browsers and proxies from caching the page, so edited
 		// asset groups show up at once.
 		this.Response.CacheControl = "no-cache";

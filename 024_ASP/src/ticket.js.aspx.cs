@@ -3861,7 +3861,7 @@ WriteUTF8ResourceString(__w,381915,398,true);
             #line 1601 "ticket.js.aspx"
  // The remove-subscriber script is emitted only for agents who hold both the SecondaryAgent and
  // EditForeign permissions. Everyone else gets a script without that handler.
- if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SecondaryAgent) && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditForeign)) {
+ if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers) && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers)) {
                 
                 __PageInspector_EndRenderTracing(new object[] { __w});
                 __PageInspector_BeginRenderTracing(new object[] {__w, "/js/ticket.js.aspx", 124887, 302, true});

@@ -11,7 +11,7 @@ public partial class AssetDeployments_CodeBehind : GARTATRO.NoViewStatePage
     {
         // Permission check runs before loading, so users without Assets_View never trigger the
         // deployment query.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Assets_View);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
         // Fills the public Deployments field that the page markup reads to render the table.
         GARTATRO.CF.AssetDeployments.Load(ref Deployments);
     }

@@ -10,7 +10,7 @@ public class configuration_HelpdeskLook_Default : NoViewStatePage
     
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.Change_settings_5);
+        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
 
         // Reads the look table shared application-wide under "hdlook"; the cast yields null if
         // nothing is stored there.

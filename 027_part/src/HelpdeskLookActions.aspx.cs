@@ -15,7 +15,7 @@ public class configuration_HelpdeskLook_HelpdeskLookActions : NoViewStatePage
     {
         // The permission check runs before any upload handling, so a user without the
         // change-settings permission is redirected before CF.HelpdeskLookActions.Load can run.
-        User.Current().CheckRoleRedirect(Enums.Permission.Change_settings_5);
+        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
 
         CF.HelpdeskLookActions.Load();
     }

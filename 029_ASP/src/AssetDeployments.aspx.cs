@@ -31,7 +31,7 @@ public partial class AssetDeployments_CodeBehind : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         // Ensure the user has the required rights
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.ExecuteCustomFields);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.Deployment);
 
         // Get the deployments for this asset
         CF.AssetDeployments.Load(ref Deployments);

@@ -16,7 +16,7 @@ public partial class Configuration_Emailalerts_Emailactions : GARTATRO.NoViewSta
 	{
 		// The role check runs first so data is only loaded for permitted users; CheckRoleRedirect
 		// is expected to redirect the others.
-		GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.DatabaseDevice_Inventory);
+		GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 		// Fills Result and AlertID by reference for the markup to display.
 		GARTATRO.CF.Emailactions.Load(ref Result, ref AlertID);
 	}

@@ -12,7 +12,7 @@ public partial class LastAssets : GARTATRO.BaseControl
     public DataTable dt = new DataTable();
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.ViewAssetOverview);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         // The role check comes first, so the query never runs for a redirected viewer.
         dt = DB.ExecuteObject("Web50LastSeenAssets", true);
 	}

@@ -16,11 +16,11 @@ public partial class Controls_ralvorixnews : BaseControl
         General.CheckWebsiteAccess();
 		// Either the ViewAssetOverview permission or agent status is enough; the redirect only
 		// fires when both are missing.
-		if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewAssetOverview) && !GARTATRO.User.Current().IsAgent())
+		if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && !GARTATRO.User.Current().IsAgent())
         {
             // The permission text is appended unencoded except for the literal "%20or%20"
             // separator.
-            Response.Redirect(General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" +  WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.ViewAssetOverview) + "%20or%20Agent%20Permissions");	
+            Response.Redirect(General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" +  WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.AccessAssetManagement) + "%20or%20Agent%20Permissions");	
         }
 
         WidgetForm.Action = FormAction;

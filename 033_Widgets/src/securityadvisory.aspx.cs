@@ -16,7 +16,7 @@ public partial class Widgets_securityadvisory : BaseControl
 	/// </summary>
 	protected void Page_Load(object sender, EventArgs e)
 	{
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.ViewAssetOverview);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
 	}
 
 

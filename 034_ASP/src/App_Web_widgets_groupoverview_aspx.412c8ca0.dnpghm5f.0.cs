@@ -8,7 +8,7 @@ public class Widgets_GroupOverview : GARTATRO.NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.FullITOverview);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
         var context = HttpContext.Current;
 
         if (context.Request["Action"] == "getdynamicgroupcount")

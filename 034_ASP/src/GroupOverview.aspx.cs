@@ -64,7 +64,7 @@ public class Widgets_GroupOverview : BaseWidget
 
         writer.Write("\r\n  </table>\r\n  ");
 
-        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Configuration))
+        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration))
         {
             writer.Write("<div style=\"float:right\"><a href=\"" + GARTATRO.General.PathPrefix() + "configuration/AssetGroups/\" class=\"sml\">config</a></div>");
         }

@@ -103,7 +103,7 @@ public partial class Widgets_scanstatus : System.Web.UI.Page
         writer.Write("\r\n    <div style=\"float: left;\">\r\n        ");
         // Licence status and the upgrade link are shown only to users with the ManageScanning
         // permission; the seat warnings below are shown to every user.
-        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ManageScanning))
+        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessScanningTargets))
         {
             if (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Valid)
             {

@@ -27,7 +27,7 @@ public partial class widgets_compouoverview : GARTATRO.BaseControl
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
         Response.Expires = -1;
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.Inventory);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         DataTable dtdom;
         DataTable dt = new DataTable();
         string strret = "";

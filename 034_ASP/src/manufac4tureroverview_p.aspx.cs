@@ -24,7 +24,7 @@ public class Widgets_manufactureroverview : Page
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
         Response.Expires = -1;
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.AssetsOverviewWebWidget);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         DataTable results = DB.ExecuteObject("web50manufactureroverview", true);
 
         writer.Write("\r\n<div class=\"dragbox-content\">\r\n    <table class=\"widget2table\" width=\"100%\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\">\r\n        ");

@@ -37,7 +37,7 @@ public class Controls_onereport : BaseControl
     {
         // The login check runs first, so the shared loader below only fills fields for users
         // allowed to log in.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Login);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
         // Fields and controls go by ref so the shared loader can fill this control's public fields
         // for the markup.
         GARTATRO.Widgets.OneReport.Load(sender, e,ref WidgetForm,ref count, ref dschanges, ref errormessage, ref hasassetid, ref hasthestate, ref height, ref result, ref title, ref this.report, ref this.txtheight, ref this.txtTop, ref top);

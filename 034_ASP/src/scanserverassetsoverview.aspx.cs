@@ -24,7 +24,7 @@ public class Widgets_scanserverassetsoverview : Page
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
         Response.Expires = -1;
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.AssetsOverviewWebWidget);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         // The HAVING clause on State means servers with no state-1 assets are left out entirely,
         // and the query groups by State as well so each server gives at most one row.
         DataTable results = DB.ExecuteDataset( "SELECT tblAssets.Scanserver, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID GROUP BY tblAssets.Scanserver, tblAssetCustom.State HAVING (tblAssetCustom.State = 1)");

@@ -16,6 +16,6 @@ public partial class Widgets_securityadvisory : BaseControl
     public string MyCount = "5";
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.AssetsOverviewWebWidget);
+        User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
     }
 }

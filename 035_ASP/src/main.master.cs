@@ -48,7 +48,7 @@ public class HelpdeskMaster : System.Web.UI.MasterPage {
         }
         // Signed-in users lacking help desk access are redirected away before any shared data is
         // loaded.
-        if (!User.Current().IsInRole(Enums.Permission.AccessHelpdesk)) {
+        if (!User.Current().IsInRole(Enums.Permission.WebsiteAccess)) {
             Response.Redirect(General.PathPrefix() + "helpdesk");
         }
         // Raised to 600 seconds because the shared data load below can run long.
@@ -68,6 +68,6 @@ public class HelpdeskMaster : System.Web.UI.MasterPage {
         }
         // Repeats the help desk permission check at pre-init, through the user's own redirect
         // helper.
-        User.Current().CheckRoleRedirect(Enums.Permission.AccessHelpdesk);
+        User.Current().CheckRoleRedirect(Enums.Permission.WebsiteAccess);
     }
 }

@@ -12,7 +12,7 @@ public partial class configuration_Assetgroups_GetGroupCurrent : GARTATRO.NoView
     protected void Page_Load(object sender, EventArgs e)
     {
         //if the current user is not in administratior role, redirect to homepage
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Write);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");

@@ -17,7 +17,7 @@ public partial class configuration_Asset_Groups_Default : GARTATRO.NoViewStatePa
     protected void Page_Load(object sender, EventArgs e)
     {
         // The role check runs first, before any headers are set or queries run.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AssetGroupConfig);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");

@@ -54,7 +54,7 @@ using GARTATRO;
 		{
             // Runs before any loading so a user without administrator rights is redirected before
             // shared code touches helpdesk settings.
-            User.Current().CheckRoleRedirect(Enums.Permission.AdministratorRequired);
+            User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
             // Loading is handed to shared code with the page's own sender and event arguments.
             CF.HelpdeskSetupActions.Load(sender, e);
 		}

@@ -11,13 +11,13 @@ public partial class AddTabs : GARTATRO.NoViewStatePage
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ManageAssets);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
 
         GARTATRO.WS.AddTabs.Load(sender, e, txtTabs, isGlobal);
 
         // The global-tab option stays hidden unless the user may also manage configuration;
         // managing assets alone is not enough.
-        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ManageConfiguration))
+        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs))
         {
             globalConfig.Visible = true;
         }             

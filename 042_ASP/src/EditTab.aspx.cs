@@ -13,9 +13,9 @@ public partial class EditTab : GARTATRO.NoViewStatePage
     {
         var currentContext = HttpContext.Current;
 
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.EditTab);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.WebsiteAccess);
 
-        if (GARTATRO.User.Current().IsInRole(Permission.ConfHelpDesk))
+        if (GARTATRO.User.Current().IsInRole(Permission.EditConfiguration))
             globalConfig.Visible = true;
 
         if (IsPostBack)
@@ -24,7 +24,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
 
             const string sql = "SELECT GlobalTabs, Helpdesk FROM tsysWebTabs WHERE TabID = @p1";
             DataTable _dt = GARTATRO.DB.ExecuteDataset(sql, GARTATRO.DB.NewDBParameter("@p1", tabid));
-            if (GARTATRO.User.Current().IsInRole(Permission.ConfHelpDesk) || (bool) _dt.Rows[0]["GlobalTabs"] == false)
+            if (GARTATRO.User.Current().IsInRole(Permission.EditConfiguration) || (bool) _dt.Rows[0]["GlobalTabs"] == false)
             {
                 UpdateTab(Request.Form["txtTabs"]);
                 makeTabGlobal(!GARTATRO.Utils.FixDbNull<bool>(_dt.Rows[0]["Helpdesk"]) ? isGlobal.Checked: false);
@@ -48,7 +48,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
 
     private void UpdateTab(string newName)
     {
-        if (!GARTATRO.User.Current().IsInRole(Permission.ConfHelpDesk))
+        if (!GARTATRO.User.Current().IsInRole(Permission.EditConfiguration))
         {
             const string sqlGlob = "SELECT GlobalTabs FROM tsysWebTabs WHERE TabID = @p1";
             if ((bool)GARTATRO.DB.ExecuteScalar(sqlGlob, GARTATRO.DB.NewDBParameter("@p1", tabid)))
@@ -77,7 +77,7 @@ public partial class EditTab : GARTATRO.NoViewStatePage
 
     private void makeTabGlobal(bool isGlobal)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.ConfHelpDesk);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.EditConfiguration);
 
         int sortorder, pageid;
 

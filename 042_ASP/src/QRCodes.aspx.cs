@@ -18,7 +18,7 @@ public partial class qrcodes : Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // Runs before either generator so an unauthorised request never produces codes.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AdminLSP);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // Only the presence of "single" matters; any value, even empty, selects single-asset
         // generation.
         if (Request["single"] != null)

@@ -44,7 +44,7 @@ public class QueryBuilderReport : System.Web.UI.UserControl
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ReportsOwn);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditReports);
         GARTATRO.WS.QuerybuilderReport.Page_Load(sender, e, ref QueryBuilderControl1, ref SQLEditor1);
     }
 

@@ -18,7 +18,7 @@ public partial class configurecustomactions : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // Only the AdminLSP permission check runs; the page content is static help.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AdminLSP);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
     }
     

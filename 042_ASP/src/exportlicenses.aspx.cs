@@ -16,7 +16,7 @@ public partial class exportlicenses : System.Web.UI.Page
     {
         // The role check must come before the export so unauthorised users are redirected before
         // any data is written.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ManageAssets);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
         GARTATRO.General.ExportLicense();
     }
 }

@@ -14,7 +14,7 @@ public partial class Scanning_ScanningMethods_IpRangeSchedule : GARTATRO.NoViewS
 
   protected void Page_Load(object sender, EventArgs e)
   {
-    GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Modify);
+    GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningTargets);
     GARTATRO.CF.ScanningServerActions.LoadSchedule(sender, e, ref SchedInformation);
   }
 }

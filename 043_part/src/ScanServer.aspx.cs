@@ -26,7 +26,7 @@ public partial class Scanning_ScanningMethods_ScanServer : GARTATRO.NoViewStateP
 
   protected void Page_Load(object sender, EventArgs e)
   {
-   GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Modify);
+   GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningTargets);
    GARTATRO.CF.ScanningMethods.Load(ref Scanserver, ref ServerDetails, ref OUfilter, ref Sitefilter, ref IpExclude, ref Donotscan, ref ExcludeDomain, ref Servers, ref ReportScan, ref ExcludeType, ref EventIgnore, ref licensedAssets, ref DomainControllers);
  }
 

@@ -15,7 +15,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : GARTATRO.N
 
   protected void Page_Load(object sender, EventArgs e)
   {
-    GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Modify);
+    GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningTargets);
     GARTATRO.CF.ScanningServerActions.Load(ref AssetTypes, ref assetGroups, ref Reports, ref CurrentInformation, ref OUFilters, ref SiteFilters, ref CurrentDomainController);
     Action = Request["action"];
   }

@@ -25,7 +25,7 @@ using System.Data.SqlClient;
         protected void Page_Load(object sender, EventArgs e)
         {
             // Check if the current user has the required permission. If not -> redirect
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AssetManager);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditData);
 
             // Runs after the permission check, so the lists are filled only for users who pass it.
             // The arrays are passed by ref and may be replaced; Manufacturers and Models start

@@ -36,7 +36,7 @@ public class uptime : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnl
     {
         // Both access checks run before any asset data is read.
         User.Current().CheckUserWebsiteAccess();
-        User.Current().CheckRoleRedirect(Permission.RA_viewassethostdetails);
+        User.Current().CheckRoleRedirect(Permission.AccessUptimeInformation);
 
         // AssetID is passed as a bound parameter rather than placed in the SQL text. Request[]
         // also searches form, cookies and server variables.

@@ -7,6 +7,6 @@ public class deployment_DeploymentSchedules : GARTATRO.NoViewStatePage, System.W
     protected void Page_Load(object sender, System.EventArgs e) {
         // Runs before any content renders, so users without the deployment-configuration right
         // never see the schedule lists.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ConfigureDeployment);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Deployment);
     }
 }

@@ -183,7 +183,7 @@ namespace ASP {
             if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.FULL)) {
                 this.WriteUTF8ResourceString(@__w, 4712, 308, true);
             }
-            if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.FREE)) {
+            if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Freeware)) {
                 this.WriteUTF8ResourceString(@__w, 5020, 309, true);
             }
             if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.MdmOnly)) {
@@ -223,7 +223,7 @@ namespace ASP {
             // The licensed/active agents row shows only when the license is neither a trial
             // edition nor an agent trial. An agent trial shows only the active count. A trial
             // edition without an agent trial shows no agent row.
-            if (((GARTATRO.User.Current().License.Edition != GARTATRO.LicenseType.TRIAL) 
+            if (((GARTATRO.User.Current().License.Edition != GARTATRO.LicenseType.Trial) 
                         && (GARTATRO.User.Current().License.AgentTrial == false))) {
                 __w.Write("\r\n   <tr>\r\n        <td align=\"right\" style=\"border-right:1px solid #b6b6b6; " +
                         "background-color:#f6f6f6;\">Licensed agents:</td>\r\n        <td class=\"lijntje\"" +
@@ -281,7 +281,7 @@ namespace ASP {
                 __w.Write("images/bug.png\" width=\"16\" height=\"16\"/></td>\r\n        <td class=\"lock\">&nbsp;</td>\r\n        <td class=\"lock\"></td>\r\n    </tr>\r\n");
             }
             else {
-                if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.TRIAL)) {
+                if ((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Trial)) {
                     __w.Write("\r\n                <tr style=\"background-color: #D1F2FF;\">\r\n                <td><img alt=\"\" src=\"");
                     __w.Write(GARTATRO.General.PathPrefix());
                     __w.Write("images/license_key.png\" width=\"16\" height=\"16\"/></td>\r\n                <td>Ralvorix license</td>\r\n                <td class=\"lock\"><img style=\"margin: 0 auto;\" alt=\"Valid\" src=\"");

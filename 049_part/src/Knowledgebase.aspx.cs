@@ -30,7 +30,7 @@ public partial class Knowledgebase : GARTATRO.NoViewStatePage
         }
         GARTATRO.User.Current().CheckUserWebsiteAccess();
 
-        if (!GARTATRO.User.Current().IsInRole(Permission.Agent))
+        if (!GARTATRO.User.Current().IsAgent())
             ((System.Web.UI.Page)System.Web.HttpContext.Current.Handler).Master.MasterPageFile = General.PathPrefix() + "helpdesk/Client.master";
     }
 

@@ -381,7 +381,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
             Response.Write(@"
 <script type=""text/javascript"">
     $(document).ready(function() {
-        " + (!usekbasapublicpage && GARTATRO.User.Current().IsInRole(Permission.EditKnowledgebase) == false ? @"
+        " + (!usekbasapublicpage && GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) == false ? @"
             $('#kbmenuli').hide();
         " : @"
             $('#kbmenuli').show();
@@ -410,17 +410,17 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
             </table>
         </div>
         " : "") + @"
-        " + (usekbasapublicpage && (GARTATRO.User.Current().IsInRole(Permission.EditKnowledgebase) || ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 || GARTATRO.User.Current().IsAgent() && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 && ((Dictionary<int, bool>)Session["kbcategories"]).ContainsValue(true)) ? @"
+        " + (usekbasapublicpage && (GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) || ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 || GARTATRO.User.Current().IsAgent() && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 && ((Dictionary<int, bool>)Session["kbcategories"]).ContainsValue(true)) ? @"
             <div class=""menutopbox"" style=""border-top:1px solid #CCCCCC;"">" + GARTATRO.Tr.Do("Knowledgebase") + @"</div>
                 <div style=""padding:4px;"">
                 <table width=""100%"" border=""0"" cellpadding=""2"" cellspacing=""0"">
-            " + (usekbasapublicpage && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 || GARTATRO.User.Current().IsInRole(Permission.EditKnowledgebase) ? @" 
+            " + (usekbasapublicpage && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 || GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) ? @" 
                 <tr>
                 <td width=""16""><img src=""" + GARTATRO.General.PathPrefix() + @"images/cards-stack.png"" width=""16"" height=""16"" alt=""""/></td>
                 <td class=""stippel""><a href=""" + GARTATRO.General.PathPrefix() + @"Knowledgebase/Default.aspx"">" + Tr.Do("Knowledgebase") + @"</a></td>
                 </tr>
             " : "") + @"
-            " + (GARTATRO.User.Current().IsInRole(Permission.EditKnowledgebase) || GARTATRO.User.Current().IsAgent() && usekbasapublicpage != false && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 && ((Dictionary<int, bool>)Session["kbcategories"]).ContainsValue(true) && GARTATRO.User.Current().IsInRole(Permission.Create_knowledgebase_article) ? @"
+            " + (GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) || GARTATRO.User.Current().IsAgent() && usekbasapublicpage != false && ((Dictionary<int, bool>)Session["kbcategories"]).Count > 0 && ((Dictionary<int, bool>)Session["kbcategories"]).ContainsValue(true) && GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) ? @"
                 <tr>
                 <td><img src=""" + GARTATRO.General.PathPrefix() + @"images/card--plus.png"" align=""absbottom"" width=""16"" height=""16"" alt=""""/></td>
                 <td class=""stippel""><a href=""" + GARTATRO.General.PathPrefix() + @"Knowledgebase/Default.aspx?new=1"">" + Tr.Do("New Article") + @"</a></td>
@@ -429,7 +429,7 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
                 </table>
             </div>   
         " : "") + @"
-        " + (GARTATRO.User.Current().IsInRole(Permission.EditKnowledgebase) ? @"
+        " + (GARTATRO.User.Current().IsInRole(Permission.AlterKnowledgebaseArticles) ? @"
             <div style=""padding:4px;"">
                 
 <table width=""100%"" border=""0"" cellpadding=""2"" cellspacing=""0"">

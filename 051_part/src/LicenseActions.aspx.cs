@@ -15,7 +15,7 @@ public partial class configuration_LicenseTracking_LicenseActions : NoViewStateP
     protected void Page_Load(object sender, EventArgs e)
     {
         // Role check comes first, so the load below runs only for users with software permission.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Software);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditLicenses);
         GARTATRO.CF.LicenseActions.Load(ref currentsymbol, ref Licensetypes, ref Dtresults);
     }
 }

@@ -17,7 +17,7 @@ public partial class Software_licenses_SQLLicenses : NoViewStatePage
     {
         // Permission check runs before loading so users without software permission never trigger
         // the license query.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Software);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditLicenses);
         GARTATRO.CF.LicenseTracking.LoadSQLLicences(ref TblSQLLicenses);
     }
 }

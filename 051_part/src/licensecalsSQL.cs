@@ -31,7 +31,7 @@ protected System.Web.Profile.DefaultProfile Profile {
 
     protected void Page_Load(object sender, System.EventArgs e) {
 
-        GARTATRO.Enums.Permission permission = GARTATRO.Enums.Permission.Reporting;
+        GARTATRO.Enums.Permission permission = GARTATRO.Enums.Permission.EditLicenses;
         // Runs before any data is loaded, so a user without reporting rights triggers none of the
         // queries below.
         GARTATRO.User.Current().CheckRoleRedirect(permission);

@@ -55,7 +55,7 @@ public partial class user : NoViewStatePage
         {
             // Checked before editing is set or relation types are queried, so those steps run only
             // for users with the editing permission.
-            User.Current().CheckRoleRedirect(Permission.Editing);
+            User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
             editing = true;
             // Outside edit mode RelationTypes stays the empty table it was initialised with.
             RelationTypes = DB.ExecuteDataset("SELECT RelationTypeID, ReverseName, " +

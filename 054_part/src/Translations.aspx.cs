@@ -12,7 +12,7 @@ public partial class configuration_Translations_Default : GARTATRO.NoViewStatePa
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Translations);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         Languages = TranslationController.GetAllLanguages();
     }
 

@@ -15,7 +15,7 @@ public partial class configuration_HelpdeskLook_Default : GARTATRO.NoViewStatePa
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Administrator);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
         // Application state is shared by all requests.
         look = (DataTable)Application["hdlook"];

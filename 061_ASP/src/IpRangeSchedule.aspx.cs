@@ -21,7 +21,7 @@ public partial class Scanning_ScanningMethods_IpRangeSchedule : NoViewStatePage
     {
         // Permission check comes first, so users without EditScanSettings are redirected before
         // any scan options are loaded.
-        User.Current().CheckRoleRedirect(Permission.EditScanSettings);
+        User.Current().CheckRoleRedirect(Permission.AccessScanningTargets);
         ScanningServerActions.LoadOptions(sender, e, ref OptionInformations, ref SiteInformation);
     }
 

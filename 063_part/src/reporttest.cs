@@ -35,7 +35,7 @@ public class reporttest : GARTATRO.NoViewStatePage, System.Web.SessionState.IRea
     protected void Page_Load(object sender, System.EventArgs e) {
         // The role check runs before the load so users without reporting permission are redirected
         // before any report data is fetched.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Reporting);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditLicenses);
         // Every field is passed by ref and filled here for the markup to render.
         GARTATRO.WS.Reportaspx.Report_Load(sender, e, ref this.url, ref this.title, ref this.reportname, ref this.dbparams, ref this.isreadonly, ref this.dschanges, ref this.ScanServers, ref this.licensedAssets);
     }

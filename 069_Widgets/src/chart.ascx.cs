@@ -42,8 +42,8 @@ public class Controls_chart : GARTATRO.BaseControl
         GARTATRO.General.CheckWebsiteAccess();
         // Either the Asset permission or agent status is enough; only users with neither are
         // redirected.
-        if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Asset) && !GARTATRO.User.Current().IsAgent())
-            Response.Redirect(GARTATRO.General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + GARTATRO.WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.Asset) + "%20or%20Agent%20Permissions");
+        if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && !GARTATRO.User.Current().IsAgent())
+            Response.Redirect(GARTATRO.General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + GARTATRO.WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.AccessAssetManagement) + "%20or%20Agent%20Permissions");
 
         // The fields and controls are passed by ref so the loader can set the chart values and the
         // settings inputs in one call.

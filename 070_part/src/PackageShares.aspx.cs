@@ -18,7 +18,7 @@ public partial class deployment_PackageShares : GARTATRO.NoViewStatePage
     {
         // The permission check comes before Load, so the role check happens before any deployment
         // data is fetched.
-        GARTATRO.User.Current().CheckRoleRedirect(Permission.DeploymentShare);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.Deployment);
 
         GARTATRO.CF.PackageShares.Load(ref IprangeLocations, ref PackageShare, ref Settings, ref hasherror);
     }

@@ -107,7 +107,7 @@ namespace ASP
         /// </summary>
         private bool UsesDefaultHeader(GARTATRO.User current)
         {
-            return current.IsInRole(GARTATRO.Enums.Permission.Admin) || !bool.Parse(hdlook["customheader"].ToString());
+            return current.IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || !bool.Parse(hdlook["customheader"].ToString());
         }
         #endregion
 
@@ -254,7 +254,7 @@ namespace ASP
             w.Write(",\r\n                        eventRender: function(event, element) {\r\n                            if (");
             // The permission is written as 1 or 0 so that the browser script can test it as a
             // plain number.
-            w.Write(current.IsInRole(GARTATRO.Enums.Permission.EditCalendar) ? 1 : 0);
+            w.Write(current.IsInRole(GARTATRO.Enums.Permission.AlterEvents) ? 1 : 0);
             WriteUTF8ResourceString(w, 5166, 328, true);
             w.Write(prefix + "images/126.png\" style=\"margin-right:3px\"/>');\r\n                            if (!event.editable) {\r\n                                //element.find('.fc-event-title').prepend('<img align=\"absmiddle\" src=\"" + prefix);
             WriteUTF8ResourceString(w, 5494, 1540, true);
@@ -265,7 +265,7 @@ namespace ASP
 
             // The dayClick handler only gets a body for users who may edit the calendar; for
             // everyone else clicking a day does nothing.
-            if (current.IsInRole(GARTATRO.Enums.Permission.EditCalendar))
+            if (current.IsInRole(GARTATRO.Enums.Permission.AlterEvents))
             {
                 w.Write("\r\n                            StandardDialog('" + prefix);
                 WriteUTF8ResourceString(w, 8406, 256, true);
@@ -321,7 +321,7 @@ namespace ASP
             // Unlike UsesDefaultHeader, this check and the one before the fastactionsbar style
             // cast the setting to bool instead of parsing its text. Both paths must keep giving
             // the same answer, or the offsets will disagree.
-            w.Write(current.IsInRole(GARTATRO.Enums.Permission.Admin) || !(bool)hdlook["customheader"] ? "102" : "132");
+            w.Write(current.IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || !(bool)hdlook["customheader"] ? "102" : "132");
             WriteUTF8ResourceString(w, 18595, 1888, true);
             w.Write(prefix);
             WriteUTF8ResourceString(w, 20483, 1708, true);
@@ -340,7 +340,7 @@ namespace ASP
             }
 
             WriteUTF8ResourceString(w, 25494, 585, true);
-            if (current.IsInRole(GARTATRO.Enums.Permission.EditCalendar))
+            if (current.IsInRole(GARTATRO.Enums.Permission.AlterEvents))
             {
                 w.Write("\r\n            editEvent($(this).attr('rel'));\r\n            ");
             }
@@ -401,7 +401,7 @@ namespace ASP
             }
 
             w.Write(" \r\n       }\r\n\r\n        #fastactionsbar \r\n        {\r\n            height: 35px; \r\n            width: 100%; \r\n            position: fixed;\r\n            ");
-            if (current.IsInRole(GARTATRO.Enums.Permission.Admin) || !(bool)hdlook["customheader"])
+            if (current.IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || !(bool)hdlook["customheader"])
             {
                 w.Write("\r\n            top: 66px;\r\n\t\t\t");
             }
@@ -442,7 +442,7 @@ namespace ASP
             string prefix = General.PathPrefix();
 
             w.Write("\r\n    <div id=\"fastactionsbar\">\r\n        <div id=\"underactionsbar\">&nbsp;</div>\r\n        <div style=\"width: 200px; margin-left: 10px; float: left;\">\r\n            ");
-            if (current.IsAgent() && current.IsInRole(GARTATRO.Enums.Permission.EditCalendar))
+            if (current.IsAgent() && current.IsInRole(GARTATRO.Enums.Permission.AlterEvents))
             {
                 w.Write("\r\n                <a href=\"#\" class=\"btn\" id=\"addschedule\"><img src=\"" + prefix
                     + "images/cal_add.png\" width=\"16\" height=\"16\" align=\"absbottom\" alt=\"\"/>&nbsp;" + Tr.Do("New event", new object[0])

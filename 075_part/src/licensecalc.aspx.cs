@@ -16,7 +16,7 @@ public partial class licensecalc : GARTATRO.NoViewStatePage
 	{
         // Runs before the query so a user without the software licence permission is redirected
         // and the data is never loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Software_licenses);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditLicenses);
 
 		dscomputers = GARTATRO.DB.ExecuteObject("web50softwarelicenses",true);
 		

@@ -184,7 +184,7 @@ namespace ASP
                                 __w.Write("</span>&nbsp;\r\n                                                ");
 
                                 //Requester
-                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.accessralvorix))
+                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess))
                                 {
                                     if (row[29] != "" && row[28] != "" && (row[29] != ".." || row[28] != "Unauthenticated"))
                                     {
@@ -241,7 +241,7 @@ namespace ASP
                                     __w.Write("</span>&nbsp;<span style=\"font-size: 10px;\">@</span><span class=\"updatedtime\">");
                                     __w.Write(row[3]);
                                     __w.Write("</span>&nbsp;\r\n                                                ");
-                                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.accessralvorix))
+                                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess))
                                     {
                                         if (row[42] != "" && row[41] != "" && (row[42] != ".." || row[41] != "Unauthenticated"))
                                         {
@@ -284,7 +284,7 @@ namespace ASP
                                 }
 
                                 //Assignment
-                                if (row[20] == "" && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.pickuptickets))
+                                if (row[20] == "" && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignToSelf))
                                 {
                                     __w.Write("\r\n                                            <a href=\"#\" class=\"selfassign btn\" data-id=\"");
                                     __w.Write(row[0]);
@@ -313,7 +313,7 @@ namespace ASP
                                     __w.Write("\" width=\"16\" height=\"16\" align=\"absbottom\" title=\"");
                                     __w.Write(GARTATRO.Tr.Do("Agent"));
                                     __w.Write("\"/>&nbsp;\r\n                                            ");
-                                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.accessralvorix))
+                                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess))
                                     {
                                         __w.Write("\r\n                                                <a title=\"");
                                         __w.Write(GARTATRO.Tr.Do("Agent"));

@@ -71,7 +71,7 @@ namespace ASP {
             // 33px more for both the left menu and the content. The || stops early, so hdlook is
             // read only for users without ViewDashboard. For those users Boolean.Parse throws
             // unless the setting is "True" or "False" (any case), and the page fails to render.
-            if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewDashboard) || Boolean.Parse(((global::helpdesk_helpdesk)Master).hdlook["customheader"].ToString()))
+            if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || Boolean.Parse(((global::helpdesk_helpdesk)Master).hdlook["customheader"].ToString()))
             {
                 __PageInspector_EndRenderTracing(new object[] { __w });
                 __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 1181, 182, true });
@@ -138,7 +138,7 @@ namespace ASP {
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 1991, 79, false });
             // The same ViewDashboard check that chose the 135px layout above.
-            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewDashboard) ? "1" : "0");
+            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) ? "1" : "0");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2070, 7, true });
             __w.Write("&agent=");
@@ -150,19 +150,19 @@ namespace ASP {
             __w.Write("&assignself=");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2135, 70, false });
-            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignSelf) ? "1" : "0");
+            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignToSelf) ? "1" : "0");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2205, 18, true });
             __w.Write("&otheragentstates=");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2223, 80, false });
-            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AgentStates) ? "1" : "0");
+            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterStates) ? "1" : "0");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2303, 11, true });
             __w.Write("&editonfig=");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2314, 75, false });
-            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ModifyAll) ? "1" : "0");
+            __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) ? "1" : "0");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 2389, 3, true });
             __w.Write("&dt");

@@ -3,7 +3,7 @@ public partial class Configuration_Emailalerts_Default : GARTATRO.NoViewStatePag
     protected void Page_Load(object sender, System.EventArgs e)
     {
         // The permission check runs before any alert data is loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Configuration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         GARTATRO.CF.EmailAlerts.Load(ref this.TsysEventAlerts, ref this.Reports, ref this.Mailgroups, ref this.Servers, ref this.Scanserver, ref this.ReportSchedules, ref this.MailConfig);
     }
     public string ConvertChecked(string b)

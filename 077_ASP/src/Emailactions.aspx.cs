@@ -25,7 +25,7 @@ public class Configuration_Emailalerts_Emailactions : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e){
         // The permission check runs before loading, so users without email-alert permission are
         // sent away before any alert actions are read.
-        User.Current().CheckRoleRedirect(Enums.Permission.Email);
+        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
         // Result and AlertID are passed by reference and filled by the loader.
         CF.Emailactions.Load(ref Result, ref AlertID);
     }

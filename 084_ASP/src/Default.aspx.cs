@@ -23,7 +23,7 @@ public partial class configuration_HelpdeskSetup_Default : GARTATRO.NoViewStateP
     protected void Page_Load(object sender, System.EventArgs e)
     {
         // The role check runs before any settings are loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssets_Helpdesk);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         GARTATRO.WS.HelpdeskEmail.Load(out DsEmailAccounts, out DsSetup, out DsFilters, out DsTemplates, out DsTemplatesIncoming, out DsRules, out DsAutomaticClose, out scanservers, out hasherror);
     }
 

@@ -16,7 +16,7 @@ public class Scanning_CustomScanning_CustomScanningActions : GARTATRO.NoViewStat
     {
         // The role check runs before the shared loader, so a user without the scanning permission
         // is redirected before any page logic runs.
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ConfigureScanning);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         GARTATRO.CF.CustomScanningActions.Load(sender, e);
     }
 }

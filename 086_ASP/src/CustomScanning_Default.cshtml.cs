@@ -10,7 +10,7 @@ public partial class Scanning_CustomScanning_Default : GARTATRO.NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.CustomScanningManagement);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         
         if (!IsPostBack)
         {  

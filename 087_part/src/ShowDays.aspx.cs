@@ -23,7 +23,7 @@ public partial class configuration_HelpdeskSetup_ShowDays : GARTATRO.NoViewState
     {
         // The permission check comes before loading, so zone day settings are only read once the
         // current user passes the zone-management check.
-        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Tickets_ManageZones);
+        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         HelpdeskSetupActions.LoadZoneDays(sender, e);        
     }
 }

@@ -24,7 +24,7 @@ public partial class scanning_Credentials_Default : GARTATRO.NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         // The role check runs before any credentials are loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.Scanning_Configuration);
+        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessScanningCredentials);
 
         CF.Credentials.Load(out Credentials,
                                   out Globalcredentials,

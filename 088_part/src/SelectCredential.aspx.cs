@@ -26,7 +26,7 @@ public partial class Configuration_Credentials_SelectCredential : NoViewStatePag
     {
         // Runs before any data is loaded, so users without configuration rights never reach the
         // queries below.
-        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Configuration);
+        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
         Result = CF.Credentialsactions.SelectLoad(sender, e);
         // Sorts ranges numerically by the first two octets of Ipstart, so 10.x comes after 9.x

@@ -29,6 +29,15 @@ namespace GARTATRO
 			0x41, 0x41, 0x41, 0x41, 0x41, 0x41, 0x41, 0x41, 0x41, 0x41,
 			0x00, 0x00, 0x21, 0x00, 0x01 };
 
+		/// <summary>
+		/// Joins path parts with "/": CombinePath("kbfiles", "12_a.png") is "kbfiles/12_a.png". The
+		/// result is relative, for appending to a mapped folder or to PathPrefix().
+		/// </summary>
+		public static string CombinePath(string first, params string[] parts)
+		{
+			return string.Join("/", new[] { first }.Concat(parts));
+		}
+
 		public static string FirstIPAddress(string input)
 		{
 			if (input.Split(',').Count() > 1)
@@ -530,7 +539,7 @@ namespace GARTATRO
 						cWhere += " AND COALESCE(Custom" + (count + 1) + ",'') LIKE @s" + (31 + count);
 
 						if (customnames.Rows[count]["Type"].ToString() == "2") {
-							cString[count] = context.Request["s" + (31 + count)] == "" ? "%%" : GARTATRO.WS.AssetActions.ConvertToQuery(context.Request["s" + (31 + count)], context);
+							cString[count] = context.Request["s" + (31 + count)] == "" ? "%%" : GARTATRO.WS.AssetActions.AssetFilter(context.Request["s" + (31 + count)], context);
 
 						} else {
 							cString[count] = String.Concat('%', context.Request["s" + (31 + count)].Replace("%", "[%]").Replace("_", "[_]"), '%');
@@ -2235,7 +2244,7 @@ namespace GARTATRO
 				}
 			}
 			catch { }
-			var pdfDoc = orientation == 1 ? new iTextSharp.text.Document(papertype ? iTextSharp.text.PageSize.A4 : iTextSharp.text.PageSize.LETTER) : new iTextSharp.text.Document(papertype ? iTextSharp.text.PageSize.A4.Rotate() : iTextSharp.text.PageSize.LETTER.Rotate());
+			var pdfDoc = orientation == 1 ? new iTextSharp.text.Document(papertype ? iTextSharp.text.PageSize.A4 : iTextSharp.text.PageSize.Letter) : new iTextSharp.text.Document(papertype ? iTextSharp.text.PageSize.A4.Rotate() : iTextSharp.text.PageSize.Letter.Rotate());
 
 			pdfDoc.SetMargins((int)objectsToDisplay[j1, 10], (int)objectsToDisplay[j1, 10], (int)objectsToDisplay[j1, 10], (int)objectsToDisplay[j1, 10]);
 			var memoryStream = new MemoryStream();
@@ -2385,7 +2394,7 @@ namespace GARTATRO
 					p.Font = arialSmall;
 					for (var i = 0; i < noserial.Count; i++)
 					{
-						p.Add((i != 0 ? ", " : "") + noserial[i]);
+						p.Add(new iTextSharp.text.Chunk((i != 0 ? ", " : "") + noserial[i], p.Font));
 					}
 					pdfDoc.Add(p);
 				}

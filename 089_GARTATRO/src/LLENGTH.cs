@@ -44,7 +44,11 @@ namespace GARTATRO {
         InvalidKey,
         ValidKey,
         ExpiredKey,
-        Banned
+        Banned,
+        /// <summary>The key could not be read as a key at all.</summary>
+        Null,
+        /// <summary>The installation's own trial period has ended.</summary>
+        Expiredinst
     }
     /// <summary>
     /// Values run by position from Freeware = 0 to Corporate = 9. Keep this order if the numbers

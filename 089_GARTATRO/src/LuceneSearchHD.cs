@@ -10,10 +10,15 @@ using GARTATRO.Controllers;
 using GARTATRO.Enums;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
-using Version = Lucene.Net.Util.Version;
+using Lucene29;
+using IndexReader = Lucene29.IndexReader;
+using IndexSearcher = Lucene29.IndexSearcher;
+using IndexWriter = Lucene29.IndexWriter;
+using QueryParser = Lucene29.QueryParser;
+using Version = Lucene29.Version;
 
 namespace GARTATRO
 {

@@ -1,5 +1,5 @@
 using System.IO;
-using Lucene.Net.Analysis;
+using Lucene29;
 
 namespace GARTATRO
 {

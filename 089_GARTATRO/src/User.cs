@@ -2,6 +2,7 @@ namespace GARTATRO
 {
     using GARTATRO.Controllers;
     using GARTATRO.Enums;
+    using GARTATRO.Exceptions;
     using GARTATRO.Models;
     using System.Collections.Generic;
     using System.Web;
@@ -14,7 +15,7 @@ namespace GARTATRO
             {
                 if (HttpContext.Current.User.Identity.IsAuthenticated)
                 {
-                    WS.Global.UpdateLoginSession(null, null, null);
+                    WS.Global.ContinueSessionStart(null, null, null);
                 }
                 else
                 {

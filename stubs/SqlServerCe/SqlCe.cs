@@ -201,6 +201,7 @@ namespace System.Data.SqlServerCe {
     public class SqlCeException : DbException {
         public SqlCeException(string message, int nativeError, Exception inner) : base(message, inner) { NativeError = nativeError; }
         public int NativeError { get; private set; }
+        public SqlCeError[] Errors { get { return new[] { new SqlCeError { NativeError = NativeError, Message = Message } }; } }
 
         // SQLite's result codes told as SQL CE's native errors: 25016 a duplicate key, 25090 a lock timeout.
         internal static SqlCeException From(SqliteException ex) {
@@ -211,6 +212,11 @@ namespace System.Data.SqlServerCe {
                 default: return new SqlCeException(ex.Message, (int)ex.ErrorCode, ex);
             }
         }
+    }
+
+    public class SqlCeError {
+        public int NativeError { get; internal set; }
+        public string Message { get; internal set; }
     }
 
     [Serializable]

@@ -706,7 +706,7 @@ __PageInspector_BeginRenderTracing(new object[]{__w,"/helpdesk/NewTicket.aspx",4
                                 // The assign row needs either AssignTickets or AssignToSelf. An
                                 // agent with only AssignToSelf still gets the row, with only the
                                 // self button useful.
-                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignTickets) || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignToSelf)) {
+                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignOtherAgents) || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignToSelf)) {
 
 #line default
 #line hidden
@@ -912,7 +912,7 @@ __PageInspector_BeginRenderTracing(new object[]{__w,"/helpdesk/NewTicket.aspx",4
 
                                 // Both conditions are needed: being an agent and holding
                                 // AddRemoveSubscribers.
-                                if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AddRemoveSubscribers)) {
+                                if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers)) {
 
 #line default
 #line hidden
@@ -1384,7 +1384,7 @@ if (foruser.Rows.Count > 0) {
                                                 // The profile link needs ModifyUsers and both a
                                                 // non-empty domain and a non-empty username on the
                                                 // row.
-                                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ModifyUsers) && foruser.Rows[0]["userdomain"].ToString() != "" && foruser.Rows[0]["username"].ToString() != "") {
+                                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterClient) && foruser.Rows[0]["userdomain"].ToString() != "" && foruser.Rows[0]["username"].ToString() != "") {
                                                     // This is false only when both the name is
                                                     // "Unauthenticated" and the domain is ".". Either
                                                     // value on its own still gets the link.
@@ -1584,7 +1584,7 @@ __PageInspector_BeginRenderTracing(new object[]{__w,"/helpdesk/NewTicket.aspx",4
                                             } else {
                                                 // no user exists in db.
 
-                                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ModifyUsers)) {
+                                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterClient)) {
                                                     // With no foruser row, the viewer's own name and
                                                     // domain are used under the same
                                                     // unauthenticated-pair rule.
@@ -2258,7 +2258,7 @@ __PageInspector_BeginRenderTracing(new object[]{__w,"/helpdesk/NewTicket.aspx",5
 
 #line 194 "C:\ProgramData\Ralvorix\helpdesk\NewTicket.aspx"
                                 // "Set personal" also needs ShowAgentsInEmail.
-                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ShowAgentsInEmail)) {
+                                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SetPersonal)) {
 
 #line default
 #line hidden

@@ -302,7 +302,7 @@ namespace ASP {
  // Users with asset management, or a page with a custom header, get the taller 134px header
  // offset. Everyone else gets 102px. This condition must stay in step with the .fixed rule further
  // down, which tests the same two values.
- if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERASSETMANAGEMENT) || rendercustomheader) { 
+ if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) || rendercustomheader) { 
 
             
             #line default
@@ -333,7 +333,7 @@ namespace ASP {
  } 
  // The pointer cursor on subscription items is only emitted when all three checks pass: the user
  // is an agent, has the subscribers permission and has the HTML subscription permission.
- if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERSUBSCRIBERS) && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.HTMLSUBSCRIPTION)) { 
+ if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers) && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers)) { 
 
             
             #line default
@@ -363,7 +363,7 @@ namespace ASP {
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/ticket.aspx", 3031, 91, false });
  // Same condition as the header offset above, in the other order. The .fixed top of 135px pairs
  // with the 134px offset, and 102px pairs with 102px. Change both places together.
- if (rendercustomheader || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERASSETMANAGEMENT)) { 
+ if (rendercustomheader || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement)) { 
 
             
             #line default
@@ -406,7 +406,7 @@ namespace ASP {
 
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/ticket.aspx", 3278, 109, false });
  // The extra follow-up styles are only written for agents who also hold the follow-up permission.
- if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERFOLLOWUP) && GARTATRO.User.Current().IsAgent()) { 
+ if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterFollowUp) && GARTATRO.User.Current().IsAgent()) { 
 
             
             #line default
@@ -824,7 +824,7 @@ namespace ASP {
 
             
             #line 6392 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USEROTHERTICKETSTATES)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterOtherAgentsStates)); 
 
             
             #line default
@@ -860,7 +860,7 @@ namespace ASP {
 
             
             #line 6681 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERCLIENTCHANGE)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterClient)); 
 
             
             #line default
@@ -966,7 +966,7 @@ namespace ASP {
 
             
             #line 7294 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ALTERSLA)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSla)); 
 
             
             #line default
@@ -983,7 +983,7 @@ namespace ASP {
 
             
             #line 7402 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERSUBSCRIBERS)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers)); 
 
             
             #line default
@@ -1073,7 +1073,7 @@ namespace ASP {
 
             
             #line 8018 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERFOLLOWUP)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterFollowUp)); 
 
             
             #line default
@@ -1126,7 +1126,7 @@ namespace ASP {
 
             
             #line 8312 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ASSIGNSELF)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignToSelf)); 
 
             
             #line default
@@ -1160,7 +1160,7 @@ namespace ASP {
 
             
             #line 8493 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERDELETEATTACHMENTS)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.DeleteAttachments)); 
 
             
             #line default
@@ -1286,7 +1286,7 @@ namespace ASP {
 
             
             #line 9207 "..\helpdesk\ticket.aspx"
- __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.USERASSETMANAGEMENT)); 
+ __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement)); 
 
             
             #line default

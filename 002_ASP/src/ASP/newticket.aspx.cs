@@ -39,7 +39,7 @@ namespace ASP
 
             try
             {
-                if (!GARTATRO.User.Current().IsInRole(Permission.Helpdesk) && !Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
+                if (!GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess) && !Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
                 {
                     __w.Write("\r\n                margin-top: 70px;\r\n            ");
                 }
@@ -55,12 +55,12 @@ namespace ASP
             }
 
             __w.Write("\r\n    }\r\n    \r\n    #fastactionsbar \r\n    {\r\n        ");
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk) || Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess) || Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
             {
                 __w.Write("\r\n            top: 99px;\r\n        ");
             }
             __w.Write("\r\n    }\r\n    \r\n    #newticktext \r\n    {\r\n        ");
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk) || Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess) || Utils.FixDbNull<bool>(((DataTable)Application["hdlook"]).Rows[0]["customheader"]))
             {
                 __w.Write("\r\n            top: 105px;\r\n        ");
             }
@@ -170,7 +170,7 @@ namespace ASP
                 __w.Write("', '");
                 __w.Write(Tr.Do("Add asset", true));
                 WriteUTF8ResourceString(__w, 9458, 415, true);
-                if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+                if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
                 {
                     __w.Write("\r\n                        $('#selectedclientassets').append('<li data-assetid=\"' + dat[0] + '\"><table class=\"clientassetitem\"><tr><td><a class=\"delclientasset\" href=\"#\">x</a></td><td><span><img alt=\"\" src=\"");
                     __w.Write(General.PathPrefix());
@@ -201,7 +201,7 @@ namespace ASP
             __w.Write("helpdesk/HelpdeskActions.aspx?action=selectclient&single=1', '");
             __w.Write(Tr.Do("Select user", true));
             WriteUTF8ResourceString(__w, 10278, 284, true);
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
             {
                 WriteUTF8ResourceString(__w, 10562, 335, true);
                 __w.Write(General.PathPrefix());
@@ -222,7 +222,7 @@ namespace ASP
                 string userDomain = client == null ? GARTATRO.User.Current().UserDomain : client.Userdomain;
                 string userName = client == null ? GARTATRO.User.Current().UserName : client.Username;
                 string displayName = (client == null ? GARTATRO.User.Current().Displayname : client.Name).Replace("\\", "\\\\");
-                if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+                if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
                 {
                     __w.Write("            $('#selectclient').prev().find('tbody').append('<tr><td><a class=\"popup\" rel=\"u||");
                     __w.Write(HttpUtility.HtmlEncode(userDomain));
@@ -273,7 +273,7 @@ namespace ASP
             __w.Write("';\r\n                        break;\r\n                    case '3':\r\n                        subimg = 'eye.png';\r\n                        subtitle = '");
             __w.Write(Tr.Do("Can only view ticket", true));
             __w.Write("';\r\n                    }\r\n                    $('#selectedsubscribers li[data-id=\"' + data.AddedRows[i][0] + '\"]').remove();\r\n\r\n                    ");
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
             {
                 WriteUTF8ResourceString(__w, 13956, 470, true);
                 __w.Write(General.PathPrefix());
@@ -292,7 +292,7 @@ namespace ASP
             __w.Write("helpdesk/HelpdeskActions.aspx?action=selectclient', '");
             __w.Write(Tr.Do("Select user", true));
             WriteUTF8ResourceString(__w, 16635, 294, true);
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
             {
                 WriteUTF8ResourceString(__w, 16929, 377, true);
                 __w.Write(General.PathPrefix());
@@ -336,7 +336,7 @@ namespace ASP
                 __w.Write(GARTATRO.User.Current().AgentID);
                 __w.Write("');\r\n        $('#agentselectdiv').hide();\r\n        ");
                 Client ownClient = ClientController.GetCachedClient(GARTATRO.User.Current().UserID);
-                if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+                if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
                 {
                     __w.Write("\r\n            $('#agentselecteddiv').html('<a class=\"delassigned\" href=\"#\">x</a><img alt=\"\" src=\"");
                     __w.Write(General.PathPrefix());
@@ -375,7 +375,7 @@ namespace ASP
             __w.Write("helpdesk/HelpdeskActions.aspx?action=assignnewticket', '");
             __w.Write(Tr.Do("Select agent", true));
             WriteUTF8ResourceString(__w, 20642, 308, true);
-            if (GARTATRO.User.Current().IsInRole(Permission.Helpdesk))
+            if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
             {
                 __w.Write("\r\n                    $('#agentselecteddiv').html('<a class=\"delassigned\" href=\"#\">x</a><img alt=\"\" src=\"");
                 __w.Write(General.PathPrefix());

@@ -90,7 +90,7 @@ using System;
     Response.Expires = -1;
 	// Checked before any database query, so users lacking ReadScanningData are redirected before
 	// any data is read or written.
-	GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ReadScanningData);
+	GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
     DataTable dt = GARTATRO.DB.ExecuteObject("web50getuserdomains", true, new System.Data.IDbDataParameter[0]);
     DataTable dtt = new DataTable();
     string myclass = "";

@@ -152,7 +152,7 @@ namespace ASP
                         false});
              // This runs during rendering, after the master's earlier markup has already been
              // written to the response.
-             GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.OrgAssetView); 
+             GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement); 
           __PageInspector_EndRenderTracing(new object[] {
                         @__w});
           __PageInspector_BeginRenderTracing(new object[] {

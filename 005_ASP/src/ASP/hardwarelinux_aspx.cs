@@ -76,7 +76,7 @@ public class hardwarelinux_aspx : System.Web.UI.Page, System.Web.SessionState.IR
 		GARTATRO.User CurrentUser = GARTATRO.User.Current();
 		
 		// The permission check comes before any request value is read or any query runs.
-		CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.Hardware_read);
+		CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
 		string assetid = Request["assetid"];
 		string subdet = Request["subdet"];

@@ -97,7 +97,7 @@ namespace ASP
             #line 5 "/Widgets/DomainOverview.aspx"
              // The permission check must come before the query, so users without read rights get
              // redirected before any data is read.
-             GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.Read); 
+             GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessAssetManagement); 
             
             #line default
             #line hidden

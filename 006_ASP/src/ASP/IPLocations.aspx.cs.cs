@@ -100,7 +100,7 @@ namespace ASP {
             Response.Expires = -1;
             // The permission check runs before either query, so a user without dashboard rights is
             // redirected without touching the database.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Dashboards_View);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
             // Only active assets (State = 1) that have a non-empty IP address are counted. The
             // inner joins also drop any asset that has no tblAssetCustom row or whose LocationID
             // matches no tsysIPLocations row, so those assets appear in neither list.
@@ -397,7 +397,7 @@ namespace ASP {
                                             // The config link is shown only to users with this
                                             // configure permission. All other users see the list
                                             // without it.
-                                            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Ralvorix_Configure)) {
+                                            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) {
                                                 __PageInspector_EndRenderTracing(new object[] {
                                                             @__w});
                                                 __PageInspector_BeginRenderTracing(new object[] {

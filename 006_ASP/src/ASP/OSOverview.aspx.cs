@@ -98,7 +98,7 @@ namespace ASP
             #line 5 "/Widgets/OSOverview.aspx"
              // This has to run before DB.ExecuteObject, because the query result must not be
              // produced for users without read rights.
-             GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.Read); 
+             GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessAssetManagement); 
             
             #line default
             #line hidden

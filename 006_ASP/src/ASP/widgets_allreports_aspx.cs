@@ -699,7 +699,7 @@ namespace ASP {
             __PageInspector_BeginRenderTracing(parameters33);
             // The config link appears only for users with CanConfigureSystem. Everyone else gets
             // the list without it.
-            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.CanConfigureSystem)) {
+            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) {
                 Object[] endParameters32 = new Object[1];
                 endParameters32[0] = __w;
                 __PageInspector_EndRenderTracing(endParameters32);

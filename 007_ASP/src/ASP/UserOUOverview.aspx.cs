@@ -79,7 +79,7 @@ namespace ASP {
             Response.Expires = -1;
             // The admin role check runs before any markup is written, so users without that role
             // receive no domain data.
-            GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.Admin);
+            GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessAssetManagement);
 
 
 #line default

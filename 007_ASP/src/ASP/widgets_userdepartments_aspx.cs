@@ -82,7 +82,7 @@ namespace ASP {
     GARTATRO.User user = GARTATRO.User.Current();
     // The permission check runs before any database query, so users without ViewAssets never
     // trigger one.
-    user.CheckRoleRedirect(GARTATRO.Enums.Permission.ViewAssets);
+    user.CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
 int number = 0;
     DataTable dtable = new DataTable();

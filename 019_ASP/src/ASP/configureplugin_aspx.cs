@@ -98,7 +98,7 @@ __PageInspector_BeginRenderTracing(__PageInspectorParameters);
 // This runs before any markup is written, so a user without the LogIn permission is redirected
 // before receiving any of the instructions. Moving it below a Write call would send part of the
 // page before the check runs.
-GARTATRO.User.Current().@CheckRoleRedirect(GARTATRO.Enums.Permission.LogIn);
+GARTATRO.User.Current().@CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
 
 __PageInspector_EndRenderTracing(new object[] { @__w });
 __PageInspectorParameters = new object[] { @__w, "/ConfigurePlugin.aspx", 301, 193, true };

@@ -65,7 +65,7 @@ namespace ASP
         private void __RenderContent0(HtmlTextWriter __w, Control parameterContainer) {
         // The role check runs before any markup or query, so a user without access is redirected
         // before the table is started.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AllowAccess);
+        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessAssetManagement);
 __w.Write("\r\n<table border=\"0\" cellpadding=\"0\" cellspacing=\"0\" class=\"sml\">\r\n    ");
         // The AssetID query value goes straight into the @comp parameter; a missing value arrives
         // as null, and what then happens is decided by the called procedure.

@@ -348,7 +348,7 @@ namespace ASP {
             
 			// The permission check runs before anything is written, so a reader without Read
 			// permission never gets suggestions.
-			GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Read);
+			GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 			// Output buffered before this point is discarded, leaving only the XML in the body.
 			Response.Clear();
 

@@ -192,7 +192,7 @@ namespace ASP {
 
             // Only users holding the Run_Scanning permission get the port-name edit link and the
             // resource text around it.
-            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Run_Scanning))
+            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Rescan))
             {
                 this.WriteUTF8ResourceString(__w, 11748, 1545, true);
                 __w.Write(GARTATRO.General.PathPrefix());

@@ -176,7 +176,7 @@ namespace ASP {
             // The permission check runs before the printable link and the embedded report are
             // written. Moving it below line 275 would let report output reach the response before
             // the check has run.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ViewReports); 
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement); 
 
 
             

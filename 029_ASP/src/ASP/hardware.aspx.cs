@@ -108,7 +108,7 @@ namespace ASP {
 // The role check runs inside the content render, after the leading whitespace has already been
 // written, so any redirect happens mid-render; the asset markup below is written only if this call
 // returns.
-GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ManualDetection);
+GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             System.Object[] @__EndParams0 = new System.Object[] {
                     @__w};
             this.@__PageInspector_EndRenderTracing(@__EndParams0);

@@ -54,7 +54,7 @@ namespace ASP
         /// </summary>
         private void RenderAssetDetail(HtmlTextWriter w, Control container)
         {
-            Enums.Permission TabPermission = Enums.Permission.Asset_Details;
+            Enums.Permission TabPermission = Enums.Permission.AccessAssetManagement;
 
             GARTATRO.User CurUser = GARTATRO.User.Current();
             // The permission check runs before any query that uses the request values.

@@ -286,7 +286,7 @@ Response.AddHeader("Pragma", "no-cache");
 Response.Expires = -1;
 // The permission check runs before any markup is written, so a user without read rights is
 // redirected before the widget writes any output.
-GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ReadData);
+GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             __PageInspector_EndRenderTracing(new object[] {
                         __w});
 __PageInspector_BeginRenderTracing(new object[] {__w, "/Widgets/DashBoard.aspx", 513, 125, true});
@@ -698,7 +698,7 @@ __PageInspector_EndRenderTracing(new object[] {
 __PageInspector_BeginRenderTracing(new object[] {__w, "/Widgets/DashBoard.aspx", 7210, 74, false});
 // The config link is shown only to users who may update data. Read-only users get the list without
 // it.
-if ((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.UpdateData) == true)) {
+if ((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditData) == true)) {
 __PageInspector_EndRenderTracing(new object[] {
                 __w});
 __PageInspector_BeginRenderTracing(new object[] {__w, "/Widgets/DashBoard.aspx", 7284, 47, true});

@@ -76,11 +76,11 @@ namespace ASP
             // and are also not agents go to the no-access page, whose message names both
             // alternatives. Redirect(url) ends the response, so nothing below is written for them.
             GARTATRO.General.CheckWebsiteAccess();
-            if (((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.FullITOverview) == false) 
+            if (((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) == false) 
                         && (GARTATRO.User.Current().IsAgent() == false))) {
                 this.Response.Redirect(((GARTATRO.General.PathPrefix() + "noaccess.aspx?failed=1") 
                                 + ("&permissions=" 
-                                + (GARTATRO.WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.FullITOverview) + "%20or%20Agent%20Permissions"))));
+                                + (GARTATRO.WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.AccessAssetManagement) + "%20or%20Agent%20Permissions"))));
             }
             if (__PageInspector_EndRenderTracingMethod != null) { __PageInspector_EndRenderTracingMethod.Invoke(null, new object[]{@__w}); }
             if (__PageInspector_BeginRenderTracingMethod != null) { __PageInspector_BeginRenderTracingMethod.Invoke(null, new object[]{@__w,"/Widgets/NewTicket.aspx",572,92,true}); }

@@ -75,7 +75,7 @@ namespace ASP {
             	Response.CacheControl = "no-cache";
             	Response.AddHeader("Pragma", "no-cache");
             	Response.Expires = -1;
-            	GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Inventory);
+            	GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             	
             	System.Data.DataTable dt;
             	dt = GARTATRO.DB.ExecuteObject("web50OSOverview", true);

@@ -117,7 +117,7 @@ namespace ASP {
 	// This check must come before the export. CheckRoleRedirect is called with the ScanSettings
 	// permission, and the export runs only after that call returns.
 	GARTATRO.User CurrentUser = GARTATRO.User.Current();
-	CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.ScanSettings);
+	CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.EditLicenses);
 
 	// The export runs during render rather than in a load event, because SupportAutoEvents is
 	// false and nothing else on this page performs the work.

@@ -145,7 +145,7 @@ namespace ASP {
             #line 134 "C:\ProgramData\RalvorixHelpdeskWebsite\Agent\main.master"
              // Service versions are only sent to users with the HelpdeskSettings permission. Other
              // users never get window.serviceversions.
-             if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.HelpdeskSettings)) {
+             if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) {
             
 #line default
 #line hidden
@@ -192,7 +192,7 @@ namespace ASP {
                                                                                                                // The flags for the main script are sent as "1"/"0"
                                                                                                                // query values, worked out on the server from the
                                                                                                                // current user's permission and agent status.
-                                                                                                               __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.HelpdeskSettings) ? "1" : "0");
+                                                                                                               __w.Write(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration) ? "1" : "0");
 
 #line default
 #line hidden
@@ -737,7 +737,7 @@ namespace ASP {
                                         // The calendar shortcut only navigates for agents with the
                                         // Calendar permission. For anyone else the key block stays
                                         // empty and the key does nothing.
-                                        if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Calendar)) { 
+                                        if (GARTATRO.User.Current().IsAgent() && GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessCalendar)) { 
             
 #line default
 #line hidden
@@ -858,7 +858,7 @@ namespace ASP {
                                         // parent. Without it the tabs are siblings. In both cases
                                         // the browser only moves when an unselected previous tab
                                         // exists.
-                                        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewFilters)) {
+                                        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess)) {
             
 #line default
 #line hidden
@@ -885,7 +885,7 @@ namespace ASP {
                                     case (int)GARTATRO.Enums.HDShortcuts.CloseTab:
                                         // The same two layouts apply when moving to the next tab.
                                         // Nothing happens when the selected tab is the last one.
-                                        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewFilters)) {
+                                        if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess)) {
             
 #line default
 #line hidden

@@ -33,7 +33,7 @@ namespace GARTATRO
         {
             // The role check runs before any data is loaded, so users without admin rights never
             // reach the helpdesk data.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Admin);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
             // Fills every public field at once; the markup reads these fields when rendering.
             GARTATRO.WS.HelpdeskSetup.Load(ref this.DsPriorities, ref this.DsSetup, ref this.DsAgentExclusions, ref this.DsOtherExclusions, ref this.DsZones, ref this.cultureInfo, ref this.timezoneinfo, ref this.DicEventTypes, ref this.DsTicketTypes, ref this.DsShownClientRelations, ref this.DsDeadlines, ref this.icons, ref this.DsSLAs, ref this.businesshours);
         }

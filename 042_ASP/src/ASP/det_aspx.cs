@@ -72,7 +72,7 @@ namespace ASP {
             #line 3 "/det.aspx"
 // The permission check runs before the query, so users without asset rights never reach the
 // database call.
-GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Assets);
+GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
 
 string subdet = Request["subdet"];
 // Only letters, digits and underscores are kept, so the category can only change the procedure

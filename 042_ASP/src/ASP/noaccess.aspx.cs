@@ -190,7 +190,7 @@ namespace ASP {
                         false});
             // The "Redirect me" link back to Default.aspx is shown only when the current user
             // holds the LoginToWebsite permission. Every user gets the login link.
-            if (global::GARTATRO.User.Current().IsInRole(global::GARTATRO.Enums.Permission.LoginToWebsite)) {
+            if (global::GARTATRO.User.Current().IsInRole(global::GARTATRO.Enums.Permission.WebsiteAccess)) {
                 ((global::ASP.noaccess_aspx)(parameterContainer)).__PageInspector_EndRenderTracing(new object[] {
                             __w});
                 ((global::ASP.noaccess_aspx)(parameterContainer)).__PageInspector_BeginRenderTracing(new object[] {

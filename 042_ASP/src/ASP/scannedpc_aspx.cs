@@ -49,7 +49,7 @@ namespace ASP {
                         false});
             // The permission check runs before any markup is written. A user who lacks
             // DevicesScanning is redirected, so none of the table is rendered for them.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.DevicesScanning);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             @__PageInspector_EndRenderTracing(new object[] {
                         @__w});
             @__PageInspector_BeginRenderTracing(new object[] {

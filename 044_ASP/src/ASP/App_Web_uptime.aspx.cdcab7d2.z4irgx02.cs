@@ -223,7 +223,7 @@ namespace ASP {
         private void @__RenderContent2(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
             @__w.Write("\r\n    ");
             
-                if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssetUptime))
+                if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessUptimeInformation))
                 {
             this.WriteUTF8ResourceString(@__w, 11922, 268, true);
             

@@ -212,7 +212,7 @@ namespace ASP
             this.__PageInspector_BeginRenderTracing(new object[] { __w, "/AssetScanTime.aspx", 0x1f3, 0x1d4, false });
             // The permission check runs before any query, so a user without ReadOnly access is
             // redirected before any data is loaded.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ReadOnly);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             // AssetID is passed as a parameter and never concatenated into the SQL. The same value
             // feeds both asset queries.
             DataTable assetTable = GARTATRO.DB.ExecuteDataset("select * from tblassets where assetid=@assetid", true, new IDbDataParameter[] { GARTATRO.DB.NewDBParameter("@assetid", base.Request["AssetID"]) });

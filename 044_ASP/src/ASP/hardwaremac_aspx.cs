@@ -137,7 +137,7 @@ namespace ASP {
                     false});
             // The permission check has to stay ahead of the query and of any output, so a user
             // without asset-detail rights never reaches the data.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.Acces_assetdetails);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             
             sh = "";
             subdet = Request["subdet"];

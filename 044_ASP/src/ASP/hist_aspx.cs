@@ -229,7 +229,7 @@ namespace ASP {
 ;
             // Runs before the asset ID is read and before any query. No history for the asset is
             // fetched ahead of the role check.
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ModifyTags);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);
             // AssetID is read through Request's combined lookup, which checks query string, form,
             // cookies and server variables in that order. It is passed as a parameter and never
             // joined into SQL text. The hour grouping below only merges rows that sit next to each

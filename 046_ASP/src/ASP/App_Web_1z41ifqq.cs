@@ -139,7 +139,7 @@ namespace ASP {
             // Shows the licence notice for the free edition and for a licence that is expired or
             // needs renewal. The current user's licence is read up to three times, and evaluation
             // stops at the first condition that matches.
-            if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Free) 
+            if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Freeware) 
                         || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Expired) 
                         || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.RenewalRequired)))) {
                 // Server.Execute renders the notice page inline, at this point in the output. The

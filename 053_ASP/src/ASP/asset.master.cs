@@ -471,7 +471,7 @@ namespace ASP {
                 // Trial editions and expired or inactive licences get a fixed message block in
                 // place of the deployment dialog. The share check and scheduling URL are then
                 // never written to the page.
-                if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.TRIAL) 
+                if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Trial) 
                             || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Expired) || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Inactive)))) {
                     
                     #line default

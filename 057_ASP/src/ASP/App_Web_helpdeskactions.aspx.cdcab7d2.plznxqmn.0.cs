@@ -38,7 +38,7 @@ __w.Write("\r\n");
                 // Users with ViewAllTickets get no team filter, so dt holds the same rows as
                 // activeagents. Everyone else only sees agents who share at least one team with
                 // their own AgentID.
-                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewAllTickets))
+                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets))
                     userid = "WHERE htblusers.userid > 0 ";
                 else
                     userid = "INNER JOIN htblagentteam ON htblagentteam.agentid = htblagents.agentid WHERE htblagentteam.teamid IN" +
@@ -343,7 +343,7 @@ __w.Write("\r\n<div id=\"allagentsselect\" style=\"");
  // Hides the all-agents list initially only when the tabs were rendered, so that "My teams" is the
  // visible default. In all other cases the full list is the only list and stays visible. The
  // ViewAllTickets test repeats the reason dt can be smaller.
- if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewAllTickets) && dt.Rows.Count < activeagents.Rows.Count)
+ if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) && dt.Rows.Count < activeagents.Rows.Count)
                     {
             
             #line default

@@ -868,7 +868,7 @@ namespace ASP {
                                 // For administrators the tabs sit one level deeper, so the
                                 // previous tab is found through the parent element. The length
                                 // check avoids navigating to an undefined href on the first tab.
-                                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Administration)) {
+                                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess)) {
                                     __PageInspector_EndRenderTracing(new object[] {
                                             __w});
                                     __PageInspector_BeginRenderTracing(
@@ -900,7 +900,7 @@ namespace ASP {
                                 }
                                 break;
                             case 8:
-                                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Administration)) {
+                                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess)) {
                                     __PageInspector_EndRenderTracing(new object[] {
                                             __w});
                                     __PageInspector_BeginRenderTracing(

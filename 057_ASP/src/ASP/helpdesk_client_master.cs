@@ -113,7 +113,7 @@ __w.Write(hdcache.NotificationCount > 0 ? hdcache.NotificationCount.ToString() :
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 20119, 69, true});__w.Write("</span></a>\r\n                        </div>\r\n                        ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 20188, 87, false});
-                   if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.CreateEventReminders)) {
+                   if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterEvents)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 20275, 114, true});__w.Write("\r\n                            <div style=\"display: inline-block; margin-top: 8px; margin-right: 9px; width: 20px; ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 20389, 44, false});
@@ -243,7 +243,7 @@ __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24245, 160, true});__w.Write("images/gearb24.png\" align=\"absbottom\"/>&nbsp;<span class=\"unicodefont\">&#x25BE;</span></a>\r\n                    </div>\r\n                </div>\r\n                ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24405, 137, false});
                  if (GARTATRO.User.Current().IsAgent()) {
-                     if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.CreateEventReminders)) {
+                     if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterEvents)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24542, 102, true});__w.Write("\r\n                        <div style=\"float: right; margin-top: 8px; margin-right: 20px; width: 20px; ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24644, 44, false});
@@ -252,7 +252,7 @@ __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24688, 20, true});__w.Write("visibility: hidden; ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24708, 67, false});
                          }
-                         if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.CreateEventReminders)) {
+                         if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterEvents)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24775, 18, true});__w.Write("margin-top: -50px;");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 24793, 5, false});
@@ -587,7 +587,7 @@ __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(ch.Event.Title));
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 36873, 2, true});__w.Write("\" ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 36875, 134, false});
-                                if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Invitee)) {
+                                if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.RemovedFromEvent)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37009, 32, true});__w.Write("class=\"popup eventRow\" data-id=\"");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37041, 27, false});
@@ -611,11 +611,11 @@ __w.Write(GARTATRO.General.PathPrefix());
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37295, 11, true});__w.Write("images/date");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37306, 191, false});
-__w.Write(!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.EventReminder) ? ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) ? "_delete" : "_edit" : ch.Event.IsRepeating ? "_repeat" : "");
+__w.Write(!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Reminder) ? ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) ? "_delete" : "_edit" : ch.Event.IsRepeating ? "_repeat" : "");
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37497, 203, true});__w.Write(".png\" align=\"absbottom\" width=\"16\" height=\"16\" style=\"padding-top: 1px;\"/></td>\r\n                                <td style=\"padding-right: 7px;white-space: nowrap;\">\r\n                                    ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37700, 133, false});
-                   if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Invitee)) {
+                   if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.RemovedFromEvent)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37833, 144, true});__w.Write("\r\n                                        <a class=\"stoppropagation\" style=\"display: inline-block; vertical-align: middle; width: 307px;\" href=\"");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 37977, 25, false});
@@ -628,7 +628,7 @@ __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 38056, 47, true});__w.Write("&edit=1\">\r\n                                    ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 38103, 145, false});
                    }
-                     if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.EventReminder)) {
+                     if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Reminder)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 38248, 345, true});this.WriteUTF8ResourceString(__w, 28134, 345, true);__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 38593, 25, false});
@@ -660,7 +660,7 @@ __w.Write(ch.Date.ToString(GARTATRO.User.Current().DateFormatTime));
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 39805, 196, true});__w.Write("\r\n                                                </b>\r\n                                            </div>\r\n                                        </div>\r\n                                        ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 40001, 136, false});
-                         if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Invitee)) {
+                         if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.RemovedFromEvent)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 40137, 92, true});__w.Write("\r\n                                            </a>\r\n                                        ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 40229, 6, false});
@@ -704,7 +704,7 @@ __w.Write(ch.DueString);
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 41431, 48, true});__w.Write("</div>\r\n                                        ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 41479, 136, false});
-                         if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Invitee)) {
+                         if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.RemovedFromEvent)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 41615, 92, true});__w.Write("\r\n                                            </a>\r\n                                        ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 41707, 6, false});
@@ -817,7 +817,7 @@ __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 45253, 198, true});__w.Write("</b>\r\n                                                </div>\r\n                                            </div>\r\n                                        </div>\r\n                                    ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 45451, 179, false});
                      }
-                     if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Owner) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Invitee)) {
+                     if (!ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.Deleted) && !ch.ReminderTypes.Contains(GARTATRO.Enums.EventInfoType.RemovedFromEvent)) {
 __PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 45630, 80, true});__w.Write("\r\n                                    </a>\r\n                                    ");__PageInspector_EndRenderTracing(new object [] {__w});
 __PageInspector_BeginRenderTracing(new object [] {__w, @"/helpdesk/Client.master", 45710, 6, false});

@@ -2754,7 +2754,7 @@ namespace ASP {
                         38007,
                         68,
                         false});
-            if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Own_Tickets)) {
+            if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SetPersonal)) {
                 this.__PageInspector_EndRenderTracing(new object[] {
                             @__w});
                 this.__PageInspector_BeginRenderTracing(new object[] {
@@ -3227,7 +3227,7 @@ namespace ASP {
                             50265,
                             72,
                             false});
-                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.Own_Tickets)) {
+                if (global::GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SetPersonal)) {
                     this.__PageInspector_EndRenderTracing(new object[] {
                                 @__w});
                     this.__PageInspector_BeginRenderTracing(new object[] {

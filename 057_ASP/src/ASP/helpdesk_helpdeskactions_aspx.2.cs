@@ -19,7 +19,7 @@ namespace ASP {
             __w.Write("\r\n        <div style=\"display: inline-block;\">\r\n            <input type=\"text\" style=\"width: 0; height: 0; border: none; visibility:hidden\" />\r\n            <table data-tick=\"");
             __w.Write(System.Web.HttpUtility.HtmlEncode(Request["id"]));
             __w.Write("\" id=\"newtickettable\">\r\n                ");
-            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketType)) {
+            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterType)) {
                 __w.Write("\r\n                <tr>\r\n                    <td>\r\n                        <label for=\"type\">\r\n                            ");
                 __w.Write(GARTATRO.Tr.Do("Type"));
                 __w.Write(":</label>\r\n                    </td>\r\n                    <td>\r\n                        <select id=\"ttype\" name=\"ttype\" style=\"float: left;\" class=\"selectp\" data-size=\"15\">\r\n                            ");
@@ -44,7 +44,7 @@ namespace ASP {
                 } 
                 __w.Write("\r\n                        </select>\r\n                    </td>\r\n                </tr>\r\n                ");
             } 
-            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketStates) || GARTATRO.User.Current().AgentID.ToString() == d["agentid"].ToString()) {
+            if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterStates) || GARTATRO.User.Current().AgentID.ToString() == d["agentid"].ToString()) {
                 __w.Write("\r\n                <tr>\r\n                    <td>\r\n                        <label for=\"state\">\r\n                            ");
                 __w.Write(GARTATRO.Tr.Do("State"));
                 __w.Write(":</label>\r\n                    </td>\r\n                    <td>\r\n                        <select id=\"state\" name=\"state\" class=\"selectp\">\r\n                            ");
@@ -65,7 +65,7 @@ namespace ASP {
                 } 
                 __w.Write("\r\n                        </select>\r\n                    </td>\r\n                </tr>\r\n                ");
             } 
-            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketPriority)) {
+            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterPriority)) {
                 __w.Write("\r\n                <tr>\r\n                    <td>\r\n                        <label for=\"priority\">\r\n                            ");
                 __w.Write(GARTATRO.Tr.Do("Priority"));
                 __w.Write(":</label>\r\n                    </td>\r\n                    <td>\r\n                        <select id=\"priority\" name=\"priority\" class=\"selectp\">\r\n                            ");
@@ -86,7 +86,7 @@ namespace ASP {
                 } 
                 __w.Write("\r\n                        </select>\r\n                    </td>\r\n                </tr>\r\n                ");
             } 
-            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketTeam) && (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeAnyTicketTeam) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE teamid = @p1 AND agentid = @p2", GARTATRO.DB.NewDBParameter("@p1", d["teamid"]), GARTATRO.DB.NewDBParameter("@p2", GARTATRO.User.Current().AgentID)).Rows.Count > 0) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE teamid = @p1 AND agentid = @p2 AND webroleid = 2", GARTATRO.DB.NewDBParameter("@p1", d["teamid"]), GARTATRO.DB.NewDBParameter("@p2", GARTATRO.User.Current().AgentID)).Rows.Count > 0) {
+            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterTeams) && (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE teamid = @p1 AND agentid = @p2", GARTATRO.DB.NewDBParameter("@p1", d["teamid"]), GARTATRO.DB.NewDBParameter("@p2", GARTATRO.User.Current().AgentID)).Rows.Count > 0) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE teamid = @p1 AND agentid = @p2 AND webroleid = 2", GARTATRO.DB.NewDBParameter("@p1", d["teamid"]), GARTATRO.DB.NewDBParameter("@p2", GARTATRO.User.Current().AgentID)).Rows.Count > 0) {
                 __w.Write("\r\n                <tr>\r\n                    <td>\r\n                        <label for=\"team\">\r\n                            ");
                 __w.Write(GARTATRO.Tr.Do("Team"));
                 __w.Write(":</label>\r\n                    </td>\r\n                    <td>\r\n                        <select id=\"team\" name=\"team\" class=\"selectp\">\r\n                            ");
@@ -114,14 +114,14 @@ namespace ASP {
             if (d["agentid"].ToString() == "") {
                 d["agentid"] = 0;
             }   
-            if (d["agentid"].ToString() == "0" || @GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketManager)) {
+            if (d["agentid"].ToString() == "0" || @GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignOtherAgents)) {
                 __w.Write("\r\n                    <tr>\r\n                        <td valign=\"top\">\r\n                            <label for=\"agent\">\r\n                                ");
                 __w.Write(GARTATRO.Tr.Do("Agent"));
                 __w.Write(":</label>\r\n                        </td>\r\n                        <td>\r\n                            ");
                 int agentID = -10;
                 int.TryParse(d["agentid"].ToString(), out agentID);
                 GARTATRO.Models.Agent agent = GARTATRO.Controllers.AgentController.GetCachedAgent(agentID); 
-                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketManager) || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketAgent)) { 
+                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignOtherAgents) || GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignOtherAgents)) { 
                     __w.Write("\r\n                                <table>\r\n                                    <tr>\r\n                                        <td>\r\n                                            <div id=\"agentselecteddiv\">");
                     if (agent != null) { 
                         __w.Write("<a class=\"delassigned\" href=\"#\">x</a><span>");
@@ -137,7 +137,7 @@ namespace ASP {
                     __w.Write("images/agent.png\" align=\"absbottom\"/>&nbsp;");
                     __w.Write(System.Web.HttpUtility.HtmlEncode(GARTATRO.Tr.Do("Select agent")));
                     __w.Write("</a>&nbsp;\r\n                                                ");
-                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketAgent)) { 
+                    if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AssignOtherAgents)) { 
                         __w.Write("\r\n                                                    <a id=\"assigntoselfeddit\" class=\"btn\"><img width=\"16\" height=\"16\" alt=\"\" src=\"");
                         __w.Write(GARTATRO.General.PathPrefix());
                         __w.Write("images/user--arrow.png\" align=\"absbottom\"/>&nbsp;");
@@ -152,7 +152,7 @@ namespace ASP {
             __w.Write("\r\n                ");
             Server.Execute(ResolveUrl("~/") + "helpdesk/HelpdeskActions.aspx?action=getcustfields&ticketid=" + Request["id"]); 
             __w.Write("\r\n            </table>\r\n        </div>\r\n        <div style=\"display: inline-block; vertical-align: top;\">\r\n            ");
-            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ChangeTicketSLAs) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE agentid = @p1 AND teamid = @p2 AND webroleid = 2", GARTATRO.DB.NewDBParameter("@p1", GARTATRO.User.Current().AgentID), GARTATRO.DB.NewDBParameter("@p2", d["teamid"])).Rows.Count > 0) {
+            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSla) || GARTATRO.DB.ExecuteDataset("SELECT webroleid FROM htblagentteam WHERE agentid = @p1 AND teamid = @p2 AND webroleid = 2", GARTATRO.DB.NewDBParameter("@p1", GARTATRO.User.Current().AgentID), GARTATRO.DB.NewDBParameter("@p2", d["teamid"])).Rows.Count > 0) {
                 __w.Write("\r\n            <fieldset>\r\n                <legend><b>\r\n                    ");
                 __w.Write(GARTATRO.Tr.Do("Service-level agreement"));
                 __w.Write("</b></legend>\r\n                <table width=\"100%\" id=\"secondtickettable\" style=\"margin-top: 5px;\">\r\n                    ");
@@ -303,7 +303,7 @@ namespace ASP {
                 __w.Write(GARTATRO.Tr.Do("Use now as start date"));
                 WriteUTF8ResourceString(__w, 49283, 327, true);
             } 
-            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.ViewSubscribers)) { 
+            if (@GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSubscribers)) { 
                 __w.Write("\r\n            <fieldset>\r\n                <legend><b>\r\n                    ");
                 __w.Write(GARTATRO.Tr.Do("Subscribers"));
                 __w.Write("</b></legend>\r\n                ");

@@ -73,7 +73,7 @@ public class calendar_calendar : GARTATRO.NoViewStatePage, System.Web.SessionSta
         }
         GARTATRO.User.Current().CheckUserWebsiteAccess();
         // The master page can only be switched during PreInit, so this must stay in this handler.
-        if (!(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SuperAdmin))) {
+        if (!(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration))) {
             ((System.Web.UI.Page)(System.Web.HttpContext.Current.Handler)).Master.MasterPageFile = (GARTATRO.General.PathPrefix() + "helpdesk/Client.master");
         }
     }
@@ -82,7 +82,7 @@ public class calendar_calendar : GARTATRO.NoViewStatePage, System.Web.SessionSta
         {
             int eventid;
             GARTATRO.User.Current().CheckUserWebsiteAccess();
-            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.ViewCalendar);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessCalendar);
             System.Web.HttpContext context = System.Web.HttpContext.Current;
             int defView = GARTATRO.User.Current().CalendarView;
             // Only 1, 3 and 4 change the view; any other value keeps the "agendaWeek" default.
@@ -106,7 +106,7 @@ public class calendar_calendar : GARTATRO.NoViewStatePage, System.Web.SessionSta
             this.hdlook = ((System.Data.DataTable)(context.Application["hdlook"])).Rows[0];
             // bool.Parse throws unless the stored value reads as "True" or "False",
             // case-insensitive.
-            this.websiteaccess = (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SuperAdmin) || !(bool.Parse(this.hdlook["customheader"].ToString())));
+            this.websiteaccess = (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration) || !(bool.Parse(this.hdlook["customheader"].ToString())));
             // TryParse leaves eventid at 0 when "reid" is missing or not a number, so the "eid"
             // lookup below runs instead.
             int.TryParse(context.Request["reid"], out eventid);
@@ -135,8 +135,8 @@ public class calendar_calendar : GARTATRO.NoViewStatePage, System.Web.SessionSta
             }
         }
         // Short-circuiting means the database is queried only when the user holds both roles.
-        this.hasdemotickets = ((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.SuperAdmin) 
-                    && (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.CanEditAllCompanies) 
+        this.hasdemotickets = ((GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration) 
+                    && (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) 
                     && (GARTATRO.DB.ExecuteDataset("SELECT userid FROM htblusers WHERE name LIKE \'%(DEMO)%\'", new System.Data.IDbDataParameter[0]).Rows.Count > 0))));
     }
 }

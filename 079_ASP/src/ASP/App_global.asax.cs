@@ -67,7 +67,7 @@ namespace ASP {
                 // Any exception from the schema check counts as out of date, so a database that
                 // cannot be reached also sends users to the upgrade page.
                 try {
-                    schemaVersionUpToDate = General.SchemaVersionUpToDate(ref dbVersion);
+                    schemaVersionUpToDate = General.SchemaVersionUpToDate(out dbVersion);
                 }
                 catch { 
                 }
@@ -146,7 +146,7 @@ namespace ASP {
             int dbVersion = 0;
             bool schemaVersionUpToDate = false;
             try {
-                schemaVersionUpToDate = General.SchemaVersionUpToDate(ref dbVersion);
+                schemaVersionUpToDate = General.SchemaVersionUpToDate(out dbVersion);
             }
             catch { 
             }

@@ -171,19 +171,19 @@ namespace GARTATRO.CF
                 addedRow = new string[14];
                 // The scan now button is rendered disabled for a range that was added as not
                 // enabled.
-                addedRow[0] = "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=3&amp;UniqueInfo=" + HttpUtility.UrlEncode(ipStart + "-" + ipEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' " + (enabled == 0 ? "disabled='disabled'" : "") + " class='btn scannow scanbtn'>" + "<img alt='' src='" + GARTATRO.CF.General.PathPrefix() + "images/scannow.png' align='absbottom' width='10' height='10' style='padding-top: 2px;'>&nbsp;Scan now</a>";
+                addedRow[0] = "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=3&amp;UniqueInfo=" + HttpUtility.UrlEncode(ipStart + "-" + ipEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' " + (enabled == 0 ? "disabled='disabled'" : "") + " class='btn scannow scanbtn'>" + "<img alt='' src='" + GARTATRO.General.PathPrefix() + "images/scannow.png' align='absbottom' width='10' height='10' style='padding-top: 2px;'>&nbsp;Scan now</a>";
                 addedRow[1] = HttpUtility.HtmlEncode(servername);
                 addedRow[2] = HttpUtility.HtmlEncode(ipStart + "-" + ipEnd);
                 addedRow[3] = "<input type='checkbox' class='checkenabled iprangescanningenabled' name='chkEnabled' " + RetURLChecked(enabled) + " title='Enabled'/>";
-                addedRow[4] = "<img src='" + GARTATRO.CF.General.PathPrefix() + "images/network.gif' width='16' height='16'>";
+                addedRow[4] = "<img src='" + GARTATRO.General.PathPrefix() + "images/network.gif' width='16' height='16'>";
                 addedRow[5] = "IP Range";
                 addedRow[6] = IPcolor;
                 addedRow[7] = HttpUtility.HtmlEncode(description);
-                addedRow[8] = "<span class='lock'><a href='ShowSchedule.aspx?type=IPrange&amp;at=1&amp;IprangeID=" + inserted + "' class='ShowIPSchedule showdetails'><img width='9' height='9' src='" + GARTATRO.CF.General.PathPrefix() + "images/expand.gif' style='padding-top:1px'/>&nbsp;Show schedule</a></span>";
-                addedRow[9] = "<span class='lock'><a href='ShowOptions.aspx?type=IPrange&amp;at=1&amp;IprangeID=" + inserted + "' class='ShowIPOptions showdetails'><img width='9' height='9' src='" + GARTATRO.CF.General.PathPrefix() + "images/expand.gif' style='padding-top:1px'/>&nbsp;Show options</a></span>";
+                addedRow[8] = "<span class='lock'><a href='ShowSchedule.aspx?type=IPrange&amp;at=1&amp;IprangeID=" + inserted + "' class='ShowIPSchedule showdetails'><img width='9' height='9' src='" + GARTATRO.General.PathPrefix() + "images/expand.gif' style='padding-top:1px'/>&nbsp;Show schedule</a></span>";
+                addedRow[9] = "<span class='lock'><a href='ShowOptions.aspx?type=IPrange&amp;at=1&amp;IprangeID=" + inserted + "' class='ShowIPOptions showdetails'><img width='9' height='9' src='" + GARTATRO.General.PathPrefix() + "images/expand.gif' style='padding-top:1px'/>&nbsp;Show options</a></span>";
                 addedRow[10] = "";
-                addedRow[11] = "<a href='ScanningServerActions.aspx?action=actEditScanTarget&amp;type=3&UniqueInfo=" + HttpUtility.UrlEncode(ipStart + "-" + ipEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' class='actEditScanTarget' class='table-action-editlink AddForm'><img src='" + GARTATRO.CF.General.PathPrefix() + "images/edit.png'/></a>";
-                addedRow[12] = "<a class='actDelScanTarget' href='#' rel='actDelScanTarget'><img src='" + GARTATRO.CF.General.PathPrefix() + "images/delete16.png'></a>";
+                addedRow[11] = "<a href='ScanningServerActions.aspx?action=actEditScanTarget&amp;type=3&UniqueInfo=" + HttpUtility.UrlEncode(ipStart + "-" + ipEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' class='actEditScanTarget' class='table-action-editlink AddForm'><img src='" + GARTATRO.General.PathPrefix() + "images/edit.png'/></a>";
+                addedRow[12] = "<a class='actDelScanTarget' href='#' rel='actDelScanTarget'><img src='" + GARTATRO.General.PathPrefix() + "images/delete16.png'></a>";
                 addedRow[13] = "";
                 JSreturn.AddedRows.Add(addedRow);
 
@@ -503,7 +503,7 @@ namespace GARTATRO.CF
 
                 if (returnVal.Split(',')[1] == "#FF0000")
                 {
-                    IPcolor = "<span style='color:#FF0000; float:left;'>" + HttpUtility.HtmlEncode(IpStart + "-" + IpEnd) + "</span><img align='absmiddle' class='infoImageBalloon' style='cursor: help;float:right;' src='" + GARTATRO.CF.General.PathPrefix() + "images/unknown16.png' width='10' height='10' rel='EEstimate scanning time is " + returnVal.Split(',')[0] + "'/>";
+                    IPcolor = "<span style='color:#FF0000; float:left;'>" + HttpUtility.HtmlEncode(IpStart + "-" + IpEnd) + "</span><img align='absmiddle' class='infoImageBalloon' style='cursor: help;float:right;' src='" + GARTATRO.General.PathPrefix() + "images/unknown16.png' width='10' height='10' rel='EEstimate scanning time is " + returnVal.Split(',')[0] + "'/>";
                 }
 
                 // The order is fixed for the client: colored range, description, plain range, edit
@@ -513,7 +513,7 @@ namespace GARTATRO.CF
                             IPcolor,
                             HttpUtility.HtmlEncode(description),
                             HttpUtility.HtmlEncode(IpStart + "-" + IpEnd),
-                            "<a href='ScanningServerActions.aspx?action=actEditScanTarget&amp;type=3&UniqueInfo=" + HttpUtility.UrlEncode(IpStart + "-" + IpEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' class='actEditScanTarget' class='table-action-editlink AddForm'><img src='" + GARTATRO.CF.General.PathPrefix() + "images/edit.png'/></a>",
+                            "<a href='ScanningServerActions.aspx?action=actEditScanTarget&amp;type=3&UniqueInfo=" + HttpUtility.UrlEncode(IpStart + "-" + IpEnd) + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' class='actEditScanTarget' class='table-action-editlink AddForm'><img src='" + GARTATRO.General.PathPrefix() + "images/edit.png'/></a>",
                             enable.ToString()
                         });
             }

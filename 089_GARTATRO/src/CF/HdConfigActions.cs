@@ -748,7 +748,7 @@ namespace GARTATRO.CF
                     }
                     if (HttpContext.Current.Request["type"] == "kb")
                     {
-                        KnowledgebaseActions.Numerify(int.Parse(HttpContext.Current.Request["id"]));
+                        KnowledgebaseActions.updateSearchIndex(int.Parse(HttpContext.Current.Request["id"]));
                     }
                     string cfld = HttpContext.Current.Request["type"] == "customfield" ? HttpContext.Current.Request["lang1x"] : "";
                     var cktykl = HttpContext.Current.Request["type"] == "kb" ? ClientController.GetCachedClient(User.Current().UserID).Name + "|||" + KBArticleController.GetCachedArticle(int.Parse(HttpContext.Current.Request["id"])).Altered.ToString(User.Current().DateFormatTime) : "";

@@ -103,7 +103,7 @@ namespace GARTATRO.CF
             if (!User.Current().IsAgent())
             {
                 HelpdeskActions.GetMyTicketsHtml(ref mytickets, true);
-                HelpdeskActions.GetRecentChangesHtml(ref recentchanges, true);
+                HelpdeskActions.GetRecentActivity(ref recentchanges, true);
 
                 // The first part counts the tickets the user sent or is related to, grouped under
                 // the replacement type where there is one. The UNION adds every non-replaced type
@@ -133,7 +133,7 @@ namespace GARTATRO.CF
                     // Only fetched when the session holds at least one KB category; this assumes
                     // Session["kbcategories"] is already set whenever the knowledge base is
                     // enabled.
-                    lastkb = KBArticleController.GetLatest();
+                    lastkb = KBArticleController.ReloadMostRecentKBArticles();
                 }
             }
         }

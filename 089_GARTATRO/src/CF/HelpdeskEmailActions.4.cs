@@ -219,7 +219,7 @@ namespace GARTATRO.CF
                         if (priorities != "") priorities += "<span>, </span>";
                         priorities += "<span><span style=\"color: " + dr["color"] + ";\">" + dr["name"] + "</span></span>";
                     }
-                    jo.AddedRows.Add(new string[] { (art).ToString(), HttpUtility.HtmlEncode(name), Enums.ReplyTypeMethods.GetDescription((GARTATRO.Enums.ReplyType)replytype),
+                    jo.AddedRows.Add(new string[] { (art).ToString(), HttpUtility.HtmlEncode(name), ((GARTATRO.Enums.ReplyType)replytype).GetDescription(),
                         "<div title=\"" + statesAlt + "\">" + states + "</div>",
                         "<div title=\"" + typesAlt + "\">" + types + "</div>",
                         "<div title=\"" + prioritiesAlt + "\">" + priorities + "</div>",

@@ -152,7 +152,7 @@ namespace GARTATRO.CF
         {
             HttpContext context = HttpContext.Current;
             CredentialEncryption cr = (CredentialEncryption)context.Application["CredentialEncryption"];
-            ITextFormatter aesProvider = cr.CreateAESProvider();
+            CredentialEncryption.Crypt aesProvider = cr.CreateAESProvider();
 
             int? credentialEncryptionHash = cr.credentialEncryptionHash;
 

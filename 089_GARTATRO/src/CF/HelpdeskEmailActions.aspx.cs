@@ -437,7 +437,7 @@ public partial class HelpdeskEmailActions {
                 List<string[]> rows = j.AddedRows;
                 // Column order must match the administration grid: name, reply type, states,
                 // types, priorities, note flag, enabled flag.
-                string[] perm = { name, GARTATRO.Enums.ReplyTypeMethods.GetDescription((GARTATRO.Enums.ReplyType) replyoptions), 
+                string[] perm = { name, ((GARTATRO.Enums.ReplyType)replyoptions).GetDescription(), 
                     "<div title=\"" + statestitle + "\">" + states2 + "</div>", 
                     "<div title=\"" + typestitle + "\">" + types2 + "</div>", 
                     "<div title=\"" + prioritylooks + "\">" + priorities2 + "</div>", 

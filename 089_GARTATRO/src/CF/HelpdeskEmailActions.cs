@@ -40,23 +40,23 @@ namespace GARTATRO.CF
 					if (page.IsPostBack)
 					{
 						addemailaccount();
-						HelpdeskActions.cki();
+						ResetMailAccountLastTried();
 					}
 					break;
 				case "deleteemailaccount":
 					deleteemailaccount();
-					HelpdeskActions.cki();
+					ResetMailAccountLastTried();
 					break;
 				case "editemailaccount":
 					if (page.IsPostBack)
 					{
 						editemailaccount();
-						HelpdeskActions.cki();
+						ResetMailAccountLastTried();
 					}
 					break;
 				case "emailaccounts":
 					emailaccounts();
-					HelpdeskActions.cki();
+					ResetMailAccountLastTried();
 					break;
 				case "editsetting":
 					EmailSettingsSave();
@@ -179,7 +179,7 @@ namespace GARTATRO.CF
 
 			try
 			{
-				var u = ((CredentialEncryption)context.Application["CredentialEncryption"]).bui();
+				var u = ((CredentialEncryption)context.Application["CredentialEncryption"]).GetEncryptor();
 				var credentialEncryptionHash = ((CredentialEncryption)context.Application["CredentialEncryption"]).credentialEncryptionHash;
 				smtpserver = context.Request["SMTPserver"];
 				incomingmailserver = context.Request["mailserver"];
@@ -248,7 +248,7 @@ namespace GARTATRO.CF
 								  DB.NewDBParameter("@p5", ssl),
 								  DB.NewDBParameter("@p6", authentication),
 								  DB.NewDBParameter("@p7", username),
-								  DB.NewDBParameter("@p8", (password == "") ? "" : u.encrypt(password)),
+								  DB.NewDBParameter("@p8", (password == "") ? "" : u.Encrypt(password)),
 								  DB.NewDBParameter("@p9", SMTPport),
 								  DB.NewDBParameter("@p10", serverport),
 								  DB.NewDBParameter("@p11", default1),
@@ -261,7 +261,7 @@ namespace GARTATRO.CF
 								  DB.NewDBParameter("@p17", ssl2),
 								  DB.NewDBParameter("@p18", authentication2),
 								  DB.NewDBParameter("@p19", username2),
-								  DB.NewDBParameter("@p20", (password2=="")?"":u.encrypt(password2)),
+								  DB.NewDBParameter("@p20", (password2=="")?"":u.Encrypt(password2)),
 								  DB.NewDBParameter("@p21", incoming),
 								  DB.NewDBParameter("@p22", outgoing),
 								  DB.NewDBParameter("@protocolOutgoing", protocoloutgoing)
@@ -389,7 +389,7 @@ namespace GARTATRO.CF
 			JsReturnObject jso = new JsReturnObject();
 			try
 			{
-				var u = ((CredentialEncryption)context.Application["CredentialEncryption"]).bui();
+				var u = ((CredentialEncryption)context.Application["CredentialEncryption"]).GetEncryptor();
 				var credentialEncryptionHash = ((CredentialEncryption)context.Application["CredentialEncryption"]).credentialEncryptionHash;
 
 				id = Int32.Parse(context.Request["id"]);
@@ -462,7 +462,7 @@ namespace GARTATRO.CF
 								 DB.NewDBParameter("@p5", ssl),
 								 DB.NewDBParameter("@p6", authentication),
 								 DB.NewDBParameter("@p7", username),
-								 DB.NewDBParameter("@p8", (password == "") ? "" : u.encrypt(password)),
+								 DB.NewDBParameter("@p8", (password == "") ? "" : u.Encrypt(password)),
 								 DB.NewDBParameter("@p9", SMTPport),
 								 DB.NewDBParameter("@p10", serverport),
 								 DB.NewDBParameter("@p11", id),
@@ -476,7 +476,7 @@ namespace GARTATRO.CF
 								 DB.NewDBParameter("@p18", ssl2),
 								 DB.NewDBParameter("@p19", authentication2),
 								 DB.NewDBParameter("@p20", username2),
-								 DB.NewDBParameter("@p21", (password2 == "") ? "" : u.encrypt(password2)),
+								 DB.NewDBParameter("@p21", (password2 == "") ? "" : u.Encrypt(password2)),
 								 DB.NewDBParameter("@p22", incoming),
 								 DB.NewDBParameter("@p23", outgoing),
 								 DB.NewDBParameter("@protocolOutgoing", protocoloutgoing)

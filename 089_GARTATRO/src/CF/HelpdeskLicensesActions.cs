@@ -26,7 +26,7 @@ namespace GARTATRO.CF
                     if (page.IsPostBack)
                     {
                         // Add new license code when submitted
-                        LicenseController.bti();
+                        LicenseController.AddLicenseKey();
                     }
                     break;
 
@@ -34,13 +34,13 @@ namespace GARTATRO.CF
                     if (page.IsPostBack)
                     {
                         // Edit license when submitted
-                        LicenseController.btk();
+                        LicenseController.EditLicenseKey();
                     }
                     break;
 
                 case "deletekey":
                     // Delete license
-                    LicenseController.btj();
+                    LicenseController.DeleteLicenseKey();
                     break;
             }
         }

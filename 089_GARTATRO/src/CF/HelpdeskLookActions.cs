@@ -68,7 +68,7 @@ namespace GARTATRO.CF
                         Directory.CreateDirectory(pathPhysical);
                     }
 
-                    physicalLocation = context.Server.MapPath("~/helpdesk/") + General.buv("logo", ranNo + "_" + fileName);
+                    physicalLocation = context.Server.MapPath("~/helpdesk/") + General.CombinePath("logo", ranNo + "_" + fileName);
 
                     try
                     {

@@ -1218,7 +1218,7 @@ namespace GARTATRO.CF
                 {
                     // An icon is preselected when its file name equals the file-name part of the
                     // posted image path.
-                    imageDropdown += "<option value=\"" + HttpUtility.HtmlAttributeEncode(imageFile.Name) + "\" " + (WS.TicketContent.getFileName(image) == imageFile.Name ? "selected=\"selected\"" : "") + ">" + HttpUtility.HtmlEncode(imageFile.Name) + "</option>";
+                    imageDropdown += "<option value=\"" + HttpUtility.HtmlAttributeEncode(imageFile.Name) + "\" " + (Path.GetFileName(image) == imageFile.Name ? "selected=\"selected\"" : "") + ">" + HttpUtility.HtmlEncode(imageFile.Name) + "</option>";
                 }
                 imageDropdown += "</select>";
 

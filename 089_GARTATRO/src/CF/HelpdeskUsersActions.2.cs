@@ -354,7 +354,7 @@ namespace GARTATRO.CF
                             }
                         }
                         current.Session["agentconfig"] = dataTable4;
-                        HelpdeskActions2.ClearPermissionCache(false);
+                        HelpdeskActions2.LoadFilterTabs(false);
                     }
                     else
                     {
@@ -367,7 +367,7 @@ namespace GARTATRO.CF
 						});
                         if (current.Request["id"] == User.Current().UserID.ToString())
                         {
-                            HelpdeskActions2.ClearPermissionCache(false);
+                            HelpdeskActions2.LoadFilterTabs(false);
                         }
                     }
                     User.Current().Inactive = (num == 0);
@@ -548,7 +548,7 @@ namespace GARTATRO.CF
                         }
                         current.Session["agentconfig"] = dataTable;
                         current.Session["opentabs"] = null;
-                        HelpdeskActions2.ClearPermissionCache(false);
+                        HelpdeskActions2.LoadFilterTabs(false);
                     }
                     // Resets the user's helpdesk tab to -1 now that the user's role has changed.
                     WebUser.SetHelpdeskTab(-1, int.Parse(current.Request["id"]));
@@ -620,7 +620,7 @@ namespace GARTATRO.CF
 					});
                     if (current.Request["id"] == User.Current().UserID.ToString())
                     {
-                        HelpdeskActions2.ClearPermissionCache(false);
+                        HelpdeskActions2.LoadFilterTabs(false);
                     }
                     // Compared by agent id so that the session user is only demoted when its own
                     // agent row was the one removed.

@@ -151,7 +151,7 @@ namespace GARTATRO.CF
                     if (strdomain != "" && strname != "")
                     {
 
-                        string deletepath = context.Server.MapPath("~/" + General.SetFolder("userpictures", strdomain, strname + ".jpg"));
+                        string deletepath = context.Server.MapPath("~/" + General.CombinePath("userpictures", strdomain, strname + ".jpg"));
                         File.Delete(deletepath);
 
                         lock (HttpContext.Current.Application["lock_userpictures"])
@@ -215,10 +215,10 @@ namespace GARTATRO.CF
                 {
                     if (dtADValues.Rows[0]["userdomain"].ToString() != "" && strdomain != "")
                     {
-                        string path = "~/" + General.SetFolder("userpictures", strdomain);
+                        string path = "~/" + General.CombinePath("userpictures", strdomain);
                         if (!Directory.Exists(context.Server.MapPath(path)))
                             Directory.CreateDirectory(context.Server.MapPath(path));
-                        path = context.Server.MapPath("~/" + General.SetFolder("userpictures", strdomain, strname + ".jpg"));
+                        path = context.Server.MapPath("~/" + General.CombinePath("userpictures", strdomain, strname + ".jpg"));
                         string currentUserPath = context.Server.MapPath(@"~/helpdesk/pictures/\" + User.Current().UserID + "(temp).jpg");
                         File.Copy(currentUserPath, path, true);
                         File.Delete(currentUserPath);

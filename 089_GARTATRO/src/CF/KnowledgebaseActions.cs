@@ -304,7 +304,7 @@ namespace GARTATRO.CF
                             using (var imageStream = new MemoryStream(Convert.FromBase64String(message.Substring(message.Substring(posspace).IndexOf(';') + posspace + 8, posq - (message.Substring(posspace).IndexOf(';') + posspace + 8)))))
                             {
                                 var imageMy = System.Drawing.Image.FromStream(imageStream);
-                                imageMy.Save(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", affectedRows + "_" + altattr.Replace("&amp;", "&")));
+                                imageMy.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", affectedRows + "_" + altattr.Replace("&amp;", "&")));
                             }
 
                             generatedMessage =
@@ -340,7 +340,7 @@ namespace GARTATRO.CF
                             string fileName = fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName;
                             string savename = affectedRows + "_" + fileName;
 
-                            fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", savename));
+                            fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", savename));
                         }
                     }
 
@@ -371,7 +371,7 @@ namespace GARTATRO.CF
                     CacheController.UpdateCacheItem(CacheItem.KBArticle, affectedRows);
                     CacheController.UpdateCacheItem(CacheItem.KBCategory, catID);
 
-                    GeneratePopup(affectedRows);
+                    updateSearchIndex(affectedRows);
 
                     var ckb = KBArticleController.GetCachedArticle(affectedRows);
                     jo.AddedRows.Add(new[]{title, affectedRows.ToString(), ClientController.GetCachedClient(User.Current().UserID).Name, 
@@ -421,7 +421,7 @@ namespace GARTATRO.CF
                         File.Delete();
                 }
 
-                g.hr(articleId.ToString());
+                KnowledgebaseIndex.RemoveArticle(articleId.ToString());
 
                 jo.AddedRows.Add(new[] { "ok" });
 
@@ -464,7 +464,7 @@ namespace GARTATRO.CF
 
                 CacheController.UpdateCacheItem(CacheItem.KBArticle, articleId);
 
-                GeneratePopup(articleId);
+                updateSearchIndex(articleId);
             }
             catch (Exception ex)
             {
@@ -549,7 +549,7 @@ namespace GARTATRO.CF
                             using (var imageStream = new MemoryStream(Convert.FromBase64String(generatedMessage.Substring(generatedMessage.Substring(posspace).IndexOf(';') + posspace + 8, posq - (generatedMessage.Substring(posspace).IndexOf(';') + posspace + 8)))))
                             {
                                 var imageMy = System.Drawing.Image.FromStream(imageStream);
-                                imageMy.Save(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", articleId + "_" + altattr.Replace("&amp;", "&")));
+                                imageMy.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", articleId + "_" + altattr.Replace("&amp;", "&")));
                             }
 
                             message = message + generatedMessage.Substring(posx, posspace + 5 - posx) + "cid:" + articleId + "_" + altattr + "\"";
@@ -615,7 +615,7 @@ namespace GARTATRO.CF
                             {
                                 try
                                 {
-                                    string deletePath = context.Server.MapPath("~/") + General.buv("Knowledgebase", "kbfiles", s);
+                                    string deletePath = context.Server.MapPath("~/") + General.CombinePath("Knowledgebase", "kbfiles", s);
                                     if (IsInFolder(deletePath, physicalDirectory))
                                         File.Delete(deletePath);
                                 }
@@ -634,7 +634,7 @@ namespace GARTATRO.CF
                         {
                             string fileName = fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName;
                             string savename = articleId + "_" + fileName;
-                            fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", savename));
+                            fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", savename));
                         }
                     }
 
@@ -672,7 +672,7 @@ namespace GARTATRO.CF
                         CacheController.UpdateCacheItem(CacheItem.KBCategory, catID);
                         CacheController.UpdateCacheItem(CacheItem.KBCategory, previousCatID);
                     }
-                    GeneratePopup(articleId);
+                    updateSearchIndex(articleId);
 
                     var ckb = KBArticleController.GetCachedArticle(articleId);
                     jo.AddedRows.Add(new[]{name, catID.ToString(), 
@@ -725,11 +725,19 @@ namespace GARTATRO.CF
             string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
-        internal static void GeneratePopup(int id)
+        internal static void updateSearchIndex(int id)
         {
             var kbs = new Dictionary<int, Models.KBArticle>();
             kbs.Add(id, KBArticleController.GetCachedArticle(id));
-            g.hr(kbs, false);
+            BuildIndex(kbs, false);
+        }
+        /// <summary>
+        /// Puts the given articles into the knowledge base search index (App_Data/kbs_index);
+        /// create starts a new index, as the start does when none exists.
+        /// </summary>
+        internal static void BuildIndex(Dictionary<int, Models.KBArticle> articles, bool create)
+        {
+            KnowledgebaseIndex.AddArticles(articles, create);
         }
         static void catsort()
         {

@@ -218,8 +218,8 @@ namespace GARTATRO.CF
                     string[] addedRow = new string[] { "", "", "", "", "", "", "", "", "", "", "", "", "" };
                     jro.AddedRows.Add(addedRow);
 
-                    if (ctx.Request["action"] == "addadclients") At.Me(2, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
-                    else if (ctx.Request["action"] == "addlocalclients") At.Me(2, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
+                    if (ctx.Request["action"] == "addadclients") at.me(2, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
+                    else if (ctx.Request["action"] == "addlocalclients") at.me(2, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
                 }
             }
             catch (Exception ex)
@@ -365,7 +365,7 @@ namespace GARTATRO.CF
                 // making the request.
                 if (userid.ToString() == User.Current().UserID.ToString())
                 {
-                    WS.HelpdeskActions2.getCustomTicketFilters(true);
+                    WS.HelpdeskActions2.LoadFilterTabs(true);
                 }
 
                 ctx.Session["addingstandardfilters"] = null;

@@ -1617,7 +1617,7 @@ namespace GARTATRO.CF
                     string filebase = context.Server.MapPath("~/");
                     string where = @"DOCS\";
                     string where2 = "Licenses";
-                    string filepath = filebase + where + General.buv(where2, new[] { filename2 + "_" + filename });
+                    string filepath = filebase + where + General.CombinePath(where2, new[] { filename2 + "_" + filename });
 
                     if (!extAllowed)
                     {

@@ -169,7 +169,7 @@ namespace GARTATRO.CF
                     " class='btn scannow scanbtn'><img alt='' src='" + General.PathPrefix() + @"images/scannow.png' align='absbottom' width='10' height='10' style='padding-top: 2px;'>&nbsp;Scan now</a>",
                     HttpUtility.HtmlEncode(servername),
                     newKey.ToString(),
-                    "<input type='checkbox' class='checkenabled " + (collectionType == ScanCollectionTypes.AssetType ? "assettypescanningenabled" : (collectionType == ScanCollectionTypes.AssetGroup ? "assetgroupscanningenabled" : "assetreportscanningenabled")) + "' name='chkEnabled' " + ConstructChecked(enabled) + " title='Enabled'/>",
+                    "<input type='checkbox' class='checkenabled " + (collectionType == ScanCollectionTypes.AssetType ? "assettypescanningenabled" : (collectionType == ScanCollectionTypes.AssetGroup ? "assetgroupscanningenabled" : "assetreportscanningenabled")) + "' name='chkEnabled' " + RetURLChecked(enabled) + " title='Enabled'/>",
                     "<img src='" + General.PathPrefix() + "images/" + icon + "' width='16' height='16'>",
                     HttpUtility.HtmlEncode(typeName),
                     HttpUtility.HtmlEncode(name),

@@ -149,7 +149,7 @@ namespace GARTATRO.CF
                                "&nbsp;Scan now</a>",
                         HttpUtility.HtmlEncode(servername),
                         insertId.ToString(), 
-                        "<input type='checkbox' class='checkenabled " + ((scantype == 1) ? "eventlogcomputerscanningenabled" : "eventlogadpathscanningenabled") + "' name='chkEnabled' " + Boolean(enabled) + " title='Enabled'/>",
+                        "<input type='checkbox' class='checkenabled " + ((scantype == 1) ? "eventlogcomputerscanningenabled" : "eventlogadpathscanningenabled") + "' name='chkEnabled' " + RetURLChecked(enabled) + " title='Enabled'/>",
                                 " <img src='" + General.PathPrefix() + "images/event.png' width='16' height='16' > ",
                         HttpUtility.HtmlEncode(devType),
                         HttpUtility.HtmlEncode(target + "(" + dom.ToUpper() + ")"),
@@ -471,7 +471,7 @@ namespace GARTATRO.CF
                             insertId.ToString(), 
            "<input type='checkbox' class='checkenabled " + 
            ((scantype == 1) ? "windowscomputerscanningenabled" : "adcomputerpathscanningenabled")
-           + "' name='chkEnabled' " + Boolean(enabled) + " title='Enabled'/>",
+           + "' name='chkEnabled' " + RetURLChecked(enabled) + " title='Enabled'/>",
                                 imageTag,
                             HttpUtility.HtmlEncode(devType),
                             HttpUtility.HtmlEncode(target + "(" + dom.ToUpper() + ")"),

@@ -81,7 +81,7 @@ namespace GARTATRO.CF {
                         RemoveExcludedType();
                         break;
                     case "getscantime":
-                        CalculateScanRange();
+                        CalculateScanRangePost();
                         break;
                     // On a first load this does nothing. Only a postback runs loadimportranges().
                     case "loadimportranges":
@@ -151,7 +151,7 @@ namespace GARTATRO.CF {
                         QueueLogScheduleScanType2();
                         break;
                     case "scantimerange":
-                        CalculateScanRangePost();
+                        CalculateScanRange();
                         break;
                     case "getsubnettime":
                         CalculateScanRangeBit();
@@ -520,7 +520,7 @@ namespace GARTATRO.CF {
                     string[] act = {
                         "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=9&amp;UniqueInfo=" + ScheduleID + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' " + (ischecked == 0 ? "disabled='disabled'" : "") + " class='btn scannow scanbtn'><img alt='' src='" + General.PathPrefix() + "images/scannow.png' align='absbottom' width='10' height='10' style='padding-top: 2px;'>&nbsp;Scan now</a>",
                         HttpUtility.HtmlEncode(servername), ScheduleID.ToString(),
-                        "<input type='checkbox' class='checkenabled aduserpathscanningenabled' name='chkEnabled' " + getChecked(ischecked) + " title='Enabled'/>",
+                        "<input type='checkbox' class='checkenabled aduserpathscanningenabled' name='chkEnabled' " + RetURLChecked(ischecked) + " title='Enabled'/>",
                         "<img src='" + General.PathPrefix() + "images/user.png' width='16' height='16'>",
                         "Active Directory User Path",
                         HttpUtility.HtmlEncode(scantarget + "(" + domain + ")"),

@@ -51,7 +51,7 @@ namespace GARTATRO.CF
             page = context.Request["page"] == null ? 0 : Int32.Parse(context.Request["page"]);
             // Takes a ScanningTargetsOrderBy value. Unknown numbers fall to the default type
             // ordering in the switch below.
-            int field = context.Request["sort"] == null ? (int)ScanningTargetsOrderBy.Type : Int32.Parse(context.Request["sort"]);
+            int field = context.Request["sort"] == null ? (int)Enums.ScanningTargetsOrderBy.Type : Int32.Parse(context.Request["sort"]);
             // Only "asc" or "desc" can come out of this, which lets it be concatenated into ORDER
             // BY.
             string order = string.Equals(context.Request["order"], "desc", StringComparison.OrdinalIgnoreCase) ? "desc" : "asc";
@@ -165,22 +165,22 @@ namespace GARTATRO.CF
             // from one page to the next.
             switch (field)
             {
-                case (int)ScanningTargetsOrderBy.Enabled:
+                case (int)Enums.ScanningTargetsOrderBy.Enabled:
                     orderBy = "Enabled " + order + ", stnm " + order + ", Target " + order;
                     break;
-                case (int)ScanningTargetsOrderBy.Target:
+                case (int)Enums.ScanningTargetsOrderBy.Target:
                     orderBy = "Target " + order + ", stnm " + order + ", Enabled " + order;
                     break;
-                case (int)ScanningTargetsOrderBy.Description:
+                case (int)Enums.ScanningTargetsOrderBy.Description:
                     orderBy = "Description " + order + ", stnm " + order + ", Target " + order + ", Enabled " + order;
                     break;
-                case (int)ScanningTargetsOrderBy.LastScan:
+                case (int)Enums.ScanningTargetsOrderBy.LastScan:
                     orderBy = "LastScanned " + order + ", stnm " + order + ", Target " + order + ", Enabled " + order;
                     break;
-                case (int)ScanningTargetsOrderBy.Info:
+                case (int)Enums.ScanningTargetsOrderBy.Info:
                     orderBy = "ErrorText " + order + ", stnm " + order + ", Target " + order + ", Enabled " + order;
                     break;
-                case (int)ScanningTargetsOrderBy.Type:
+                case (int)Enums.ScanningTargetsOrderBy.Type:
                 default:
                     orderBy = "stnm " + order + ", Target " + order + ", Enabled " + order;
                     break;

@@ -448,7 +448,7 @@ namespace GARTATRO.CF
 
         private static void getCustomFields(ref DataTable DsCustomFields, ref DataTable CustomFieldTypes)
         {
-            DsCustomFields = HDCustomFieldController.GetCustomFieldDataTable();
+            DsCustomFields = HDCustomFieldController.LoadCustomfieldsCount();
 
             CustomFieldTypes = HDCustomFieldController.LoadCustomFieldTypes();
         }
@@ -3654,7 +3654,7 @@ namespace GARTATRO.CF
             {
                 int type = int.Parse(current.Request["sid"]);
                 int repl = int.Parse(current.Request["repl"]);
-                if (repl == (int)TicketSource.User || repl == (int)TicketSource.API) throw new CustomException("Invalid replacement source.");
+                if (repl == (int)TicketSource.Website || repl == (int)TicketSource.API) throw new CustomException("Invalid replacement source.");
                 if (((DataTable)current.Application["hdsetup"]).Rows[0]["defaultsourceid"].ToString() == type.ToString())
                 {
                     throw new CustomException("Can't delete the default source.");

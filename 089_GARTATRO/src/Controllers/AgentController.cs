@@ -82,7 +82,7 @@ namespace GARTATRO.Controllers
             {
                 foreach (DataRow tmm in agnttms.Rows)
                 {
-                    tm = TeamController.btp((int)tmm["teamid"], usecustomdisplayname);
+                    tm = TeamController.GetTeam((int)tmm["teamid"], usecustomdisplayname);
                     if (tm != null)
                     {
                         if (!myTeams.ContainsKey(tm.TeamID))

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using GARTATRO.Entities.Mapping;
 using GARTATRO.Enums;
 using GARTATRO.Exceptions;
 using GARTATRO.Models;
-using GARTATRO.Models.Base;
 using System.Text.RegularExpressions;
 
 namespace GARTATRO.Controllers

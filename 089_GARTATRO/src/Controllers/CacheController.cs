@@ -20,7 +20,7 @@ namespace GARTATRO.Controllers
         /// <summary>
         /// Loads each requested item from its controller and stores it. A failure on one item is
         /// logged and the loop moves on to the next, so a partial list still gets filled.
-        /// cachedSubResults is only passed on to AgentController.GetAgents.
+        /// cachedSubResults is only passed on to AgentController.LoadAgentsWithTeams.
         /// </summary>
         public static void FillCache(List<CacheItem> keys, bool cachedSubResults = true)
         {
@@ -79,7 +79,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.TicketState, StateController.GetStates());
+                                        SetCacheItem(CacheItem.TicketState, StateController.LoadStates());
                                     }
                                     catch (Exception ex)
                                     {
@@ -97,7 +97,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.Priority, PriorityController.GetPriorities());
+                                        SetCacheItem(CacheItem.Priority, PriorityController.LoadPriorities());
                                     }
                                     catch (Exception ex)
                                     {
@@ -151,7 +151,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.KBCategory, KBCategoryController.GetKBCategories());
+                                        SetCacheItem(CacheItem.KBCategory, KBCategoryController.ReloadAllKBCategories());
                                     }
                                     catch (Exception ex)
                                     {
@@ -169,7 +169,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.News, NewsController.GetNews());
+                                        SetCacheItem(CacheItem.News, NewsController.LoadNews());
                                     }
                                     catch (Exception ex)
                                     {
@@ -187,7 +187,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.HDCustomField, HDCustomFieldController.GetAllCustomFields());
+                                        SetCacheItem(CacheItem.HDCustomField, HDCustomFieldController.GetAllCustomFieldsFromDb());
                                     }
                                     catch (Exception ex)
                                     {
@@ -205,7 +205,7 @@ namespace GARTATRO.Controllers
 
 									try
 									{
-										SetCacheItem(CacheItem.KBArticle, KBArticleController.GetKBArticles());
+										SetCacheItem(CacheItem.KBArticle, KBArticleController.ReloadAllKBArticles());
 									}
 									catch (Exception ex)
 									{
@@ -239,7 +239,7 @@ namespace GARTATRO.Controllers
                                         SetCacheItem(CacheItem.HDShortcut, new Dictionary<int, HDShortcut>());
                                     try
                                     {
-                                        SetCacheItem(CacheItem.HDShortcut, HDShortcutController.GetShortcuts());
+                                        SetCacheItem(CacheItem.HDShortcut, HDShortcutController.ReloadAllHDShortcuts());
                                     }
                                     catch (Exception ex)
                                     {
@@ -257,19 +257,19 @@ namespace GARTATRO.Controllers
                                 break;
 
                             case CacheItem.Agent:
-                                SetCacheItem(CacheItem.Agent, AgentController.GetAgents(cachedSubResults));
+                                SetCacheItem(CacheItem.Agent, AgentController.LoadAgentsWithTeams(cachedSubResults));
                                 break;
 
                             case CacheItem.HDSource:
-                                SetCacheItem(CacheItem.HDSource, HDSourceController.GetHDSource());
+                                SetCacheItem(CacheItem.HDSource, HDSourceController.ReloadAllHDSources());
                                 break;
 
                             case CacheItem.Event:
                                 // Events are stored before initializeSchedules runs, so the
                                 // schedules start after the new event list is already in the
                                 // cache.
-                                SetCacheItem(CacheItem.Event, EventController.GetEvents());
-                                EventController.initializeSchedules();
+                                SetCacheItem(CacheItem.Event, EventController.ReturnNewDictionary());
+                                EventController.LoadCachedEvents();
                                 break;
 
                             // Listing Languages reloads them unconditionally, unlike the check at
@@ -329,7 +329,7 @@ namespace GARTATRO.Controllers
                                 break;
 
                             case CacheItem.WebRoles:
-                                SetCacheItem(CacheItem.WebRoles, WebroleController.GetAllWebroles());
+                                SetCacheItem(CacheItem.WebRoles, WebroleController.GetWebRoles());
                                 break;
                         }
                     }

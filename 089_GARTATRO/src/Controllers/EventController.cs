@@ -389,8 +389,8 @@ namespace GARTATRO.Controllers
             var events = new Dictionary<int, Event>();
             foreach (DataRow row in table.Rows)
             {
-                var eventreminders = EventReminderController.GetEventReminders((int)row["scheduleid"]);
-                var eventinfo = EventReminderController.GetEventInfo((int)row["scheduleid"]);
+                var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
+                var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                 Event ev = ConvertDataRowToRegularEvent(row, eventreminders, eventinfo);
 
                 if (!events.ContainsKey(ev.EventID))
@@ -404,8 +404,8 @@ namespace GARTATRO.Controllers
             var events = new Dictionary<int, Event>();
             foreach (DataRow row in table.Rows)
             {
-                var eventreminders = EventReminderController.GetEventReminders((int)row["scheduleid"]);
-                var eventinfo = EventReminderController.GetEventInfo((int)row["scheduleid"]);
+                var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
+                var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                 Event ev = ConvertDataRowToRepeatingEvent(row, eventreminders, eventinfo);
 
                 if (!events.ContainsKey(ev.EventID))
@@ -1738,8 +1738,8 @@ namespace GARTATRO.Controllers
                 // replaces any cached event with the same id.
                 lock (CacheController.GetFromCache(CacheItem.Events_lock))
                 {
-                    var eventreminders = EventReminderController.GetEventReminders((int)row["scheduleid"]);
-                    var eventinfo = EventReminderController.GetEventInfo((int)row["scheduleid"]);
+                    var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
+                    var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                     events[(int)row["scheduleid"]] = ConvertDataRowToRegularEvent(row, eventreminders, eventinfo);
                 }
             }
@@ -1749,8 +1749,8 @@ namespace GARTATRO.Controllers
             {
                 lock (CacheController.GetFromCache(CacheItem.Events_lock))
                 {
-                    var eventreminders = EventReminderController.GetEventReminders((int)row["scheduleid"]);
-                    var eventinfo = EventReminderController.GetEventInfo((int)row["scheduleid"]);
+                    var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
+                    var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                     events[(int)row["scheduleid"]] = ConvertDataRowToRepeatingEvent(row, eventreminders, eventinfo);
                 }
             }

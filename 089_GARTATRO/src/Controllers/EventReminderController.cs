@@ -96,7 +96,7 @@ namespace GARTATRO.Controllers
 
                     // SqlDateTime.MaxValue stands for "no further occurrence" so the value can
                     // still be stored in a SQL datetime column.
-                    DateTime nextRepetition = EventController.GetNextRepetitionOfEvent(ev) ?? SqlDateTime.MaxValue.Value;
+                    DateTime nextRepetition = EventController.CalculateNextOccurrence(ev, null) ?? SqlDateTime.MaxValue.Value;
                     DateTime nextReminder = SqlDateTime.MaxValue.Value;
                     // If the reminder window of the next occurrence is still ahead, that
                     // occurrence is used; if it has already opened, the one after it is taken so
@@ -111,7 +111,7 @@ namespace GARTATRO.Controllers
                         // nextReminder stays at the max value.
                         if (nextRepetition != SqlDateTime.MaxValue.Value && nextRepetition.AddMinutes(-ev.ReminderTime) < DateTime.Now)
                         {
-                            nextReminder = EventController.GetNextRepetitionOfEvent(ev, nextRepetition) ?? SqlDateTime.MaxValue.Value;
+                            nextReminder = EventController.CalculateNextOccurrence(ev, nextRepetition) ?? SqlDateTime.MaxValue.Value;
                         }
                     }
 
@@ -140,7 +140,7 @@ namespace GARTATRO.Controllers
                     else
                     {
                         string Update = @"UPDATE htbleventreminders SET checked=1, NextReminder=@NextReminder WHERE eventid = @eventid AND agentid=@agentid";
-                        var ret = DB.ExecuteNonQuery(Update, new IDbDataParameter[]
+                        DB.ExecuteNonQuery(Update, new IDbDataParameter[]
                         {
                             DB.NewDBParameter("@eventid", id),
                             DB.NewDBParameter("@agentid",  agentid),
@@ -177,7 +177,7 @@ namespace GARTATRO.Controllers
                     else
                     {
                         string Update = @"UPDATE htbleventreminders SET checked=1 WHERE eventid = @eventid AND agentid=@agentid";
-                        var ret = DB.ExecuteNonQuery(Update, new IDbDataParameter[]
+                        DB.ExecuteNonQuery(Update, new IDbDataParameter[]
                         {
                             DB.NewDBParameter("@eventid", id),
                             DB.NewDBParameter("@agentid",  agentid)
@@ -227,7 +227,7 @@ namespace GARTATRO.Controllers
             {
                 // A negative duration here also shifts the occurrence time back by that many
                 // minutes.
-                nextreminder = EventController.GetNextRepetitionOfEvent(ev) ?? DateTime.MinValue;
+                nextreminder = EventController.CalculateNextOccurrence(ev, null) ?? DateTime.MinValue;
                 if (nextreminder != DateTime.MinValue)
                 {
                     nextreminder = nextreminder.AddMinutes(snoozeDuration); // snooze durarion is 0 if this is not snoozed
@@ -239,7 +239,7 @@ namespace GARTATRO.Controllers
                 if (existing)
                 {
                     string Update = @"UPDATE htbleventreminders SET NextReminder=@nextReminder WHERE eventid = @eventid AND agentid=@agentid";
-                    var ret = DB.ExecuteNonQuery(Update, new IDbDataParameter[]
+                    DB.ExecuteNonQuery(Update, new IDbDataParameter[]
                     {
                         DB.NewDBParameter("@eventid", id),
                         DB.NewDBParameter("@agentid",  agentid),
@@ -292,7 +292,7 @@ namespace GARTATRO.Controllers
             {
                 // can not delete because there must be a check for the reset to be effective for all the users
                 string insert = @"INSERT htbleventinfochecks (AgentID, InfoID) VALUES (@agentid, @infoid)";
-                var ret = DB.ExecuteNonQuery(insert, new IDbDataParameter[]
+                DB.ExecuteNonQuery(insert, new IDbDataParameter[]
                     {
                         DB.NewDBParameter("@infoid", dr["infoid"]),
                         DB.NewDBParameter("@agentid" , agentid)

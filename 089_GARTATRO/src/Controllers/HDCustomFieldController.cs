@@ -461,6 +461,37 @@ namespace GARTATRO.Controllers
         }
 
         /// <summary>
+        /// Empties the cached custom field values of tickets (the TicketCustomField MemoryCache on
+        /// this web server), so they are read again from the database.
+        /// </summary>
+        public static void ClearCachedCustomFieldValues()
+        {
+            lock (CacheController.GetFromCache(CacheItem.TicketCustomField_lock))
+            {
+                var cache = (System.Runtime.Caching.MemoryCache)CacheController.GetFromCache(CacheItem.TicketCustomField);
+                foreach (var item in cache.ToList())
+                    cache.Remove(item.Key);
+            }
+        }
+
+        /// <summary>
+        /// Removes the cached values of the tickets that hold the field. A ticket whose stored
+        /// option no longer matches a value is cached with field id 0, so those go as well.
+        /// </summary>
+        public static void ClearCachedCustomFieldValues(int fieldID)
+        {
+            lock (CacheController.GetFromCache(CacheItem.TicketCustomField_lock))
+            {
+                var cache = (System.Runtime.Caching.MemoryCache)CacheController.GetFromCache(CacheItem.TicketCustomField);
+                foreach (var item in cache.ToList())
+                {
+                    if (((List<TicketCustomField>)item.Value).Any(f => f.FieldId == fieldID || f.FieldId == 0))
+                        cache.Remove(item.Key);
+                }
+            }
+        }
+
+        /// <summary>
         /// Writes one table row per rendered field straight into the current response, then renders
         /// linked sub-fields recursively beneath it. fieldCount goes up by one for each row
         /// actually written. It needs HttpContext.Current and the ticket type cache. When fields is

@@ -113,6 +113,31 @@ namespace GARTATRO.Controllers
         }
 
         /// <summary>
+        /// The translations of every article of one category, for building several search
+        /// results of that category from one query.
+        /// </summary>
+        internal static DataTable AllArticlesInCat(int categoryID)
+        {
+            return DB.ExecuteDataset(@"SELECT htblknowledgebaseLang.kbid, htblknowledgebaseLang.[language], htblknowledgebaseLang.name, htblknowledgebaseLang.message
+                                FROM htblknowledgebaseLang
+                                JOIN htblknowledgebase ON htblknowledgebase.kbid = htblknowledgebaseLang.kbid
+                                WHERE htblknowledgebase.categoryid = @id
+                                ORDER BY htblknowledgebaseLang.[language]", true, DB.NewDBParameter("@id", categoryID));
+        }
+
+        /// <summary>
+        /// Builds a search result (kbid, categoryid, Highlight, HighlightName) into an article,
+        /// taking its translations from the rows of AllArticlesInCat that belong to it.
+        /// </summary>
+        internal static KBArticle ConvertArticleDataRow(DataRow dr, DataTable articlesInCat)
+        {
+            DataTable langRows = articlesInCat.Clone();
+            foreach (DataRow row in articlesInCat.Select("kbid = " + int.Parse(dr["kbid"].ToString())))
+                langRows.ImportRow(row);
+            return BuildMostRecentKBArticleObject(dr, langRows);
+        }
+
+        /// <summary>
         /// Builds articles with BuildKBArticleObject. If a kbid appears more than once, the first
         /// row wins. An empty table gives an empty dictionary.
         /// </summary>

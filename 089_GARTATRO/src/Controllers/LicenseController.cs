@@ -28,7 +28,7 @@ namespace GARTATRO.Controllers
             {
                 string key = ctx.Request["licensekey"];
 
-                System.Collections.Generic.KeyValuePair<LicenseStatus, string> userlicense = GARTATRO.Models.User.Current().License.TestAgentLicense(key);
+                System.Collections.Generic.KeyValuePair<LicenseStatus, string> userlicense = GARTATRO.User.Current().License.TestAgentLicense(key);
 
 
                 License TestLicense = new License(true);
@@ -51,7 +51,7 @@ namespace GARTATRO.Controllers
                         throw new Exception("Expired key.");
 
                     CF.LicenseSaveKey.AddKey();
-                    at.me(2, "Added new license key. (Your Ralvorix license).", GARTATRO.Models.User.Current());
+                    at.me(2, "Added new license key. (Your Ralvorix license).", GARTATRO.User.Current());
                 }
                 else
                 {
@@ -81,12 +81,12 @@ namespace GARTATRO.Controllers
 
                     ctx.Session["gogo"] = userlicense.Value;
 
-                    at.me(2, "Added new license key. (Agent license).", GARTATRO.Models.User.Current());
+                    at.me(2, "Added new license key. (Agent license).", GARTATRO.User.Current());
                 }
 
                 // Refresh after the change so the user's license state reflects the new key in the
                 // same request.
-                GARTATRO.Models.User.Current().License.Refresh();
+                GARTATRO.User.Current().License.Refresh();
                 jret.AddedRows.Add(rowid);
             }
             catch (Exception ex)
@@ -119,7 +119,7 @@ namespace GARTATRO.Controllers
                 string sql = "DELETE FROM htblagentlicenses WHERE licenseid=@p1";
                 DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", id));
 
-                GARTATRO.Models.User.Current().License.Refresh();
+                GARTATRO.User.Current().License.Refresh();
                 // A single "ok" row tells the client the delete succeeded, even when no row
                 // matched the id.
                 jret.AddedRows.Add(new string[1] { "ok" });
@@ -165,7 +165,7 @@ namespace GARTATRO.Controllers
 
                 // Here only the agent check applies; unlike adding, there is no fallback to the
                 // stand-alone license test.
-                System.Collections.Generic.KeyValuePair<LicenseStatus, string> userlicense = GARTATRO.Models.User.Current().License.TestAgentLicense(key);
+                System.Collections.Generic.KeyValuePair<LicenseStatus, string> userlicense = GARTATRO.User.Current().License.TestAgentLicense(key);
 
                 if (userlicense.Key == LicenseStatus.Null)
                     throw new Exception("Invalid key.");
@@ -180,9 +180,9 @@ namespace GARTATRO.Controllers
 
                 rowid[0] = id.ToString();
 
-                GARTATRO.Models.User.Current().License.Refresh();
+                GARTATRO.User.Current().License.Refresh();
 
-                at.me(2, "Edited agent license key.", GARTATRO.Models.User.Current());
+                at.me(2, "Edited agent license key.", GARTATRO.User.Current());
                 ctx.Session["gogo"] = userlicense.Value;
                 jret.AddedRows.Add(rowid);
             }

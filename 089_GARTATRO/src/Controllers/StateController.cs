@@ -51,7 +51,7 @@ namespace GARTATRO.Controllers
 
             // A null replacementid becomes whatever FixDbNull returns for int, so it cannot be
             // told apart from a stored value by this object alone.
-            return new State(Utils.FixDbNull<int>(row["ticketstateid"]), Utils.FixDbNull<string>(row["statename"]), Utils.FixDbNull<string>(row["color"]), Utils.FixDbNull<string>(row["description"]), Utils.FixDbNull<int>(row["replacementid"]), Utils.FixDbNull<bool>(row["default"]), langValues);
+            return new State(Utils.FixDbNull<int>(row["ticketstateid"]), Utils.FixDbNull<string>(row["statename"]), Utils.FixDbNull<string>(row["color"]), Utils.FixDbNull<string>(row["description"]), Utils.FixDbNull<int>(row["replacementid"]), Utils.FixDbNull<bool>(row["default"]), Utils.FixDbNull<bool>(row["trackaswork"]), langValues);
         }
 
         // caching

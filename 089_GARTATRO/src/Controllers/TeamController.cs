@@ -237,8 +237,8 @@ namespace GARTATRO.Controllers
                 {
                     Dictionary<int, HDCustomField> ctx;
 
-                    ctx = HDCustomFieldController.GetTicketTypeCustomFields((int)dr["tickettypeid"]);
-                    DataTable dtxLang = TicketTypeController.GetTicketTypeLang((int)dr["tickettypeid"]);
+                    ctx = HDCustomFieldController.LoadAllHDCustomFieldsFromDataBase((int)dr["tickettypeid"]);
+                    DataTable dtxLang = TicketTypeController.GetAllTicketTypeLang((int)dr["tickettypeid"]);
 
                     ticType = TicketTypeController.GetTicketType(dr, ctx, dtxLang);
                 }

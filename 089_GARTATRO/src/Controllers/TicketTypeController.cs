@@ -106,7 +106,7 @@ namespace GARTATRO.Controllers
             {
                 // Each type costs two more queries, one for its custom fields and one for its
                 // translations, so loading N types runs 2N+1 queries.
-                Dictionary<int, HDCustomField> fields = HDCustomFieldController.GetTicketCustomFields((int)dr["tickettypeid"]);
+                Dictionary<int, HDCustomField> fields = HDCustomFieldController.LoadAllHDCustomFieldsFromDataBase((int)dr["tickettypeid"]);
                 DataTable dtLang = GetAllTicketTypeLang((int)dr["tickettypeid"]);
                 TicketType type = GetTicketType(dr, fields, dtLang);
 
@@ -128,7 +128,7 @@ namespace GARTATRO.Controllers
             // An unknown id returns null rather than throwing.
             if (dt.Rows.Count > 0)
             {
-                Dictionary<int, HDCustomField> fields = HDCustomFieldController.GetTicketCustomFields(civTypeID);
+                Dictionary<int, HDCustomField> fields = HDCustomFieldController.LoadAllHDCustomFieldsFromDataBase(civTypeID);
                 DataTable dtLang = GetAllTicketTypeLang(civTypeID);
                 type = GetTicketType(dt.Rows[0], fields, dtLang);
             }
@@ -219,7 +219,7 @@ namespace GARTATRO.Controllers
             // than removed.
             if (dt.Rows.Count > 0)
             {
-                Dictionary<int, HDCustomField> fields = HDCustomFieldController.GetTicketCustomFields(id);
+                Dictionary<int, HDCustomField> fields = HDCustomFieldController.LoadAllHDCustomFieldsFromDataBase(id);
                 DataTable dtLang = GetAllTicketTypeLang(id);
                 ticketTypes[id] = GetTicketType(dt.Rows[0], fields, dtLang);
             }

@@ -1,11 +1,10 @@
 namespace GARTATRO.Enums {
-    using System;
     using System.Collections.Generic;
-    using System.ComponentModel;
 
     /// <summary>
     /// The cache key of a CacheItem is the text of its [Description] (the start stores plain keys
-    /// such as "IsSqlServer" and "ConnectionString"). A member without one uses its name.
+    /// such as "IsSqlServer" and "ConnectionString"). Every cache read asks for one, so the texts
+    /// are kept once found.
     /// </summary>
     public static class CacheKeys
     {
@@ -17,12 +16,7 @@ namespace GARTATRO.Enums {
             {
                 string key;
                 if (!keys.TryGetValue(item, out key))
-                {
-                    var field = typeof(CacheItem).GetField(item.ToString());
-                    var attributes = field == null ? null : (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
-                    key = attributes != null && attributes.Length > 0 ? attributes[0].Description : item.ToString();
-                    keys[item] = key;
-                }
+                    keys[item] = key = item.GetDescription();
                 return key;
             }
         }

@@ -1,6 +1,6 @@
 namespace GARTATRO.Enums {
     /// <summary>
-    /// Implicit values run by position from ReplacementID = 0 to Active = 12.
+    /// Implicit values run by position from ReplacementID = 0 to BannedCategories = 14.
     /// </summary>
     public enum TranslationAttribute
     {
@@ -16,6 +16,10 @@ namespace GARTATRO.Enums {
         UserDomain,
         LabelText,
         UserID,
-        Active
+        Active,
+        /// <summary>Team: the user names of its members, joined with commas.</summary>
+        AgentsUsernameList,
+        /// <summary>Team: the ids of the knowledgebase categories it may not see, joined with commas.</summary>
+        BannedCategories
     }
 }

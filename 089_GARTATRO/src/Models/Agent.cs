@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace GARTATRO.Models
 {
@@ -42,6 +43,26 @@ namespace GARTATRO.Models
         {
             get { return this.agentid; }
             set { this.agentid = value; }
+        }
+
+        /// <summary>
+        /// Same as AgentID.
+        /// </summary>
+        [JsonIgnore]
+        public int Agentid
+        {
+            get { return this.AgentID; }
+            set { this.AgentID = value; }
+        }
+
+        /// <summary>
+        /// The agent's user id (htblusers.userid), same as ClientID.
+        /// </summary>
+        [JsonIgnore]
+        public int UserID
+        {
+            get { return this.ClientID; }
+            set { this.ClientID = value; }
         }
 
         public bool Active

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace GARTATRO.Models
 {
     //ClientID, Name, Image, Userdomain, Username, Email, Company, Department, Address, Telephone, Mobile, Info, UPN
@@ -74,6 +76,36 @@ namespace GARTATRO.Models
         {
             get { return this.username; }
             set { this.username = value; }
+        }
+
+        /// <summary>
+        /// Same as Name.
+        /// </summary>
+        [JsonIgnore]
+        public string DisplayName
+        {
+            get { return this.Name; }
+            set { this.Name = value; }
+        }
+
+        /// <summary>
+        /// Same as Userdomain.
+        /// </summary>
+        [JsonIgnore]
+        public string DomainName
+        {
+            get { return this.Userdomain; }
+            set { this.Userdomain = value; }
+        }
+
+        /// <summary>
+        /// Same as Username.
+        /// </summary>
+        [JsonIgnore]
+        public string UserName
+        {
+            get { return this.Username; }
+            set { this.Username = value; }
         }
 
         public string Email

@@ -349,19 +349,19 @@ namespace GARTATRO.Models{
                 switch (RepeatType)
                 {
                     case GARTATRO.Enums.Period.Daily:
-                        returnValue = EventController.GetRecurringDailyEventsForAgent(this);
+                        returnValue = EventController.CalculateNextOccurrenceOfDailyRepeatingEvents(this, null);
                         break;
                     case GARTATRO.Enums.Period.Weekly:
-                        returnValue = EventController.GetRecurringWeeklyEventsForAgent(this);
+                        returnValue = EventController.CalculateNextOccurrenceOfWeeklyRepeatingEvents(this, null);
                         break;
                     case GARTATRO.Enums.Period.Monthly:
                         if (ByDayOfMonth)
-                            returnValue = EventController.GetRecurringMonthlyOnDayEventsForAgent(this);
+                            returnValue = EventController.CalculateNextOccurrenceOfMonthlyRepeatingEventsByDayOfMonth(this, null);
                         else
-                            returnValue = EventController.GetRecurringMonthlyEventsForAgent(this);
+                            returnValue = EventController.CalculateNextOccurrenceOfMonthlyRepeatingEventsByWeeday(this, null);
                         break;
                     case GARTATRO.Enums.Period.Yearly:
-                        returnValue = EventController.GetRecurringYearlyEventsForAgent(this);
+                        returnValue = EventController.CalculateNextOccurrenceOfYearlyRepeatingEvents(this, null);
                         break;
                 }
             }

@@ -71,5 +71,13 @@ namespace GARTATRO.Models
             get { return _Date; }
             set { _Date = value; }
         }
+        /// <summary>
+        /// 1 for a change the agent has not checked yet; checked changes leave the list, so every
+        /// notification in it is new.
+        /// </summary>
+        public int IsNew
+        {
+            get { return 1; }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GARTATRO.Enums;
+using Newtonsoft.Json;
 
 namespace GARTATRO.Models
 {
@@ -9,7 +10,7 @@ namespace GARTATRO.Models
     public class Priority
     {
         private int _PriorityID;
-        private string _PriorityName;
+        private string _Name;
         private string _Color;
         private int _SortOrder;
         private Dictionary<Language, string> _NameTranslations;
@@ -17,7 +18,7 @@ namespace GARTATRO.Models
         public Priority(int priorityId, string priorityName, string color, int sortOrder, Dictionary<Language, string> nameTranslations)
         {
             PriorityID = priorityId;
-            PriorityName = priorityName;
+            Name = priorityName;
             Color = color;
             SortOrder = sortOrder;
             NameTranslations = nameTranslations;
@@ -28,10 +29,19 @@ namespace GARTATRO.Models
             get { return _PriorityID; }
             set { _PriorityID = value; }
         }
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+        /// <summary>
+        /// Same as Name.
+        /// </summary>
+        [JsonIgnore]
         public string PriorityName
         {
-            get { return _PriorityName; }
-            set { _PriorityName = value; }
+            get { return Name; }
+            set { Name = value; }
         }
         public string Color
         {
@@ -54,11 +64,11 @@ namespace GARTATRO.Models
         /// </summary>
         public Priority Clone()
         {
-            return new Priority(PriorityID, PriorityName, Color, SortOrder, NameTranslations);
+            return new Priority(PriorityID, Name, Color, SortOrder, NameTranslations);
         }
 
         /// <summary>
-        /// Falls back to PriorityName when there is no translation for the language. When lang is
+        /// Falls back to Name when there is no translation for the language. When lang is
         /// omitted, the current user's language is used.
         /// </summary>
         public string GetNameTranslation(Language? lang = null)
@@ -66,7 +76,7 @@ namespace GARTATRO.Models
             Language actualLang = (lang ?? User.Current().Lang);
             if (NameTranslations.ContainsKey(actualLang))
                 return NameTranslations[actualLang];
-            return this.PriorityName;
+            return this.Name;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GARTATRO.Enums;
+using Newtonsoft.Json;
 
 namespace GARTATRO.Models
 {
@@ -59,6 +60,14 @@ namespace GARTATRO.Models
         {
             get { return _TicketTypes; }
             set { _TicketTypes = value; }
+        }
+        /// <summary>
+        /// The id of the team's first ticket type, 0 when it has none.
+        /// </summary>
+        [JsonIgnore]
+        public int TicketTypeID
+        {
+            get { return TicketTypes != null && TicketTypes.Count > 0 ? TicketTypes[0].TicketTypeID : 0; }
         }
         public Dictionary<int, Agent> Members
         {

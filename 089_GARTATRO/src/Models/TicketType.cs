@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GARTATRO.Enums;
+using Newtonsoft.Json;
 
 namespace GARTATRO.Models
 {
@@ -13,7 +14,7 @@ namespace GARTATRO.Models
         private string _Name;
         private string _Color;
         private string _Icon;
-        private int _AgentID;
+        private int _Dept;
         private int _ReplacementID;
         private bool _Enabled;
         private bool _IgnoreDefaultState;
@@ -25,7 +26,7 @@ namespace GARTATRO.Models
         private bool _Addccusers;
         private Dictionary<Language, string> _NameTranslations;
 
-        public TicketType(int ticketTypeId, string name, string color, string icon, int agentId, int replacementId, bool enabled, bool ignoreDefaultState,
+        public TicketType(int ticketTypeId, string name, string color, string icon, int dept, int replacementId, bool enabled, bool ignoreDefaultState,
             Dictionary<int, HDCustomField> customFields, int initialdescription, int extraticketoptions, bool timeWorked, bool initialpriority, bool addccusers,
             Dictionary<Language, string> nameTranslations)
         {
@@ -33,7 +34,7 @@ namespace GARTATRO.Models
             Name = name;
             Color = color;
             Icon = icon;
-            AgentID = agentId;
+            Dept = dept;
             ReplacementID = replacementId;
             Enabled = enabled;
             IgnoreDefaultState = ignoreDefaultState;
@@ -56,6 +57,15 @@ namespace GARTATRO.Models
             get { return _Name; }
             set { _Name = value; }
         }
+        /// <summary>
+        /// Same as Name.
+        /// </summary>
+        [JsonIgnore]
+        public string TypeName
+        {
+            get { return Name; }
+            set { Name = value; }
+        }
         public string Color
         {
             get { return _Color; }
@@ -67,12 +77,12 @@ namespace GARTATRO.Models
             set { _Icon = value; }
         }
         /// <summary>
-        /// The agent a new ticket of this type goes to (htbltickettypes.agentid), 0 for none.
+        /// htbltickettypes.agentid; 0 for none.
         /// </summary>
-        public int AgentID
+        public int Dept
         {
-            get { return _AgentID; }
-            set { _AgentID = value; }
+            get { return _Dept; }
+            set { _Dept = value; }
         }
         public int ReplacementID
         {
@@ -83,6 +93,14 @@ namespace GARTATRO.Models
         {
             get { return _Enabled; }
             set { _Enabled = value; }
+        }
+        /// <summary>
+        /// "1" when the type is enabled, else "0".
+        /// </summary>
+        [JsonIgnore]
+        public string Active
+        {
+            get { return Enabled ? "1" : "0"; }
         }
         public bool IgnoreDefaultState
         {
@@ -144,7 +162,7 @@ namespace GARTATRO.Models
                 foreach (KeyValuePair<int, HDCustomField> field in CustomFields)
                     customFields.Add(field.Key, field.Value.Clone());
             }
-            return new TicketType(TicketTypeID, Name, Color, Icon, AgentID, ReplacementID, Enabled, IgnoreDefaultState, customFields,
+            return new TicketType(TicketTypeID, Name, Color, Icon, Dept, ReplacementID, Enabled, IgnoreDefaultState, customFields,
                 Initialdescription, Extraticketoptions, TimeWorked, Initialpriority, Addccusers, NameTranslations);
         }
 

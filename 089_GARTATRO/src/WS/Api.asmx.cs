@@ -321,11 +321,11 @@ namespace GARTATRO.WS {
 							}
 						}
 
-						string newStateName = DefaultStateMethods.GetDescription(DefaultState.Open);
+						string newStateName = DefaultState.Open.GetDescription();
 						int newStateID = 2;
 						if (!agentInitiated)
 						{
-							newStateName = DefaultStateMethods.GetDescription(DefaultState.Open);
+							newStateName = DefaultState.Open.GetDescription();
 							newStateID = 2;
 						}
 						else
@@ -376,7 +376,7 @@ namespace GARTATRO.WS {
                                     success = false;
                                     break;
                                 }
-                                customFieldError = TicketController.ValidateCustomField(typeNullable, customFieldID, customFields[i], customFieldValues[i]);
+                                customFieldError = TicketController.BinaryToValueCombinationTicketUpdateTicketChecking(typeNullable, customFieldID, customFields[i], customFieldValues[i]);
                                 if (!(customFieldError.Equals("")))
                                 {
                                     success = false;
@@ -478,11 +478,11 @@ namespace GARTATRO.WS {
                                     IDbDataParameter[] fieldTypeParameters = { DB.NewDBParameter("@name", customFields[x]) };
                                     var customFieldType = (int) DB.ExecuteScalar(sql, fieldTypeParameters);
                                     var customFieldValueGeneral = "";
-                                    if (customFieldType == (int)AdditionalFieldsType.CheckBox)
-                                        customFieldValueGeneral = TicketController.GetTextForCustomField(customFieldValues[x]);
+                                    if (customFieldType == (int)CustomFieldType.Checkbox)
+                                        customFieldValueGeneral = TicketController.BinaryToTicket(customFieldValues[x]);
                                     else
                                         customFieldValueGeneral = customFieldValues[x];
-                                    TicketController.SaveCustomField(ticketID, typeNullable, result, customFieldValueGeneral);
+                                    TicketController.BinaryToNoneApiUpdateTicket(ticketID, typeNullable, result, customFieldValueGeneral);
                                 }
                             }
 							
@@ -659,7 +659,7 @@ namespace GARTATRO.WS {
 									if (stateIDNullable != null)
 									{
 										stateID = (int)stateIDNullable;
-									    if (stateID == 1 && HelpdeskActions.HasCustomFieldsToBeFilledIn(0, false))
+									    if (stateID == 1 && HelpdeskActions.HasHelpdeskTicketRequiredCustomFields(0, false))
 									    {
 									        errors.Append("Can't close this ticket, there are still required custom fields to be filled in. | ");
 									        success = false;
@@ -2814,10 +2814,10 @@ namespace GARTATRO.WS {
                             {
                                 throw new Exception("Custom field " + customfieldname + " does not exist.");
                             }
-                            customFieldError = TicketController.ValidateCustomField(ticketType, customField, customfieldname, customfieldvalue);
+                            customFieldError = TicketController.BinaryToValueCombinationTicketUpdateTicketChecking(ticketType, customField, customfieldname, customfieldvalue);
                             if (customFieldError.Equals(""))
                             {
-                                TicketController.SaveCustomField(ticketid, customfieldname, customfieldvalue, ticketType, customField);
+                                TicketController.BinaryToTicketUpdateTicket(ticketid, customfieldname, customfieldvalue, ticketType, customField);
                                 var valueOrValues = "\"Custom field value\"";
                                 if (customfieldvalue.Contains(","))
                                 {
@@ -2911,7 +2911,7 @@ namespace GARTATRO.WS {
                         
                         if (!ticketid.Equals("") && !customfieldname.Equals(""))
                         {
-                            TicketController.DeleteCustomField(int.Parse(ticketid), customfieldname);
+                            TicketController.BinaryToApiCustomFielddUpdateTicket(int.Parse(ticketid), customfieldname);
                             messageParameters = new string[]
                             {
                                 "{\"Success\": true , \"Message\": \"The deletion was successful. ",

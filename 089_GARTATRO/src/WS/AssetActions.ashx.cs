@@ -1434,7 +1434,7 @@ namespace GARTATRO.WS
  																																	if (File.Exists(saveLocation + "(temp).jpg")) {
  																																		System.Drawing.Image img;
  																																		img = System.Drawing.Image.FromFile(saveLocation + "(temp).jpg");
- 																																		img.Save(context.Server.MapPath("~/") + General.PathCombine("assetpictures", new[] { assetid + ".jpg" }));
+ 																																		img.Save(context.Server.MapPath("~/") + General.CombinePath("assetpictures", new[] { assetid + ".jpg" }));
  																																		img.Dispose();
  																																		File.Delete(saveLocation + "(temp).jpg");
  																																	}
@@ -1507,7 +1507,7 @@ namespace GARTATRO.WS
  																																	}
 
  																																	if (int.Parse(context.Request["assetid"]) > 0) {
- 																																		string saveLocation = context.Server.MapPath("~/") + General.PathCombine("assetpictures", new[] { assetid.ToString() });
+ 																																		string saveLocation = context.Server.MapPath("~/") + General.CombinePath("assetpictures", new[] { assetid.ToString() });
  																																		if (File.Exists(saveLocation + "(temp).jpg")) {
  																																			if (File.Exists(saveLocation + ".jpg")) {
  																																				File.Delete(saveLocation + ".jpg");
@@ -1521,7 +1521,7 @@ namespace GARTATRO.WS
  																																		}
  																																	}
  																																	else {
- 																																		string saveLocation = context.Server.MapPath("~/") + General.PathCombine("assetpictures", new[] { assetid.ToString() });
+ 																																		string saveLocation = context.Server.MapPath("~/") + General.CombinePath("assetpictures", new[] { assetid.ToString() });
  																																		if (File.Exists(saveLocation + "(temp).jpg")) {
  																																			System.Drawing.Image img;
  																																			img = System.Drawing.Image.FromFile(saveLocation + "(temp).jpg");

@@ -169,38 +169,38 @@ namespace GARTATRO.WS
                                 switch (ev.RepeatType)
                                 {
                                     case Enums.Period.Daily:
-                                        rEvents = EventController.GetRepeatingDaily(start, end, ev);
+                                        rEvents = EventController.GetDailyRepeatingEvents(start, end, ev);
                                         break;
                                     case Enums.Period.Weekly:
                                         if(c.Request["mode"] == "agendaDay"){
                                             if (ev.WeekDays.Contains(start.DayOfWeek))
-                                                rEvents = EventController.GetRepeatingWeekly(start, end, ev);
+                                                rEvents = EventController.GetWeeklyRepeatingEvents(start, end, ev);
                                         }else
-                                            rEvents = EventController.GetRepeatingWeekly(start, end, ev);
+                                            rEvents = EventController.GetWeeklyRepeatingEvents(start, end, ev);
                                         break;
                                     case Enums.Period.Monthly:
                                         if (c.Request["mode"] == "agendaDay")
                                             if (ev.ByDayOfMonth)
                                                 if (start.Day != ev.DayOfMonth)
-                                                    rEvents = EventController.GetRepeatingMonthlyByDay(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEventsByDayOfMonth(start, end, ev);
                                                 else { }
                                             else
                                                 if (ev.Weekday == start.DayOfWeek && start.Day >= (ev.WeekNumber - 1) * 7 && start.Day <= ev.WeekNumber * 7)
-                                                    rEvents = EventController.GetRepeatingMonthlyByWeekday(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEvents(start, end, ev);
                                                 else { }
                                         else
                                             if (c.Request["mode"] == "agendaWeek")
                                             {
                                                 if (ev.ByDayOfMonth)
-                                                    rEvents = EventController.GetRepeatingMonthlyByDay(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEventsByDayOfMonth(start, end, ev);
                                                 else
-                                                    rEvents = EventController.GetRepeatingMonthlyByWeekday(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEvents(start, end, ev);
                                             }
                                             else
                                                 if (ev.ByDayOfMonth)
-                                                    rEvents = EventController.GetRepeatingMonthlyByDay(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEventsByDayOfMonth(start, end, ev);
                                                 else
-                                                    rEvents = EventController.GetRepeatingMonthlyByWeekday(start, end, ev);
+                                                    rEvents = EventController.GetMonthlyRepeatingEvents(start, end, ev);
                                         break;
                                     case Enums.Period.Yearly:
                                         switch (c.Request["mode"])
@@ -208,20 +208,20 @@ namespace GARTATRO.WS
                                             case "agendaDay":
                                                 if ((ev.Start.Month == start.Month && ev.Start.Day == start.Day) ||
                                                     (ev.End.Month == start.Month && ev.End.Day == start.Day))
-                                                    rEvents = EventController.GetRepeatingYearly(start, end, ev);
+                                                    rEvents = EventController.GetYearlyRepeatingEvents(start, end, ev);
                                                 break;
                                             case "agendaWeek":
-                                                rEvents = EventController.GetRepeatingYearly(start, end, ev);
+                                                rEvents = EventController.GetYearlyRepeatingEvents(start, end, ev);
                                                 break;
 
                                             case "month":
                                                 if (!(start.Month < ev.Start.Month - 2 || end.Month > ev.Start.Month + 2))
                                                 {
-                                                    rEvents = EventController.GetRepeatingYearly(start, end, ev);
+                                                    rEvents = EventController.GetYearlyRepeatingEvents(start, end, ev);
                                                 }
                                                 break;
                                             default:
-                                                rEvents = EventController.GetRepeatingYearly(start, end, ev);
+                                                rEvents = EventController.GetYearlyRepeatingEvents(start, end, ev);
                                                 break;
                                         }
                                         break;
@@ -236,7 +236,7 @@ namespace GARTATRO.WS
             foreach (Event ev in lEvents.OrderBy(x => x.Start))
             {
                 bool IsEventEditable = EventController.IsEventEditable(ev);
-                string repeatJSON = EventController.GetJSONPart(ev, IsEventEditable);
+                string repeatJSON = EventController.ConvertEventToJson(ev, IsEventEditable);
 
                 sb.Append(repeatJSON);
                 sb.Append(',');
@@ -455,7 +455,7 @@ namespace GARTATRO.WS
                             DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,1,@p5)", out historyId,
                                 DB.NewDBParameter("@p1", User.Current().UserID),
                                 DB.NewDBParameter("@p2", originalTicket <= 0 ? DBNull.Value : (object)originalTicket),
-                                DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventDeleted),
+                                DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventDeleted),
                                 DB.NewDBParameter("@p4", dt.Rows[0]["title"]),
                                 DB.NewDBParameter("@p5", eventId)
                             );
@@ -711,7 +711,7 @@ namespace GARTATRO.WS
                             DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,1,@p5)", out historyId,
                                 DB.NewDBParameter("@p1", User.Current().UserID),
                                 DB.NewDBParameter("@p2", originalTicket),
-                                DB.NewDBParameter("@p3", (int)(isUpdate ? TicketHistoryType.CalendarEventAltered : TicketHistoryType.CalendarEventCreated)),
+                                DB.NewDBParameter("@p3", (int)(isUpdate ? HistoryType.CalendarEventAltered : HistoryType.CalendarEventCreated)),
                                 DB.NewDBParameter("@p4", eventId),
                                 DB.NewDBParameter("@p5", eventId)
                             );
@@ -908,7 +908,7 @@ namespace GARTATRO.WS
 
 
 
-                                DateTime? newReminder = EventController.GetReminderDateTime(ev);
+                                DateTime? newReminder = EventController.CalculateNextOccurrence(ev, null);
                                 if (newReminder != null)
                                     newReminder = newReminder.Value.AddMinutes(-ev.ReminderTime);
 
@@ -938,7 +938,7 @@ namespace GARTATRO.WS
                                 DB.NewDBParameter("@p8", weekdays),
                                 DB.NewDBParameter("@p9", endDateRepeat));
 
-                            DateTime? newReminder = EventController.GetReminderDateTime(ev);
+                            DateTime? newReminder = EventController.CalculateNextOccurrence(ev, null);
                             DB.ExecuteNonQuery("UPDATE htbleventreminders SET NextReminder=@nextReminder WHERE eventid = @eventid",
                                     DB.NewDBParameter("@eventid", eventId),
                                     DB.NewDBParameter("@nextReminder", newReminder ?? (object)DBNull.Value));
@@ -1000,7 +1000,7 @@ namespace GARTATRO.WS
                             DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)", out historyId,
                                 DB.NewDBParameter("@p1", User.Current().UserID),
                                 DB.NewDBParameter("@p2", dt.Rows[0][0]),
-                                DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventUnlinked),
+                                DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventUnlinked),
                                 DB.NewDBParameter("@p4", origTicket.Rows[0]["ticketstateid"]),
                                 DB.NewDBParameter("@p5", origTicket.Rows[0]["tickettypeid"]),
                                 DB.NewDBParameter("@p6", origTicket.Rows[0]["priority"]),
@@ -1027,7 +1027,7 @@ namespace GARTATRO.WS
                         DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)", out historyId,
                             DB.NewDBParameter("@p1", User.Current().UserID),
                             DB.NewDBParameter("@p2", ticketid),
-                            DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventCreated),
+                            DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventCreated),
                             DB.NewDBParameter("@p4", newOrigTicket.Rows[0]["ticketstateid"]),
                             DB.NewDBParameter("@p5", newOrigTicket.Rows[0]["tickettypeid"]),
                             DB.NewDBParameter("@p6", newOrigTicket.Rows[0]["priority"]),
@@ -1061,7 +1061,7 @@ namespace GARTATRO.WS
                             DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)", out historyId,
                                 DB.NewDBParameter("@p1", User.Current().UserID),
                                 DB.NewDBParameter("@p2", int.Parse(ticket.Rows[0][0].ToString())),
-                                DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventDeleted),
+                                DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventDeleted),
                                 DB.NewDBParameter("@p4", origTicket.Rows[0]["ticketstateid"]),
                                 DB.NewDBParameter("@p5", origTicket.Rows[0]["tickettypeid"]),
                                 DB.NewDBParameter("@p6", origTicket.Rows[0]["priority"]),
@@ -1085,7 +1085,7 @@ namespace GARTATRO.WS
                     DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,1,@p5)", out historyId,
                         DB.NewDBParameter("@p1", User.Current().UserID),
                         DB.NewDBParameter("@p2", DBNull.Value),
-                        DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventDeleted),
+                        DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventDeleted),
                         DB.NewDBParameter("@p4", title),
                         DB.NewDBParameter("@p5", eventId)
                     );
@@ -1175,7 +1175,7 @@ namespace GARTATRO.WS
                     o = d;
                     break;
                 case Period.Weekly:
-                    d = EventController.GetFirstWeekDayofWeek(startDate);
+                    d = EventController.GetFirstDayOfWeek(startDate);
                     for (int i = 0; i < occurences; )
                     {
                         var backup = d;
@@ -1189,7 +1189,7 @@ namespace GARTATRO.WS
                                 d = d.AddDays(1);
                         }
                         if (i < occurences)
-                            d = EventController.GetFirstWeekDayofWeek(backup).AddDays(amount * 7);
+                            d = EventController.GetFirstDayOfWeek(backup).AddDays(amount * 7);
                     }
                     o = d;
                     break;
@@ -1232,10 +1232,10 @@ namespace GARTATRO.WS
                     else
                     {
                         int day = monthWeekDay != 7 ? monthWeekDay : 0;
-                        DateTime dt = EventController.GetRepeatingMonthlyByWeekday(startDate, monthWeek, (DayOfWeek)day);
+                        DateTime dt = EventController.GetDateFromWeekdayAndNumeric(startDate, monthWeek, (DayOfWeek)day);
                         if (dt < startDate)
                         {
-                            d = EventController.GetRepeatingMonthlyByWeekday(startDate.AddMonths(amount), monthWeek, (DayOfWeek)day);
+                            d = EventController.GetDateFromWeekdayAndNumeric(startDate.AddMonths(amount), monthWeek, (DayOfWeek)day);
                         }
                         else if (dt > startDate)
                         {
@@ -1247,7 +1247,7 @@ namespace GARTATRO.WS
                         }
                         for (int i = 1; i < occurences; i++)
                         {
-                            d = EventController.GetRepeatingMonthlyByWeekday(d.AddMonths(amount), monthWeek, (DayOfWeek)day);
+                            d = EventController.GetDateFromWeekdayAndNumeric(d.AddMonths(amount), monthWeek, (DayOfWeek)day);
                         }
                     }
                     o = d;
@@ -1337,7 +1337,7 @@ namespace GARTATRO.WS
                 DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, scheduleid, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1)", out repeatRows,
                     DB.NewDBParameter("@p1", User.Current().UserID),
                     DB.NewDBParameter("@p2", ticketId),
-                    DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventAltered),
+                    DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventAltered),
                     DB.NewDBParameter("@p4", ticket.Rows[0]["ticketstateid"]),
                     DB.NewDBParameter("@p5", ticket.Rows[0]["tickettypeid"]),
                     DB.NewDBParameter("@p6", ticket.Rows[0]["priority"]),
@@ -1432,7 +1432,7 @@ namespace GARTATRO.WS
                     DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, scheduleid, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1)", out repeatRows,
                         DB.NewDBParameter("@p1", User.Current().UserID),
                         DB.NewDBParameter("@p2", ticketId),
-                        DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventAltered),
+                        DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventAltered),
                         DB.NewDBParameter("@p4", ticket.Rows[0]["ticketstateid"]),
                         DB.NewDBParameter("@p5", ticket.Rows[0]["tickettypeid"]),
                         DB.NewDBParameter("@p6", ticket.Rows[0]["priority"]),
@@ -1512,7 +1512,7 @@ namespace GARTATRO.WS
                 DB.ExecuteInsert("INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, scheduleid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)", out repeatRows,
                     DB.NewDBParameter("@p1", User.Current().UserID),
                     DB.NewDBParameter("@p2", dt.Rows[0]["ticketid"]),
-                    DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventDeleted),
+                    DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventDeleted),
                     DB.NewDBParameter("@p4", ticket.Rows[0]["ticketstateid"]),
                     DB.NewDBParameter("@p5", ticket.Rows[0]["tickettypeid"]),
                     DB.NewDBParameter("@p6", ticket.Rows[0]["priority"]),
@@ -1636,7 +1636,7 @@ namespace GARTATRO.WS
                     DB.ExecuteInsert(@"INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, scheduleid, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1)", out newRepeatRows,
                         DB.NewDBParameter("@p1", User.Current().UserID),
                         DB.NewDBParameter("@p2", ticketId),
-                        DB.NewDBParameter("@p3", (int)TicketHistoryType.CalendarEventCreated),
+                        DB.NewDBParameter("@p3", (int)HistoryType.CalendarEventCreated),
                         DB.NewDBParameter("@p4", ticket.Rows[0]["ticketstateid"]),
                         DB.NewDBParameter("@p5", ticket.Rows[0]["tickettypeid"]),
                         DB.NewDBParameter("@p6", ticket.Rows[0]["priority"]),

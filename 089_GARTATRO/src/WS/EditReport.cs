@@ -15,7 +15,7 @@ namespace GARTATRO.WS
         public static void Load(Object sender, EventArgs e, ref string reporttitle, ref string lastsaved, ref string lastsavedby, out string prevlink, ref bool showTitle, ref string SQL)
         {
             HttpContext context = HttpContext.Current;
-            User user = User.Current();
+            WebUser user = User.Current();
             user.CheckRoleRedirect(Enums.Permission.EditReports);
 
             // With no "det" parameter only prevlink is set, so the title, last-saved fields and

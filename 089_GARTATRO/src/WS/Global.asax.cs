@@ -265,7 +265,7 @@ namespace GARTATRO.WS {
                 CacheController.FillCache(cachesToFillSlim);
                 // Translations are loaded after the Languages cache has been filled by the call
                 // above.
-                Tr.LoadTranslations();
+                Tr.ExceptLanguageCodes();
 
                 var dt = DB.ExecuteDataset("SELECT rebuildTicketIndex, rebuildKBIndex FROM tsysConfig");
                 // A rebuild flag set in tsysConfig causes the index folder to be deleted. The flag
@@ -310,13 +310,13 @@ namespace GARTATRO.WS {
                 // keep the process alive. It receives the start-up HttpContext as its state
                 // object.
                 if (ConfigurationManager.AppSettings["HdUpdateThread"] == "1") {
-                    context.Application["HdUpdateThread"] = new Thread(HelpdeskActions.UpdateHDIndexThread);
+                    context.Application["HdUpdateThread"] = new Thread(HelpdeskActions.RefreshData);
                     ((Thread)context.Application["HdUpdateThread"]).IsBackground = true;
                     ((Thread)context.Application["HdUpdateThread"]).Start(context);
                 }
 
                 // The AgentLoggedInThread always starts, whatever the HdUpdateThread setting is.
-                context.Application["HdUpdateThread2"] = new Thread(HelpdeskActions.AgentLoggedInThread);
+                context.Application["HdUpdateThread2"] = new Thread(HelpdeskActions.SetDataOnFirstUse);
                 ((Thread)context.Application["HdUpdateThread2"]).IsBackground = true;
                 ((Thread)context.Application["HdUpdateThread2"]).Start(context);
                 // The images/dynamic folder is emptied and then refilled with a 13x13 PNG for each
@@ -833,7 +833,7 @@ namespace GARTATRO.WS {
 
                     User.Current().TicketsSort = DB.ExecuteScalar(@"SELECT ticketssort FROM htblusers WHERE userid = @p1", DB.NewDBParameter("@p1", User.Current().UserID)).ToString();
 
-                    HelpdeskActions2.PrepareTicketsTable(false);
+                    HelpdeskActions2.LoadFilterTabs(false);
                     // The previous tabs start as {0, 0}.
                     context.Session["prevtabs"] = new[] { 0, 0 };
                     context.Session["lock_helpdeskcache"] = new object();
@@ -916,9 +916,9 @@ namespace GARTATRO.WS {
             // GetBaseException goes through the wrapping exceptions to the innermost one. The type
             // checks on the outer error below still use GetLastError.
             Exception currentException = context.Server.GetLastError().GetBaseException();
-            // A type match is exact, so subclasses of Unauthenticated fall through to the error
+            // A type match is exact, so subclasses of LogoutException fall through to the error
             // page.
-            if (currentException.GetType() == typeof(Unauthenticated)) {
+            if (currentException.GetType() == typeof(LogoutException)) {
                 HttpContext.Current.Response.Expires = -1;
                 HttpContext.Current.Response.Redirect(General.PathPrefix() + "login.aspx", false);
                 context.Server.ClearError();

@@ -98,7 +98,7 @@ namespace GARTATRO.WS
 
           // The permission checks above must stay before this call, since it builds the command
           // the caller gets back.
-          jsreturn.Emsg = General.Getaction(dtaction.Rows[0]["Action"].ToString(), dtasset.Rows[0]["Assetname"].ToString(), dtasset.Rows[0]["Domain"].ToString(), dtasset.Rows[0]["Username"].ToString(), dtasset.Rows[0]["Userdomain"].ToString(), dtasset.Rows[0]["Serialnumber"].ToString(), dtasset.Rows[0]["IPAddress"].ToString(), dtasset.Rows[0]["FQDN"].ToString(), dtasset.Rows[0]["Scanserver"].ToString(), dtasset.Rows[0]["Mac"].ToString(), dtasset.Rows[0]["DNSName"].ToString(), dtasset.Rows[0]["Assettype"].ToString(), General.buv(), assetid.ToString(), false);
+          jsreturn.Emsg = General.Getaction(dtaction.Rows[0]["Action"].ToString(), dtasset.Rows[0]["Assetname"].ToString(), dtasset.Rows[0]["Domain"].ToString(), dtasset.Rows[0]["Username"].ToString(), dtasset.Rows[0]["Userdomain"].ToString(), dtasset.Rows[0]["Serialnumber"].ToString(), dtasset.Rows[0]["IPAddress"].ToString(), dtasset.Rows[0]["FQDN"].ToString(), dtasset.Rows[0]["Scanserver"].ToString(), dtasset.Rows[0]["Mac"].ToString(), dtasset.Rows[0]["DNSName"].ToString(), dtasset.Rows[0]["Assettype"].ToString(), General.GetActionpath(), assetid.ToString(), false);
         }
         else if (methodid == 2)
         {
@@ -124,7 +124,7 @@ namespace GARTATRO.WS
 
           // Commas in the name are escaped so the built distinguished name stays parseable, e.g.
           // Name "Doe, Jane" with OU "OU=Staff" gives "CN=Doe\, Jane,OU=Staff".
-          jsreturn.Emsg = General.Getuseraction(dtaction.Rows[0]["Action"].ToString(), dtuser.Rows[0]["Username"].ToString(), dtuser.Rows[0]["Userdomain"].ToString(), dtuser.Rows[0]["Displayname"].ToString(), dtuser.Rows[0]["Telephone"].ToString(), dtuser.Rows[0]["Fax"].ToString(), dtuser.Rows[0]["Mobile"].ToString(), dtuser.Rows[0]["Email"].ToString(), dtuser.Rows[0]["OU"].ToString(), "CN=" + dtuser.Rows[0]["Name"].ToString().Replace(",", @"\,") + "," + dtuser.Rows[0]["OU"], General.buv());
+          jsreturn.Emsg = General.Getuseraction(dtaction.Rows[0]["Action"].ToString(), dtuser.Rows[0]["Username"].ToString(), dtuser.Rows[0]["Userdomain"].ToString(), dtuser.Rows[0]["Displayname"].ToString(), dtuser.Rows[0]["Telephone"].ToString(), dtuser.Rows[0]["Fax"].ToString(), dtuser.Rows[0]["Mobile"].ToString(), dtuser.Rows[0]["Email"].ToString(), dtuser.Rows[0]["OU"].ToString(), "CN=" + dtuser.Rows[0]["Name"].ToString().Replace(",", @"\,") + "," + dtuser.Rows[0]["OU"], General.GetActionpath());
         }
 
       }

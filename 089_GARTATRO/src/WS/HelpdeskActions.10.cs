@@ -1355,7 +1355,7 @@ namespace GARTATRO.WS
                         DataTable ticketdata = DB.ExecuteDataset(getTicketdata, dbticket);
 
                         // Trigger ticket events
-                        NewTicketEvents(ticketdata, false);
+                        CalculateSla(ticketdata, false);
 
                         // Update new ticket and last history id
                         string upTicketParam = "UPDATE htblticket SET updated = GETDATE(), histid = @p1, userid_lastnote = @p2 WHERE ticketid = @tid";

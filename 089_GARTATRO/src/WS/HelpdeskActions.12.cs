@@ -131,7 +131,7 @@ namespace GARTATRO.WS
                 p = new IDbDataParameter[] { 
                                                 DB.NewDBParameter("@p1", from), 
                                                 DB.NewDBParameter("@p2", ticketid), 
-                                                DB.NewDBParameter("@p3", (int) ActionType.TicketCreated), 
+                                                DB.NewDBParameter("@p3", (int) Enums.HistoryType.TicketCreated), 
                                                 DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), 
                                                 DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), 
                                                 DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), 
@@ -335,7 +335,7 @@ namespace GARTATRO.WS
                 p = new IDbDataParameter[] { 
                                                 DB.NewDBParameter("@p1", user), 
                                                 DB.NewDBParameter("@p2", ticketid), 
-                                                DB.NewDBParameter("@p3", (int) ActionType.TextNoteAdded), 
+                                                DB.NewDBParameter("@p3", (int) Enums.HistoryType.TextNoteAdded), 
                                                 DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), 
                                                 DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), 
                                                 DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), 
@@ -515,7 +515,7 @@ namespace GARTATRO.WS
                     // The stored name is the part after the last backslash, and the media type
                     // comes from the text after the last dot. A name without a dot passes the
                     // whole name to MimeType.
-                    DB.ExecuteDataset(q, DB.NewDBParameter("@noteid", noteId), DB.NewDBParameter("@fileid", fileId), DB.NewDBParameter("@filename", file.Name.Split('\\').Last()), DB.NewDBParameter("@mediatype", MimeType(file.Name.Split('.').Last())));
+                    DB.ExecuteDataset(q, DB.NewDBParameter("@noteid", noteId), DB.NewDBParameter("@fileid", fileId), DB.NewDBParameter("@filename", file.Name.Split('\\').Last()), DB.NewDBParameter("@mediatype", GetContentType(file.Name.Split('.').Last())));
                     HttpContext hcu = HttpContext.Current;
                     // The path is built from the application root plus helpdesk\files\. Replacing
                     // "\\\\" removes the doubled separator that appears when MapPath("~") already

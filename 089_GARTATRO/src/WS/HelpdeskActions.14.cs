@@ -1,4 +1,3 @@
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
 using GARTATRO.Exceptions;
@@ -116,7 +115,7 @@ namespace GARTATRO.WS
                         if (datarow["tickettypecustomfieldid"].ToString() == drow["tickettypecustomfieldid"].ToString())
                         {
                             data = drow["data"].ToString();
-                            if((int)datarow["type"] == (int)CustomFieldType.Datetime)
+                            if((int)datarow["type"] == (int)CustomFieldType.DateTime)
                             {
                                 DateTime javaDate;
                                 bool success = DateTime.TryParse(data,out javaDate);
@@ -148,7 +147,7 @@ namespace GARTATRO.WS
             try
             {
 
-                string temp = TemplateController.Templates[templateid].GetTextTranslation(User.Current().Lang);
+                string temp = TemplateController.GetCachedTemplates()[templateid].GetTextTranslation(User.Current().Lang);
                 string tempdisplay = "";
 
                 int index = 0;

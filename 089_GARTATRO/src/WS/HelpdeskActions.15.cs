@@ -428,12 +428,12 @@ namespace GARTATRO.WS
                         DateTime date = (DateTime)dt4.Rows[0]["date"];
                         editby = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:") + " </b>" + uname + " " + Tr.Do("on") + " " + date.ToString(User.Current().DateFormatTime) + "</div>";
                     }
-                    js.AddedRows.Add(new string[] { Vereyon.Web.HtmlSanitizer.SanitizeHtml(SanitizeNote(nt)) + editby});
+                    js.AddedRows.Add(new string[] { Vereyon.Web.HtmlSanitizer.SanitizeHtml(Filter(nt)) + editby});
                 }
                 else
                 {
-                    js.AddedRows.Add(new string[] { Vereyon.Web.HtmlSanitizer.SanitizeHtml(SanitizeNote(nt)) });
-                    RefreshSessionCache(int.Parse(dt3.Rows[0]["ticketid"].ToString()), true);
+                    js.AddedRows.Add(new string[] { Vereyon.Web.HtmlSanitizer.SanitizeHtml(Filter(nt)) });
+                    GetTicketDescription(int.Parse(dt3.Rows[0]["ticketid"].ToString()), true);
                 }
             }
             catch (Exception ex)

@@ -87,7 +87,7 @@ namespace GARTATRO.WS
 				{
 					if (userDomain != "" && userTable.Rows[0]["username"].ToString() != "")
 					{
-						string picturePath = HttpContext.Current.Server.MapPath("~/" + General.buv("userpictures", new String[]{userDomain, userName + ".jpg"}));
+						string picturePath = HttpContext.Current.Server.MapPath("~/" + General.CombinePath("userpictures", new String[]{userDomain, userName + ".jpg"}));
 						System.IO.File.Delete(picturePath);
 						bool lockTaken = false;
 						try
@@ -174,13 +174,13 @@ namespace GARTATRO.WS
 					if (userDomain != "" && userName != "")
 					{
 						string pathPrefix = General.PathPrefix();
-						string userFolder = pathPrefix + General.buv("userpictures", new String[] {userDomain});
+						string userFolder = pathPrefix + General.CombinePath("userpictures", new String[] {userDomain});
 						if (!System.IO.Directory.Exists(HttpContext.Current.Server.MapPath(userFolder)))
 						{
 							System.IO.Directory.CreateDirectory(context.Server.MapPath(userFolder));
 						}
 
-						string picturePath = context.Server.MapPath("~/" + General.buv("userpictures", new String[] {userDomain, userName + ".jpg"}));
+						string picturePath = context.Server.MapPath("~/" + General.CombinePath("userpictures", new String[] {userDomain, userName + ".jpg"}));
 						string tempPath = context.Server.MapPath("~/helpdesk/pictures\\" + User.Current().UserID + "(temp).jpg");
 						System.IO.File.Copy(tempPath, picturePath, true);
 						System.IO.File.Delete(tempPath);

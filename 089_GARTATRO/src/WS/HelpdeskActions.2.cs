@@ -73,7 +73,7 @@ namespace GARTATRO.WS
                 {
                     DB.NewDBParameter("@p1", User.Current().UserID),
                     DB.NewDBParameter("@p2",ticketid),
-                    DB.NewDBParameter("@p3",(int)GARTATRO.Controllers.TicketController.HistoryTypes.AddCustomField),
+                    DB.NewDBParameter("@p3",(int)GARTATRO.Enums.HistoryType.AddCustomField),
                     DB.NewDBParameter("@p4",dsh.Rows[0]["ticketstateid"]),
                     DB.NewDBParameter("@p5",dsh.Rows[0]["tickettypeid"]),
                     DB.NewDBParameter("@p6",dsh.Rows[0]["priority"]),
@@ -352,7 +352,7 @@ namespace GARTATRO.WS
                 {
                     DB.NewDBParameter("@p1",User.Current().UserID),
                     DB.NewDBParameter("@p2",ticketid),
-                    DB.NewDBParameter("@p3",(int)GARTATRO.Controllers.TicketController.HistoryTypes.AssignUser),
+                    DB.NewDBParameter("@p3",(int)GARTATRO.Enums.HistoryType.AssignUser),
                     DB.NewDBParameter("@p4",dsh.Rows[0]["ticketstateid"]),
                     DB.NewDBParameter("@p5",dsh.Rows[0]["tickettypeid"]),
                     DB.NewDBParameter("@p6",dsh.Rows[0]["priority"]),
@@ -376,7 +376,7 @@ namespace GARTATRO.WS
                 DB.ExecuteNonQuery(sql, dp);
 
                 //Check if we need to send notification
-                TicketMessage(ticketid,true);
+                GetTicketMosaicThumbnails(ticketid, true);
 
 
             }
@@ -459,7 +459,7 @@ namespace GARTATRO.WS
                 {
                     DB.NewDBParameter("@p1",User.Current().UserID),
                     DB.NewDBParameter("@p2",ticketid),
-                    DB.NewDBParameter("@p3",(int)GARTATRO.Controllers.TicketController.HistoryTypes.AssetRemoved),
+                    DB.NewDBParameter("@p3",(int)GARTATRO.Enums.HistoryType.AssetRemoved),
                     DB.NewDBParameter("@p4",dsh.Rows[0]["ticketstateid"]),
                     DB.NewDBParameter("@p5",dsh.Rows[0]["tickettypeid"]),
                     DB.NewDBParameter("@p6",dsh.Rows[0]["priority"]),
@@ -629,7 +629,7 @@ namespace GARTATRO.WS
                             {
                                 DB.NewDBParameter("@p1",User.Current().UserID),
                                 DB.NewDBParameter("@p2",item.Key),
-                                DB.NewDBParameter("@p3",(int)GARTATRO.Controllers.TicketController.HistoryTypes.AssetAdded),
+                                DB.NewDBParameter("@p3",(int)GARTATRO.Enums.HistoryType.AssetAdded),
                                 DB.NewDBParameter("@p4",dsh.Rows[0]["ticketstateid"]),
                                 DB.NewDBParameter("@p5",dsh.Rows[0]["tickettypeid"]),
                                 DB.NewDBParameter("@p6",dsh.Rows[0]["priority"]),

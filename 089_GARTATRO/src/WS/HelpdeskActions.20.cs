@@ -70,7 +70,7 @@ namespace GARTATRO.WS
                 {
                     int ticketid = int.Parse(kvp.Key);
 
-                    AssignSLA(ticketid, slaname, hours, day1, hour1, minite1, day2, hour2, minute2, nowdate);
+                    InitSlaTimer(ticketid, slaname, hours, day1, hour1, minite1, day2, hour2, minute2, nowdate);
                 }
 
             }

@@ -10,7 +10,6 @@ using System.Web.Security;
 using System.Globalization;
 using System.DirectoryServices;
 using System.Security.Principal;
-using ActiveDatabaseSoftware.ActiveQueryBuilder;
 using GARTATRO.WS;
 using GARTATRO.WS.Exclude;
 using GARTATRO.Models;
@@ -278,23 +277,23 @@ namespace GARTATRO.WS
 
                             switch (int.Parse(dr["comparator"].ToString()))
                             {
-                                case (int)TicketFilterComparators.EqualTo:
+                                case (int)Enums.TicketFilterComparators.EqualTo:
                                     where += " = " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.DifferentFrom:
+                                case (int)Enums.TicketFilterComparators.DifferentFrom:
                                     where += " <> " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.Contains:
+                                case (int)Enums.TicketFilterComparators.Contains:
                                     where += " like '%' + " + fp + " + '%'";
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.After:
+                                case (int)Enums.TicketFilterComparators.After:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
-                                case (int)TicketFilterComparators.Before:
+                                case (int)Enums.TicketFilterComparators.Before:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
@@ -343,23 +342,23 @@ namespace GARTATRO.WS
                                 "WHERE name ";
                             switch (int.Parse(dr["comparator"].ToString()))
                             {
-                                case (int)TicketFilterComparators.EqualTo:
+                                case (int)Enums.TicketFilterComparators.EqualTo:
                                     where += " = " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.DifferentFrom:
+                                case (int)Enums.TicketFilterComparators.DifferentFrom:
                                     where += " <> " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.Contains:
+                                case (int)Enums.TicketFilterComparators.Contains:
                                     where += " like '%' + " + fp + " + '%'";
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.After:
+                                case (int)Enums.TicketFilterComparators.After:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
-                                case (int)TicketFilterComparators.Before:
+                                case (int)Enums.TicketFilterComparators.Before:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
@@ -377,23 +376,23 @@ namespace GARTATRO.WS
 
                             switch (int.Parse(dr["comparator"].ToString()))
                             {
-                                case (int)TicketFilterComparators.EqualTo:
+                                case (int)Enums.TicketFilterComparators.EqualTo:
                                     where += " = " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.DifferentFrom:
+                                case (int)Enums.TicketFilterComparators.DifferentFrom:
                                     where += " <> " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.Contains:
+                                case (int)Enums.TicketFilterComparators.Contains:
                                     where += " like '%' + " + fp + " + '%'";
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.After:
+                                case (int)Enums.TicketFilterComparators.After:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
-                                case (int)TicketFilterComparators.Before:
+                                case (int)Enums.TicketFilterComparators.Before:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
@@ -409,23 +408,23 @@ namespace GARTATRO.WS
 
                             switch (int.Parse(dr["comparator"].ToString()))
                             {
-                                case (int)TicketFilterComparators.EqualTo:
+                                case (int)Enums.TicketFilterComparators.EqualTo:
                                     where += " = " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.DifferentFrom:
+                                case (int)Enums.TicketFilterComparators.DifferentFrom:
                                     where += " <> " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.Contains:
+                                case (int)Enums.TicketFilterComparators.Contains:
                                     where += " like '%' + " + fp + " + '%'";
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.After:
+                                case (int)Enums.TicketFilterComparators.After:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
-                                case (int)TicketFilterComparators.Before:
+                                case (int)Enums.TicketFilterComparators.Before:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
@@ -441,23 +440,23 @@ namespace GARTATRO.WS
 
                             switch (int.Parse(dr["comparator"].ToString()))
                             {
-                                case (int)TicketFilterComparators.EqualTo:
+                                case (int)Enums.TicketFilterComparators.EqualTo:
                                     where += " = " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.DifferentFrom:
+                                case (int)Enums.TicketFilterComparators.DifferentFrom:
                                     where += " <> " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.Contains:
+                                case (int)Enums.TicketFilterComparators.Contains:
                                     where += " like '%' + " + fp + " + '%'";
                                     filterparams.Add(DB.NewDBParameter(fp, dr["filtervalue"].ToString()));
                                     break;
-                                case (int)TicketFilterComparators.After:
+                                case (int)Enums.TicketFilterComparators.After:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;
-                                case (int)TicketFilterComparators.Before:
+                                case (int)Enums.TicketFilterComparators.Before:
                                     where += " < " + fp;
                                     filterparams.Add(DB.NewDBParameter(fp, lessvalue));
                                     break;

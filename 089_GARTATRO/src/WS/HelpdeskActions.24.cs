@@ -86,7 +86,7 @@ namespace GARTATRO.WS
                 // written to htblticket.histid. agentid holds the acting agent and agentid2 holds
                 // the agent being removed.
                 const string sqlcmd2 = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, agentid2, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1)";
-                DB.ExecuteInsert(sqlcmd2, out histid, DB.NewDBParameter("@p1", User.Current().UserID), DB.NewDBParameter("@p2", ticketid), DB.NewDBParameter("@p3", (int)ActionType.AgentClockedOut), DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), DB.NewDBParameter("@p7", dt.Rows[0]["teamid"]), DB.NewDBParameter("@p8", User.Current().AgentID), DB.NewDBParameter("@p9", dt.Rows[0]["fromuserid"]), DB.NewDBParameter("@p10", dt.Rows[0]["agentid"]));
+                DB.ExecuteInsert(sqlcmd2, out histid, DB.NewDBParameter("@p1", User.Current().UserID), DB.NewDBParameter("@p2", ticketid), DB.NewDBParameter("@p3", (int)HistoryType.AgentClockedOut), DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), DB.NewDBParameter("@p7", dt.Rows[0]["teamid"]), DB.NewDBParameter("@p8", User.Current().AgentID), DB.NewDBParameter("@p9", dt.Rows[0]["fromuserid"]), DB.NewDBParameter("@p10", dt.Rows[0]["agentid"]));
 
                 // update the tickets to the new situation
                 const string sqlcmd3 = "UPDATE htblticket SET updated = GETDATE(), histid = @p1, agentid = NULL WHERE ticketid = @tid";
@@ -140,7 +140,7 @@ namespace GARTATRO.WS
                     // update the history with new historyid
                     int histid = 0;
                     const string sqlcmd3 = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,1)";
-                    DB.ExecuteInsert(sqlcmd3, out histid, DB.NewDBParameter("@p1", User.Current().UserID), DB.NewDBParameter("@p2", t), DB.NewDBParameter("@p3", (int)ActionType.AgentClockedOut), DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), DB.NewDBParameter("@p7", dt.Rows[0]["teamid"]), DB.NewDBParameter("@p8", User.Current().AgentID), DB.NewDBParameter("@p9", dt.Rows[0]["fromuserid"]));
+                    DB.ExecuteInsert(sqlcmd3, out histid, DB.NewDBParameter("@p1", User.Current().UserID), DB.NewDBParameter("@p2", t), DB.NewDBParameter("@p3", (int)HistoryType.AgentClockedOut), DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]), DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]), DB.NewDBParameter("@p6", dt.Rows[0]["priority"]), DB.NewDBParameter("@p7", dt.Rows[0]["teamid"]), DB.NewDBParameter("@p8", User.Current().AgentID), DB.NewDBParameter("@p9", dt.Rows[0]["fromuserid"]));
 
                     // update the tickets to the new situation
                     const string sqlcmd4 = "UPDATE htblticket SET updated = GETDATE(), histid = @p1, agentid = NULL WHERE ticketid = @tid";

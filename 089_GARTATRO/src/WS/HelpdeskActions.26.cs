@@ -83,7 +83,7 @@ namespace GARTATRO.WS
                     string insertcmdText = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,1)";
                     IDbDataParameter[] insertpar = {DB.NewDBParameter("@p1", User.Current().UserID),
 													  DB.NewDBParameter("@p2", ticketid),
-													  DB.NewDBParameter("@p3", (int)TicketHistoryTypes.UserRelationAdded),
+													  DB.NewDBParameter("@p3", (int)HistoryType.UserRelationAdded),
 													  DB.NewDBParameter("@p4", dr["ticketstateid"]),
 													  DB.NewDBParameter("@p5", dr["tickettypeid"]),
 													  DB.NewDBParameter("@p6", dr["priority"]),
@@ -160,7 +160,7 @@ namespace GARTATRO.WS
                         string insertcmdText = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,1)";
                         IDbDataParameter[] insertpar = {DB.NewDBParameter("@p1", User.Current().UserID),
 													  DB.NewDBParameter("@p2", ticketid),
-													  DB.NewDBParameter("@p3", (int)TicketHistoryTypes.UserRelationRemoved),
+													  DB.NewDBParameter("@p3", (int)HistoryType.UserRelationRemoved),
 													  DB.NewDBParameter("@p4", dr["ticketstateid"]),
 													  DB.NewDBParameter("@p5", dr["tickettypeid"]),
 													  DB.NewDBParameter("@p6", dr["priority"]),
@@ -222,7 +222,7 @@ namespace GARTATRO.WS
                     string insertcmdText = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,1)";
                     IDbDataParameter[] insertpar = {DB.NewDBParameter("@p1", User.Current().UserID),
 													  DB.NewDBParameter("@p2", id),
-													  DB.NewDBParameter("@p3", (int)TicketHistoryTypes.UserRelationAdded),
+													  DB.NewDBParameter("@p3", (int)HistoryType.UserRelationAdded),
 													  DB.NewDBParameter("@p4", dr["ticketstateid"]),
 													  DB.NewDBParameter("@p5", dr["tickettypeid"]),
 													  DB.NewDBParameter("@p6", dr["priority"]),

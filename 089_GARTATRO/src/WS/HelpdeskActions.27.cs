@@ -341,7 +341,7 @@ namespace GARTATRO.WS
             customFields = HDCustomFieldController.GetTicketCustomFields(ticketid, typeID);
             independantCustomFields = HDCustomFieldController.GetIndependantCustomFields(ticketid, typeID);
             int counter = 0;
-            // Linked fields are skipped at the top level here; RenderCustomField receives the full
+            // Linked fields are skipped at the top level here; BuildCustomFieldHtml receives the full
             // dictionary along with each field.
             if (customFields.Values.Count != 0)
             {
@@ -349,7 +349,7 @@ namespace GARTATRO.WS
                 {
                     if (!cField.Linked)
                     {
-                        sb.AppendLine(RenderCustomField(cField, -1, typeID, false, ref counter, ticketid, customFields, null, addInfoDots));
+                        sb.AppendLine(BuildCustomFieldHtml(cField, -1, typeID, false, ref counter, ticketid, customFields, null, addInfoDots));
                     }
                 }
             }
@@ -366,7 +366,7 @@ namespace GARTATRO.WS
                 {
                     // Independent fields always get info dots and the independent flag true,
                     // whatever addInfoDots says.
-                    sb.AppendLine(RenderCustomField(icField, -1, typeID, true, ref counter, ticketid, independantCustomFields, null, true));
+                    sb.AppendLine(BuildCustomFieldHtml(icField, -1, typeID, true, ref counter, ticketid, independantCustomFields, null, true));
                 }
             }
             return sb.ToString();

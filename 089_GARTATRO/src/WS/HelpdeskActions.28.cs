@@ -12,7 +12,6 @@ using GARTATRO;
 using GARTATRO.Controllers;
 using GARTATRO.Enums;
 using GARTATRO.Models;
-using GARTATRO.Models.User;
 using CacheItem = GARTATRO.Enums.CacheItem;
 
 namespace GARTATRO.WS
@@ -132,6 +131,7 @@ namespace GARTATRO.WS
                                 if (options != null && options.Count > 0)
                                 {
                                     Dictionary<int, HDCustomField> linkedcustomfieldvalue;
+                                    selectedLinkedValue = savedData;
                                     try
                                     {
                                         if (linkedFieldSelector == null)
@@ -239,7 +239,7 @@ namespace GARTATRO.WS
                         result += "</span>";
                         break;
                     case CustomFieldType.Checkbox:
-                        result = "<span class='displayspan'> " + (cf_data == "1" ? Translator.Do("Yes") : Translator.Do("No")) + "</span>";
+                        result = "<span class='displayspan'> " + (cf_data == "1" ? Tr.Do("Yes") : Tr.Do("No")) + "</span>";
                         break;
                     case CustomFieldType.Hyperlink:
                         result = $"<span class='displayspan'><a href='{HttpUtility.HtmlAttributeEncode(cf_data)}'>{HttpUtility.HtmlEncode(cf_data)}</a></span>";
@@ -296,7 +296,7 @@ namespace GARTATRO.WS
         /// <param name="teller"></param>
         /// <param name="sessionID"></param>
         /// <returns>Object array with [0] = String, [1] = IDbDataParameter List</returns>
-        public static object[] GetTeamLimitation(ref Int32 teller, Models.User.WebUser user = null, string sessionID = null)
+        public static object[] GetTeamLimitation(ref Int32 teller, WebUser user = null, string sessionID = null)
         {
             string team = " AND (htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
             List<System.Data.IDbDataParameter> parameters = new List<IDbDataParameter>();
@@ -468,7 +468,7 @@ namespace GARTATRO.WS
                 {
                     try
                     {
-                        sTimer = "<dl><dd title=\"" + Translator.Do("Initial response") + "\"><img align=\"absbottom\" alt=\"\" src=\"" + General.PathPrefix() + "images/clock-select.png\"/>&nbsp;";
+                        sTimer = "<dl><dd title=\"" + Tr.Do("Initial response") + "\"><img align=\"absbottom\" alt=\"\" src=\"" + General.PathPrefix() + "images/clock-select.png\"/>&nbsp;";
                         if (dtFinalSLAI.Rows.Count > 0)
                         {
                             TimeSpan tsz = ((DateTime)dtFinalSLAI.Rows[0]["slainitial"]) - (DateTime)dtFinalSLAI.Rows[0]["date"];
@@ -481,7 +481,7 @@ namespace GARTATRO.WS
                         else {
                             sTimer += "?";
                         }
-                        sTimer += "</dd><dd title=\"" + Translator.Do("Resolved") + "\"><img align=\"absbottom\" alt=\"\" src=\"" + General.PathPrefix() + "images/clock-select-remain.png\"/>&nbsp;";
+                        sTimer += "</dd><dd title=\"" + Tr.Do("Resolved") + "\"><img align=\"absbottom\" alt=\"\" src=\"" + General.PathPrefix() + "images/clock-select-remain.png\"/>&nbsp;";
                         if (dtTY.Rows.Count > 0)
                         {
                             TimeSpan tsz = ((dtTY.Rows[0]["reso"].ToString() == "1" ? (DateTime)dtTY.Rows[0]["slaresolved"] : ((DateTime)dtTY.Rows[0]["slainitial"]).Add(((DateTime)dtTY.Rows[0]["slaresolved"]) - new DateTime(1900, 1, 1))) - (DateTime)dtTY.Rows[0]["date"]);

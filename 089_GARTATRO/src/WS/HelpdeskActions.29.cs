@@ -9,8 +9,6 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Index;
 using Lucene.Net.Search;
 using System.Text;
-using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Drawing.Imaging;
 using System.Collections.Generic;
 using GARTATRO.Enums;
@@ -163,7 +161,7 @@ namespace GARTATRO.WS
                                         "                                    @ticketstate, @tickettypeid, @priority, @teamid, @agentid, @fromuserid, @userid3)";
                         DB.ExecuteNonQuery(q9, DB.NewDBParameter("@userid", User.Current().UserID),
                                                 DB.NewDBParameter("@ticketid", row["ticketid"]),
-                                                DB.NewDBParameter("@typeid", (int)Enums.TicketEvents.FromUserIDChanged),
+                                                DB.NewDBParameter("@typeid", (int)Enums.HistoryType.AssignUser),
                                                 DB.NewDBParameter("@ticketstate", ticketRow["ticketstateid"]),
                                                 DB.NewDBParameter("@tickettypeid", ticketRow["tickettypeid"]),
                                                 DB.NewDBParameter("@priority", ticketRow["priority"]),
@@ -259,7 +257,7 @@ namespace GARTATRO.WS
                         string q3 = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, agentid2, [type]) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11)";
                         DB.ExecuteInsert(q3, out histid, DB.NewDBParameter("@p1", User.Current().UserID),
                                                           DB.NewDBParameter("@p2", id),
-                                                          DB.NewDBParameter("@p3", (int)Enums.TicketEvents.AddSubscriber),
+                                                          DB.NewDBParameter("@p3", (int)Enums.HistoryType.AddSubscriber),
                                                           DB.NewDBParameter("@p4", dt1.Rows[0]["ticketstateid"]),
                                                           DB.NewDBParameter("@p5", dt1.Rows[0]["tickettypeid"]),
                                                           DB.NewDBParameter("@p6", dt1.Rows[0]["priority"]),
@@ -281,7 +279,7 @@ namespace GARTATRO.WS
                         string qHist = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, agentid2, [type]) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11)";
                         DB.ExecuteInsert(qHist, out histid, DB.NewDBParameter("@p1", User.Current().UserID),
                                                             DB.NewDBParameter("@p2", dt.Rows[0]["ticketid"]),
-                                                            DB.NewDBParameter("@p3", (int)Enums.TicketEvents.AddSubscriber),
+                                                            DB.NewDBParameter("@p3", (int)Enums.HistoryType.AddSubscriber),
                                                             DB.NewDBParameter("@p4", dt1.Rows[0]["ticketstateid"]),
                                                             DB.NewDBParameter("@p5", dt1.Rows[0]["tickettypeid"]),
                                                             DB.NewDBParameter("@p6", dt1.Rows[0]["priority"]),
@@ -359,7 +357,7 @@ namespace GARTATRO.WS
                     }
                 }
 
-                cd.ry(tickets);
+                TicketSearch.RemoveTicketsFromIndex(tickets);
             }
             catch (Exception ex)
             {
@@ -398,7 +396,7 @@ namespace GARTATRO.WS
                     string q2 = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, noteid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)";
                     DB.ExecuteInsert(q2, out histid2, DB.NewDBParameter("@p1", User.Current().UserID),
                                                         DB.NewDBParameter("@p2", ticketid),
-                                                        DB.NewDBParameter("@p3", (int)Enums.TicketEvents.NoteWorkedOnRemoved),
+                                                        DB.NewDBParameter("@p3", (int)Enums.HistoryType.NoteWorkedOnRemoved),
                                                         DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]),
                                                         DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]),
                                                         DB.NewDBParameter("@p6", dt.Rows[0]["priority"]),
@@ -433,7 +431,7 @@ namespace GARTATRO.WS
                     string q2 = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, action, status, noteid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,1,@p11)";
                     DB.ExecuteInsert(q2, out histid, DB.NewDBParameter("@p1", User.Current().UserID),
                                                         DB.NewDBParameter("@p2", ticketid),
-                                                        DB.NewDBParameter("@p3", (int)Enums.TicketEvents.NoteWorkedOn),
+                                                        DB.NewDBParameter("@p3", (int)Enums.HistoryType.NoteWorkedOn),
                                                         DB.NewDBParameter("@p4", dt.Rows[0]["ticketstateid"]),
                                                         DB.NewDBParameter("@p5", dt.Rows[0]["tickettypeid"]),
                                                         DB.NewDBParameter("@p6", dt.Rows[0]["priority"]),

@@ -119,7 +119,7 @@ namespace GARTATRO.WS {
                     foreach (string fileToDelete in current.Request["filestodelete"].Split(new string[] { "|||" }, StringSplitOptions.None)) {
                         if (fileToDelete != "") {
                             try {
-                                string deletePath = current.Server.MapPath("~/") + General.buv("helpdesk", new string[] { "templatefiles", fileToDelete });
+                                string deletePath = current.Server.MapPath("~/") + General.CombinePath("helpdesk", new string[] { "templatefiles", fileToDelete });
                                 if (IsInsideFolder(templateFolder, deletePath)) {
                                     System.IO.File.Delete(deletePath);
                                 }
@@ -135,7 +135,7 @@ namespace GARTATRO.WS {
                         if (files[index].FileName != "") {
                             string fileName = files[index].FileName.IndexOf('\\') > -1 ? files[index].FileName.Substring(files[index].FileName.LastIndexOf('\\') + 1) : files[index].FileName;
                             string savedName = id + "_" + fileName;
-                            string savePath = current.Server.MapPath("~/helpdesk/") + General.buv("templatefiles", new string[] { savedName });
+                            string savePath = current.Server.MapPath("~/helpdesk/") + General.CombinePath("templatefiles", new string[] { savedName });
                             if (!IsInsideFolder(path, savePath)) {
                                 throw new CustomException("File name '" + fileName + "' is not allowed as attachment.");
                             }
@@ -188,7 +188,7 @@ namespace GARTATRO.WS {
                             }
                             int dataStart = (templateText.Substring(found).IndexOf(';') + found) + 8;
                             byte[] imageData = Convert.FromBase64String(templateText.Substring(dataStart, quoteEnd - dataStart));
-                            string imagePath = current.Server.MapPath("~/helpdesk/") + General.buv("helpdesk", new string[] { "templatefiles_" + id + "_" + filename });
+                            string imagePath = current.Server.MapPath("~/helpdesk/") + General.CombinePath("helpdesk", new string[] { "templatefiles_" + id + "_" + filename });
                             if (!IsInsideFolder(current.Server.MapPath("~/helpdesk/"), imagePath)) {
                                 throw new Exception("Invalid image file name");
                             }

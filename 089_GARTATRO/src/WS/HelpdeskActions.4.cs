@@ -1118,7 +1118,7 @@ namespace GARTATRO.WS
                 if (!countonly)
                 {
                     // getting added rows
-                    Func<KeyValuePair<int, HDCustomField>, bool> hdCustomFieldForDisplay = whereHDCustomField ?? (whereHDCustomField = x => x.Value.ShowInTicketlist || (x.Value.Required == true && x.Value.Type != CustomFieldType.SimpleText && x.Value.Type != CustomFieldType.CheckBox));
+                    Func<KeyValuePair<int, HDCustomField>, bool> hdCustomFieldForDisplay = whereHDCustomField ?? (whereHDCustomField = x => x.Value.ShowInTicketlist || (x.Value.Required == true && x.Value.Type != CustomFieldType.Textbox && x.Value.Type != CustomFieldType.Checkbox));
                     var displayedCustomFields = GARTATRO.Controllers.HDCustomFieldController.GetClonedCachedCustomFields().AsEnumerable().Where(hdCustomFieldForDisplay)
                         .ToDictionary(x => x.Key, x => x.Value);
                     Dictionary<int, HDCustomField> includedCustomFields = new Dictionary<int, HDCustomField>();
@@ -1164,8 +1164,8 @@ namespace GARTATRO.WS
 
                                 String customFieldsString = "";
 
-                                var customFieldsRowArray = GARTATRO.WS.HelpdeskActions.lsCustomFields(int.Parse(dr["ticketid"].ToString()), false);
-                                var data = GARTATRO.WS.HelpdeskActions.lsCustomFieldData(int.Parse(dr["ticketid"].ToString()), false);
+                                var customFieldsRowArray = GARTATRO.WS.HelpdeskActions.GetTicketMosaicThumbnails(int.Parse(dr["ticketid"].ToString()), false);
+                                var data = GARTATRO.WS.HelpdeskActions.GetTicketCustomFieldValues(int.Parse(dr["ticketid"].ToString()), false);
 
                                 #region ticketCustomFields
                                 string ticketCustomFieldsString = "";
@@ -1273,7 +1273,7 @@ namespace GARTATRO.WS
                                 String clientTimeZone = "";
                                 if (dr["ticketstateid"].ToString() == "1" && dr["slaname"].ToString() != "")
                                 {
-                                    clientTimeZone = GARTATRO.WS.HelpdeskActions.getTimeSLABar((int)dr["ticketid"], (DateTime)dr["updated"]);
+                                    clientTimeZone = GARTATRO.WS.HelpdeskActions.GetSlaDisplay((int)dr["ticketid"], (DateTime)dr["updated"]);
                                 }
 
                                 var agentId = int.Parse(dr["agentid"].ToString() == "" ? "0" : dr["agentid"].ToString());
@@ -1377,7 +1377,7 @@ namespace GARTATRO.WS
                                     ,clientTimeZone
                                     ,plj.ToString()
                                     ,((bool)dr["ispersonal"]) ? "1" : "0"
-                                    ,use_search == true && dr["description"].ToString() != "" ? dr["description"].ToString() : lsDescriptionSearchResult(int.Parse(dr["ticketid"].ToString()), false)
+                                    ,use_search == true && dr["description"].ToString() != "" ? dr["description"].ToString() : GetTicketDescription(int.Parse(dr["ticketid"].ToString()), false)
                                     ,use_search == true ? dr["subject2"].ToString() : HttpUtility.HtmlEncode(dr["subject"].ToString())
                                     ,((agent == null) ? "user.png" : ((agent.Active)
                                         ? ((webUsersOnline.Values.Any(z => z.UserID == agent.UserID)) ? "agent.png" : "inactive_agent.png")

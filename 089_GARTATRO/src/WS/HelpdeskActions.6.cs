@@ -135,7 +135,7 @@ namespace GARTATRO.WS
 
                     param = new IDbDataParameter[9] { DB.NewDBParameter("@p1", User.Current().UserID),
                                                  DB.NewDBParameter("@p2", dic.Key), 
-                                                 DB.NewDBParameter("@p3", (int)GARTATRO.Enums.ActionType.Type),
+                                                 DB.NewDBParameter("@p3", (int)GARTATRO.Enums.HistoryType.TicketTypeChanged),
                                                  DB.NewDBParameter("@p4", thisdatatable.Rows[0]["ticketstateid"]), 
                                                  DB.NewDBParameter("@p5", tickettypeid), 
                                                  DB.NewDBParameter("@p6", thisdatatable.Rows[0]["priority"]),
@@ -190,7 +190,7 @@ namespace GARTATRO.WS
 
                         param = new IDbDataParameter[9] { DB.NewDBParameter("@p1", User.Current().UserID),
                                                      DB.NewDBParameter("@p2", dic.Key), 
-                                                     DB.NewDBParameter("@p3", (int)GARTATRO.Enums.ActionType.Team),
+                                                     DB.NewDBParameter("@p3", (int)GARTATRO.Enums.HistoryType.TeamChanged),
                                                      DB.NewDBParameter("@p4", thisdatatable.Rows[0]["ticketstateid"]), 
                                                      DB.NewDBParameter("@p5", thisdatatable.Rows[0]["tickettypeid"]), 
                                                      DB.NewDBParameter("@p6", thisdatatable.Rows[0]["priority"]),
@@ -212,7 +212,7 @@ namespace GARTATRO.WS
                         // The "nowdate" flag is passed through, so the SLA targets are computed
                         // from the current time or not, as the helper decides. The SLA fields are
                         // then read back from the table.
-                        ResolveTicketTimeLeft(thisticket, context.Request["nowdate"] == "on");
+                        CalculateSla(thisticket, context.Request["nowdate"] == "on");
 
                         param = new IDbDataParameter[1] { DB.NewDBParameter("@p1", dic.Key) };
                         thisdatatable = DB.ExecuteDataset("SELECT TOP 1 htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, " +
@@ -225,7 +225,7 @@ namespace GARTATRO.WS
                         {
                             param = new IDbDataParameter[10] { DB.NewDBParameter("@p1", User.Current().UserID),
                                                  DB.NewDBParameter("@p2", dic.Key), 
-                                                 DB.NewDBParameter("@p3", (int)GARTATRO.Enums.ActionType.sla),
+                                                 DB.NewDBParameter("@p3", (int)GARTATRO.Enums.HistoryType.SlaChanged),
                                                  DB.NewDBParameter("@p4", thisdatatable.Rows[0]["ticketstateid"]), 
                                                  DB.NewDBParameter("@p5", thisdatatable.Rows[0]["tickettypeid"]), 
                                                  DB.NewDBParameter("@p6", thisdatatable.Rows[0]["priority"]),

@@ -191,7 +191,7 @@ namespace GARTATRO.WS
                                 }
 
                                 // Execute check in function, and if ok then execute rest
-                                Dictionary<string, object> validity = ValidateImportTicket(subject, description, date, userDisplayname, userDomain, userUsername, userEmail, agentDomain, agentUsername, priority, state, type, attachments.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList(), agentEmail, ccUsers.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries), ref cachedObjects);
+                                Dictionary<string, object> validity = addTicket(subject, description, date, userDisplayname, userDomain, userUsername, userEmail, agentUsername, agentDomain, priority, state, type, attachments.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList(), agentEmail, ccUsers.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries), ref cachedObjects);
                                 if (bool.Parse(validity["success"].ToString()))
                                 {
                                     // From here on, columns 3 to 10 of this row hold resolved
@@ -226,7 +226,7 @@ namespace GARTATRO.WS
                                         userEmail = csvFileContent[rowJ][7];
                                         List<string> h1attachments = csvFileContent[rowJ].Length > 14 && csvFileContent[rowJ][14] != "-" ? csvFileContent[rowJ][14].Split('|').ToList() : new List<string>();
 
-                                        Dictionary<string, object> h1validity = ValidateImportTicketH1(description, date, userDisplayname, userDomain, userUsername, userEmail, h1attachments, ref cachedObjects);
+                                        Dictionary<string, object> h1validity = addComment(description, date, userDisplayname, userDomain, userUsername, userEmail, h1attachments, ref cachedObjects);
                                         if (!bool.Parse(h1validity["success"].ToString()))
                                         {
                                             errors.Add(rowJ + 1, h1validity["message"].ToString());
@@ -506,7 +506,7 @@ namespace GARTATRO.WS
                     }
                     SetEmailcheckInfo();
                     SetServerList();
-                    EventController.SynchronizeCalDAVWithExchangeAndICloud();
+                    EventController.LoadCachedEvents();
                     // The loop runs about once a minute, so old events are removed roughly every
                     // 11 iterations.
                     refreshcachecounter++;

@@ -30,7 +30,7 @@ namespace GARTATRO.WS {
                     Thread.Sleep(30000); //sleep 30 secs between checks
                     UpdateLuceneIndex();
                     if (lastCleanupDate.AddDays(1) < DateTime.Now) {
-                        KnowledgebaseActions.DeleteExpiredArticles();
+                        CF.KnowledgebaseActions.DeleteExpiredArticles();
                         TicketSearch.CleanupEmail();
                         lastCleanupDate = DateTime.Now;
                     }
@@ -109,8 +109,8 @@ namespace GARTATRO.WS {
                         // filter on luceneadded.
                         dtNoteTypes = DB.ExecuteDataset(sql, new[] { DB.NewDBParameter("@p1", start), DB.NewDBParameter("@p2", start + indexThis) });
                         //index tickets
-                        if (dtTickets.Rows.Count > 0) ProcessTicketIndex(dtTickets, false);
-                        if (dtNoteTypes.Rows.Count > 0) UpdateTicketDatesInIndex(dtNoteTypes);
+                        if (dtTickets.Rows.Count > 0) CalculateSla(dtTickets, false);
+                        if (dtNoteTypes.Rows.Count > 0) UpdateWorkingHours(dtNoteTypes);
                         //index updates
                         int endHistId = 0;
                         const string histIdSql = "SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2";
@@ -279,9 +279,9 @@ namespace GARTATRO.WS {
                 }
                 dr["notemakers"] = notemakers;
                 //tags
-                VerifyTags(ticketid, true);
-                if (List_getData(ticketid) != null)
-                    VerifyTagCustomFields(ticketid);
+                GetTicketMosaicThumbnails(ticketid, true);
+                if (GetCachedTicketCustomFields(ticketid) != null)
+                    LoadTicketCustomFields(ticketid);
                 //Add any cc users
                 string col4 = @"SELECT DISTINCT htblusers.userid, htblusers.name, htblusers.email FROM htblticketuserrelation INNER JOIN 
                                                         htblusers ON htblticketuserrelation.userid = htblusers.userid WHERE htblticketuserrelation.ticketid = @p1";
@@ -311,8 +311,8 @@ namespace GARTATRO.WS {
         private static void EnsureIndexExists() {
             // The knowledge base index is rebuilt from the cached articles only when its folder
             // holds no index.
-            if (!Lucene.Net.Index.IndexReader.IndexExists(new Lucene.Net.Store.SimpleFSDirectory(new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/kbs_index")))) KnowledgebaseActions.BuildIndex(Controllers.KBArticleController.GetClonedCachedArticles(), true);
-            if (!Lucene.Net.Index.IndexReader.IndexExists(new Lucene.Net.Store.SimpleFSDirectory(new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/tickets_index")))) {
+            if (!Lucene29.IndexReader.IndexExists(new Lucene.Net.Store.SimpleFSDirectory(new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/kbs_index")))) CF.KnowledgebaseActions.BuildIndex(Controllers.KBArticleController.GetClonedCachedArticles(), true);
+            if (!Lucene29.IndexReader.IndexExists(new Lucene.Net.Store.SimpleFSDirectory(new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/tickets_index")))) {
                 int start = 0;
                 DataTable dt = new DataTable();
                 DataTable dtTickets = new DataTable();
@@ -349,8 +349,8 @@ namespace GARTATRO.WS {
                                                     ORDER BY htblticket.ticketid, notedate, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END, htblticket.slabusiness";
                             dtNoteTypes = DB.ExecuteDataset(sql, new[] { DB.NewDBParameter("@p1", start), DB.NewDBParameter("@p2", start + indexThis) });
                             //index tickets
-                            if (dtTickets.Rows.Count > 0) ProcessTicketIndex(dtTickets, false);
-                            if (dtNoteTypes.Rows.Count > 0) UpdateTicketDatesInIndex(dtNoteTypes);
+                            if (dtTickets.Rows.Count > 0) CalculateSla(dtTickets, false);
+                            if (dtNoteTypes.Rows.Count > 0) UpdateWorkingHours(dtNoteTypes);
                             //index updates
                             int endHistId = 0;
                             const string histIdSql = "SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2";

@@ -52,7 +52,7 @@ namespace GARTATRO.WS
                     // filterid will contain the -type number instead and can be used to build the default filter for it
                     // we use standard sort/order/tops from dashboard
 
-                    string dsort = GARTATRO.WS.Exclude.User.Current().TicketsSort;
+                    string dsort = User.Current().TicketsSort;
 
                     // If dsort is longer than 2 characters, its first two characters are the sort
                     // and the third is the order; otherwise the first character is the sort and
@@ -99,13 +99,13 @@ namespace GARTATRO.WS
                     try
                     {
                         // A date that cannot be cast or formatted is silently left empty.
-                        if (dt.Rows[0]["datefrom"] != DBNull.Value) _from = ((DateTime)dt.Rows[0]["datefrom"]).ToString(Exclude.User.Current().DateFormat);
+                        if (dt.Rows[0]["datefrom"] != DBNull.Value) _from = ((DateTime)dt.Rows[0]["datefrom"]).ToString(User.Current().DateFormat);
                     }
                     catch (Exception) { }
                     string _to = "";
                     try
                     {
-                        if (dt.Rows[0]["dateto"] != DBNull.Value) _to = ((DateTime)dt.Rows[0]["dateto"]).ToString(Exclude.User.Current().DateFormat);
+                        if (dt.Rows[0]["dateto"] != DBNull.Value) _to = ((DateTime)dt.Rows[0]["dateto"]).ToString(User.Current().DateFormat);
                     }
                     catch (Exception) { }
 

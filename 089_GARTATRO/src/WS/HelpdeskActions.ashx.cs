@@ -145,7 +145,7 @@ namespace GARTATRO.WS {
                         {
                             DB.NewDBParameter("@p1", ticketID)
                         });
-                        CalculateTicketSLA(ticket, _cntx.Request["nowdate"] == "on");
+                        CalculateSla(ticket, _cntx.Request["nowdate"] == "on");
                         if (DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", new IDbDataParameter[]
                         {
                             DB.NewDBParameter("@p1", ticketID)
@@ -583,7 +583,7 @@ namespace GARTATRO.WS {
                 }
                 if ((_cntx.Request["customticketsla"] ?? "") == "on")
                 {
-                    CalculateTicketSLA(ticketID, HttpUtility.HtmlEncode(_cntx.Request["slaname"]), int.Parse(_cntx.Request["hours"]), int.Parse(_cntx.Request["sladay1"]), int.Parse(_cntx.Request["slahour1"]), int.Parse(_cntx.Request["slaminute1"]), int.Parse(_cntx.Request["sladay2"]), int.Parse(_cntx.Request["slahour2"]), int.Parse(_cntx.Request["slaminute2"]), (_cntx.Request["nowdate"] ?? "") == "on");
+                    InitSlaTimer(ticketID, HttpUtility.HtmlEncode(_cntx.Request["slaname"]), int.Parse(_cntx.Request["hours"]), int.Parse(_cntx.Request["sladay1"]), int.Parse(_cntx.Request["slahour1"]), int.Parse(_cntx.Request["slaminute1"]), int.Parse(_cntx.Request["sladay2"]), int.Parse(_cntx.Request["slahour2"]), int.Parse(_cntx.Request["slaminute2"]), (_cntx.Request["nowdate"] ?? "") == "on");
                 }
                 else if ((_cntx.Request["removeticketsla"] ?? "") == "on")
                 {
@@ -677,7 +677,7 @@ namespace GARTATRO.WS {
                     });
                     historyHappened = true;
                 }
-                EvaluateNotifications(ticketID, true);
+                GetTicketMosaicThumbnails(ticketID, true);
                 string cmdText = string.Concat(new string[]
                 {
                     "UPDATE htblticket SET updated = GETDATE()",

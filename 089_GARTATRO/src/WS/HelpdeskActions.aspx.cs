@@ -235,7 +235,7 @@ namespace GARTATRO.WS
 
                 foreach (DataRow calendarFile in calendarNotes.Rows)
                 {
-                    JsReturnObject attachmentCalendarEvents = GetAttachmentCalendarEvents(int.Parse(calendarFile["fileid"].ToString()));
+                    JsReturnObject attachmentCalendarEvents = getIcalDetails(int.Parse(calendarFile["fileid"].ToString()));
 
                     if (!attachmentCalendarEvents.Error)
                     {
@@ -458,7 +458,7 @@ where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true,
                     DateTime noteEdited = (DateTime)noteEditHistory.Rows[0]["date"];
                     lastEditedText = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:") + " </b>" + editor + " " + Tr.Do("on") + " " + noteEdited.ToString(User.Current().DateFormatTime) + "</div>";
                 }
-                noteRow["note"] = LoopTagResolution(note);
+                noteRow["note"] = Filter(note);
                 noteRow["note"] = noteRow["note"].ToString().Trim() + lastEditedText;
 
                 if (User.Current().IsAgent() && noteRow["agentid"].ToString() == "" && User.Current().IsInRole(Permission.EditClientNotes) || (User.Current().IsAgent() && noteRow["agentid"].ToString() != "" && User.Current().IsInRole(Permission.EditOtherAgentsNotes) || (User.Current().IsAgent() && noteRow["agentid"].ToString() == User.Current().AgentID.ToString() || noteRow["userid"].ToString() == User.Current().UserID.ToString())))
@@ -485,7 +485,7 @@ where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true,
 
                 foreach (DataRow noteCalendarFile in calendarNote.Rows)
                 {
-                    JsReturnObject noteCalendarEvents = GetAttachmentCalendarEvents(int.Parse(noteCalendarFile["fileid"].ToString()));
+                    JsReturnObject noteCalendarEvents = getIcalDetails(int.Parse(noteCalendarFile["fileid"].ToString()));
 
                     if (!noteCalendarEvents.Error)
                     {
@@ -780,7 +780,7 @@ where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true,
                         editedText = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:") + " </b>" + editor + " " + Tr.Do("on") + " " + noteEdited.ToString(User.Current().DateFormatTime) + "</div>";
                     }
 
-                    editedNote["note"] = (LoopTagResolution(editedHtml) + editedText);
+                    editedNote["note"] = (Filter(editedHtml) + editedText);
 
                     List<string[]> editedNotes = jsPollTicket.EditedNotes;
                     string[] item = new string[]
@@ -846,7 +846,7 @@ where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true,
                 }
                 else
                 {
-                    jsPollTicket.SLA = CalcSlaResolveTime(ticketId, (DateTime)ticketTable.Rows[0]["updated"]);
+                    jsPollTicket.SLA = GetSlaDisplay(ticketId, (DateTime)ticketTable.Rows[0]["updated"]);
                 }
             }
 

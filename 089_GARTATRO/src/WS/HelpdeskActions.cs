@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Net.Mail;
 using System.Web;
@@ -59,7 +61,7 @@ namespace GARTATRO.WS
                 case "assignone":
                     if (User.Current().IsInRole(Permission.AssignToSelf) && User.Current().IsAgent())
                     {
-                        AssignSelfTickets();
+                        AssignTicketToSelf();
                     }
                     else
                     {
@@ -70,22 +72,22 @@ namespace GARTATRO.WS
                 case "unassignall":
                     if (User.Current().IsAgent() && (User.Current().IsInRole(Permission.AssignOtherAgents) || User.Current().IsInRole(Permission.AssignToSelf)))
                     {
-                        UnassignAll();
+                        UnassignTicketsAgent();
                     }
 
                     break;
                 case "pollticket":
-                    LogTicketHistory();
+                    PollTicket();
                     break;
                 case "importtickets":
                     if (User.Current().IsInRole(Permission.EditConfiguration))
                     {
-                        ImportTickets();
+                        UploadData();
                     }
 
                     break;
                 case "ticketamounts":
-                    AmountTickets();
+                    GetTicketCounts();
                     break;
                 case "ticketstate":
                     // Non-agents may change the state only when clientclose in the first row of
@@ -98,7 +100,7 @@ namespace GARTATRO.WS
 
                     break;
                 case "getcustomfilter":
-                    GetCustomFilters();
+                    WriteCustomFilterResponse();
                     break;
                 case "lastupdatedtickets":
                     // This is the only case that checks for a null current user. Every other case
@@ -110,25 +112,25 @@ namespace GARTATRO.WS
 
                     break;
                 case "maychangeteam":
-                    MayChangeTeam();
+                    ChangeMultipleSla();
                     break;
                 case "getdescription":
-                    GetDescription();
+                    LoadLatestNote();
                     break;
                 case "getdateinfo":
-                    GetDateInfo();
+                    GetUTCDateTime();
                     break;
                 case "spamtickets":
                     if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent())
                     {
-                        SpamTickets();
+                        MarkAsSpam();
                     }
 
                     break;
                 case "unassign":
                     if (User.Current().IsAgent() && (User.Current().IsInRole(Permission.AssignOtherAgents) || User.Current().IsInRole(Permission.AssignToSelf)))
                     {
-                        Unassign();
+                        UnassignTicketAgent();
                     }
 
                     break;
@@ -140,7 +142,7 @@ namespace GARTATRO.WS
                 case "changepriorities":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterPriority) && User.Current().IsAgent())
                     {
-                        AddPriorities();
+                        ChangePriority();
                     }
 
                     break;
@@ -151,31 +153,31 @@ namespace GARTATRO.WS
                 case "addmultiplesubscription":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        AddMultipleSubscription();
+                        JsAddSubscriberTask();
                     }
 
                     break;
                 case "addmultifollowup":
                     if (User.Current().IsInRole(Permission.AlterFollowUp) && User.Current().IsAgent())
                     {
-                        AddMultipleFollowUp();
+                        JsMassFlagTask();
                     }
 
                     break;
                 case "addmulticustomfollowup":
                     if (User.Current().IsInRole(Permission.AlterFollowUp) && User.Current().IsAgent() && page.IsPostBack)
                     {
-                        AddMultipleCustomFollowUp();
+                        JsMassCustomerFollowUpTask();
                     }
 
                     break;
                 case "clientslist":
-                    ClientsList();
+                    GetAllUsers();
                     break;
                 case "renamefiler":
                     if (page.IsPostBack)
                     {
-                        RenameFilter();
+                        ChangeFilterTitle();
                     }
 
                     break;
@@ -184,7 +186,7 @@ namespace GARTATRO.WS
                 case "selectcustomfields":
                     if (page.IsPostBack)
                     {
-                        SelectCustomFields();
+                        GetSelectedCustomFields();
                     }
 
                     break;
@@ -195,12 +197,12 @@ namespace GARTATRO.WS
                 case "removesubscriptions":
                     if (User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        RemoveSubscriptions();
+                        UnsubscribeFromTickets();
                     }
 
                     break;
                 case "getattachement":
-                    GetAttachement();
+                    DownloadAttachment();
                     break;
                 case "deleteattachment":
                     DeleteAttachement();
@@ -211,34 +213,34 @@ namespace GARTATRO.WS
                 case "removetask":
                     if (User.Current().IsAgent() && User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsInRole(Permission.AlterEvents))
                     {
-                        RemoveTask();
+                        DeleteScheduledEvent();
                     }
 
                     break;
                 case "addasset":
                     if (page.IsPostBack)
                     {
-                        AddAsset();
+                        add_asset();
                     }
 
                     break;
                 case "delasset":
-                    DeleteAsset();
+                    removeasset();
                     break;
                 case "changeuser":
                     if (User.Current().IsAgent() && User.Current().IsInRole(Permission.AlterClient))
                     {
-                        ChangeClient();
+                        assignuser();
                     }
 
                     break;
                 case "getassets":
-                    GetAssets();
+                    getassets();
                     break;
                 case "addcustom":
                     if (page.IsPostBack)
                     {
-                        AddCustom();
+                        addcustomfield();
                     }
 
                     break;
@@ -248,7 +250,7 @@ namespace GARTATRO.WS
                 case "savefrmticket":
                     if (page.IsPostBack)
                     {
-                        SaveFrmTicket();
+                        UpdateTicketProperties();
                     }
 
                     break;
@@ -258,14 +260,14 @@ namespace GARTATRO.WS
                 case "assignself":
                     if (User.Current().IsInRole(Permission.AssignToSelf) && User.Current().IsAgent())
                     {
-                        AssignSelfTickets();
+                        AssignTicketToSelf();
                     }
 
                     break;
                 case "selectknowledge":
                     if (User.Current().IsAgent() && page.IsPostBack)
                     {
-                        SelectKnowledge();
+                        GetKnowledgeBaseURL();
                     }
 
                     break;
@@ -278,7 +280,7 @@ namespace GARTATRO.WS
                     }
                     else
                     {
-                        EditNote(ref strdata);
+                        getTicketContents(ref strdata);
                     }
 
                     break;
@@ -293,7 +295,7 @@ namespace GARTATRO.WS
                         }
                         else
                         {
-                            EditNote(ref strdata);
+                            getTicketContents(ref strdata);
                         }
                     }
 
@@ -301,45 +303,45 @@ namespace GARTATRO.WS
                 case "despamify":
                     if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent())
                     {
-                        Despamify();
+                        MarkNotSpam();
                     }
 
                     break;
                 case "addassettoticket":
-                    AddAssetToTicket();
+                    InsertAsset();
                     break;
                 case "edittickclient":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        EditTicketClient();
+                        SaveTicketUser();
                     }
 
                     break;
                 case "addsubscription":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        AddSubscription();
+                        AddSubscribers();
                     }
 
                     break;
                 case "altersubscription":
                     if (User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        AlterSubscription();
+                        UpdateSubscriber();
                     }
 
                     break;
                 case "addfollowup":
                     if (User.Current().IsInRole(Permission.AlterFollowUp) && User.Current().IsAgent())
                     {
-                        AddFollowUpDate();
+                        JsSetFlag();
                     }
 
                     break;
                 case "addcustomfollowup":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterFollowUp) && User.Current().IsAgent())
                     {
-                        AddCustomFollowUpDate();
+                        JsSetCustomerFollowUp();
                     }
 
                     break;
@@ -347,7 +349,7 @@ namespace GARTATRO.WS
                     // Configuration editors may delete templates even when they are not agents.
                     if ((User.Current().IsAgent() && User.Current().IsInRole(Permission.EditTemplates)) || (User.Current().IsInRole(Permission.EditConfiguration)))
                     {
-                        DelTemplate();
+                        DeleteTicketTemplate();
                     }
 
                     break;
@@ -356,7 +358,7 @@ namespace GARTATRO.WS
                     {
                         if ((User.Current().IsAgent() && User.Current().IsInRole(Permission.EditTemplates)) || (User.Current().IsInRole(Permission.EditConfiguration)))
                         {
-                            EditTemplate();
+                            EditTicketTemplate();
                         }
                     }
 
@@ -364,29 +366,29 @@ namespace GARTATRO.WS
                 case "addnewtemplate":
                     if (User.Current().IsAgent() && page.IsPostBack)
                     {
-                        AddNewTemplate();
+                        JsSaveManageAttachment();
                     }
 
                     break;
                 case "savenewticket":
-                    SaveNewTicket();
+                    newticket();
                     break;
                 case "addassetnewticket":
                     if (page.IsPostBack)
                     {
-                        AddAssetNewTicket();
+                        GetUserInfoCreationFlow();
                     }
 
                     break;
                 case "addclient":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        AddClient();
+                        cmb();
                     }
 
                     break;
                 case "getclients":
-                    GetClients();
+                    cmd();
                     break;
                 case "selectclient":
                     if (page.IsPostBack)
@@ -398,14 +400,14 @@ namespace GARTATRO.WS
                 case "selecttemplate":
                     if (page.IsPostBack)
                     {
-                        SelectTemplate();
+                        RetrieveTemplate();
                     }
 
                     break;
                 case "selectmergeable":
                     if (User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent())
                     {
-                        SelectMergeable();
+                        LoadLinkableTickets();
                     }
 
                     break;
@@ -413,14 +415,14 @@ namespace GARTATRO.WS
                     // The check uses the permission name exactly as it is spelled in Permission.
                     if (page.IsPostBack && User.Current().IsInRole(Permission.DupliclateTicket) && User.Current().IsAgent())
                     {
-                        DuplicateTicket();
+                        cmi();
                     }
 
                     break;
                 case "selectsubscriber":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        SelectSubscriber();
+                        LoadSubscriberAgents();
                     }
 
                     break;
@@ -429,21 +431,21 @@ namespace GARTATRO.WS
                 case "selectsubscribers":
                     if (page.IsPostBack)
                     {
-                        SelectAssignTicket();
+                        LoadSubscriberAgents();
                     }
 
                     break;
                 case "notificationschecked":
                     if (User.Current().IsAgent())
                     {
-                        NotificationsChecked();
+                        SaveNotificationsChecked();
                     }
 
                     break;
                 case "deleteccuser":
                     if (User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        DeleteCCUser();
+                        cmj();
                     }
 
                     break;
@@ -452,7 +454,7 @@ namespace GARTATRO.WS
                     {
                         if (User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                         {
-                            AddCCClient();
+                            MoveAssoUsers();
                         }
                         else
                         {
@@ -469,7 +471,7 @@ namespace GARTATRO.WS
                             // ticket.
                             if (TicketTypeController.GetClonedCachedTicketTypes()[type].Addccusers)
                             {
-                                AddCCClient();
+                                MoveAssoUsers();
                             }
                         }
                     }
@@ -478,7 +480,7 @@ namespace GARTATRO.WS
                 case "removeccclient":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        RemoveCCClient();
+                        RemoveUserRelation();
                     }
 
                     break;
@@ -486,57 +488,57 @@ namespace GARTATRO.WS
                     // The result object is local, so anything GetMainTicket puts in it is not used
                     // by Load after the call returns.
                     JsReturnObject o = new JsReturnObject();
-                    GetMainTicket(ref o, false);
+                    GetMyTicketsHtml(ref o, false);
                     break;
                 case "getmainrecentchanges":
                     JsReturnObject o1 = new JsReturnObject();
-                    GetMainNewTicket(ref o1, false);
+                    GetRecentActivity(ref o1, false);
                     break;
                 case "whichticketschanged":
-                    WhichTicketsChanged();
+                    GetUpdatedTickets();
                     break;
                 case "addfromoutside":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        AddCCFromOutside();
+                        SetCCRelations();
                     }
 
                     break;
                 case "submitemail":
                     if (page.IsPostBack)
                     {
-                        SubmitEmail();
+                        UpdateEmail();
                     }
 
                     break;
                 case "agentavailability":
-                    AgentAvailability();
+                    GetReservations();
                     break;
                 case "cleditorimgupload":
-                    CLEditorImgUpload();
+                    UploadFile();
                     break;
                 case "changefooter":
                     if (page.IsPostBack)
                     {
-                        ChangeFooter();
+                        footertext();
                     }
 
                     break;
                 case "tryresending":
-                    TryResending();
+                    SetUnviewed();
                     break;
                 case "autoenddate":
                     if (User.Current().IsInRole(Permission.AlterEvents))
                     {
-                        AutoEndDate();
+                        ParseDate();
                     }
 
                     break;
                 case "geticon":
-                    GetIcon();
+                    GetFileIcon();
                     break;
                 case "getfooterattachement":
-                    GetFooterAttachement();
+                    DownloadFooterAttachment();
                     break;
                 case "settimeworked":
                     // Ticket access is checked against the id parameter before the postback test.
@@ -557,7 +559,7 @@ namespace GARTATRO.WS
                 case "jumptoticket":
                     if (page.IsPostBack)
                     {
-                        JumptToTicket();
+                        cmc();
                     }
 
                     break;
@@ -578,58 +580,58 @@ namespace GARTATRO.WS
                 case "getcustomfields":
                     if (User.Current().IsAgent())
                     {
-                        GetCustomFields();
+                        GetTicketCustomFields();
                     }
 
                     break;
                 case "changesla":
                     if (page.IsPostBack && User.Current().IsAgent())
                     {
-                        ChangeSLA();
+                        SetTicketSla();
                     }
 
                     break;
                 case "customsla":
                     if (page.IsPostBack && User.Current().IsAgent())
                     {
-                        CustomSLA();
+                        AssignSlaToTickets();
                     }
 
                     break;
                 case "removesla":
-                    RemoveSLA();
+                    ResetSla();
                     break;
                 case "changetypes":
                     if (page.IsPostBack && User.Current().IsAgent())
                     {
-                        SwitchType();
+                        ChangeTicketType();
                     }
 
                     break;
                 case "openrequiredfields":
-                    ChangeBubblePlace(0, true);
+                    HasHelpdeskTicketRequiredCustomFields(0, true);
                     break;
                 case "changeteams":
                     if (page.IsPostBack && User.Current().IsAgent())
                     {
-                        SwitchTeams();
+                        ChangeMultipleTeam();
                     }
 
                     break;
                 case "setpersonal":
                     if (User.Current().IsInRole(Permission.SetPersonal) && User.Current().IsAgent())
                     {
-                        SetPersonal();
+                        SetTicketsPersonal();
                     }
 
                     break;
                 case "checkticketagent":
-                    CheckTicketAgent();
+                    WriteTicketOwnerJson();
                     break;
                 case "subscribeself":
                     if (User.Current().IsInRole(Permission.AlterSubscribers) && User.Current().IsAgent())
                     {
-                        SubscribeSelf();
+                        SubscribeToTickets();
                     }
 
                     break;
@@ -648,7 +650,7 @@ namespace GARTATRO.WS
                 case "dismissevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsAgent())
                     {
-                        DismissRequiredTask(false, 0);
+                        HandleDismissReminder(false, 0);
                     }
 
                     break;
@@ -656,18 +658,18 @@ namespace GARTATRO.WS
                     {
                         if (page.IsPostBack && User.Current().IsInRole(Permission.EditConfiguration))
                         {
-                            MergeWithADTicket();
+                            MergeUser();
                         }
                     }
                     break;
                 case "transferfromuser":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.EditConfiguration))
                     {
-                        TransferToUser();
+                        CopyUser();
                     }
                     break;
                 case "geticalendar":
-                    GetICalendar();
+                    WriteIcalDetails();
                     break;
                 default:
                     throw new CustomException("Unknown action");
@@ -677,6 +679,86 @@ namespace GARTATRO.WS
 
 
 
+
+        /// <summary>
+        /// Fills result with the current user's tickets (sent by the user or related to the user
+        /// in htblticketuserrelation, spam left out), last updated first, at most "top" of them
+        /// (500 when absent). Each row holds the ticket id, subject, state name, state style, type
+        /// icon, type name and updated date. The JSON is written only when returnOnly is false.
+        /// </summary>
+        internal static void GetMyTicketsHtml(ref JsReturnObject result, bool returnOnly)
+        {
+            HttpContext context = HttpContext.Current;
+            result = new JsReturnObject();
+            try
+            {
+                int topCount = 500;
+                if (!string.IsNullOrEmpty(context.Request["top"]))
+                {
+                    topCount = int.Parse(context.Request["top"]);
+                }
+
+                DataTable tickets = DB.ExecuteDataset("SELECT TOP " + topCount + " ticketid, subject, ticketstateid, tickettypeid, updated FROM htblticket WHERE (fromuserid = @p1 OR ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @p1)) AND spam <> 1 ORDER BY updated DESC",
+                    true, DB.NewDBParameter("@p1", User.Current().UserID));
+                foreach (DataRow row in tickets.Rows)
+                {
+                    result.AddedRows.Add(new[] { row["ticketid"].ToString(), HttpUtility.HtmlEncode(row["subject"].ToString()),
+                        CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, row["ticketstateid"].ToString()), GetTicketStateStyle(row["ticketstateid"].ToString()),
+                        CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, row["tickettypeid"].ToString()), CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, row["tickettypeid"].ToString()),
+                        ((DateTime)row["updated"]).ToString(User.Current().DateFormatTime, CultureInfo.InvariantCulture) });
+                }
+            }
+            catch (Exception ex)
+            {
+                if (ex.GetType() != typeof(CustomException))
+                {
+                    ErrorLogging.LogToFile(ex, "");
+                }
+
+                result.Error = true;
+                result.Emsg = ex.Message;
+            }
+
+            if (!returnOnly)
+            {
+                ((Page)context.Handler).Response.Write(result.GetJson());
+            }
+        }
+
+        /// <summary>
+        /// Releases the ticket edit locks: the stamps of users editing a ticket or writing a note
+        /// (Application "edittickets" and "addingnotes", read by PollTicket) are emptied.
+        /// </summary>
+        internal static void UnlockLockedTickets()
+        {
+            HttpContext.Current.Application["edittickets"] = new Dictionary<int, Dictionary<int, UserStamp>>();
+            HttpContext.Current.Application["addingnotes"] = new Dictionary<int, Dictionary<int, UserStamp>>();
+        }
+
+        /// <summary>
+        /// Asks for a new check of every mailbox before the ticket list is read: as the e-mail
+        /// settings do after a change (HelpdeskEmailActions.ResetMailAccountLastTried), an empty
+        /// lasttried makes each account in htblemailaccounts due for its next check.
+        /// </summary>
+        private static void updateEmailbox()
+        {
+            DB.ExecuteNonQuery("UPDATE htblemailaccounts SET lasttried = NULL");
+        }
+
+        /// <summary>
+        /// The saved value of the linked field being rendered; BuildCustomFieldHtml sets it before
+        /// it picks the selected option with IsSelectedLinkedValue.
+        /// </summary>
+        [ThreadStatic]
+        private static string selectedLinkedValue;
+
+        /// <summary>
+        /// True for the option whose name is the saved value of the field being rendered.
+        /// </summary>
+        private static bool IsSelectedLinkedValue(KeyValuePair<int, CustomFieldValue> option)
+        {
+            return option.Value.Name == selectedLinkedValue;
+        }
 
         /// <summary>
         /// Soft-deletes an attachment file across the whole ticket that owns it, records a history

@@ -303,13 +303,13 @@ namespace GARTATRO.WS
 
                             case "16":
                             case "18":
-                                row["newvalue"] = cjo((GARTATRO.Enums.CustomFieldType)row["cftype"], row["newvalue"].ToString());
+                                row["newvalue"] = FormatFieldValue((GARTATRO.Enums.CustomFieldType)row["cftype"], row["newvalue"].ToString());
                                 break;
                         }
 
                         if (((row["typeid"].ToString() == "18") || (row["typeid"].ToString() == "17")))
                         {
-                            row["action"] = cjo((GARTATRO.Enums.CustomFieldType)row["cftype"], row["action"].ToString());
+                            row["action"] = FormatFieldValue((GARTATRO.Enums.CustomFieldType)row["cftype"], row["action"].ToString());
                         }
                     }
                     catch

@@ -441,7 +441,7 @@ namespace GARTATRO.WS
                 // A blank tab is added so the user always has at least one tab.
                 if (newFilterTabs.Count == 0)
                 {
-                    newFilterTabs.Add(0, AddSessionFilter());
+                    newFilterTabs.Add(0, AddSessionFilter(0));
                 }
                 context.Session["filtertabs"] = ((Dictionary<string, Dictionary<int, DataRow>>)CacheController.GetFromCache(CacheItem.Tabs))[context.Session.SessionID] = newFilterTabs;
                 SaveFilterTabs();

@@ -6,12 +6,10 @@ using System.Text;
 using System.Web;
 using System.Web.Services;
 using System.Web.UI;
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
 using System.Web.Script.Serialization;
 using GARTATRO.WS.Exclude;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
-using DDay.iCal;
 
 namespace GARTATRO.WS
 {

@@ -328,7 +328,7 @@ namespace GARTATRO.WS
                     }
                     if (noteType != 2)
                     {
-                        HelpdeskActions.cjo(ticketid, false);
+                        HelpdeskActions.TicketAutoassignOnReply(ticketid, false);
                     }
                 }
                 else
@@ -779,7 +779,7 @@ namespace GARTATRO.WS
                 });
                 if (slaTable.Rows.Count > 0)
                 {
-                    HelpdeskActions.dgt(slaTable);
+                    HelpdeskActions.UpdateWorkingHours(slaTable);
                 }
                 JsHelpdeskCache cache = User.Current().Cache;
                 object cacheLock = User.Current().Cache_lock;

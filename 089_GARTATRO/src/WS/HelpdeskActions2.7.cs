@@ -77,7 +77,7 @@ using Newtonsoft.Json;
                         throw new Exceptions.CustomException(Tr.Do("No permission to alter the parent ticket's state") + ".");
                     }
 
-                    if (MergeStatus == 1 && HelpdeskActions.HasRequiredFields(mergeparenttid, false))
+                    if (MergeStatus == 1 && HelpdeskActions.HasHelpdeskTicketRequiredCustomFields(mergeparenttid, false))
                     {
                         throw new Exceptions.CustomException(Tr.Do("This ticket has required fields which must be filled in first", true) + ".");
                     }
@@ -454,7 +454,7 @@ using Newtonsoft.Json;
                 parms[0] = DB.NewDBParameter("@tid", mergeparenttid);
                 parms[1] = DB.NewDBParameter("@p1", historyid);
                 DB.ExecuteNonQuery(query, parms);
-                TicketMerging.Merge(processedtids.ToArray());
+                Controllers.SearchController.RebuildTicketIndex(processedtids.ToArray());
                 j.Emsg = mergeparenttid.ToString();
             }
             catch (Exception ex)

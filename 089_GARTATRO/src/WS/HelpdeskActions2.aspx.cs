@@ -98,7 +98,7 @@ namespace GARTATRO.WS
                         throw new Exceptions.CustomException("No permission to alter ticket states.");
                     if (!User.Current().IsInRole(Enums.Permission.AlterOtherAgentsStates) && parentfrom.Rows[0]["agentid"].ToString() != User.Current().AgentID.ToString())
                         throw new Exceptions.CustomException(Tr.Do("No permission to alter the parent ticket's state") + ".");
-                    if (mergeResponse == 1 && HelpdeskActions.CheckRequiredFields(parentid, false))
+                    if (mergeResponse == 1 && HelpdeskActions.HasHelpdeskTicketRequiredCustomFields(parentid, false))
                         throw new Exceptions.CustomException(Tr.Do("This ticket has required fields which must be filled in first", true) + ".");
                 }
                 // Subscriber type acts as a rank where a lower number wins. Merging only ever

@@ -29,44 +29,44 @@ namespace GARTATRO.WS
                 case "addcustomfilter":
                     // These actions run only on postback.
                     if (page.IsPostBack)
-                        AddCustomFilter();
+                        savefilter2();
                     break;
                 case "delcustomticketfilter":
-                    DeleteCustomTicketFilter();
+                    deletefilter();
                     break;
                 case "refreshsessionfilter":
-                    // The refresh action calls the CloseTab overload that takes a bool, not the
-                    // parameterless one below.
-                    CloseTab(false);
+                    // The refresh action rebuilds the session filter tab (DeleteFilter in
+                    // HelpdeskActions2.2), not the parameterless CloseTab below.
+                    DeleteFilter(false);
                     break;
                 case "changefiltersorder":
-                    ChangeFiltersOrder();
+                    savefilterorder();
                     break;
                 case "hdfirstrun":
                     if (page.IsPostBack)
-                        FirstRun();
+                        completeconfig2();
                     break;
                 case "bannershown":
                     HttpContext.Current.Session["bannershown"] = "1";
                     break;
                 case "checknotification":
-                    if (User.Current().IsAgent()) CheckNotification();
+                    if (User.Current().IsAgent()) CheckNotifications();
                     break;
                 case "templatecategorytosession":
-                    if (User.Current().IsAgent()) TemplateCategoryToSession();
+                    if (User.Current().IsAgent()) saveclickedtemplatecategory();
                     break;
                 case "setticketssummary":
-                    SetTicketSummaryFilters();
+                    SaveTicketsSummary();
                     break;
                 case "asksubmitemail":
-                    AskSubmitEmail();
+                    SaveEmailVerification();
                     break;
                 case "snoozeevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsInRole(Permission.AlterEvents) && User.Current().IsAgent())
-                        SnoozeEvent();
+                        SnoozeReminder();
                     break;
                 case "clearallnotifications":
-                    ClearAllNotifications();
+                    deletenotification();
                     break;
                 case "closeticket":
                 case "changestates":
@@ -77,22 +77,22 @@ namespace GARTATRO.WS
                         Boolean.Parse(((DataTable)context.Application["hdsetup"]).Rows[0]["clientclose"].ToString()))
                     {
                         if (context.Request["action"].ToLower() == "closeticket")
-                            CloseTicket();
+                            cpu();
                         else if (context.Request["action"].ToLower() == "changestates")
-                            ChangeStates();
+                            cpw();
                     }
                     break;
                 case "declarespam":
-                    if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent()) DeclareSpam();
+                    if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent()) cpv();
                     break;
                 case "sendmessage":
                     SendMessages();
                     break;
                 case "checkevent":
-                    CheckEvent();
+                    DismissEventReminder();
                     break;
                 case "inactiveagenterror":
-                    InactiveAgentError();
+                    SetInactiveAgentError();
                     break;
                 case "mergetickets":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTickets();

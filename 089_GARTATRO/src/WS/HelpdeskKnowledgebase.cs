@@ -106,7 +106,7 @@ namespace GARTATRO.WS
 				// The search text comes from the session rather than the query string, and srch
 				// only acts as the trigger.
 				var query = HttpUtility.UrlDecode((context.Session["kbsrch"] == null ? "" : context.Session["kbsrch"]).ToString());
-				var searchResult = Search.SearchKb(query);
+				var searchResult = KnowledgebaseIndex.Search(query);
 
 				var filteredData = new Dictionary<int, KBArticle>();
 				foreach (DataRow dataRow in searchResult.Rows)
@@ -116,8 +116,8 @@ namespace GARTATRO.WS
 					// Results in categories this user cannot see are dropped.
 					if (kbcategories.TryGetValue(categoryId, out filteredKbCategory))
 					{
-						var categoryData = KBArticleController.GetKbCustomFieldsTableForCategory(categoryId);
-						var kbArticle = KBArticleController.LoadFromDataRow(dataRow, categoryData);
+						var categoryData = KBArticleController.AllArticlesInCat(categoryId);
+						var kbArticle = KBArticleController.ConvertArticleDataRow(dataRow, categoryData);
 						filteredData.Add(kbArticle.KBArticleID, kbArticle);
 					}
 				}

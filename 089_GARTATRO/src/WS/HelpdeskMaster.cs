@@ -538,7 +538,7 @@ namespace GARTATRO.WS {
                                             "<b style=\"font-weight: normal; font-size: 10px;\">(" + HttpUtility.HtmlEncode(tbl.Rows[0]["slaname"]) + ")</b></span>";
                                     }
                                     else
-                                        singleticket[1] = HelpdeskActions.GetUpdatedTimespan(tick, (DateTime)tbl.Rows[0]["updated"]);
+                                        singleticket[1] = HelpdeskActions.GetSlaDisplay(tick, (DateTime)tbl.Rows[0]["updated"]);
                                 }
                             }
                         }

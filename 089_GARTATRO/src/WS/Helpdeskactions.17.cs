@@ -79,8 +79,8 @@ namespace GARTATRO.WS
                                     GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid WHERE ticketid = @p1";
                         var dtSla = DB.ExecuteDataset(sqlsla, DB.NewDBParameter("@p1", checkbox.Key));
 
-						// The "nowdate" checkbox is passed through as a flag to RecalculateSla.
-						RecalculateSla(dtSla, app.Request["nowdate"] == "on");
+						// The "nowdate" checkbox is passed through as a flag to CalculateSla.
+						CalculateSla(dtSla, app.Request["nowdate"] == "on");
 
                         string sql4 =
                             @"SELECT slaname FROM htblticket WHERE ticketid = @p1";

@@ -142,7 +142,7 @@ namespace GARTATRO.WS
                                 // internal notes
                                 agentnotes = User.Current().IsAgent() ? int.Parse(DB.ExecuteScalar("SELECT COUNT(noteid) FROM htblnotes WHERE ticketid = @tid AND notetype = 2", true, DB.NewDBParameter("@tid", context.Request["comp"].Substring(5))).ToString()) : 0;
 
-                                metroimgs = HelpdeskActions.dgv(int.Parse(context.Request["comp"].Substring(5)), false);
+                                metroimgs = HelpdeskActions.GetTicketMosaicThumbnails(int.Parse(context.Request["comp"].Substring(5)), false);
 
                                 subscribers = DB.ExecuteDataset(@"SELECT htblticketsubscribers.agentid, htblticketsubscribers.type, htblticketsubscribers.subscriberid, htblusers.username, htblusers.userdomain, htblusers.img, htblusers.name
                                             FROM  htblticketsubscribers INNER JOIN htblagents ON htblticketsubscribers.agentid = htblagents.agentid INNER JOIN htblusers ON htblagents.userid = htblusers.userid

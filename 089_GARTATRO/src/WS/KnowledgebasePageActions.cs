@@ -148,7 +148,7 @@ namespace GARTATRO.WS
 	                {
 	                    var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
 	                    var finalfilename = id + "_" + filename;
-	                    attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", finalfilename));
+	                    attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 	                }
 	            }
 	            for (var i = 1; i <= int.Parse(context.Request["inlineattachments"]); i++)
@@ -196,7 +196,7 @@ namespace GARTATRO.WS
 	                    using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
 	                    {
 	                        newimg = Image.FromStream(ms);
-	                        newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", id + "_" + imagename));
+	                        newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", id + "_" + imagename));
 	                    }
 
 	                    newmessage = newmessage + message.Substring(start, startindex + 5 - start) + "cid:" + id + "_" + imagename + "\"";
@@ -384,7 +384,7 @@ namespace GARTATRO.WS
                         using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
                         {
                             newimg = Image.FromStream(ms);
-                            newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", id + "_" + imagename));
+                            newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", id + "_" + imagename));
                         }
                         
                         message = message + you.Substring(startIndex, index + 5 - startIndex) + "cid:" + id + "_" + imagename + "\"";
@@ -474,7 +474,7 @@ namespace GARTATRO.WS
 						{
 							try
 							{
-								File.Delete(context.Server.MapPath("~/") + General.buv("Knowledgebase", "kbfiles", toDeleteFile));
+								File.Delete(context.Server.MapPath("~/") + General.CombinePath("Knowledgebase", "kbfiles", toDeleteFile));
 							}
 							catch
 							{
@@ -489,7 +489,7 @@ namespace GARTATRO.WS
 					{
 						var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
 						var finalfilename = id + "_" + filename;
-						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", finalfilename));
+						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 					}
 				}
 				for (var i = 1; i <= int.Parse(context.Request["inlineattachments"]); i++)
@@ -600,7 +600,7 @@ namespace GARTATRO.WS
                             using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
                             {
                                 newimg = Image.FromStream(ms);
-                                newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.buv("kbfiles", int.Parse(context.Request["id"]) + "_" + name));
+                                newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.CombinePath("kbfiles", int.Parse(context.Request["id"]) + "_" + name));
                             }
 
                             message = message + you.Substring(startIndex, index + 5 - startIndex) + "cid:" + int.Parse(context.Request["id"]) + "_" + name + "\"";
@@ -841,7 +841,7 @@ namespace GARTATRO.WS
                         using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
                         {
                             newimg = Image.FromStream(ms);
-                            newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.buv("kbfiles", id + "_" + imagename));
+                            newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.CombinePath("kbfiles", id + "_" + imagename));
                         }
 
                         message = message + you.Substring(startIndex, index + 5 - startIndex) + "cid:" + id + "_" + imagename + "\"";
@@ -877,7 +877,7 @@ namespace GARTATRO.WS
 					{
 						var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
 						var finalfilename = id + "_" + filename;
-						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.buv("kbfiles", finalfilename));
+						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 					}
 				}
 				for (var i = 1; i <= int.Parse(context.Request["inlineattachments"]); i++)

@@ -87,7 +87,7 @@ namespace GARTATRO.WS
                         descriptionaltered = true;
                     }
 
-                    requiredFields = HelpdeskActions.TicketHasMissingRequiredFields(tid, false);
+                    requiredFields = HelpdeskActions.HasHelpdeskTicketRequiredCustomFields(tid, false);
 
                     try
                     {
@@ -400,7 +400,7 @@ namespace GARTATRO.WS
                                     // sensitive.
                                     if (split[split.Length - 1] == "ics")
                                     {
-                                        var results = HelpdeskActions.ReadCalenderFile(int.Parse(drow["fileid"].ToString()));
+                                        var results = HelpdeskActions.getIcalDetails(int.Parse(drow["fileid"].ToString()));
                                         if (!results.Error)
                                         {
                                             foreach (string[] crow in results.AddedRows)
@@ -460,7 +460,7 @@ namespace GARTATRO.WS
 
                             // The cid-rewritten text, not the raw note, is what goes through
                             // PrepareNoteHtml.
-                            notes.Rows[i]["note"] = HelpdeskActions.PrepareNoteHtml(temppath);
+                            notes.Rows[i]["note"] = HelpdeskActions.Filter(temppath);
                             notes.Rows[i]["appendage"] = addText;
                             // A public note (notetype 1) gets dtype "-2" and sets systemnotes when
                             // its author is not the requester, not an agent (no agentid from the
@@ -531,7 +531,7 @@ namespace GARTATRO.WS
 
                     foreach (DataRow drow in calTemp.Rows)
                     {
-                        var results = HelpdeskActions.ReadCalenderFile(int.Parse(drow["fileid"].ToString()));
+                        var results = HelpdeskActions.getIcalDetails(int.Parse(drow["fileid"].ToString()));
                         if (!results.Error)
                         {
                             foreach (string[] crow in results.AddedRows)

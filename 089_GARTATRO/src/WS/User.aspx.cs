@@ -31,10 +31,10 @@ namespace GARTATRO.WS
         {
             var context = HttpContext.Current;
             string userdomain = context.Request["userdomain"] ??
-                                (NetUtil.IsInDomain() ? NetUtil.cey() : Environment.MachineName);
+                                (NetUtil.IsInDomain() ? NetUtil.GetDomain() : Environment.MachineName);
             HttpServerUtility server = context.Server;
 
-            string userPicturePath = server.MapPath("~/" + General.buv("userpictures", userdomain, context.Request["username"]));
+            string userPicturePath = server.MapPath("~/" + General.CombinePath("userpictures", userdomain, context.Request["username"]));
             customimg = File.Exists(userPicturePath + ".jpg");
             //remove temp captures
             if (File.Exists(userPicturePath + "(temp).jpg"))

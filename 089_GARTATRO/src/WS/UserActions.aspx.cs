@@ -107,7 +107,7 @@ namespace GARTATRO.WS
                     
                     // Builds the folder for the user's domain under userpictures and creates it on
                     // first use. The picture file is saved into this folder.
-                    string path = General.PathPrefix() + General.BuildPath("userpictures", PictureName(context.Request["userdomain"]));
+                    string path = General.PathPrefix() + General.CombinePath("userpictures", PictureName(context.Request["userdomain"]));
                     if (!Directory.Exists(context.Server.MapPath(path)))
                     {
                         Directory.CreateDirectory(context.Server.MapPath(path));
@@ -115,7 +115,7 @@ namespace GARTATRO.WS
 
                     // The picture path is userpictures/domain/username without an extension. The
                     // suffixes "(temp).jpg" and ".jpg" are added later.
-                    string file = context.Server.MapPath("~/" + General.BuildPath("userpictures", PictureName(context.Request["userdomain"]), PictureName(context.Request["username"])));
+                    string file = context.Server.MapPath("~/" + General.CombinePath("userpictures", PictureName(context.Request["userdomain"]), PictureName(context.Request["username"])));
                     var tmpfile = file;
                     //Write temp user picture
                     fup.SaveAs(tmpfile + "(temp).jpg");
@@ -190,7 +190,7 @@ namespace GARTATRO.WS
                 {
                     // This is the same path base that imgupload stages the temporary picture
                     // under, so the two actions must build it identically.
-                    string path = context.Server.MapPath("~/" + General.BuildPath("userpictures", PictureName(context.Request["userdomain"]), PictureName(context.Request["username"])));
+                    string path = context.Server.MapPath("~/" + General.CombinePath("userpictures", PictureName(context.Request["userdomain"]), PictureName(context.Request["username"])));
                     DataTable dt, dt2;
                     // dt holds the directory user row, if there is one. When it is empty, relation
                     // editing is skipped, and a new helpdesk profile gets empty field values.

@@ -237,7 +237,7 @@ namespace GARTATRO.WS
                         cache.RemoveNotificationByTicketid(int.Parse(keyValuePair2.Key));
                         cache.RemoveUnassignedNotification(int.Parse(keyValuePair2.Key));
                     }
-                    ProcessTicketChange(int.Parse(keyValuePair2.Key), true);
+                    GetTicketMosaicThumbnails(int.Parse(keyValuePair2.Key), true);
                 }
                 DataRow dataRow = DB.ExecuteDataset("SELECT htblusers.name, htblusers.username, htblusers.userdomain \r\n                                                    FROM  htblagents INNER JOIN htblusers ON htblagents.userid = htblusers.userid\r\n                                                    WHERE (htblagents.agentid = @p1)", new System.Data.IDbDataParameter[]
                 {
@@ -302,7 +302,7 @@ namespace GARTATRO.WS
                     cache.RemoveUnassignedNotification(num);
                     cache.RemoveNotificationByTicketid(num);
                 }
-                ProcessTicketChange(num, true);
+                GetTicketMosaicThumbnails(num, true);
             }
             catch (Exception ex)
             {

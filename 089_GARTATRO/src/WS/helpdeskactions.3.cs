@@ -22,7 +22,7 @@ namespace GARTATRO.WS
                 int intTid = int.Parse(context.Request["tid"]);
                 int intState = int.Parse(context.Request["state"]);
 
-                if (intState == (int)Enums.TicketState.Closed && User.Current().IsAgent())
+                if (intState == (int)Enums.DefaultState.Closed && User.Current().IsAgent())
                 {
                     string sqlcheck = "SELECT agentid FROM htblticket WHERE ticketid = @p1";
                     System.Data.IDbDataParameter[] commandParamcheck = new System.Data.IDbDataParameter[1];
@@ -132,7 +132,7 @@ namespace GARTATRO.WS
                 dbResulta = DB.ExecuteDataset(getTicketId, commandParamsTicketId);
                 EventController.DeleteEvent(intSchedId);
 
-                EventInfo eventinfo = EventReminderController.bsh(Enums.EventInfoType.Deleted, intSchedId, User.Current().UserID, null);
+                EventInfo eventinfo = EventReminderController.CreateEventInfo(Enums.EventInfoType.Deleted, intSchedId, User.Current().UserID, null);
                 currentEvent.EventInfo.Add(eventinfo);
 
                 string sqlhistory = @"SELECT htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, 

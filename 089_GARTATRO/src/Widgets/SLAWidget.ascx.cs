@@ -119,16 +119,16 @@ namespace GARTATRO.Widgets
             initial.Checked = showInitial;
             resolved.Checked = showResolve;
             widgetheight.Value = height.ToString();
-            title = Translator.Do("Service-level agreement");
+            title = Tr.Do("Service-level agreement");
 
             // The title narrows only when exactly one box is ticked.
             if (initial.Checked && !resolved.Checked)
             {
-                title = Translator.Do("SLA: Initial response needed");
+                title = Tr.Do("SLA: Initial response needed");
             }
             else if (!initial.Checked && resolved.Checked)
             {
-                title = Translator.Do("SLA: Resolution needed");
+                title = Tr.Do("SLA: Resolution needed");
             }
 
 

@@ -447,8 +447,8 @@ namespace GARTATRO.WS.Exclude
                                 // Null from the controller is turned into MaxValue or MinValue
                                 // here, so the comparisons below can tell "no such occurrence"
                                 // apart.
-                                DateTime occurenceToShow = EventController.GetNextOccurence(ev) ?? DateTime.MaxValue;
-                                DateTime previousOccurence = EventController.GetPreviousOccurence(ev) ?? DateTime.MinValue;
+                                DateTime occurenceToShow = EventController.CalculateNextOccurrence(ev, null) ?? DateTime.MaxValue;
+                                DateTime previousOccurence = EventController.CalculateLastOccurrence(ev) ?? DateTime.MinValue;
                                 if (occurenceToShow != DateTime.MaxValue && occurenceToShow.AddMinutes(-ev.ReminderTime) <= DateTime.Now)
                                 {
                                     if ((ereminder.NextReminder <= occurenceToShow && ereminder.NextReminder >= occurenceToShow.AddMinutes(-ev.ReminderTime) && ereminder.NextReminder <= DateTime.Now) || // Occcurence is due, and our scheduled reminder time is due.
@@ -487,8 +487,8 @@ namespace GARTATRO.WS.Exclude
                             {
                                 //Check if a reminder is scheduled for the next occurence of this event, and if so show it.
                                 DateTime showReminderForOccurence = DateTime.MinValue;
-                                DateTime occurenceToShow = EventController.GetNextOccurence(ev) ?? DateTime.MaxValue;
-                                DateTime previousOccurence = EventController.GetPreviousOccurence(ev) ?? DateTime.MinValue;
+                                DateTime occurenceToShow = EventController.CalculateNextOccurrence(ev, null) ?? DateTime.MaxValue;
+                                DateTime previousOccurence = EventController.CalculateLastOccurrence(ev) ?? DateTime.MinValue;
                                 if (occurenceToShow != DateTime.MaxValue && occurenceToShow.AddMinutes(-ev.ReminderTime) < DateTime.Now)
                                 {
                                     showReminderForOccurence = occurenceToShow;

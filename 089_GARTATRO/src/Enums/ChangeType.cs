@@ -1,0 +1,12 @@
+namespace GARTATRO.Enums {
+    /// <summary>
+    /// The kind of a configuration change in the audit trail (at.me, tblConfigLog.Type). The
+    /// callers that pass a plain number use the same values: 1 altered, 2 added, 3 deleted.
+    /// </summary>
+    public enum ChangeType
+    {
+        updated = 1,
+        added = 2,
+        deleted = 3
+    }
+}

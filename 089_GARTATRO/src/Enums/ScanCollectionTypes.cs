@@ -1,0 +1,9 @@
+namespace GARTATRO.Enums {
+    /// <summary>A scanning target that is a collection of assets.</summary>
+    public enum ScanCollectionTypes
+    {
+        AssetGroup,
+        AssetType,
+        Report
+    }
+}
