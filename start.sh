@@ -2,7 +2,7 @@
 # Builds the site into run/site and serves it at http://127.0.0.1:$PORT/ (default 8080) through
 # nginx and fastcgi-mono-server4, both in the background. `./start.sh stop` stops them.
 # The database file run/SQLDATA/ralvorix.sdf (SQLite, behind the SQL CE stand-in) is made from
-# db/schema.sql when it is absent.
+# db/schema.sql and db/seed.sql when it is absent.
 set -e
 cd "$(dirname "$0")"
 RUN="${RUN_DIR:-$PWD/run}"
@@ -18,7 +18,7 @@ stop
 
 dotnet build Site.csproj -t:Site -p:SiteDir="$RUN/site" -nologo -v:q
 mkdir -p "$RUN/SQLDATA" "$RUN/nginx" "$RUN/log"
-[ -f "$RUN/SQLDATA/ralvorix.sdf" ] || sqlite3 "$RUN/SQLDATA/ralvorix.sdf" < db/schema.sql
+[ -f "$RUN/SQLDATA/ralvorix.sdf" ] || cat db/schema.sql db/seed.sql | sqlite3 "$RUN/SQLDATA/ralvorix.sdf"
 
 cat > "$RUN/nginx/nginx.conf" <<CONF
 worker_processes 1;

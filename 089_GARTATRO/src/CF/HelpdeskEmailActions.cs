@@ -86,7 +86,7 @@ namespace GARTATRO.CF
 					break;
 				case "changetemplatetextin":
 					if (page.IsPostBack)
-						changetemplatetextin();
+						SaveEmailTemplate();
 					break;
 				case "addtemplate":
 					if (page.IsPostBack)
@@ -546,6 +546,18 @@ namespace GARTATRO.CF
 				jso.AddedRows.Add(new string[] { context.Request["originalvalue"] });
 			}
 			page.Response.Write(jso.GetJson());
+		}
+
+		/// <summary>
+		/// Writes the test status of the one account given by "accountid", in the row form that
+		/// TestEmailAccounts gives for every account.
+		/// </summary>
+		private static void testemailaccount()
+		{
+			var context = HttpContext.Current;
+			JsReturnObject jso = TestEmailAccounts(true, "");
+			jso.AddedRows.RemoveAll(r => r[0] != context.Request["accountid"]);
+			context.Response.Write(jso.GetJson());
 		}
 	}
 }

@@ -62,15 +62,15 @@ public partial class HelpdeskUsersActions
             case "changeteams": if (p.IsPostBack) AddTeamLeader(); break;
             case "delagent": DeleteAgent(); break;
             case "agentactivity": UpdateActive(); break;
-            case "SELECTtblusers": LoadSelectHDUsers(); break;
+            case "SELECTtblusers": ToAgentOrUser(); break;
             case "copyfromagent": if (p.IsPostBack) copyagentsoptions(); break;
             case "transferfromagent": if (p.IsPostBack) copyagentinfo(); break;
             case "changeuserrole": UpdateRole(); break;
-            case "lastagent": deactivateLastAgentWarning(); break;
-            case "lastteam": deleteLastTeamWarning(); break;
+            case "lastagent": RefreshUsers(); break;
+            case "lastteam": RefreshTeams(); break;
             case "showadusers": searchaddAdusers(); break;
             case "addcsvusers": if (User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) ImportUsers(); break;
-            case "selectteams": if (p.IsPostBack) getTeamsAndAgents(); break;
+            case "selectteams": if (p.IsPostBack) PromoteAgent(); break;
 #endregion
 #region "Users"
             case "deluser": DeleteUser(); break;

@@ -720,6 +720,30 @@ namespace GARTATRO.CF
             }
             page.Response.Write(jo.GetJson());
         }
+        /// <summary>
+        /// Removes the articles whose expirydate has passed (no expirydate: never), each as
+        /// delkbarticle removes one: translations, row, files in Knowledgebase/kbfiles, search
+        /// index entry and cache. Run daily by HelpdeskActions.RefreshData and at the start.
+        /// </summary>
+        internal static void DeleteExpiredArticles()
+        {
+            DataTable expired = DB.ExecuteDataset("SELECT kbid, categoryid FROM htblknowledgebase WHERE expirydate IS NOT NULL AND expirydate < GETDATE()");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Knowledgebase", "kbfiles");
+            foreach (DataRow dr in expired.Rows)
+            {
+                int articleId = int.Parse(dr["kbid"].ToString());
+                DB.ExecuteNonQuery("DELETE FROM htblknowledgebaseLang WHERE kbid = @p1", DB.NewDBParameter("@p1", articleId));
+                DB.ExecuteNonQuery("DELETE FROM htblknowledgebase WHERE kbid = @p1", DB.NewDBParameter("@p1", articleId));
+                if (Directory.Exists(folder))
+                {
+                    foreach (FileInfo file in new DirectoryInfo(folder).GetFiles(articleId + "_*"))
+                        file.Delete();
+                }
+                KnowledgebaseIndex.RemoveArticle(articleId.ToString());
+                CacheController.DeleteCacheItem(CacheItem.KBArticle, articleId);
+                CacheController.UpdateCacheItem(CacheItem.KBCategory, int.Parse(dr["categoryid"].ToString()));
+            }
+        }
         private static bool IsInFolder(string path, string folder)
         {
             string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;

@@ -40,7 +40,7 @@ namespace GARTATRO.CF {
                         EditSetting();
                         break;
                     case "toggleScan":
-                        toggleScan();
+                        toggleServerIpRanges();
                         break;
                     case "scanAllIpranges":
                         ScanAllIpRanges();
@@ -61,7 +61,7 @@ namespace GARTATRO.CF {
                         rescanallwarranties();
                         break;
                     case "exectext":
-                        exectext();
+                        acteditserv();
                         break;
 
 
@@ -184,7 +184,7 @@ namespace GARTATRO.CF {
                         ImportIPRanges();
                         break;
                     case "acteditexclusion":
-                        acteditexclusion();
+                        AddException();
                         break;
                     case "actaddscanningtarget":
                         AddTarget();

@@ -303,7 +303,7 @@ namespace GARTATRO.WS
                                     }
 
                                     // Execute check in function, and if ok then execute rest
-                                    Dictionary<string, object> ite = ImportTicket(subject, description, date, clientid, agentid, typeid, teamid, stateid, priorityid, attachments.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList(), ccUsers.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
+                                    Dictionary<string, object> ite = CreateNewTicket(subject, description, date, clientid, agentid, typeid, stateid, priorityid, teamid, attachments.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList(), ccUsers.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
 
                                     // Every created ticket id is recorded, even when the import
                                     // then reports failure, so the cleanup after the loops can
@@ -350,7 +350,7 @@ namespace GARTATRO.WS
                                             // Adds a follow-up entry to the ticket created above,
                                             // using the date and user id resolved during
                                             // validation.
-                                            Dictionary<string, object> ita = ImportTicket(ticketid, description, date, userid, h1attachments);
+                                            Dictionary<string, object> ita = CreateNewNote(ticketid, description, date, userid, h1attachments);
 
                                             if (!bool.Parse(ita["success"].ToString()))
                                             {

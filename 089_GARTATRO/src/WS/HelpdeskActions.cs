@@ -393,7 +393,7 @@ namespace GARTATRO.WS
                 case "selectclient":
                     if (page.IsPostBack)
                     {
-                        SelectClient();
+                        AddUserToTicketCcOrBcc();
                     }
 
                     break;
@@ -733,6 +733,52 @@ namespace GARTATRO.WS
         {
             HttpContext.Current.Application["edittickets"] = new Dictionary<int, Dictionary<int, UserStamp>>();
             HttpContext.Current.Application["addingnotes"] = new Dictionary<int, Dictionary<int, UserStamp>>();
+        }
+
+        /// <summary>
+        /// Applies the knowledge base expiry at the start, as the daily cleanup of the optional
+        /// index thread (RefreshData) does; a failure is logged so the start goes on.
+        /// </summary>
+        internal static void AutocloseKbArticles()
+        {
+            try
+            {
+                CF.KnowledgebaseActions.DeleteExpiredArticles();
+            }
+            catch (Exception ex)
+            {
+                ErrorLogging.LogToFile(ex, "Application_Start");
+            }
+        }
+
+        /// <summary>
+        /// Writes the custom fields of ticket type "typeid" as JSON, one row per field in the
+        /// type's order: type field id, name, field type, label text, required on creation,
+        /// required on closing, linked.
+        /// </summary>
+        private static void GetCustomFieldsForType()
+        {
+            Page page = (Page)HttpContext.Current.Handler;
+            HttpContext context = HttpContext.Current;
+            JsReturnObject jsr = new JsReturnObject();
+            try
+            {
+                int typeid = int.Parse(context.Request["typeid"]);
+                foreach (DataRow field in HDCustomFieldController.LoadTypeCustomFields(typeid).Rows)
+                {
+                    jsr.AddedRows.Add(new string[] { field["tickettypecustomfieldid"].ToString(),
+                        CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.Name, field["fieldid"].ToString()), field["type"].ToString(),
+                        CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, field["fieldid"].ToString()),
+                        field["requiredoncreation"].ToString(), field["requiredonclosing"].ToString(), field["linked"].ToString() });
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLogging.LogToFile(ex, "");
+                jsr.Error = true;
+                jsr.Emsg = ex.Message;
+            }
+            page.Response.Write(jsr.GetJson());
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace GARTATRO.WS
                     if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent()) cpv();
                     break;
                 case "sendmessage":
-                    SendMessages();
+                    AddNote();
                     break;
                 case "checkevent":
                     DismissEventReminder();
@@ -103,7 +103,7 @@ namespace GARTATRO.WS
                 case "selectticketforevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsInRole(Permission.AlterEvents) && User.Current().IsAgent()
                         && page.IsPostBack)
-                        SelectTicketForEvent();
+                        GetMergedTicketTitle();
                     break;
             }
         }

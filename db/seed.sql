@@ -1,0 +1,1 @@
+-- The rows the start, sign-in and the jobs need, loaded by start.sh after schema.sql.
