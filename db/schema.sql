@@ -1,1 +1,660 @@
 -- The database of the site (SQLite behind the SQL CE stand-in), made by start.sh when absent.
+-- SQL Server-like types: INT reads back as Int32, BIGINT as Int64, BIT as Boolean, DATETIME as
+-- DateTime; every text column compares without case (COLLATE NOCASE) as SQL Server does.
+-- The tables and columns that the start (global.asax, GARTATRO.WS.Global, CacheController) and
+-- the sign-in (login.aspx, WebUser, main.master) read and write.
+
+-- Settings (one row each)
+CREATE TABLE tsysconfig (
+    schemaversion INT,
+    Firstrun BIT NOT NULL DEFAULT 0,
+    adminlogin BIT NOT NULL DEFAULT 0,
+    DefaultLanguage INT,
+    LanguageUpdate INT DEFAULT 0,
+    showbanner BIT NOT NULL DEFAULT 0,
+    banner NTEXT COLLATE NOCASE,
+    showrolechanges BIT NOT NULL DEFAULT 0,
+    rebuildTicketIndex BIT NOT NULL DEFAULT 0,
+    rebuildKBIndex BIT NOT NULL DEFAULT 0,
+    ForceHttps BIT NOT NULL DEFAULT 0,
+    UpdateCheck BIT NOT NULL DEFAULT 0,
+    LastUpdateCheck DATETIME
+);
+
+CREATE TABLE tsysASServers (
+    Servername NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    version NVARCHAR(50) COLLATE NOCASE,
+    mailserver BIT NOT NULL DEFAULT 0,
+    EncryptionKeyHash INT,
+    Servicestarted DATETIME,
+    Servicelastpolled DATETIME
+);
+
+-- The product's named queries (DB.GetObjectQuery, DB.ExecuteObject)
+CREATE TABLE tsysDBObjects (
+    DBobjName NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    query NTEXT COLLATE NOCASE
+);
+
+CREATE TABLE tsysLanguages (
+    LanguageId INT PRIMARY KEY,
+    Name NVARCHAR(100) COLLATE NOCASE,
+    EnglishName NVARCHAR(100) COLLATE NOCASE,
+    LanguageCode NVARCHAR(10) COLLATE NOCASE,
+    Supported BIT NOT NULL DEFAULT 0,
+    Enabled BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TsysCustomLayout (
+    LayoutID INTEGER PRIMARY KEY AUTOINCREMENT
+);
+
+-- Web users, their dashboard tabs and the web roles
+CREATE TABLE tsysWebUsers (
+    PageID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Username NVARCHAR(150) COLLATE NOCASE,
+    DateFormat NVARCHAR(50) COLLATE NOCASE,
+    sortascending BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE tsysWebTabs (
+    TabID INTEGER PRIMARY KEY AUTOINCREMENT,
+    TabName NVARCHAR(150) COLLATE NOCASE,
+    PageID INT,
+    TemplateID INT,
+    Sortorder INT,
+    GlobalTabs BIT NOT NULL DEFAULT 0,
+    Helpdesk BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE tsysWebTabControls (
+    TabControlID INTEGER PRIMARY KEY AUTOINCREMENT,
+    TabID INT,
+    ControlID INT,
+    RowID INT,
+    ColumnID INT,
+    State INT
+);
+
+CREATE TABLE tsysRoles (
+    RoleID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(150) COLLATE NOCASE,
+    [Default] BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE tsysRolePermissions (
+    RoleID INT,
+    PermissionID INT
+);
+
+CREATE TABLE tsysRoleMembers (
+    MemberID INTEGER PRIMARY KEY AUTOINCREMENT,
+    RoleID INT,
+    Member NVARCHAR(300) COLLATE NOCASE
+);
+
+-- Helpdesk settings (one row each)
+CREATE TABLE htblsetup (
+    firstrun BIT NOT NULL DEFAULT 0,
+    disablehelpdesk BIT NOT NULL DEFAULT 0,
+    emailtickets BIT NOT NULL DEFAULT 0,
+    kbenabled BIT NOT NULL DEFAULT 0,
+    kbagentonly BIT NOT NULL DEFAULT 0,
+    maxkbarticles INT,
+    showkbembeddedimages BIT NOT NULL DEFAULT 0,
+    shortcuts BIT NOT NULL DEFAULT 0,
+    showpriority BIT NOT NULL DEFAULT 0,
+    ticketshover BIT NOT NULL DEFAULT 0,
+    clientclose BIT NOT NULL DEFAULT 0,
+    clientsaddemail BIT NOT NULL DEFAULT 0,
+    allowselectotheruser BIT NOT NULL DEFAULT 0,
+    selectsamelocation BIT NOT NULL DEFAULT 0,
+    selectunrelated BIT NOT NULL DEFAULT 0,
+    defaulttickettype INT,
+    defaultpriority INT,
+    defaultsourceid INT,
+    autoassign BIT NOT NULL DEFAULT 0,
+    assigntype INT,
+    assigntocreator BIT NOT NULL DEFAULT 0,
+    assigntoeditor BIT NOT NULL DEFAULT 0,
+    usedeadlines BIT NOT NULL DEFAULT 0,
+    standarddeadline INT,
+    pasteventsdeletion INT,
+    usecustomfolder BIT NOT NULL DEFAULT 0,
+    attachmentsfolder NVARCHAR(500) COLLATE NOCASE,
+    attfolderpass NVARCHAR(500) COLLATE NOCASE,
+    attfolderkeyhash INT
+);
+
+CREATE TABLE htblemailsetup (
+    allowkblinks BIT NOT NULL DEFAULT 0,
+    footertype INT
+);
+
+CREATE TABLE htbllook (
+    name NVARCHAR(150) COLLATE NOCASE,
+    showname BIT NOT NULL DEFAULT 0,
+    nameshadow BIT NOT NULL DEFAULT 0,
+    customheader BIT NOT NULL DEFAULT 0,
+    singlebg INT,
+    font NVARCHAR(100) COLLATE NOCASE,
+    colorbg NVARCHAR(20) COLLATE NOCASE,
+    colorgradient1 NVARCHAR(20) COLLATE NOCASE,
+    colorgradient2 NVARCHAR(20) COLLATE NOCASE,
+    colortext NVARCHAR(20) COLLATE NOCASE,
+    tabcolor NVARCHAR(20) COLLATE NOCASE,
+    tabtext NVARCHAR(20) COLLATE NOCASE,
+    selectedtabcolor NVARCHAR(20) COLLATE NOCASE,
+    selectedtabtext NVARCHAR(20) COLLATE NOCASE
+);
+
+-- The day's start and end are times on 1900-01-01; a "not a workday" flag is read with
+-- bool.Parse, so the seed stores it as 'True'/'False' (see seed.sql).
+CREATE TABLE htblbusinesshours (
+    mon DATETIME, mon2 DATETIME, monnot BIT,
+    tue DATETIME, tue2 DATETIME, tuenot BIT,
+    wed DATETIME, wed2 DATETIME, wednot BIT,
+    thu DATETIME, thu2 DATETIME, thunot BIT,
+    fri DATETIME, fri2 DATETIME, frinot BIT,
+    sat DATETIME, sat2 DATETIME, satnot BIT,
+    sun DATETIME, sun2 DATETIME, sunnot BIT
+);
+
+-- Users, agents and teams
+CREATE TABLE htblusers (
+    userid INTEGER PRIMARY KEY AUTOINCREMENT,
+    username NVARCHAR(150) COLLATE NOCASE,
+    userdomain NVARCHAR(150) COLLATE NOCASE,
+    name NVARCHAR(250) COLLATE NOCASE,
+    email NVARCHAR(250) COLLATE NOCASE,
+    img NVARCHAR(500) COLLATE NOCASE,
+    upn NVARCHAR(250) COLLATE NOCASE,
+    description NVARCHAR(500) COLLATE NOCASE,
+    address NVARCHAR(500) COLLATE NOCASE,
+    telephone NVARCHAR(100) COLLATE NOCASE,
+    mobile NVARCHAR(100) COLLATE NOCASE,
+    fax NVARCHAR(100) COLLATE NOCASE,
+    company NVARCHAR(250) COLLATE NOCASE,
+    department NVARCHAR(250) COLLATE NOCASE,
+    info NTEXT COLLATE NOCASE,
+    language INT,
+    firstdayofweek INT,
+    calendarview INT,
+    ticketssort INT NOT NULL DEFAULT 11,
+    NoMailAsUser BIT NOT NULL DEFAULT 0,
+    roleid INT
+);
+
+CREATE TABLE tblADusers (
+    Username NVARCHAR(150) COLLATE NOCASE,
+    Userdomain NVARCHAR(150) COLLATE NOCASE,
+    Displayname NVARCHAR(250) COLLATE NOCASE,
+    Email NVARCHAR(250) COLLATE NOCASE,
+    UPN NVARCHAR(250) COLLATE NOCASE,
+    Description NVARCHAR(500) COLLATE NOCASE,
+    Street NVARCHAR(250) COLLATE NOCASE,
+    City NVARCHAR(150) COLLATE NOCASE,
+    Zip NVARCHAR(50) COLLATE NOCASE,
+    Country NVARCHAR(150) COLLATE NOCASE,
+    Telephone NVARCHAR(100) COLLATE NOCASE,
+    Mobile NVARCHAR(100) COLLATE NOCASE,
+    Fax NVARCHAR(100) COLLATE NOCASE,
+    Company NVARCHAR(250) COLLATE NOCASE,
+    Department NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE htblagents (
+    agentid INTEGER PRIMARY KEY AUTOINCREMENT,
+    userid INT,
+    active BIT NOT NULL DEFAULT 0,
+    disabledbysystem BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblagentconfig (
+    agentid INT PRIMARY KEY,
+    emailonassigned BIT NOT NULL DEFAULT 0,
+    emailonagentupdate BIT NOT NULL DEFAULT 0,
+    emailonclientupdate BIT NOT NULL DEFAULT 0,
+    emailonstatechange BIT NOT NULL DEFAULT 0,
+    emailonmyupdate BIT NOT NULL DEFAULT 0,
+    emailoncreation BIT NOT NULL DEFAULT 0,
+    emailonteamchange BIT NOT NULL DEFAULT 0,
+    shortcuts BIT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE htblagentlicenses (
+    licenseid INTEGER PRIMARY KEY AUTOINCREMENT,
+    [key] NTEXT COLLATE NOCASE
+);
+
+CREATE TABLE htblteams (
+    teamid INTEGER PRIMARY KEY AUTOINCREMENT,
+    teamname NVARCHAR(150) COLLATE NOCASE,
+    color NVARCHAR(20) COLLATE NOCASE,
+    img NVARCHAR(500) COLLATE NOCASE
+);
+
+CREATE TABLE htblteamsLang (
+    teamid INT,
+    language INT,
+    teamname NVARCHAR(150) COLLATE NOCASE
+);
+
+-- webroleid 2 makes the agent a supervisor of the team
+CREATE TABLE htblagentteam (
+    agentid INT,
+    teamid INT,
+    webroleid INT
+);
+
+-- Ticket types, states, priorities and sources
+CREATE TABLE htbltickettypes (
+    tickettypeid INTEGER PRIMARY KEY AUTOINCREMENT,
+    typename NVARCHAR(150) COLLATE NOCASE,
+    icon NVARCHAR(250) COLLATE NOCASE,
+    agentid INT,
+    replacementid INT,
+    enabled BIT NOT NULL DEFAULT 1,
+    ignoredefaultstate BIT NOT NULL DEFAULT 0,
+    timeworked BIT NOT NULL DEFAULT 0,
+    initialdescription INT,
+    extraticketoptions INT,
+    initialpriority BIT NOT NULL DEFAULT 0,
+    addccusers BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htbltickettypesLang (
+    tickettypeid INT,
+    language INT,
+    typename NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htbltickettypeteams (
+    tickettypeid INT,
+    teamid INT
+);
+
+CREATE TABLE htblticketstates (
+    ticketstateid INTEGER PRIMARY KEY AUTOINCREMENT,
+    statename NVARCHAR(150) COLLATE NOCASE,
+    color NVARCHAR(20) COLLATE NOCASE,
+    description NVARCHAR(500) COLLATE NOCASE,
+    sortorder INT,
+    [default] BIT NOT NULL DEFAULT 0,
+    trackaswork BIT NOT NULL DEFAULT 0,
+    replacementid INT
+);
+
+CREATE TABLE htblticketstatesLang (
+    ticketstateid INT,
+    language INT,
+    statename NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htblpriorities (
+    priority INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    color NVARCHAR(20) COLLATE NOCASE,
+    sortorder INT
+);
+
+CREATE TABLE htblprioritiesLang (
+    priority INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htblsource (
+    sourceid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    icon NVARCHAR(250) COLLATE NOCASE,
+    description NVARCHAR(500) COLLATE NOCASE
+);
+
+CREATE TABLE htblsourcelang (
+    sourceid INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    description NVARCHAR(500) COLLATE NOCASE
+);
+
+-- Custom fields
+CREATE TABLE htblcustomfields (
+    fieldid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    labeltext NVARCHAR(500) COLLATE NOCASE,
+    type INT,
+    editable BIT NOT NULL DEFAULT 0,
+    showinoverview BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblcustomfieldsLang (
+    fieldid INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    labeltext NVARCHAR(500) COLLATE NOCASE
+);
+
+CREATE TABLE htbltickettypecustomfield (
+    tickettypecustomfieldid INTEGER PRIMARY KEY AUTOINCREMENT,
+    tickettypeid INT,
+    fieldid INT,
+    orderindex INT,
+    linked BIT NOT NULL DEFAULT 0,
+    agentonly BIT NOT NULL DEFAULT 0,
+    requiredonclosing BIT NOT NULL DEFAULT 0,
+    requiredoncreation BIT NOT NULL DEFAULT 0
+);
+
+-- Calendar
+CREATE TABLE htblscheduletypes (
+    typeid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    color NVARCHAR(20) COLLATE NOCASE,
+    agentavailable BIT NOT NULL DEFAULT 0,
+    [default] BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblscheduletypesLang (
+    typeid INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htblschedule (
+    scheduleid INTEGER PRIMARY KEY AUTOINCREMENT,
+    date DATETIME,
+    enddate DATETIME,
+    title NVARCHAR(250) COLLATE NOCASE,
+    description NTEXT COLLATE NOCASE,
+    ticketid INT,
+    createdby INT,
+    typeid INT,
+    allday BIT NOT NULL DEFAULT 0,
+    status INT,
+    [public] BIT NOT NULL DEFAULT 0,
+    reminder INT,
+    deleted BIT NOT NULL DEFAULT 0,
+    Processed BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblschedulerepeat (
+    scheduleid INT,
+    repeattype INT,
+    amount INT,
+    dayofmonth INT,
+    ends INT,
+    occurrences INT,
+    weekdays NVARCHAR(50) COLLATE NOCASE,
+    day INT,
+    enddate DATETIME
+);
+
+-- Tickets: only what the start and an agent's first minute read (events, notifications,
+-- unassigned tickets, the search index thread)
+CREATE TABLE htblticket (
+    ticketid INTEGER PRIMARY KEY AUTOINCREMENT,
+    subject NVARCHAR(500) COLLATE NOCASE,
+    date DATETIME,
+    fromuserid INT,
+    agentid INT,
+    tickettypeid INT,
+    ticketstateid INT,
+    priority INT,
+    sourceid INT,
+    spam BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblticketteam (
+    ticketid INT,
+    teamid INT
+);
+
+CREATE TABLE htblticketsubscribers (
+    ticketid INT,
+    agentid INT
+);
+
+CREATE TABLE htblhistory (
+    histid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ticketid INT,
+    userid INT,
+    typeid INT,
+    date DATETIME,
+    luceneadded BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblnotificationschecked (
+    histid INT,
+    userid INT
+);
+
+-- Knowledgebase and news
+CREATE TABLE htblknowledgebasecategories (
+    categoryid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    sortorder INT,
+    color NVARCHAR(20) COLLATE NOCASE,
+    useraccess BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblknowledgebasecategoriesLang (
+    categoryid INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htblknowledgebasecategoriesteams (
+    categoryid INT,
+    teamid INT,
+    editaccess BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblknowledgebase (
+    kbid INTEGER PRIMARY KEY AUTOINCREMENT,
+    categoryid INT,
+    name NVARCHAR(250) COLLATE NOCASE,
+    message NTEXT COLLATE NOCASE,
+    type INT,
+    attachementid INT,
+    sortorder INT,
+    added DATETIME,
+    altered DATETIME,
+    createdby INT,
+    alteredby INT,
+    expirydate DATETIME
+);
+
+CREATE TABLE htblknowledgebaseLang (
+    kbid INT,
+    language INT,
+    name NVARCHAR(250) COLLATE NOCASE,
+    message NTEXT COLLATE NOCASE
+);
+
+CREATE TABLE htblnews (
+    newsid INTEGER PRIMARY KEY AUTOINCREMENT,
+    type INT,
+    description NVARCHAR(500) COLLATE NOCASE,
+    text NTEXT COLLATE NOCASE,
+    enabled BIT NOT NULL DEFAULT 0,
+    sort INT
+);
+
+CREATE TABLE htblnewsLang (
+    newsid INT,
+    language INT,
+    description NVARCHAR(500) COLLATE NOCASE,
+    text NTEXT COLLATE NOCASE
+);
+
+-- Reports, shortcuts and templates of the helpdesk
+CREATE TABLE htblreports (
+    reportid INTEGER PRIMARY KEY AUTOINCREMENT,
+    title NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE htblreportsLang (
+    reportid INT,
+    language INT,
+    title NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE htblshortcuts (
+    keyid INTEGER PRIMARY KEY AUTOINCREMENT,
+    code INT,
+    [key] NVARCHAR(20) COLLATE NOCASE,
+    effect NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE htblshortcutsLang (
+    keyid INT,
+    language INT,
+    effect NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE htbltemplatecategories (
+    categoryid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE htbltemplates (
+    templateid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    text NTEXT COLLATE NOCASE,
+    categoryid INT
+);
+
+CREATE TABLE htbltemplatesLang (
+    templateid INT,
+    language INT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    text NTEXT COLLATE NOCASE
+);
+
+-- Mail accounts (the agents' mail check reads them every minute)
+CREATE TABLE htblemailaccounts (
+    accountid INTEGER PRIMARY KEY AUTOINCREMENT,
+    address NVARCHAR(250) COLLATE NOCASE,
+    displayname NVARCHAR(250) COLLATE NOCASE,
+    lasttried DATETIME,
+    errorincoming INT NOT NULL DEFAULT 0,
+    erroroutgoing INT NOT NULL DEFAULT 0
+);
+
+-- An agent's ticket filter tabs (made at the first sign-in) and ticket summary
+CREATE TABLE htblcustomticketfilters (
+    filterid INTEGER PRIMARY KEY AUTOINCREMENT,
+    title NVARCHAR(250) COLLATE NOCASE,
+    userid INT,
+    agents NVARCHAR(500) COLLATE NOCASE,
+    clients NVARCHAR(500) COLLATE NOCASE,
+    flagged BIT NOT NULL DEFAULT 0,
+    datefrom DATETIME,
+    dateto DATETIME,
+    spam BIT NOT NULL DEFAULT 0,
+    assigned BIT NOT NULL DEFAULT 0,
+    unassigned BIT NOT NULL DEFAULT 0,
+    related BIT NOT NULL DEFAULT 0,
+    slaovertime BIT NOT NULL DEFAULT 0,
+    subscribed BIT NOT NULL DEFAULT 0,
+    agentinit BIT NOT NULL DEFAULT 0,
+    unanswered BIT NOT NULL DEFAULT 0,
+    [search] NVARCHAR(500) COLLATE NOCASE,
+    [sort] INT,
+    [order] NVARCHAR(10) COLLATE NOCASE,
+    [top] INT
+);
+
+CREATE TABLE htblcustomticketfilteritems (
+    filteritemid INTEGER PRIMARY KEY AUTOINCREMENT,
+    filterid INT,
+    [type] INT,
+    itemid INT,
+    [value] NVARCHAR(500) COLLATE NOCASE
+);
+
+CREATE TABLE htblsavedcustomfilters (
+    saveid INTEGER PRIMARY KEY AUTOINCREMENT,
+    userid INT,
+    filterdata NTEXT COLLATE NOCASE,
+    sortorder INT
+);
+
+CREATE TABLE htblticketssummary (
+    summaryid INTEGER PRIMARY KEY AUTOINCREMENT,
+    userid INT,
+    customtime BIT NOT NULL DEFAULT 0,
+    standardtime INT,
+    time1 DATETIME,
+    time2 DATETIME,
+    endtoday BIT NOT NULL DEFAULT 0,
+    agents NVARCHAR(500) COLLATE NOCASE,
+    tickettypes NVARCHAR(500) COLLATE NOCASE,
+    [sort] INT,
+    [order] INT,
+    amount INT
+);
+
+-- Assets (the main page's counts and the "Default location" asset made at the start)
+CREATE TABLE tblAssets (
+    AssetID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetUnique NVARCHAR(300) COLLATE NOCASE,
+    AssetName NVARCHAR(300) COLLATE NOCASE,
+    Assettype INT,
+    Domain NVARCHAR(150) COLLATE NOCASE,
+    IPAddress NVARCHAR(50) COLLATE NOCASE,
+    LocationID INT,
+    Firstseen DATETIME,
+    Lastseen DATETIME,
+    Lasttried DATETIME
+);
+
+CREATE TABLE tblAssetCustom (
+    AssetID INT PRIMARY KEY,
+    State INT,
+    Lastchanged DATETIME
+);
+
+CREATE TABLE tblState (
+    State INT PRIMARY KEY,
+    Statename NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE tblAssetGroups (
+    AssetGroupID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetGroup NVARCHAR(250) COLLATE NOCASE,
+    Dynamic BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE tblAssetGroupLink (
+    AssetGroupID INT,
+    AssetID INT
+);
+
+CREATE TABLE tsysAssetTypes (
+    AssetType INT PRIMARY KEY,
+    AssetTypename NVARCHAR(150) COLLATE NOCASE,
+    AssetTypeIcon10 NVARCHAR(150) COLLATE NOCASE
+);
+
+CREATE TABLE tsysIPLocations (
+    LocationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    IPLocation NVARCHAR(250) COLLATE NOCASE
+);
+
+-- The last scanning error of an asset; ErrorType is a GARTATRO.ScanError value
+-- (1 access denied, 2 RPC unavailable, 3 IP unresolvable, 4 ping failed ...).
+CREATE TABLE tblErrors (
+    ErrorID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    ErrorType INT,
+    ErrorText NVARCHAR(500) COLLATE NOCASE,
+    Lasttime DATETIME
+);
+
+CREATE TABLE tsysreports (
+    Reportquery NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    Reporttitle NVARCHAR(250) COLLATE NOCASE,
+    Total INT
+);

@@ -1,1 +1,162 @@
 -- The rows the start, sign-in and the jobs need, loaded by start.sh after schema.sql.
+
+-- Settings. schemaversion is the number the site's web.ver asks for (its third line,
+-- "schemaversion=62"). adminlogin = 1 lets "admin" sign in with no password (login.aspx).
+INSERT INTO tsysconfig (schemaversion, Firstrun, adminlogin, DefaultLanguage, LanguageUpdate, showbanner, banner, showrolechanges,
+    rebuildTicketIndex, rebuildKBIndex, ForceHttps, UpdateCheck, LastUpdateCheck)
+VALUES (62, 0, 1, 1, 0, 0, '', 0, 0, 0, 0, 0, NULL);
+
+-- One scanning server must be registered or every request goes to UpgradeInProgress.aspx.
+-- No scanning service runs here, so it never polls and shows as offline.
+INSERT INTO tsysASServers (Servername, version, mailserver) VALUES ('SCANSERVER', '6.0.0.0', 0);
+
+INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (1, 'English', 'English', 'ENG', 1, 1);
+
+INSERT INTO TsysCustomLayout (LayoutID) VALUES (1);
+
+-- Helpdesk settings
+INSERT INTO htblsetup (firstrun, disablehelpdesk, emailtickets, kbenabled, kbagentonly, maxkbarticles, showkbembeddedimages, shortcuts,
+    showpriority, ticketshover, clientclose, clientsaddemail, allowselectotheruser, selectsamelocation, selectunrelated,
+    defaulttickettype, defaultpriority, defaultsourceid, autoassign, assigntype, assigntocreator, assigntoeditor, usedeadlines,
+    standarddeadline, pasteventsdeletion, usecustomfolder, attachmentsfolder, attfolderpass, attfolderkeyhash)
+VALUES (0, 0, 0, 1, 0, 10, 1, 1, 1, 1, 1, 0, 0, 0, 0, 1, 2, 1, 0, 0, 0, 0, 0, 0, 180, 0, '', '', NULL);
+
+INSERT INTO htblemailsetup (allowkblinks, footertype) VALUES (1, 0);
+
+INSERT INTO htbllook (name, showname, nameshadow, customheader, singlebg, font, colorbg, colorgradient1, colorgradient2, colortext,
+    tabcolor, tabtext, selectedtabcolor, selectedtabtext)
+VALUES ('Helpdesk', 1, 0, 0, 0, 'Arial', '#2572EB', '#2572EB', '#1B5CC4', '#FFFFFF', '#E6E6E6', '#333333', '#FFFFFF', '#2572EB');
+
+-- Monday to Friday 8:00-17:00. The "not a workday" flags are the text 'True'/'False': the start
+-- reads them through CASE WHEN [x] = [x2] THEN 'True' ELSE [xnot] END and bool.Parse.
+INSERT INTO htblbusinesshours (mon, mon2, monnot, tue, tue2, tuenot, wed, wed2, wednot, thu, thu2, thunot, fri, fri2, frinot,
+    sat, sat2, satnot, sun, sun2, sunnot)
+VALUES ('1900-01-01 08:00:00', '1900-01-01 17:00:00', 'False', '1900-01-01 08:00:00', '1900-01-01 17:00:00', 'False',
+    '1900-01-01 08:00:00', '1900-01-01 17:00:00', 'False', '1900-01-01 08:00:00', '1900-01-01 17:00:00', 'False',
+    '1900-01-01 08:00:00', '1900-01-01 17:00:00', 'False', '1900-01-01 00:00:00', '1900-01-01 00:00:00', 'True',
+    '1900-01-01 00:00:00', '1900-01-01 00:00:00', 'True');
+
+-- Web roles: 1 holds every permission of GARTATRO.Enums.Permission (0-49, 25 is not used);
+-- 2 is the role of a web user that no role names (no permissions: the helpdesk user portal).
+INSERT INTO tsysRoles (RoleID, Name, [Default]) VALUES (1, 'Administrator', 0);
+INSERT INTO tsysRoles (RoleID, Name, [Default]) VALUES (2, 'Default', 1);
+INSERT INTO tsysRolePermissions (RoleID, PermissionID) VALUES
+    (1, 0), (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (1, 7), (1, 8), (1, 9), (1, 10), (1, 11), (1, 12), (1, 13), (1, 14),
+    (1, 15), (1, 16), (1, 17), (1, 18), (1, 19), (1, 20), (1, 21), (1, 22), (1, 23), (1, 24), (1, 26), (1, 27), (1, 28), (1, 29),
+    (1, 30), (1, 31), (1, 32), (1, 33), (1, 34), (1, 35), (1, 36), (1, 37), (1, 38), (1, 39), (1, 40), (1, 41), (1, 42), (1, 43),
+    (1, 44), (1, 45), (1, 46), (1, 47), (1, 48), (1, 49);
+
+-- Web users: the built-in admin (login.aspx signs it in as domain "admin", user "admin") and
+-- agent1 of the sign-in accounts file (domain RALVORIX); both are administrators and agents.
+INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (1, 'admin\admin');
+INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (1, 'RALVORIX\agent1');
+INSERT INTO tsysWebUsers (PageID, Username) VALUES (1, 'admin\admin');
+INSERT INTO tsysWebUsers (PageID, Username) VALUES (2, 'RALVORIX\agent1');
+INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES (1, 'Main page', 1, 1, 1, 1, 0);
+
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort)
+VALUES (1, 'admin', 'admin', 'Administrator', 'admin@example.local', 1, 11);
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort)
+VALUES (2, 'agent1', 'RALVORIX', 'Agent One', 'agent1@example.local', 1, 11);
+
+INSERT INTO htblagents (agentid, userid, active) VALUES (1, 1, 1);
+INSERT INTO htblagents (agentid, userid, active) VALUES (2, 2, 1);
+INSERT INTO htblagentconfig (agentid) VALUES (1);
+INSERT INTO htblagentconfig (agentid) VALUES (2);
+
+INSERT INTO htblteams (teamid, teamname, color, img) VALUES (1, 'Helpdesk', '#2572EB', '');
+INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (1, 1, 2);
+INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (2, 1, 1);
+
+-- Ticket states (GARTATRO.Enums.DefaultState), types, priorities and sources (TicketSource)
+INSERT INTO htblticketstates (ticketstateid, statename, color, description, sortorder, [default], trackaswork, replacementid) VALUES
+    (1, 'Closed', '#77B900', 'The ticket is solved.', 4, 0, 0, NULL),
+    (2, 'Open', '#2572EB', 'A new ticket.', 1, 1, 0, NULL),
+    (3, 'In Progress', '#F3B200', 'An agent works on the ticket.', 2, 0, 1, NULL),
+    (4, 'Awaiting Reply', '#AD103C', 'The ticket waits for the user.', 3, 0, 0, NULL);
+
+INSERT INTO htbltickettypes (tickettypeid, typename, icon, agentid, replacementid, enabled) VALUES
+    (1, 'General', 'general.png', NULL, NULL, 1),
+    (2, 'Hardware', 'hardware.png', NULL, NULL, 1),
+    (3, 'Software', 'software.png', NULL, NULL, 1);
+INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (1, 1), (2, 1), (3, 1);
+
+INSERT INTO htblpriorities (priority, name, color, sortorder) VALUES
+    (1, 'Low', '#77B900', 1),
+    (2, 'Medium', '#F3B200', 2),
+    (3, 'High', '#FF981D', 3),
+    (4, 'Critical', '#AD103C', 4);
+
+INSERT INTO htblsource (sourceid, name, icon, description) VALUES
+    (1, 'Website', 'website.png', 'Made on the helpdesk website.'),
+    (2, 'Email', 'email.png', 'Made from an incoming e-mail.'),
+    (3, 'API', 'api.png', 'Made through the API.'),
+    (4, 'Phone', 'phone.png', 'Taken on the phone.'),
+    (5, 'In person', 'inperson.png', 'Taken in person.');
+
+-- Asset states
+INSERT INTO tblState (State, Statename) VALUES (1, 'Active'), (2, 'Non-active');
+
+-- Named queries on the start path (main.master: MainMaster.Init).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getusertabs',
+'SELECT tsysWebTabs.TabID, tsysWebTabs.TabName, tsysWebTabs.TemplateID, tsysWebTabs.Sortorder, tsysWebTabs.GlobalTabs,
+    CASE WHEN tsysWebTabs.Helpdesk = 1 THEN ''1'' ELSE ''0'' END AS hd
+FROM tsysWebTabs
+WHERE tsysWebTabs.PageID = @pageID OR tsysWebTabs.GlobalTabs = 1
+ORDER BY tsysWebTabs.Sortorder');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50domaincount',
+'SELECT tblAssets.Domain, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Domain IS NOT NULL AND tblAssets.Domain <> ''''
+GROUP BY tblAssets.Domain
+ORDER BY tblAssets.Domain');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50assetoverview',
+'SELECT tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10 AS icon, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype <> 66
+GROUP BY tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10
+ORDER BY tsysAssetTypes.AssetTypename');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50neverscannedos',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Firstseen, tblAssets.Lasttried
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = -1 AND tblAssets.Lastseen IS NULL
+ORDER BY tblAssets.AssetName');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50dnserrors',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblErrors.ErrorText, tblErrors.Lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblErrors ON tblErrors.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblErrors.ErrorType = 3
+ORDER BY tblAssets.AssetName');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50accessdeniederrors',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblErrors.ErrorText, tblErrors.Lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblErrors ON tblErrors.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblErrors.ErrorType = 1
+ORDER BY tblAssets.AssetName');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50offlineorfirewalled',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblErrors.ErrorText, tblErrors.Lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblErrors ON tblErrors.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblErrors.ErrorType IN (2, 4)
+ORDER BY tblAssets.AssetName');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50otherscanningerrors',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblErrors.ErrorText, tblErrors.Lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblErrors ON tblErrors.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblErrors.ErrorType NOT IN (1, 2, 3, 4)
+ORDER BY tblAssets.AssetName');
+
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50nolocation',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype <> 66
+    AND (tblAssets.LocationID IS NULL OR tblAssets.LocationID NOT IN (SELECT tsysIPLocations.LocationID FROM tsysIPLocations))
+ORDER BY tblAssets.AssetName');
