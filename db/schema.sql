@@ -549,7 +549,7 @@ CREATE TABLE htblcustomticketfilters (
     userid INT,
     agents NVARCHAR(500) COLLATE NOCASE,
     clients NVARCHAR(500) COLLATE NOCASE,
-    flagged BIT NOT NULL DEFAULT 0,
+    flagged INT NOT NULL DEFAULT 0,         -- 0 any, 1 flagged, 2 flag date passed, 3 not flagged
     datefrom DATETIME,
     dateto DATETIME,
     spam BIT NOT NULL DEFAULT 0,
