@@ -180,7 +180,7 @@ CREATE TABLE htblusers (
     language INT,
     firstdayofweek INT,
     calendarview INT,
-    ticketssort INT NOT NULL DEFAULT 11,
+    ticketssort INT NOT NULL DEFAULT 11,     -- sort column, then direction digit (11 = column 1, descending)
     NoMailAsUser BIT NOT NULL DEFAULT 0,
     roleid INT
 );
@@ -402,7 +402,39 @@ CREATE TABLE htblticket (
     ticketstateid INT,
     priority INT,
     sourceid INT,
-    spam BIT NOT NULL DEFAULT 0
+    histid INT,
+    userid_lastnote INT,
+    spam BIT NOT NULL DEFAULT 0,
+    agentinitiated BIT NOT NULL DEFAULT 0,
+    flagged BIT NOT NULL DEFAULT 0,
+    flaggeddate DATETIME,
+    slaname NVARCHAR(250) COLLATE NOCASE,
+    slainitial DATETIME,
+    slaresolved DATETIME,
+    slabusiness BIT NOT NULL DEFAULT 0,
+    resolvecalc INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblnotes (
+    noteid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ticketid INT,
+    userid INT,
+    note NTEXT COLLATE NOCASE,
+    notetype INT,
+    date DATETIME
+);
+
+CREATE TABLE htblticketcustomfield (
+    ticketcustomfieldid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ticketid INT,
+    fieldid INT,
+    tickettypefieldid INT,
+    data NTEXT COLLATE NOCASE
+);
+
+CREATE TABLE htblticketuserrelation (
+    ticketid INT,
+    userid INT
 );
 
 CREATE TABLE htblticketteam (
@@ -420,6 +452,7 @@ CREATE TABLE htblhistory (
     ticketid INT,
     userid INT,
     typeid INT,
+    ticketstateid INT,
     date DATETIME,
     luceneadded BIT NOT NULL DEFAULT 0
 );
@@ -657,4 +690,24 @@ CREATE TABLE tsysreports (
     Reportquery NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
     Reporttitle NVARCHAR(250) COLLATE NOCASE,
     Total INT
+);
+
+-- == firstrun ==
+-- The scanning targets the first-run wizard sets (firstrun.aspx: WS.FirstRun).
+CREATE TABLE tsysIPScanRanges (
+    IprangeID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Servername NVARCHAR(150) COLLATE NOCASE,
+    Ipstart NVARCHAR(50) COLLATE NOCASE,
+    Ipend NVARCHAR(50) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1,
+    Description NVARCHAR(250) COLLATE NOCASE
+);
+
+CREATE TABLE tsysASDomains (
+    DomainID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Servername NVARCHAR(150) COLLATE NOCASE,
+    Domainname NVARCHAR(150) COLLATE NOCASE,
+    Netbiosname NVARCHAR(150) COLLATE NOCASE,
+    Description NVARCHAR(250) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1
 );

@@ -33,8 +33,16 @@ public class HelpdeskMaster : System.Web.UI.MasterPage {
     public bool showrolechanges;
     public int assetCount;
     public bool sendData;
+    object stringResource;
 
-    protected void Page_init(object sender, EventArgs e) {
+    // The master's static text, served from PageText as for GARTATRO.NoViewStatePage.
+    public new object ReadStringResource() { return PageText.Read(GetType()); }
+
+    protected new void SetStringResourcePointer(object stringResourcePointer, int maxResourceOffset) { stringResource = stringResourcePointer; }
+
+    protected new void WriteUTF8ResourceString(System.Web.UI.HtmlTextWriter output, int offset, int size, bool fAsciiOnly) { PageText.Write(stringResource, output, offset); }
+
+    protected void Page_Init(object sender, EventArgs e) {
         HttpContext context = HttpContext.Current;
         if (!context.User.Identity.IsAuthenticated) {
             // A request without a platform identity may still be signed in through the session's
@@ -48,14 +56,14 @@ public class HelpdeskMaster : System.Web.UI.MasterPage {
         }
         // Signed-in users lacking help desk access are redirected away before any shared data is
         // loaded.
-        if (!User.Current().IsInRole(Enums.Permission.WebsiteAccess)) {
+        if (!User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess)) {
             Response.Redirect(General.PathPrefix() + "helpdesk");
         }
         // Raised to 600 seconds because the shared data load below can run long.
         Server.ScriptTimeout = 600;
         // Fills every public field below in one call, so the markup reads them only after this
         // init step has run.
-        MainMaster.Init(sender, e, out dsTabs, out dsdomains, out dsdevices, out dsassetgroups, out browsercheck, out Updatecheck, out webversion, out serviceversions, out dsstates, out dsreports, out kbenabled, out banner, out dsassetgroupsDynamic, out ScanServers, out lasttickets, out reportamounts, out hdshortcuts, out hdSettings, out hdcache, out showrolechanges, out dsiplocation, out assetCount, out sendData);
+        MainMaster.Init(sender, e, out dsTabs, out dsdomains, out dsdevices, out dsassetgroups, ref browsercheck, out Updatecheck, out webversion, out serviceversions, ref dsstates, ref dsreports, ref kbenabled, ref banner, ref dsassetgroupsDynamic, ref ScanServers, ref lasttickets, ref reportamounts, ref hdshortcuts, ref hdSettings, ref hdcache, ref showrolechanges, ref dsiplocation, ref assetCount, ref sendData);
     }
 
     protected void Page_PreInit(object sender, EventArgs e) {
@@ -68,6 +76,6 @@ public class HelpdeskMaster : System.Web.UI.MasterPage {
         }
         // Repeats the help desk permission check at pre-init, through the user's own redirect
         // helper.
-        User.Current().CheckRoleRedirect(Enums.Permission.WebsiteAccess);
+        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.WebsiteAccess);
     }
 }

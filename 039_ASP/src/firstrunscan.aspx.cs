@@ -2,6 +2,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-public partial class scanstatus : System.Web.UI.Page
+public partial class scanstatus : GARTATRO.NoViewStatePage
 {
 }

@@ -1,4 +1,3 @@
-using ActiveDatabaseSoftware.ActiveQueryBuilder.Web.Server;
 using System;
 using System.Web;
 using System.Web.Security;
@@ -8,8 +7,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARTATRO;
 
-public partial class UpgradeInProgress : PageBase
+public partial class UpgradeInProgress : GARTATRO.NoViewStatePage
 {
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+    /// <summary>The scanning server that applies the database scripts, when one has reported it.</summary>
+    protected string ServerCurrentlyUpdating;
+
     /// <summary>
     /// The readiness poll is answered before any permission check, so it works for callers without
     /// site-admin rights while the upgrade runs.
@@ -22,12 +26,15 @@ public partial class UpgradeInProgress : PageBase
         {
             // An empty body means not ready; "True" is written only when the schema is updated and
             // the backend connects.
-            if (General.SchemaUpdated(true) && ReportHelper.BackendConnected() ) { Response.Write("True"); }
+            int schema;
+            if (General.SchemaVersionUpToDate(out schema) && General.ScanServerAvailable() ) { Response.Write("True"); }
             Response.End();
         }
-        string username = Credentials.GetUsernameFromReq(Request);
-        var UP = WebSecurity.GetUserPermissions(username);
-        if (!UP.GlobalPermission(GlobalPermissionType.canSeeSiteAdmin))
+        // The user the request names (the custauth cookie of the login page); the session user is
+        // not there while the start waits for the upgrade.
+        HttpCookie username = Request.Cookies["custauth"];
+        var UP = username == null ? null : new WebUser(username.Values["username"], username.Values["userdomain"], null);
+        if (UP == null || !UP.IsAdmin())
         {
             Response.Write("Permission denied");
             Response.End();
@@ -37,5 +44,12 @@ public partial class UpgradeInProgress : PageBase
     /// <summary>
     /// Field initializer, so the schema version is read on every request, before Page_Load runs.
     /// </summary>
-    protected string CurrentSchema = General.GetSchemaVersion();
+    protected string CurrentSchema = GetSchemaVersion();
+
+    private static string GetSchemaVersion()
+    {
+        int version;
+        General.SchemaVersionUpToDate(out version);
+        return version.ToString();
+    }
 }

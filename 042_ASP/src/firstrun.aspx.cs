@@ -1,7 +1,5 @@
 using System;
 using GARTATRO;
-using LS.IPScan;
-using LS.Ralvorix;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 

@@ -14,7 +14,7 @@ namespace ASP {
     /// session write lock.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class js_main_master_js_aspx : Page, IReadOnlySessionState, IRequiresSessionState, IHttpHandler {
+    public class js_main_master_js_aspx : GARTATRO.NoViewStatePage, IReadOnlySessionState, IRequiresSessionState, IHttpHandler {
         
         /// <summary>
         /// Set once by the first constructor call so the shared string resource and file
@@ -75,9 +75,9 @@ namespace ASP {
             }
         }
         
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -15,7 +15,7 @@ namespace GARTATRO
             {
                 if (HttpContext.Current.User.Identity.IsAuthenticated)
                 {
-                    WS.Global.ContinueSessionStart(null, null, null);
+                    WS.Global.UpdateLoginSession(null, null, null);
                 }
                 else
                 {

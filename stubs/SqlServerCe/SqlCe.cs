@@ -31,13 +31,13 @@ namespace System.Data.SqlServerCe {
             string path = source.ToString();
             string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string ?? "";
             path = path.Replace("|DataDirectory|", dir).Replace('\\', '/');
-            return "Data Source=" + path + ";Version=3;Default Timeout=30;FailIfMissing=True";
+            return "Data Source=" + path + ";Version=3;Default Timeout=30;FailIfMissing=True;Journal Mode=WAL";
         }
 
         public override void Open() {
             try {
                 Inner.Open();
-                using (var c = Inner.CreateCommand()) { c.CommandText = "PRAGMA journal_mode=WAL;PRAGMA busy_timeout=30000;"; c.ExecuteNonQuery(); }
+                using (var c = Inner.CreateCommand()) { c.CommandText = "PRAGMA busy_timeout=30000;"; c.ExecuteNonQuery(); }
             }
             catch (SqliteException ex) { throw SqlCeException.From(ex); }
         }

@@ -1,7 +1,8 @@
 // Part of the System.Data.SqlServerCe stand-in: turns the T-SQL shapes that the program's queries
 // use into SQLite's dialect before SQLite runs them. String literals, [names] and comments are
 // never touched. Only the shapes the queries need: TOP, @@IDENTITY, INSERT/DELETE without
-// INTO/FROM, N'..', string +, CONVERT, CAST, DATEADD/DATEDIFF/DATEPART, ISNULL, LEFT/RIGHT.
+// INTO/FROM, N'..', string +, CONVERT, CAST, DATEADD/DATEDIFF/DATEPART, GETDATE() - n, ISNULL,
+// LEFT/RIGHT.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,6 +51,15 @@ namespace System.Data.SqlServerCe {
                 else if (w == "CONVERT" && call) Convert(t, i, n);
                 else if (w == "CAST" && call) Cast(t, i, n);
                 else if (w == "TOP") Top(t, i);
+                else if (w == "GETDATE" && call) {
+                    // GETDATE() - n: T-SQL counts n in days.
+                    int close = Close(t, n), op = Next(t, close), num = Next(t, op);
+                    if (num < t.Count && (t[op].Text == "-" || t[op].Text == "+") && Regex.IsMatch(t[num].Text, @"^\d+$")) {
+                        t[i].Text = "DATEADD('day', " + (t[op].Text == "-" ? "-" : "") + t[num].Text + ", GETDATE";
+                        t[close].Text = "))";
+                        t[op].Text = t[num].Text = "";
+                    }
+                }
             }
             for (int i = 0; i < t.Count; i++) {
                 if (t[i].Text != "+") continue;

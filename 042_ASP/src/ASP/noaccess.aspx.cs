@@ -4,7 +4,7 @@ namespace ASP {
     /// per-type setup runs once and each request only renders.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScope]
-    public class noaccess_aspx : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
+    public class noaccess_aspx : global::GARTATRO.NoViewStatePage, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Set after the first constructor call loads the string resource and file dependencies.

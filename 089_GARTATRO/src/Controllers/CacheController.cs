@@ -1054,7 +1054,9 @@ namespace GARTATRO.Controllers
             try
             {
                 // A null dependency means no file or key change removes the entry, and the null
-                // callback means removal is not reported.
+                // callback means removal is not reported. Mono's cache fails to replace an entry in
+                // place, so the old one is removed first.
+                HttpRuntime.Cache.Remove(CacheKeys.GetKey(type));
                 HttpRuntime.Cache.Insert(CacheKeys.GetKey(type), value, null, System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.Zero, CacheItemPriority.NotRemovable, null);
             }
             catch (Exception ex)

@@ -87,6 +87,7 @@ namespace GARTATRO.WS {
                 Controllers.CacheController.SetCacheItem(CacheItem.KBArticles_lock, new Object());
                 Controllers.CacheController.SetCacheItem(CacheItem.HDShortcuts_lock, new Object());
                 Controllers.CacheController.SetCacheItem(CacheItem.TerminateThreads_lock, new Object());
+                Controllers.CacheController.SetCacheItem(CacheItem.ErrorLog_lock, new Object());
                 Controllers.CacheController.SetCacheItem(CacheItem.ScanningMenuReports_lock, new Object());
                 Controllers.CacheController.SetCacheItem(CacheItem.TemplateCategories_lock, new Object());
                 Controllers.CacheController.SetCacheItem(CacheItem.Templates_lock, new Object());
@@ -901,6 +902,24 @@ namespace GARTATRO.WS {
             } catch (Exception ex) {
                 ErrorLogging.LogToFile(ex, "ContinueSessionStart");
             }
+        }
+
+        /// <summary>
+        /// Signs the session in as the user whom login.aspx has checked (custom authentication, the
+        /// user its custauth cookie names): the session start runs with these credentials, so the
+        /// session holds a WebUser with CustomAuth set and the user has its htblusers and
+        /// tsysWebUsers rows in the database.
+        /// </summary>
+        internal static void CookieToDB(string userdomain, string username, string password) {
+            ContinueSessionStart(username, userdomain, password);
+        }
+
+        /// <summary>
+        /// Sets the session of an authenticated request up again when its WebUser is gone (the
+        /// session was ended by login.aspx, or the WebUsers cache no longer holds it).
+        /// </summary>
+        internal static void UpdateLoginSession(string username, string userdomain, string password) {
+            ContinueSessionStart(username, userdomain, password);
         }
 
         /// <summary>

@@ -208,7 +208,7 @@ namespace GARTATRO.WS
         {
             System.Web.HttpContext current = System.Web.HttpContext.Current;
             current.Session["newSession"] = false;
-            Global.ContinueSessionStart(username, userdomain, password);
+            Global.CookieToDB(userdomain, username, password);
             HttpCookie cookie1 = new HttpCookie("custauth");
             cookie1.HttpOnly = true;
             cookie1.Values["username"] = username;

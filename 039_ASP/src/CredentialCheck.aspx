@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="CredentialCheck" %><%-- The markup is lost (code-behind only): the page writes its JSON itself. --%>
