@@ -711,3 +711,81 @@ CREATE TABLE tsysASDomains (
     Description NVARCHAR(250) COLLATE NOCASE,
     Enabled BIT NOT NULL DEFAULT 1
 );
+
+-- == small ==
+-- The change times that UpdateController.Update stamps (one column per GARTATRO.Enums.UpdateItem) in
+-- the single row Config=1, and the e-mail templates whose enabled reply types the user settings
+-- page counts (UserSettings.aspx: WS.Usersettings).
+CREATE TABLE IF NOT EXISTS tsysUpdate (
+    Config INT PRIMARY KEY,
+    TsysConfig DATETIME, HelpDeskConfig DATETIME, HelpDeskMailConfig DATETIME, OutgoingEmailTemplates DATETIME,
+    AgentOptions DATETIME, Forms DATETIME, AssetGroupScan DATETIME, DomainUserScanning DATETIME,
+    ScheduledComputerScanning DATETIME, IpScanRanges DATETIME, IpExcluxions DATETIME, LogSchedule DATETIME,
+    AsDomains DATETIME, AsWorkgroups DATETIME, AsServers DATETIME, AsOU DATETIME, ASSites DATETIME,
+    DoNotScan DATETIME, DomainExclusions DATETIME, EventsIgnore DATETIME, AssetTypeExclusions DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS htblemailtemplates (
+    templateid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(250) COLLATE NOCASE,
+    text NTEXT COLLATE NOCASE,
+    replytype INT,
+    addnotehistory BIT NOT NULL DEFAULT 0,
+    enabled BIT NOT NULL DEFAULT 1
+);
+
+-- == ha1 ==
+-- Helpdesk actions (issue 6, jobs 1-3: list, search, saved filters, create, import): the ticket, history and note columns the
+-- queries of WS.HelpdeskActions read and write (AllTickets, newticket, cmi, Ticketssummary, GetUpdatedTickets ...).
+ALTER TABLE htblticket ADD COLUMN updated DATETIME;
+ALTER TABLE htblticket ADD COLUMN deadline DATETIME;
+ALTER TABLE htblticket ADD COLUMN ispersonal BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblticket ADD COLUMN autoclose BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblticket ADD COLUMN extradata NTEXT COLLATE NOCASE;
+ALTER TABLE htblticket ADD COLUMN ipaddress NVARCHAR(100) COLLATE NOCASE;
+ALTER TABLE htblticket ADD COLUMN lastuserreply DATETIME;
+ALTER TABLE htblticket ADD COLUMN accountid INT;
+ALTER TABLE htblticket ADD COLUMN assetid INT;
+ALTER TABLE htblhistory ADD COLUMN action NTEXT COLLATE NOCASE;
+ALTER TABLE htblhistory ADD COLUMN tickettypeid INT;
+ALTER TABLE htblhistory ADD COLUMN priority INT;
+ALTER TABLE htblhistory ADD COLUMN teamid INT;
+ALTER TABLE htblhistory ADD COLUMN agentid INT;
+ALTER TABLE htblhistory ADD COLUMN agentid2 INT;
+ALTER TABLE htblhistory ADD COLUMN userid2 INT;
+ALTER TABLE htblhistory ADD COLUMN userid3 INT;
+ALTER TABLE htblhistory ADD COLUMN status INT NOT NULL DEFAULT 0;
+ALTER TABLE htblhistory ADD COLUMN noteid INT;
+ALTER TABLE htblhistory ADD COLUMN assetid INT;
+ALTER TABLE htblhistory ADD COLUMN fieldid INT;
+ALTER TABLE htblhistory ADD COLUMN newvalue NTEXT COLLATE NOCASE;
+ALTER TABLE htblhistory ADD COLUMN reason NTEXT COLLATE NOCASE;
+ALTER TABLE htblhistory ADD COLUMN ruleid INT;
+ALTER TABLE htblhistory ADD COLUMN scheduleid INT;
+ALTER TABLE htblhistory ADD COLUMN [type] INT;
+ALTER TABLE htblnotes ADD COLUMN timeworked INT;
+ALTER TABLE htblnotes ADD COLUMN timeworkeddate DATETIME;
+ALTER TABLE htblnotes ADD COLUMN timeworkeduserid INT;
+ALTER TABLE htblcustomfields ADD COLUMN showinsummary BIT NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS htblcustomfieldvalues (
+    fieldvalueid INTEGER PRIMARY KEY AUTOINCREMENT,
+    fieldid INT,
+    value NVARCHAR(500) COLLATE NOCASE,
+    color NVARCHAR(20) COLLATE NOCASE,
+    color2 NVARCHAR(20) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS htblfiles (
+    fileid INTEGER PRIMARY KEY AUTOINCREMENT,
+    uid NVARCHAR(100) COLLATE NOCASE,
+    bithash NVARCHAR(100) COLLATE NOCASE,
+    uploaded DATETIME
+);
+CREATE TABLE IF NOT EXISTS htblattachements (
+    attachmentid INTEGER PRIMARY KEY AUTOINCREMENT,
+    noteid INT,
+    fileid INT,
+    mediatype NVARCHAR(250) COLLATE NOCASE,
+    contentid NVARCHAR(250) COLLATE NOCASE,
+    filename NVARCHAR(500) COLLATE NOCASE,
+    deleted BIT NOT NULL DEFAULT 0
+);

@@ -20,6 +20,8 @@ namespace Tests {
         public SiteFixture() {
             string port = Environment.GetEnvironmentVariable("TEST_PORT") ?? "18080";
             Address = "http://127.0.0.1:" + port;
+            // A new database from the schema and seed for every run.
+            if (Directory.Exists(Path.Combine(Root, "run-tests", "SQLDATA"))) Directory.Delete(Path.Combine(Root, "run-tests", "SQLDATA"), true);
             Run("start.sh", port);
             Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Address), Timeout = TimeSpan.FromSeconds(120) };
             // The first request compiles and starts the application: wait until it answers.

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARTATRO.Enums;
 using GARTATRO.Models;
-using LS.Translation;
 using System.Collections.Generic;
 using GARTATRO.WS;
 

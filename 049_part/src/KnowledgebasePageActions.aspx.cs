@@ -17,6 +17,8 @@ public partial class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
         Response.BufferOutput = true;
         Response.CacheControl = "no-cache";
         Response.Expires = -1;
+        // The posts (and the permission checks of the forms below) are GARTATRO.WS.KnowledgebasePageActions'.
+        GARTATRO.WS.KnowledgebasePageActions.Load(sender, e);
        if (Request["action"] == "addknowledge" && !IsPostBack)
         {
             Response.Write(@"<form method=""post"" id=""addkbfrm"" class=""frmConfigPopup"" enctype=""multipart/form-data""><table id=""addarticletbl""><tr><td><label for=""category"">" + HttpUtility.HtmlEncode(Tr.Do("Category")) + @":</label></td><td>

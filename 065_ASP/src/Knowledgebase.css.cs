@@ -10,7 +10,6 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using System.Web.UI.WebControls.DataVisualization.Charting;
     using ASP;
     using System.Diagnostics;
 

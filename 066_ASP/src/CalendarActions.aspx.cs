@@ -2,16 +2,15 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using LS.Data;
-using LS.Helpers;
 using GARTATRO.Models;
 using Model = GARTATRO.Models;
 
-public partial class Calendar_CalendarActions : System.Web.UI.Page
+public partial class Calendar_CalendarActions : GARTATRO.NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
         // Binding expressions in the page head render only after this explicit DataBind.
         Page.Header.DataBind();
+        GARTATRO.WS.CalendarActions.Load(sender, e);
     }
 }

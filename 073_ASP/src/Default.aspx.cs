@@ -105,7 +105,7 @@ namespace ASP
         /// Admins always get the default header layout. For other users the custom header setting
         /// is stored as text and parsed, so a value that is not "True" or "False" throws.
         /// </summary>
-        private bool UsesDefaultHeader(GARTATRO.User current)
+        private bool UsesDefaultHeader(GARTATRO.WebUser current)
         {
             return current.IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || !bool.Parse(hdlook["customheader"].ToString());
         }
@@ -113,7 +113,7 @@ namespace ASP
 
         private void RenderHeadContent(HtmlTextWriter w, Control container)
         {
-            GARTATRO.User current = GARTATRO.User.Current();
+            GARTATRO.WebUser current = GARTATRO.User.Current();
             string prefix = General.PathPrefix();
             string version = HttpUtility.HtmlEncode(General.GetWebversion(false));
             // Users whose date format is day first see column dates as day/month, and everyone
@@ -438,7 +438,7 @@ namespace ASP
 
         private void RenderMainContent(HtmlTextWriter w, Control container)
         {
-            GARTATRO.User current = GARTATRO.User.Current();
+            GARTATRO.WebUser current = GARTATRO.User.Current();
             string prefix = General.PathPrefix();
 
             w.Write("\r\n    <div id=\"fastactionsbar\">\r\n        <div id=\"underactionsbar\">&nbsp;</div>\r\n        <div style=\"width: 200px; margin-left: 10px; float: left;\">\r\n            ");

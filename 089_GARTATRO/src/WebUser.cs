@@ -31,6 +31,10 @@ namespace GARTATRO
         public Language Lang { get; set; }
         public int Firstdayofweek { get; set; }
         public int CalendarView { get; set; }
+        /// <summary>
+        /// The calendar filters kept in htblusers, read anew on each use.
+        /// </summary>
+        public CalendarSettings CalendarSettings { get { return CalendarController.GetCalendarSettings(UserID); } }
         public string Browser { get; set; }
         public string UserAgent { get; set; }
         public string IP { get; set; }

@@ -7,7 +7,7 @@ namespace ASP {
     /// own, only written markup and the site path prefix.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class incstandard_aspx : System.Web.UI.Page, System.Web.IHttpHandler {
+    public class incstandard_aspx : GARTATRO.NoViewStatePage, System.Web.IHttpHandler {
         
         /// <summary>
         /// The flag and the two static fields are filled once per type, by the first instance

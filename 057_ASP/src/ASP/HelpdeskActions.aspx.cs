@@ -11,7 +11,6 @@ using GARTATRO.Models;
 using GARTATRO.Enums;
 using GARTATRO.Controllers;
 using System.Net.Mail;
-using LS.SSO;
 using System.Web;
 
 namespace ASP

@@ -513,7 +513,7 @@ namespace ASP
 							108,
 							false
 						});
-						__w.Write(WS.HelpdeskActions.GetUserImageVersion("", dataRow["userdomain"].ToString(), dataRow["username"].ToString()));
+						__w.Write(GARTATRO.WS.HelpdeskActions.GetUserImageVersion("", dataRow["userdomain"].ToString(), dataRow["username"].ToString()));
 						__PageInspector_EndRenderTracing(new object[]
 						{
 							__w
@@ -1072,7 +1072,7 @@ namespace ASP
 						108,
 						false
 					});
-					__w.Write(WS.HelpdeskActions.GetUserImageVersion("", dataRow2["userdomain"].ToString(), dataRow2["username"].ToString()));
+					__w.Write(GARTATRO.WS.HelpdeskActions.GetUserImageVersion("", dataRow2["userdomain"].ToString(), dataRow2["username"].ToString()));
 					__PageInspector_EndRenderTracing(new object[]
 					{
 						__w
