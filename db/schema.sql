@@ -767,13 +767,83 @@ ALTER TABLE htblnotes ADD COLUMN timeworked INT;
 ALTER TABLE htblnotes ADD COLUMN timeworkeddate DATETIME;
 ALTER TABLE htblnotes ADD COLUMN timeworkeduserid INT;
 ALTER TABLE htblcustomfields ADD COLUMN showinsummary BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblticket ADD COLUMN clientconcerning INT;
+ALTER TABLE htblticket ADD COLUMN replyaddress NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblticket ADD COLUMN alias NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblticket ADD COLUMN duplicateid INT;
+ALTER TABLE htblnotes ADD COLUMN emailmessageid NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblnotes ADD COLUMN servicechange BIT NOT NULL DEFAULT 0;
+-- The audit log that at.me writes (import, duplicate ...).
+CREATE TABLE IF NOT EXISTS tblConfigLog (
+    ConfigLogID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Type INT,
+    Description NTEXT COLLATE NOCASE,
+    OldValue NTEXT COLLATE NOCASE,
+    NewValue NTEXT COLLATE NOCASE,
+    Username NVARCHAR(150) COLLATE NOCASE,
+    Userdomain NVARCHAR(150) COLLATE NOCASE,
+    Date DATETIME
+);
+-- The mail server's name that a new note's e-mail message id takes (GetNewEmailMessageID).
+ALTER TABLE tblAssets ADD COLUMN FQDN NVARCHAR(300) COLLATE NOCASE;
+-- The asset icon of a history row (GetRecentActivity).
+ALTER TABLE tsysAssetTypes ADD COLUMN AssetTypeIcon16 NVARCHAR(150) COLLATE NOCASE;
+CREATE TABLE IF NOT EXISTS htblassignexclusions (assignexclusionid INTEGER PRIMARY KEY AUTOINCREMENT, [type] INT, typeid INT);
+-- The ticket's creation and change dates and the note date, which SQL Server fills with its default getdate() where an
+-- INSERT leaves them out (newticket, cmi).
+CREATE TRIGGER ha1_htblticket_date AFTER INSERT ON htblticket WHEN NEW.date IS NULL OR NEW.updated IS NULL
+BEGIN UPDATE htblticket SET date = IFNULL(date, datetime('now', 'localtime')), updated = IFNULL(updated, datetime('now', 'localtime')) WHERE ticketid = NEW.ticketid; END;
+CREATE TRIGGER ha1_htblnotes_date AFTER INSERT ON htblnotes WHEN NEW.date IS NULL
+BEGIN UPDATE htblnotes SET date = datetime('now', 'localtime') WHERE noteid = NEW.noteid; END;
+-- s3: the summary's client-name filter (Ticketssummary); notificationschecked: when the agent last read the recent changes.
+ALTER TABLE htblticketssummary ADD COLUMN s3 NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblagents ADD COLUMN notificationschecked DATETIME;
 CREATE TABLE IF NOT EXISTS htblcustomfieldvalues (
     fieldvalueid INTEGER PRIMARY KEY AUTOINCREMENT,
     fieldid INT,
     value NVARCHAR(500) COLLATE NOCASE,
     color NVARCHAR(20) COLLATE NOCASE,
-    color2 NVARCHAR(20) COLLATE NOCASE
+    color2 NVARCHAR(20) COLLATE NOCASE,
+    visible BIT NOT NULL DEFAULT 1
 );
+CREATE TABLE IF NOT EXISTS htblcustomfieldvaluelinks (fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
+CREATE TABLE IF NOT EXISTS htblticketasset (ticketid INT, assetid INT);
+CREATE TABLE IF NOT EXISTS htblticketmerges (oldtid INT, newtid INT);
+CREATE TABLE IF NOT EXISTS htblspecialrules (
+    ruleid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(250) COLLATE NOCASE,
+    description NVARCHAR(500) COLLATE NOCASE,
+    sortorder INT,
+    stopdispatching BIT NOT NULL DEFAULT 0,
+    enabled BIT NOT NULL DEFAULT 1
+);
+CREATE TABLE IF NOT EXISTS htblsla (
+    slaid INTEGER PRIMARY KEY AUTOINCREMENT,
+    [name] NVARCHAR(250) COLLATE NOCASE,
+    [initial] DATETIME,
+    [resolved] DATETIME,
+    [sortorder] INT,
+    [hours] INT,
+    [enabled] BIT NOT NULL DEFAULT 1
+);
+-- The conditions of an SLA (HelpdeskActions.CalculateSla).
+CREATE TABLE IF NOT EXISTS htblslatickettypes (slaid INT, tickettypeid INT);
+CREATE TABLE IF NOT EXISTS htblslapriorities (slaid INT, priority INT);
+CREATE TABLE IF NOT EXISTS htblslasource (slaid INT, sourceid INT);
+CREATE TABLE IF NOT EXISTS htblslausers (slaid INT, userid INT);
+CREATE TABLE IF NOT EXISTS htblslacompanies (slaid INT, company NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS htblsladepartments (slaid INT, department NVARCHAR(250) COLLATE NOCASE);
+-- The tickets summary's filters (HelpdeskActions.Ticketssummary).
+CREATE TABLE IF NOT EXISTS htblticketsfilter (
+    filterid INTEGER PRIMARY KEY AUTOINCREMENT,
+    tablefilter NVARCHAR(100) COLLATE NOCASE,
+    field NVARCHAR(100) COLLATE NOCASE,
+    filtervalue NVARCHAR(500) COLLATE NOCASE,
+    operator NVARCHAR(20) COLLATE NOCASE,
+    comparator NVARCHAR(20) COLLATE NOCASE,
+    grouped INT
+);
+CREATE TABLE IF NOT EXISTS htblticketssummaryfilter (summaryid INT, filterid INT, filterorder INT);
 CREATE TABLE IF NOT EXISTS htblfiles (
     fileid INTEGER PRIMARY KEY AUTOINCREMENT,
     uid NVARCHAR(100) COLLATE NOCASE,
@@ -789,3 +859,100 @@ CREATE TABLE IF NOT EXISTS htblattachements (
     filename NVARCHAR(500) COLLATE NOCASE,
     deleted BIT NOT NULL DEFAULT 0
 );
+
+-- == kb ==
+-- Knowledgebase and calendar (issue 11). A user's calendar filters (CalendarController), the agents
+-- and teams of an event, its reminders and the "event changed" notices with their read marks.
+ALTER TABLE htblusers ADD COLUMN calendartypefilter NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblusers ADD COLUMN calendaragentfilter NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblusers ADD COLUMN calendarteamfilter NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblusers ADD COLUMN calendarmyevents BIT NOT NULL DEFAULT 0;
+
+CREATE TABLE htblscheduleagents (
+    scheduleagentid INTEGER PRIMARY KEY AUTOINCREMENT,
+    scheduleid INT,
+    agentid INT,
+    nextreminder DATETIME,
+    status INT NOT NULL DEFAULT 0,
+    editAllowed BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htblscheduleteams (
+    scheduleid INT,
+    TeamID INT,
+    EditAllowed BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE htbleventreminders (
+    EventReminderID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AgentID INT,
+    EventID INT,
+    Checked BIT NOT NULL DEFAULT 0,
+    NextReminder DATETIME
+);
+
+CREATE TABLE htblscheduleinfo (
+    infoid INTEGER PRIMARY KEY AUTOINCREMENT,
+    infotype INT,
+    scheduleid INT,
+    userid INT,
+    agentid INT,
+    title NVARCHAR(250) COLLATE NOCASE,
+    datechanged DATETIME DEFAULT (datetime('now', 'localtime'))
+);
+
+CREATE TABLE htbleventinfochecks (
+    AgentID INT,
+    InfoID INT
+);
+
+-- == ha2 ==
+-- Helpdesk actions (issue 6, jobs 4-7: notes and description, state/type/priority/team, assignment, subscribers): what the
+-- queries of WS.HelpdeskActions EditNote, PollTicket, LoadLatestNote, SetUnviewed, UpdateTicketProperties, ChangeTicketType,
+-- HasHelpdeskTicketRequiredCustomFields, AssignTickets, AddSubscribers, UpdateSubscriber ... read and write beyond the blocks above.
+-- htblticketsubscribers is empty here: it is made again with its key subscriberid and the subscription type.
+DROP TABLE htblticketsubscribers;
+CREATE TABLE htblticketsubscribers (
+    subscriberid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ticketid INT,
+    agentid INT,
+    [type] INT
+);
+ALTER TABLE htblticket ADD COLUMN websitechange BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblticketuserrelation ADD COLUMN [type] INT;
+ALTER TABLE htblschedulerepeat ADD COLUMN repeatid INT;
+ALTER TABLE htblsetup ADD COLUMN editwarning INT;
+ALTER TABLE htblemailsetup ADD COLUMN emailprefix NVARCHAR(50) COLLATE NOCASE;
+ALTER TABLE htblsetup ADD COLUMN showagentnotes BIT NOT NULL DEFAULT 0;
+-- ticketshover is a choice of three (LoadLatestNote: 0 description, 1 last note, 2 last internal note), not a flag.
+ALTER TABLE htblsetup DROP COLUMN ticketshover;
+ALTER TABLE htblsetup ADD COLUMN ticketshover INT;
+-- The history date, which SQL Server fills with its default getdate() where an INSERT leaves it out (no ALTER gives a
+-- column of a block above a default).
+CREATE TRIGGER ha2_htblhistory_date AFTER INSERT ON htblhistory WHEN NEW.date IS NULL
+BEGIN UPDATE htblhistory SET date = datetime('now', 'localtime') WHERE histid = NEW.histid; END;
+CREATE TABLE IF NOT EXISTS htblnotehistory (
+    notehistoryid INTEGER PRIMARY KEY AUTOINCREMENT,
+    noteid INT,
+    note NTEXT COLLATE NOCASE,
+    userid INT,
+    date DATETIME DEFAULT (datetime('now', 'localtime'))
+);
+CREATE TABLE IF NOT EXISTS htbloldticketdata (
+    oldid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ticketid INT,
+    subject NVARCHAR(500) COLLATE NOCASE,
+    userid INT,
+    description NTEXT COLLATE NOCASE,
+    changed DATETIME DEFAULT (datetime('now', 'localtime'))
+);
+CREATE TABLE IF NOT EXISTS htblfooterattachements (
+    fileid INT
+);
+
+-- == kb == (continued)
+-- The date an article is added (SQL Server: the column's default GETDATE()); the inserts name no date.
+CREATE TRIGGER htblknowledgebase_added AFTER INSERT ON htblknowledgebase WHEN NEW.added IS NULL
+BEGIN
+    UPDATE htblknowledgebase SET added = datetime('now', 'localtime') WHERE kbid = NEW.kbid;
+END;

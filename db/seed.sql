@@ -75,10 +75,10 @@ INSERT INTO htblticketstates (ticketstateid, statename, color, description, sort
     (3, 'In Progress', '#F3B200', 'An agent works on the ticket.', 2, 0, 1, NULL),
     (4, 'Awaiting Reply', '#AD103C', 'The ticket waits for the user.', 3, 0, 0, NULL);
 
-INSERT INTO htbltickettypes (tickettypeid, typename, icon, agentid, replacementid, enabled) VALUES
-    (1, 'General', 'general.png', NULL, NULL, 1),
-    (2, 'Hardware', 'hardware.png', NULL, NULL, 1),
-    (3, 'Software', 'software.png', NULL, NULL, 1);
+INSERT INTO htbltickettypes (tickettypeid, typename, icon, agentid, replacementid, enabled, extraticketoptions) VALUES
+    (1, 'General', 'general.png', NULL, NULL, 1, 2),
+    (2, 'Hardware', 'hardware.png', NULL, NULL, 1, 2),
+    (3, 'Software', 'software.png', NULL, NULL, 1, 2);
 INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (1, 1), (2, 1), (3, 1);
 
 INSERT INTO htblpriorities (priority, name, color, sortorder) VALUES
@@ -187,3 +187,120 @@ INSERT INTO htblcustomfields (fieldid, name, labeltext, type, editable, showinov
 INSERT INTO htbltickettypecustomfield (tickettypecustomfieldid, tickettypeid, fieldid, orderindex, linked, agentonly, requiredonclosing, requiredoncreation)
 VALUES (1, 1, 1, 1, 0, 0, 0, 1);
 INSERT INTO htblticketcustomfield (ticketid, fieldid, tickettypefieldid, data) VALUES (3, 1, 1, 'Room 204');
+-- Two saved ticket filters of the Administrator: open tickets (state 2) of the type Hardware, and the tickets assigned to him.
+INSERT INTO htblcustomticketfilters (filterid, title, userid, agents, clients, flagged, spam, assigned, unassigned, related, slaovertime, subscribed, agentinit, unanswered, [search], [sort], [order], [top])
+VALUES (1, 'Open hardware', 1, '', '', 0, 0, 0, 0, 0, 0, 0, 0, 0, '', 1, 'desc', 100),
+       (2, 'Assigned to me', 1, '', '', 0, 0, 1, 0, 0, 0, 0, 0, 0, '', 1, 'desc', 100);
+INSERT INTO htblcustomticketfilteritems (filterid, [type], itemid, [value]) VALUES (1, 0, 2, ''), (1, 1, 2, '');
+-- Two assets a new ticket can concern (addassetnewticket).
+INSERT OR IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10) VALUES (-1, 'Windows', 'windows.png');
+INSERT OR IGNORE INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype, Domain, IPAddress) VALUES
+    (9101, 'PC-ADMIN01.RALVORIX', 'PC-ADMIN01', -1, 'RALVORIX', '10.0.0.11'),
+    (9102, 'PC-AGENT02.RALVORIX', 'PC-AGENT02', -1, 'RALVORIX', '10.0.0.12');
+-- The saved tickets summary of the Administrator (the last 5 years, all agents, 100 rows).
+INSERT INTO htblticketssummary (summaryid, userid, customtime, standardtime, time1, time2, endtoday, agents, tickettypes, [sort], [order], amount)
+VALUES (1, 1, 0, 11, '2026-12-01 00:00:00', '2026-12-14 00:00:00', 1, '', '', 1, 0, 100);
+
+-- == kb ==
+-- Knowledgebase: "Hardware" is open to every user, "Software" to team 1's agents (who may edit it),
+-- "Management" only to team 2 (barred to team 1).
+INSERT INTO htblteams (teamid, teamname, color, img) VALUES (2, 'Second line', '#AD103C', '');
+INSERT INTO htblknowledgebasecategories (categoryid, name, sortorder, color, useraccess) VALUES
+    (1, 'Hardware', 1, '#2572EB', 1),
+    (2, 'Software', 2, '#77B900', 0),
+    (3, 'Management', 3, '#AD103C', 0);
+INSERT INTO htblknowledgebasecategoriesteams (categoryid, teamid, editaccess) VALUES (1, 1, 1), (2, 1, 1), (3, 2, 1);
+INSERT INTO htblknowledgebase (kbid, categoryid, name, message, sortorder, added, createdby) VALUES
+    (1, 1, 'Replace a printer toner', '<p>Open the front cover of the printer and pull the old toner out.</p>', 1, '2026-12-01 09:00:00', 1),
+    (2, 1, 'Connect a second monitor', '<p>Plug the monitor cable into the docking station.</p>', 2, '2026-12-02 09:00:00', 1),
+    (3, 2, 'Reset a mailbox password', '<p>Use the self-service portal to reset the mailbox password.</p>', 3, '2026-12-03 09:00:00', 1),
+    (4, 3, 'Budget approval steps', '<p>Budgets above the limit go to the board.</p>', 4, '2026-12-04 09:00:00', 1);
+
+-- agent2: an agent of team 1 whose web role "Agent" holds website access, knowledgebase editing
+-- and the calendar, but not EditConfiguration (which would open every knowledgebase category).
+INSERT INTO tsysRoles (RoleID, Name, [Default]) VALUES (3, 'Agent', 0);
+INSERT INTO tsysRolePermissions (RoleID, PermissionID) VALUES (3, 0), (3, 26), (3, 27);
+INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (3, 'RALVORIX\agent2');
+INSERT INTO tsysWebUsers (PageID, Username) VALUES (3, 'RALVORIX\agent2');
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort)
+VALUES (3, 'agent2', 'RALVORIX', 'Agent Two', 'agent2@example.local', 1, 11);
+INSERT INTO htblagents (agentid, userid, active) VALUES (3, 3, 1);
+INSERT INTO htblagentconfig (agentid) VALUES (3);
+INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (3, 1, 3);
+
+-- Calendar event types
+INSERT INTO htblscheduletypes (typeid, name, color, agentavailable, [default]) VALUES
+    (1, 'Meeting', '#2572EB', 0, 1),
+    (2, 'Holiday', '#77B900', 1, 0);
+
+-- == ha2 ==
+-- Tickets 6001-6004 of the client Client Six (userid 6001) in team 1, each with its description (notetype 3, as
+-- EditNote/getTicketContents read it). Ticket 6001 has a reply of the admin (note 6002) whose mail failed to go out
+-- (history typeid 11, status 2: tryresending queues it again); ticket 6002 is assigned to agent 2; agent 2 subscribes to
+-- ticket 6003. Ticket 6004 is of the type Licence request (6001), whose field "Serial number" must be filled in before closing and is not.
+INSERT INTO htbltickettypes (tickettypeid, typename, icon, agentid, replacementid, enabled) VALUES (6001, 'Licence request', 'software.png', NULL, NULL, 1);
+INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (6001, 1);
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort)
+VALUES (6001, 'client6', 'RALVORIX', 'Client Six', 'client6@example.local', 1, 11);
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (6001, 'Screen flickers after docking', '2026-12-05 09:00:00', '2026-12-05 09:30:00', 6001, NULL, 1, 2, 2, 1, 6002, 1, '1900-01-01 00:00:00'),
+       (6002, 'VPN drops every hour', '2026-12-06 10:00:00', '2026-12-06 10:00:00', 6001, 2, 2, 3, 3, 2, 6003, 6001, '1900-01-01 00:00:00'),
+       (6003, 'Toner low on printer 3', '2026-12-07 11:00:00', '2026-12-07 11:00:00', 6001, NULL, 1, 2, 1, 1, 6004, 6001, '1900-01-01 00:00:00'),
+       (6004, 'Licence for the drawing program', '2026-12-08 12:00:00', '2026-12-08 12:00:00', 6001, NULL, 6001, 2, 2, 1, 6005, 6001, '1900-01-01 00:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (6001, 1), (6002, 1), (6003, 1), (6004, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (6001, 6001, 6001, 'The screen flickers as soon as the laptop is docked.', 3, '2026-12-05 09:00:00'),
+    (6002, 6001, 1, 'Which docking station do you use?', 1, '2026-12-05 09:30:00'),
+    (6003, 6002, 6001, 'The VPN connection drops every hour.', 3, '2026-12-06 10:00:00'),
+    (6004, 6003, 6001, 'Printer 3 says the toner is low.', 3, '2026-12-07 11:00:00'),
+    (6005, 6004, 6001, 'I need a licence for the drawing program.', 3, '2026-12-08 12:00:00');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, noteid, status, date) VALUES
+    (6001, 6001, 6001, 1, 2, 1, 2, 1, NULL, 6001, 6001, 0, '2026-12-05 09:00:00'),
+    (6002, 6001, 1, 11, 2, 1, 2, 1, NULL, 6001, 6002, 2, '2026-12-05 09:30:00'),
+    (6003, 6002, 6001, 1, 3, 2, 3, 1, 2, 6001, 6003, 0, '2026-12-06 10:00:00'),
+    (6004, 6003, 6001, 1, 2, 1, 1, 1, NULL, 6001, 6004, 0, '2026-12-07 11:00:00'),
+    (6005, 6004, 6001, 1, 2, 6001, 2, 1, NULL, 6001, 6005, 0, '2026-12-08 12:00:00');
+INSERT INTO htblticketsubscribers (subscriberid, ticketid, agentid, [type]) VALUES (6001, 6003, 2, 1);
+INSERT INTO htblcustomfields (fieldid, name, labeltext, type, editable, showinoverview) VALUES (6001, 'Serial number', 'Serial number', 1, 1, 0);
+INSERT INTO htbltickettypecustomfield (tickettypecustomfieldid, tickettypeid, fieldid, orderindex, linked, agentonly, requiredonclosing, requiredoncreation)
+VALUES (6001, 6001, 6001, 1, 0, 0, 1, 0);
+-- Agent 2 (Agent One) is in a meeting (type 1, not available) on 21 December 2026 (agentavailability).
+INSERT INTO htblschedule (scheduleid, date, enddate, title, description, ticketid, createdby, typeid, allday, status, [public], reminder, deleted, Processed)
+VALUES (6001, '2026-12-21 09:00:00', '2026-12-21 17:00:00', 'Supplier visit', '', NULL, 2, 1, 0, 0, 0, 0, 0, 0);
+-- A warning (2) when someone else edits the same ticket (PollTicket).
+UPDATE htblsetup SET editwarning = 2;
+-- The ticket prefix of the mail subjects, which the quote filter of the notes reads (HelpdeskActions.Filter).
+UPDATE htblemailsetup SET emailprefix = 'HD';
+-- == kb == (continued)
+-- A ticket with two notes, for an article made from a ticket (addknowledgebytick).
+INSERT INTO htblticket (ticketid, subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid)
+VALUES (901, 'Printer prints blank pages', '2026-12-05 10:00:00', 3, 3, 2, 2, 2, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (901, 901, 3, '<p>The printer prints blank pages since this morning.</p>', 1, '2026-12-05 10:00:00'),
+    (902, 901, 3, '<p>Shaking the toner cartridge solved it.</p>', 1, '2026-12-05 11:00:00');
+
+-- == tix ==
+-- Tickets of the helpdesk pages (tests/HelpdeskPagesTests.cs). The end user Client Seven (RALVORIX\client7, a web user
+-- of the role Helpdesk user, which has website access only: the Client.master portal) has tickets 7101 (Open) and 7103
+-- (In Progress); 7102 (In Progress, assigned to agent 1) is of the Administrator. Each has its description (notetype 3)
+-- and creation history (typeid 13), as the ticket page reads them; 7101 has a public reply and an internal note (notetype 2).
+INSERT INTO tsysRoles (RoleID, Name, [Default]) VALUES (7101, 'Helpdesk user', 0);
+INSERT INTO tsysRolePermissions (RoleID, PermissionID) VALUES (7101, 0);
+INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (7101, 'RALVORIX\client7');
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort)
+VALUES (7101, 'client7', 'RALVORIX', 'Client Seven', 'client7@example.local', 1, 11);
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (7101, 'Scanner shows paper jam', '2026-12-09 09:00:00', '2026-12-09 10:00:00', 7101, NULL, 1, 2, 1, 1, 7101, 1, '1900-01-01 00:00:00'),
+       (7102, 'Projector bulb replaced', '2026-12-10 09:00:00', '2026-12-10 09:00:00', 1, 1, 2, 3, 2, 4, 7102, 1, '1900-01-01 00:00:00'),
+       (7103, 'Badge reader at the door', '2026-12-11 09:00:00', '2026-12-11 09:00:00', 7101, NULL, 1, 3, 3, 1, 7103, 7101, '1900-01-01 00:00:00');
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (7101, 7101, 7101, 'The scanner on floor one reports a paper jam but is empty.', 3, '2026-12-09 09:00:00'),
+    (7102, 7101, 1, 'Opened the back panel and removed a torn label.', 1, '2026-12-09 10:00:00'),
+    (7103, 7101, 1, 'Check whether the label roll is the right one.', 2, '2026-12-09 10:05:00'),
+    (7104, 7102, 1, 'The projector in room 12 needed a new bulb.', 3, '2026-12-10 09:00:00'),
+    (7105, 7103, 7101, 'The badge reader at the main door blinks red.', 3, '2026-12-11 09:00:00');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status, date) VALUES
+    (7101, 7101, 7101, 13, 2, 1, 1, 1, NULL, 7101, 0, '2026-12-09 09:00:00'),
+    (7102, 7102, 1, 13, 3, 2, 2, 1, 1, 1, 0, '2026-12-10 09:00:00'),
+    (7103, 7103, 7101, 13, 3, 1, 3, 1, NULL, 7101, 0, '2026-12-11 09:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (7101, 1), (7102, 1), (7103, 1);

@@ -10,14 +10,13 @@ using System.Data.SqlClient;
 using GARTATRO;
 using GARTATRO.Enums;
 using GARTATRO.WS;
-using LS.Utils;
 
-public partial class helpdesk_NewTicket : GARTATRO.Page
+public partial class helpdesk_NewTicket : GARTATRO.NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
         // The access check runs before anything on the page is shown.
-        User.Current().CheckUserWebsiteAccess();
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
 
         // Any "error" anywhere in the absolute URL, including the query string, hides the form.
         if (Request.Url.AbsoluteUri.Contains("error"))

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using GARTATRO;
 using GARTATRO.WS;
 using GARTATRO.Enums;
-using LS.Objects;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -68,7 +67,7 @@ public partial class helpdesk_ticket : GARTATRO.NoViewStatePage, System.Web.Sess
     {
         // Access is checked here and again in Page_Load, so the check runs before HdPagePreInit
         // and again before the ticket is loaded.
-        User.Current().CheckUserWebsiteAccess();
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
         HelpdeskActions2.HdPagePreInit(this);
     }
 
@@ -78,7 +77,7 @@ public partial class helpdesk_ticket : GARTATRO.NoViewStatePage, System.Web.Sess
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckUserWebsiteAccess();
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
 
         Ticket.Load(sender, e, ref userdetails, ref ticketdetails, ref customfields, ref independantCFCount, ref schedule, ref users, ref assets, ref files, ref notes, ref lastnoteid,
         ref lastfile, ref lastschedule, ref historycnt, ref asset, ref ticketsFromUser, ref spam, ref sendstatus, ref deadlineimg, ref ccusers, ref interfacelinks, ref isleader,
@@ -99,11 +98,11 @@ public partial class helpdesk_ticket : GARTATRO.NoViewStatePage, System.Web.Sess
                 abletoadd = false;
                 return;
             }
-            else if(User.Current().UserID != 
+            else if(GARTATRO.User.Current().UserID != 
                 int.Parse(ticketdetails.Rows[0]["fromuserid"].ToString()) && 
-                User.Current().IsAgent() && 
-                !User.Current().IsInRole(Permission.AccessAllTickets) &&
-                !User.Current().IsInRole(Permission.PerformTicketActions))
+                GARTATRO.User.Current().IsAgent() && 
+                !GARTATRO.User.Current().IsInRole(Permission.AccessAllTickets) &&
+                !GARTATRO.User.Current().IsInRole(Permission.PerformTicketActions))
             {
                     mayaddnote = false;
                     abletoadd = false;

@@ -3,7 +3,7 @@ using System.Web.UI;
 
 namespace ASP
 {
-    public partial class js_tickets_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState
+    public partial class js_tickets_js_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState
     {
         private static string Translate(string text)
         {

@@ -10,11 +10,9 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using Ralvorix;
-    using Ralvorix.Code;
     
     
-    public partial class js_ticket_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+    public partial class js_ticket_js_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// Looks up a tracing helper by name. Type.GetType with throwOnError false yields null when

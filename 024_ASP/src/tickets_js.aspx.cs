@@ -4,7 +4,7 @@ namespace ASP
 {
     
     
-    public partial class js_tickets_js_aspx : global::System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
+    public partial class js_tickets_js_aspx : global::GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         /// <summary>
         /// Looked up once per type when the class is first touched. The field stays null when the

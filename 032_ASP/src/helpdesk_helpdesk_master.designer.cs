@@ -6,7 +6,6 @@ namespace ASP {
     /// Auto-generated from: File.
     /// </para>
     /// </summary>
-    [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public partial class @helpdesk_helpdesk_master : global::helpdesk_helpdesk {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -15,7 +15,8 @@
     </table>
     <ul id="kbarticles">
 <% if (kbData != null) foreach (var article in kbData.Values) { %>
-        <li><a href="<%= GARTATRO.General.PathPrefix() %>Knowledgebase/Default.aspx?kbid=<%= article.KBArticleID %>"><%= HttpUtility.HtmlEncode(article.GetNameTranslation()) %></a></li>
+        <li><a href="<%= GARTATRO.General.PathPrefix() %>Knowledgebase/Default.aspx?kbid=<%= article.KBArticleID %>"><%= HttpUtility.HtmlEncode((GARTATRO.Controllers.KBArticleController.GetCachedArticle(article.KBArticleID) ?? article).GetNameTranslation()) %></a>
+            <% if (!string.IsNullOrEmpty(article.Highlight)) { %><div class="kbhighlight"><%= HttpUtility.HtmlEncode(article.Highlight) %></div><% } %></li>
 <% } %>
     </ul>
 <% if (Request["kbid"] != null && kbData != null && kbData.Count == 1) { %>

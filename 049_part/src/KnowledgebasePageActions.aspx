@@ -1,3 +1,2 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Knowledgebase_KnowledgebasePageActions" EnableViewState="false" %>
-<%-- No markup came for this page: its code-behind writes the popup forms and GARTATRO.WS.KnowledgebasePageActions
-     answers the posts. --%>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Knowledgebase_KnowledgebasePageActions" EnableViewState="false" ValidateRequest="false" %><%-- No markup came for this page: its code-behind writes the popup forms and GARTATRO.WS.KnowledgebasePageActions
+     answers the posts. The page writes no text of its own (a file that getkbfile sends is the whole answer). --%>

@@ -7,6 +7,6 @@ public class configuration_TicketTransfer_TicketTransfer : NoViewStatePage
     {
         // Only users holding the Configuration permission stay on this import page; the check runs
         // on every load, before anything else.
-        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
     }
 }

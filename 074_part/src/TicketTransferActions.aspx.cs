@@ -7,6 +7,6 @@ public class configuration_TicketTransfer_TicketTransferActions : NoViewStatePag
     {
         // Import actions require the Configuration permission too, checked on each request, since
         // this page can be called directly.
-        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
     }
 }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 
-namespace ASP {
     
     
     /// <summary>
@@ -286,6 +285,5 @@ namespace ASP {
         public string showncustomfields = "";
         public List<string> searches = new List<string>();
     }
-}
 
 #pragma warning restore 1591

@@ -71,7 +71,7 @@ namespace ASP {
             // 33px more for both the left menu and the content. The || stops early, so hdlook is
             // read only for users without ViewDashboard. For those users Boolean.Parse throws
             // unless the setting is "True" or "False" (any case), and the page fails to render.
-            if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || Boolean.Parse(((global::helpdesk_helpdesk)Master).hdlook["customheader"].ToString()))
+            if(GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.WebsiteAccess) || System.Boolean.Parse(((global::helpdesk_helpdesk)Master).hdlook["customheader"].ToString()))
             {
                 __PageInspector_EndRenderTracing(new object[] { __w });
                 __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 1181, 182, true });

@@ -1420,7 +1420,8 @@ namespace GARTATRO {
 
 
 		public static DateTime GetDBDate() {
-			return (DateTime)ExecuteScalar("SELECT GetDate()");
+			// SQL Server gives a DateTime; the SQL CE stand-in (SQLite) gives the date as text.
+			return Convert.ToDateTime(ExecuteScalar("SELECT GetDate()"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 

@@ -219,7 +219,7 @@ namespace GARTATRO
 
         public string DateFormatTime
         {
-            get { return DateFormat + " HH:mm"; }
+            get { return DateFormat + " HH:mm:ss"; }
         }
 
         private string PlainDateFormat

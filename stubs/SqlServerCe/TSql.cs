@@ -190,7 +190,7 @@ namespace System.Data.SqlServerCe {
     [SqliteFunction(Name = "DATEADD", Arguments = 3, FuncType = FunctionType.Scalar)]
     public class DateAddFunction : SqliteFunction {
         public override object Invoke(object[] args) {
-            if (args[2] == null || args[2] is DBNull) return DBNull.Value;
+            if (args[2] == null || args[2] is DBNull || args[1] == null || args[1] is DBNull) return DBNull.Value;
             DateTime d = DateParts.ToDate(args[2]);
             double n = System.Convert.ToDouble(args[1], CultureInfo.InvariantCulture);
             switch (DateParts.Part(args[0])) {
@@ -239,7 +239,7 @@ namespace System.Data.SqlServerCe {
     }
 
     static class DateParts {
-        public static DateTime ToDate(object v) { return v is DateTime ? (DateTime)v : DateTime.Parse(System.Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture); }
+        public static DateTime ToDate(object v) { if (v is long || v is int || v is double) return new DateTime(1900, 1, 1).AddDays(System.Convert.ToDouble(v)); return v is DateTime ? (DateTime)v : DateTime.Parse(System.Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture); }
         public static string Part(object p) {
             switch (System.Convert.ToString(p).ToLowerInvariant()) {
                 case "yy": case "yyyy": case "year": return "year";

@@ -7,7 +7,6 @@ namespace ASP {
     using System.Web;
     using System.Web.Caching;
     using System.Web.DynamicData;
-    using System.Web.HtmlControls;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.SessionState;
@@ -17,7 +16,6 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     
     
-    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public partial class helpdesk_ticket_aspx : helpdesk_ticket, System.Web.IHttpHandler {
         
         /// <summary>

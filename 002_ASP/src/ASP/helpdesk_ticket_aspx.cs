@@ -26,7 +26,7 @@ namespace ASP {
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public helpdesk_ticket_aspx() {
-            this.AppRelativeVirtualPath = @"~/helpdesk/ticket.aspx";
+            this.AppRelativeVirtualPath = "~/helpdesk/ticket.aspx";
             // The static resource and dependency list are filled only once per application domain.
             // The flag is set last, so two instances built at the same moment may both run this
             // block and store the same values.

@@ -129,6 +129,30 @@ namespace ASP {
             return @__ctrl;
         }
 
+        [System.Diagnostics.DebuggerNonUserCode()]
+        private System.Web.UI.HtmlControls.HtmlForm @__BuildControlfrmrenamefilter() {
+            System.Web.UI.HtmlControls.HtmlForm @__ctrl;
+            @__ctrl = new System.Web.UI.HtmlControls.HtmlForm();
+            this.frmrenamefilter = @__ctrl;
+            @__ctrl.ID = "frmrenamefilter";
+            @__ctrl.Method = "post";
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("class", "frmConfigPopup");
+            @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Renderfrmrenamefilter));
+            return @__ctrl;
+        }
+
+        /// <summary>
+        /// The new title of the saved filter "fid": ChangeFilterTitle reads "newtitle".
+        /// </summary>
+        private void @__Renderfrmrenamefilter(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
+            object title = GARTATRO.DB.ExecuteScalar("SELECT title FROM htblcustomticketfilters WHERE filterid = @p1 AND userid = @userid", GARTATRO.DB.NewDBParameter("@p1", Request["fid"]), GARTATRO.DB.NewDBParameter("@userid", GARTATRO.User.Current().UserID));
+            @__w.Write("\r\n<label for=\"newtitle\">");
+            @__w.Write(GARTATRO.Tr.Do("Title"));
+            @__w.Write(":</label> <input type=\"text\" id=\"newtitle\" name=\"newtitle\" class=\"required\" value=\"");
+            @__w.Write(System.Web.HttpUtility.HtmlEncode(title));
+            @__w.Write("\" />\r\n");
+        }
+
         /// <summary>
         /// The template list of selecttemplatefrm: RetrieveTemplate reads the chosen "templateid".
         /// </summary>
@@ -193,6 +217,7 @@ namespace ASP {
             @__parser.AddParsedSubObject(this.@__BuildControlfrmChangeteams());
             @__parser.AddParsedSubObject(this.@__BuildControlselectcustomfieldsfrm());
             @__parser.AddParsedSubObject(this.@__BuildControlfrmchangetemplatetext());
+            @__parser.AddParsedSubObject(this.@__BuildControlfrmrenamefilter());
             @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
         }
         
@@ -221,6 +246,7 @@ namespace ASP {
                 case "addclient": this.addclientfrm.RenderControl(@__w); break;
                 case "changeteams": this.frmChangeteams.RenderControl(@__w); break;
                 case "selectcustomfields": this.selectcustomfieldsfrm.RenderControl(@__w); break;
+                case "renamefiler": this.frmrenamefilter.RenderControl(@__w); break;
             }
         }
         

@@ -9,7 +9,7 @@
 namespace ASP {
     
     
-    public partial class calendar_calendaractions_aspx {
+    public partial class calendar_calendaractions_aspx : System.Web.SessionState.IRequiresSessionState {
         
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
         

@@ -14,7 +14,7 @@ namespace ASP {
     
     
     [CompilerGlobalScopeAttribute()]
-    public class fullcalendar_fullcalendar_js_aspx : global::System.Web.UI.Page, IReadOnlySessionState, IRequiresSessionState, IHttpHandler {
+    public class fullcalendar_fullcalendar_js_aspx : global::GARTATRO.NoViewStatePage, IReadOnlySessionState, IRequiresSessionState, IHttpHandler {
         
         private static bool @__initialized;
         

@@ -133,7 +133,7 @@ namespace GARTATRO.Controllers
 
                                     try
                                     {
-                                        SetCacheItem(CacheItem.EventType, EventTypeController.GetEventTypes());
+                                        SetCacheItem(CacheItem.EventType, EventTypeController.GetEventTypesFromDB());
                                     }
                                     catch (Exception ex)
                                     {

@@ -560,6 +560,8 @@ namespace GARTATRO.WS {
 
                     context.Session["lock_opentickets"] = new object();
                     context.Session["opentickets"] = new OrderedDictionary();
+                    // The last two filter tabs shown (HelpdeskMaster.Load, the masters' scripts).
+                    context.Session["prevtabs"] = new int[2];
 
                     context.Session["browser"] = "0";
 

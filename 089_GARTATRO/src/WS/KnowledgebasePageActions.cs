@@ -666,7 +666,8 @@ namespace GARTATRO.WS
 			    {
 			        context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + context.Request["file"] + "\"");
 			        context.Response.ContentType = "application/octet-stream";
-			        context.Response.TransmitFile(General.PathPrefix() + "Knowledgebase/kbfiles/" + context.Request["file"]);
+			        // .NET maps a virtual path given to TransmitFile; Mono takes it as a file path, so map it here.
+			        context.Response.TransmitFile(context.Server.MapPath(General.PathPrefix() + "Knowledgebase/kbfiles/" + context.Request["file"]));
 			        context.Response.Flush();
 			    }
 			}

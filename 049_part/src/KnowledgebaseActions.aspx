@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_Knowledgebase_KnowledgebaseActions" EnableViewState="false" ValidateRequest="false" %>

@@ -1,0 +1,153 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests {
+
+    /// <summary>
+    /// The helpdesk pages: ~/helpdesk/helpdesk.master (ASP.helpdesk_helpdesk_master → helpdesk_helpdesk →
+    /// GARTATRO.WS.HelpdeskMaster.Load) inside ~/main.master around the ticket list ~/helpdesk/Tickets.aspx,
+    /// the ticket view, notes, new ticket form, print preview, the cache and heartbeat handlers, and the end-user
+    /// portal (~/helpdesk/Client.master). The tickets are the seed's 7101-7103 (db/seed.sql, block tix).
+    /// Each test signs in on a client of its own through the code's admin login (tsysconfig.adminlogin = 1).
+    /// </summary>
+    [Collection("site")]
+    public class HelpdeskPagesTests {
+        readonly SiteFixture site;
+        public HelpdeskPagesTests(SiteFixture site) { this.site = site; }
+
+        HttpClient Client() {
+            var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };
+            client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) Firefox/120.0");
+            return client;
+        }
+
+        HttpClient SignedIn() {
+            var client = Client();
+            Assert.Equal(HttpStatusCode.Found, client.GetAsync("/login.aspx?admin=1").Result.StatusCode);
+            return client;
+        }
+
+        static string Target(HttpResponseMessage redirect) {
+            return redirect.Headers.Location.IsAbsoluteUri ? redirect.Headers.Location.PathAndQuery + redirect.Headers.Location.Fragment : redirect.Headers.Location.OriginalString;
+        }
+
+        static string Html(HttpClient client, string url) {
+            var response = client.GetAsync(url).Result;
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        static string Sql(string sql) {
+            var info = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            var p = Process.Start(info);
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output.Trim();
+        }
+
+        // Job 5: the helpdesk master around a page, with its script and style pages.
+        [Fact]
+        public void HelpdeskMasterWrapsTheTicketListAndServesItsScriptsAndStyles() {
+            var client = SignedIn();
+            string html = Html(client, "/helpdesk/Tickets.aspx");
+            Assert.Contains("js/main.master.js.aspx", html);
+            Assert.Contains("css/helpdesk.master.css.aspx", html);
+            Assert.Contains("js/helpdesk.master.js.aspx", html);
+            Assert.Contains("class=\"menubar\"", html);
+            Assert.Contains("id=\"filtertab0\"", html);
+            Assert.Contains("id=\"helpdeskcontent\"", html);
+
+            foreach (string url in new[] { "/js/helpdesk.master.js.aspx?agent=1", "/js/Client.master.js.aspx", "/js/ticket.js.aspx?tid=1",
+                "/js/tickets.js.aspx?aa=1&agent=1&assignself=1&editonfig=1&otheragentstates=1" }) {
+                var script = client.GetAsync(url).Result;
+                Assert.True(script.StatusCode == HttpStatusCode.OK, url);
+            }
+            foreach (string url in new[] { "/css/helpdesk.master.css.aspx", "/css/ticket.css.aspx", "/css/NewTicket.css.aspx", "/css/Client.master.css.aspx" }) {
+                var css = client.GetAsync(url).Result;
+                Assert.True(css.StatusCode == HttpStatusCode.OK, url);
+                Assert.Equal("text/css", css.Content.Headers.ContentType.MediaType);
+            }
+        }
+
+        // Job 1: the ticket list, its tabs and filters.
+        [Fact]
+        public void TicketListOpensTabsAndFilteredTabs() {
+            var client = SignedIn();
+            Assert.Contains("id=\"ticketstable\"", Html(client, "/helpdesk/Tickets.aspx"));
+
+            // all=1 opens a tab of every ticket.
+            string all = Target(client.GetAsync("/helpdesk/Tickets.aspx?all=1").Result);
+            string html = Html(client, all);
+            Assert.Contains("ticknr\">#7101<", html);
+            Assert.Contains("ticknr\">#7102<", html);
+            Assert.Contains("ticknr\">#7103<", html);
+
+            var newtab = client.GetAsync("/helpdesk/Tickets.aspx?newtab=1").Result;
+            Assert.Equal(HttpStatusCode.Found, newtab.StatusCode);
+            Assert.Matches("^/helpdesk/Tickets.aspx\\?fid=\\d+$", Target(newtab));
+
+            // State 3 (In Progress): tickets 7102 and 7103 are in it, 7101 (Open) is not.
+            string filtered = Target(client.GetAsync("/helpdesk/Tickets.aspx?tst=3").Result);
+            Assert.Matches("^/helpdesk/Tickets.aspx\\?fid=\\d+$", filtered);
+            html = Html(client, filtered);
+            Assert.Contains("ticknr\">#7102<", html);
+            Assert.Contains("ticknr\">#7103<", html);
+            Assert.DoesNotContain("ticknr\">#7101<", html);
+            Assert.Contains("class=\"filtertab selected\" id=\"filtertab" + filtered.Substring(filtered.IndexOf('=') + 1) + "\"", html);
+
+            // The saved filter 1 opens in a tab of its own; asking again goes to the same tab.
+            string saved = Target(client.GetAsync("/helpdesk/Tickets.aspx?ff=1").Result);
+            Assert.Equal(saved, Target(client.GetAsync("/helpdesk/Tickets.aspx?ff=1").Result));
+
+            // An unknown tab goes back to the bare page; past 29 tabs the code answers with its max error.
+            Assert.Equal("/helpdesk/Tickets.aspx", Target(client.GetAsync("/helpdesk/Tickets.aspx?fid=999").Result));
+            string last = "";
+            for (int i = 0; i < 30; i++)
+                last = Target(client.GetAsync("/helpdesk/Tickets.aspx?newtab=1").Result);
+            Assert.Equal("/helpdesk/Tickets.aspx?fid=0#maxerror", last);
+        }
+        // Job 2: the ticket view and its notes pages.
+        [Fact]
+        public void TicketPageShowsTheTicketWithItsNotes() {
+            var client = SignedIn();
+            string html = Html(client, "/helpdesk/ticket.aspx?tid=7101");
+            Assert.Contains("<title>#7101: Scanner shows paper jam</title>", html);
+            Assert.Contains("<td id=\"ticketstate\"><span style=\"color: #2572EB;\">Open</span></td>", html);
+            Assert.Contains("<td id=\"tickettype\">General</td>", html);
+            Assert.Contains("<td id=\"ticketteam\">Helpdesk</td>", html);
+            Assert.Contains("<td id=\"ticketuser\">Client Seven</td>", html);
+            Assert.Contains("The scanner on floor one reports a paper jam but is empty.", html);
+            Assert.Contains("Opened the back panel and removed a torn label.", html);
+            Assert.Contains("Check whether the label roll is the right one.", html);
+            Assert.Contains("id=\"editticket\"", html);
+            Assert.Contains("id=\"editticketform\"", Html(client, "/helpdesk/ticket.aspx?tid=7101&edit=1"));
+
+            html = Html(client, "/helpdesk/ticket.aspx?tid=999999");
+            Assert.Contains("<title>UNKNOWN</title>", html);
+            Assert.Contains("js/ticket.js.aspx?access=0&tid=999999", html);
+
+            string notes = Html(client, "/helpdesk/TicketNotes.aspx?tid=7101");
+            Assert.Contains("data-id=\"7102\"", notes);
+            Assert.Contains("data-id=\"7103\"", notes);
+            Assert.DoesNotContain("data-id=\"7102\"", Html(client, "/helpdesk/TicketNotes.aspx?tid=7101&page=2"));
+            Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/TicketNotes.aspx?tid=999999"));
+        }
+
+        // Job 4: the print preview.
+        [Fact]
+        public void PrintPreviewPrintsTheTicketWithItsNotes() {
+            var client = SignedIn();
+            string html = Html(client, "/helpdesk/PrintPreview.aspx?tid=7101");
+            Assert.Contains("<h1 id=\"ticketsubject\">#7101: Scanner shows paper jam</h1>", html);
+            Assert.Contains("<td id=\"ticketstate\">Open</td>", html);
+            Assert.Contains("<td id=\"nroftickets\">2 (", html);
+            Assert.Contains("Opened the back panel and removed a torn label.", html);
+            Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/PrintPreview.aspx?tid=999999"));
+        }
+    }
+}
