@@ -136,7 +136,7 @@ CREATE TABLE htbllook (
     showname BIT NOT NULL DEFAULT 0,
     nameshadow BIT NOT NULL DEFAULT 0,
     customheader BIT NOT NULL DEFAULT 0,
-    singlebg INT,
+    singlebg BIT NOT NULL DEFAULT 0,
     font NVARCHAR(100) COLLATE NOCASE,
     colorbg NVARCHAR(20) COLLATE NOCASE,
     colorgradient1 NVARCHAR(20) COLLATE NOCASE,
@@ -956,3 +956,38 @@ CREATE TRIGGER htblknowledgebase_added AFTER INSERT ON htblknowledgebase WHEN NE
 BEGIN
     UPDATE htblknowledgebase SET added = datetime('now', 'localtime') WHERE kbid = NEW.kbid;
 END;
+
+-- == tix ==
+-- The ticket page (WS.Ticket.Load) and the print preview read these: the type's default note type, the user's tile
+-- colour, and the asset columns and icons of the assets of a ticket.
+ALTER TABLE htbltickettypes ADD COLUMN notetype INT NOT NULL DEFAULT 1;
+ALTER TABLE htblusers ADD COLUMN metrocolor NVARCHAR(20) COLLATE NOCASE;
+ALTER TABLE tsysAssetTypes ADD COLUMN AssetTypeIcon48 NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN Username NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN Userdomain NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN IPNumeric BIGINT;
+ALTER TABLE tblAssets ADD COLUMN SiteID INT;
+ALTER TABLE tblAssets ADD COLUMN Scanserver NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN OScode NVARCHAR(100) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN SP INT;
+ALTER TABLE tblAssets ADD COLUMN Description NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN Descriptionlock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssets ADD COLUMN AssetTypeLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssets ADD COLUMN AssetNameLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssets ADD COLUMN Mac NVARCHAR(100) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN Lasttriggered DATETIME;
+ALTER TABLE tblAssets ADD COLUMN LastScheduled DATETIME;
+ALTER TABLE tblAssets ADD COLUMN LastActiveScan DATETIME;
+ALTER TABLE tblAssets ADD COLUMN LastIPScan DATETIME;
+ALTER TABLE tblAssets ADD COLUMN LastLsPush DATETIME;
+ALTER TABLE tblAssets ADD COLUMN LastSaved DATETIME;
+ALTER TABLE tblAssets ADD COLUMN Uptime NUMERIC;
+ALTER TABLE tblAssets ADD COLUMN Memory INT;
+ALTER TABLE tblAssets ADD COLUMN NrProcessors INT;
+ALTER TABLE tblAssets ADD COLUMN Processor NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN ServiceVersion NVARCHAR(50) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN LsPushVersion NVARCHAR(50) COLLATE NOCASE;
+ALTER TABLE tblAssets ADD COLUMN lastWorkgroupScan DATETIME;
+ALTER TABLE htblsetup ADD COLUMN allowattachments BIT NOT NULL DEFAULT 1;
+-- The ticket page asks the audit log whether an unknown ticket was deleted (SELECT actionid ... 'Deleted ticket').
+ALTER TABLE tblConfigLog ADD COLUMN actionid INT;

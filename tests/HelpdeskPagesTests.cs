@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -148,6 +149,74 @@ namespace Tests {
             Assert.Contains("<td id=\"nroftickets\">2 (", html);
             Assert.Contains("Opened the back panel and removed a torn label.", html);
             Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/PrintPreview.aspx?tid=999999"));
+        }
+        // Job 3: the new ticket form.
+        [Fact]
+        public void NewTicketFormListsTypesPrioritiesSourcesAndTheUser() {
+            var client = SignedIn();
+            string html = Html(client, "/helpdesk/NewTicket.aspx");
+            Assert.Contains("action=\"/helpdesk/HelpdeskActions.aspx?action=savenewticket\"", html);
+            Assert.Contains("name=\"tsubject\"", html);
+            Assert.Contains("name=\"tdescription\"", html);
+            Assert.Matches("<select id=\"ttype\"[^>]*>\\s*<option value=\"1\"", html);
+            Assert.Contains(">Hardware</option>", html);
+            Assert.Contains("<select id=\"tpriority\"", html);
+            Assert.Contains("Critical", html);
+            Assert.Contains("<select id=\"sourceselect\"", html);
+            Assert.Contains("&nbsp;Phone\">Phone</option>", html);
+            Assert.Contains("name=\"clientconcerning\" value=\"1\"", html);
+            // "error" in the URL hides the form.
+            Assert.DoesNotContain("newticketfrm", Html(client, "/helpdesk/NewTicket.aspx?error=1"));
+        }
+        // Job 7: the helpdesk cache as JSON, and the session heartbeat.
+        [Fact]
+        public void RefreshCacheAnswersTheCacheAndTheHeartbeatKeepsTheSession() {
+            var client = SignedIn();
+            string json = Html(client, "/helpdesk/RefreshCache.aspx");
+            Assert.StartsWith("{\"LastNotificationUpdate\":", json);
+            Assert.Contains("\"Unassigned\":{", json);
+            Assert.Contains("\"7101\":{\"TicketID\":7101,\"Subject\":\"Scanner shows paper jam\"", json);
+
+            var beat = client.GetAsync("/helpdesk/SessionHeartbeat.ashx").Result;
+            Assert.Equal(HttpStatusCode.OK, beat.StatusCode);
+            Assert.Equal("", beat.Content.ReadAsStringAsync().Result);
+            Assert.StartsWith("{\"LastNotificationUpdate\":", Html(client, "/helpdesk/RefreshCache.aspx"));
+
+            // Without a session the cache is not given: the visitor is sent to log in.
+            Assert.Equal("/login.aspx", Target(Client().GetAsync("/helpdesk/RefreshCache.aspx").Result));
+        }
+        /// <summary>The end user RALVORIX\client7 signs in through login.aspx's form (the sign-in stand-in's accounts file).</summary>
+        HttpClient Client7() {
+            var client = Client();
+            string login = client.GetAsync("/login.aspx").Result.Content.ReadAsStringAsync().Result;
+            var ev = Regex.Match(login, "id=\"__EVENTVALIDATION\" value=\"([^\"]*)\"");
+            var form = new Dictionary<string, string> { { "__VIEWSTATE", "" }, { "NameTextBox", "RALVORIX\\client7" }, { "PasswordTextBox", "client7pass" }, { "LoginButton", "Login" } };
+            if (ev.Success) form["__EVENTVALIDATION"] = WebUtility.HtmlDecode(ev.Groups[1].Value);
+            Assert.Equal(HttpStatusCode.Found, client.PostAsync("/login.aspx", new FormUrlEncodedContent(form)).Result.StatusCode);
+            return client;
+        }
+
+        // Job 6: the end-user portal.
+        [Fact]
+        public void EndUserSeesClientMasterWithTheirOwnTicketsOnly() {
+            var client = Client7();
+            string html = Html(client, "/helpdesk/Tickets.aspx");
+            Assert.Contains("css/Client.master.css.aspx?customheader=0", html);
+            Assert.Contains("js/Client.master.js.aspx?customheader=0&agent=0&uid=7101", html);
+            Assert.DoesNotContain("js/main.master.js.aspx", html);
+            Assert.Contains("<b>Client Seven</b>", html);
+            Assert.Contains("data-id=\"7101\"", html);
+            Assert.Contains("data-id=\"7103\"", html);
+            Assert.DoesNotContain("data-id=\"7102\"", html);
+
+            html = Html(client, "/helpdesk/ticket.aspx?tid=7101");
+            Assert.Contains("css/Client.master.css.aspx", html);
+            Assert.Contains("Opened the back panel and removed a torn label.", html);
+            Assert.DoesNotContain("Check whether the label roll is the right one.", html);
+            Assert.DoesNotContain("id=\"editticket\"", html);
+
+            // Another user's ticket: the code sends the user back to the list with its message.
+            Assert.Equal("/helpdesk/Tickets.aspx?notAllowed=true", Target(client.GetAsync("/helpdesk/ticket.aspx?tid=7102").Result));
         }
     }
 }
