@@ -304,3 +304,5 @@ INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, ticket
     (7102, 7102, 1, 13, 3, 2, 2, 1, 1, 1, 0, '2026-12-10 09:00:00'),
     (7103, 7103, 7101, 13, 3, 1, 3, 1, NULL, 7101, 0, '2026-12-11 09:00:00');
 INSERT INTO htblticketteam (ticketid, teamid) VALUES (7101, 1), (7102, 1), (7103, 1);
+-- Ticket 7101's value of the custom field Location (field 1 of the type General, seeded by ha1).
+INSERT INTO htblticketcustomfield (ticketid, fieldid, tickettypefieldid, data) VALUES (7101, 1, 1, 'Floor one');

@@ -122,6 +122,7 @@ namespace Tests {
             Assert.Contains("<td id=\"tickettype\">General</td>", html);
             Assert.Contains("<td id=\"ticketteam\">Helpdesk</td>", html);
             Assert.Contains("<td id=\"ticketuser\">Client Seven</td>", html);
+            Assert.Contains("<tr><td>Location</td><td id=\"customfield1\">Floor one</td></tr>", html);
             Assert.Contains("The scanner on floor one reports a paper jam but is empty.", html);
             Assert.Contains("Opened the back panel and removed a torn label.", html);
             Assert.Contains("Check whether the label roll is the right one.", html);

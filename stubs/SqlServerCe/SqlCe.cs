@@ -150,10 +150,17 @@ namespace System.Data.SqlServerCe {
     }
 
     // SQL Server's int is 32 bits, SQLite's integers are 64: a value is read back as Int32 unless its
-    // column is declared BIGINT, so the program's (int) casts hold.
+    // column is declared BIGINT, so the program's (int) casts hold. SQLite keeps dates as text: a
+    // computed column (no declared type, e.g. GETDATE() AS datenow) whose value is a date is read
+    // back as a DateTime, as SQL Server types it.
     class SqlCeDataReader : DbDataReader {
+        static readonly System.Text.RegularExpressions.Regex DateText = new System.Text.RegularExpressions.Regex(@"^\d{4}-\d{2}-\d{2}( \d{2}:\d{2}(:\d{2}(\.\d+)?)?)?$");
         readonly DbDataReader inner;
         public SqlCeDataReader(DbDataReader inner) { this.inner = inner; }
+
+        bool IsDate(int i, object v) {
+            return v is string && inner.GetDataTypeName(i) == "" && DateText.IsMatch((string)v);
+        }
 
         bool Narrow(int i) {
             return inner.GetFieldType(i) == typeof(long) && !inner.GetDataTypeName(i).Equals("bigint", StringComparison.OrdinalIgnoreCase);
@@ -161,9 +168,14 @@ namespace System.Data.SqlServerCe {
         public override object GetValue(int i) {
             object v = inner.GetValue(i);
             if (v is long && Narrow(i) && (long)v >= int.MinValue && (long)v <= int.MaxValue) return (int)(long)v;
+            if (IsDate(i, v)) return DateTime.Parse((string)v, System.Globalization.CultureInfo.InvariantCulture);
             return v;
         }
-        public override Type GetFieldType(int i) { return Narrow(i) ? typeof(int) : inner.GetFieldType(i); }
+        public override Type GetFieldType(int i) {
+            if (Narrow(i)) return typeof(int);
+            try { if (IsDate(i, inner.GetValue(i))) return typeof(DateTime); } catch (InvalidOperationException) { }
+            return inner.GetFieldType(i);
+        }
         public override int GetValues(object[] values) { int n = Math.Min(values.Length, FieldCount); for (int i = 0; i < n; i++) values[i] = GetValue(i); return n; }
         public override int GetInt32(int i) { return Convert.ToInt32(inner.GetValue(i)); }
         public override object this[int i] { get { return GetValue(i); } }

@@ -3,7 +3,7 @@
 // constructor and __BuildControlContent1 in helpdesk_ticket_aspx.cs): the control tree on
 // ~/helpdesk/helpdesk.master, FrameworkInitialize, GetTypeHashCode, ProcessRequest, the page
 // inspector helpers, and the body, whose markup is lost: __RenderContent2 writes the ticket that
-// Ticket.Load read (state, type, priority, team, agent, requester, description, custom fields and the
+// Ticket.Load read (state, type, priority, team, agent, requester, description, the ticket's custom fields and the
 // notes), with the edit form of subject and description for an agent with edit rights (edit=1), or
 // the code's answer for a ticket that does not exist or was deleted.
 
@@ -47,9 +47,11 @@ namespace ASP {
             Row(@__w, "Agent", "ticketagent", t["agentid"].ToString() == "" ? Tr.Do("Unassigned") : HttpUtility.HtmlEncode(t["agentname"]));
             Row(@__w, "User", "ticketuser", HttpUtility.HtmlEncode(t["fromname"].ToString() != "" ? t["fromname"] : t["fromuserdomain"] + "\\" + t["fromusername"]));
             Row(@__w, "Created", "ticketdate", HttpUtility.HtmlEncode(((System.DateTime)t["date"]).ToString(GARTATRO.User.Current().DateFormatTime)));
-            if (customfields != null)
-                foreach (DataRow cf in customfields.Rows)
-                    Row(@__w, cf["labeltext"].ToString(), "customfield" + cf["fieldid"], HttpUtility.HtmlEncode(cf["data"]));
+            // The ticket's custom fields with a value (Ticket.Load leaves customfields empty: the fields come
+            // from HDCustomFieldController, agent-only fields for agents only).
+            foreach (GARTATRO.Models.HDCustomField cf in GARTATRO.Controllers.HDCustomFieldController.GetTicketCustomFields((int)t["ticketid"], (int)t["tickettypeid"]).Values)
+                if (!string.IsNullOrEmpty(cf.Data) && (!cf.AgentsOnly || GARTATRO.User.Current().IsAgent()))
+                    Row(@__w, cf.LabelText, "customfield" + cf.HDCustomFieldID, HttpUtility.HtmlEncode(cf.Data));
             @__w.Write("    </table>\r\n");
             if (edit) {
                 @__w.Write("    <form id=\"editticketform\" method=\"post\" action=\"" + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=savefrmticket&amp;tid=" + t["ticketid"] + "\">\r\n        <input type=\"text\" id=\"editsubject\" name=\"subject\" value=\"" + HttpUtility.HtmlEncode(t["subject"]) + "\"/>\r\n        <textarea id=\"editdescription\" name=\"description\">" + HttpUtility.HtmlEncode(t["description"]) + "</textarea>\r\n        <input type=\"submit\" id=\"saveticket\" value=\"" + Tr.Do("Save") + "\"/>\r\n    </form>\r\n");
