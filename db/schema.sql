@@ -412,7 +412,7 @@ CREATE TABLE htblticket (
     slainitial DATETIME,
     slaresolved DATETIME,
     slabusiness BIT NOT NULL DEFAULT 0,
-    resolvecalc INT NOT NULL DEFAULT 0
+    resolvecalc BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblnotes (
@@ -991,3 +991,69 @@ ALTER TABLE tblAssets ADD COLUMN lastWorkgroupScan DATETIME;
 ALTER TABLE htblsetup ADD COLUMN allowattachments BIT NOT NULL DEFAULT 1;
 -- The ticket page asks the audit log whether an unknown ticket was deleted (SELECT actionid ... 'Deleted ticket').
 ALTER TABLE tblConfigLog ADD COLUMN actionid INT;
+
+-- == ha4 ==
+-- The default value of a custom field (addcustom returns it with the added field), the agent's mail footer
+-- (changefooter) and the footer's inline images (htblfooterattachements: the row of each image of an agent's footer).
+ALTER TABLE htblcustomfields ADD COLUMN defvalue NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblagents ADD COLUMN footer NTEXT COLLATE NOCASE;
+ALTER TABLE htblfooterattachements ADD COLUMN userid INT;
+ALTER TABLE htblfooterattachements ADD COLUMN contentid NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblfooterattachements ADD COLUMN mediatype NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblfooterattachements ADD COLUMN filename NVARCHAR(256) COLLATE NOCASE;
+-- The host name the links to the interface are made with (selectknowledge; empty: the request's own host).
+ALTER TABLE htblemailsetup ADD COLUMN interfacelinkhostname NVARCHAR(250) COLLATE NOCASE;
+
+-- == ha3 ==
+-- Ticket user (SaveTicketUser): the locks that keep a user's edited fields from being overwritten by the AD data.
+ALTER TABLE htblusers ADD COLUMN nameLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN descriptionLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN addressLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN telephoneLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN mobileLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN faxLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN companyLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN departmentLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblusers ADD COLUMN emailLock BIT NOT NULL DEFAULT 0;
+-- AD users offered in the client lists (GetAllUsers, AddUserToTicketCcOrBcc read their id).
+ALTER TABLE tblADusers ADD COLUMN ADUserID INTEGER;
+ALTER TABLE tblADusers ADD COLUMN Name NVARCHAR(250) COLLATE NOCASE;
+
+-- == ha5 ==
+-- The e-mail address a user asks to verify (asksubmitemail; read by the helpdesk users pages).
+CREATE TABLE IF NOT EXISTS htblemailverification (
+    verificationid INTEGER PRIMARY KEY AUTOINCREMENT,
+    userid INT,
+    email NVARCHAR(250) COLLATE NOCASE
+);
+-- The mail account the helpdesk first run saves (hdfirstrun: completeconfig2) and the teams it serves.
+ALTER TABLE htblemailaccounts ADD COLUMN SMTPserver NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN incomingmailserver NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN ssl BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN authentication BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN username NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN password NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN SMTPport INT;
+ALTER TABLE htblemailaccounts ADD COLUMN serverport INT;
+ALTER TABLE htblemailaccounts ADD COLUMN [default] BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN protocol INT;
+ALTER TABLE htblemailaccounts ADD COLUMN inboxfolders NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN archivefolder NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN trashfolder NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN aliases NTEXT COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN PasswordKeyHash INT;
+CREATE TABLE IF NOT EXISTS htblemailaccountsteams (teamid INT, accountid INT);
+
+-- == users ==
+-- Helpdesk users, teams, agents and web roles (issue 9): what CF.HelpdeskUsersActions, WS.HelpdeskUsers and the permission
+-- forms of HelpdeskUsersActions.aspx read beyond the blocks above: the agents' password column (the users page's agent list),
+-- the old web roles (oldwebroles), the permissions a role can be given (AddRole / ChangeRoleName, the permission forms) and
+-- the rule actions naming an agent (agentactivity: UpdateActive lists the rules an agent is used by).
+ALTER TABLE htblusers ADD COLUMN password NVARCHAR(250) COLLATE NOCASE;
+CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID NVARCHAR(300) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tsysPermissions (PermissionID INT PRIMARY KEY, Name NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS htblspecialrulesactions (ruleid INT, type INT, typeid INT);
+
+-- == ha5 == (continued)
+-- The state a ticket gets when a task is added to it (the addtask form preselects it).
+ALTER TABLE htblticketstates ADD COLUMN taskstate BIT NOT NULL DEFAULT 0;

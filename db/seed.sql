@@ -306,3 +306,202 @@ INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, ticket
 INSERT INTO htblticketteam (ticketid, teamid) VALUES (7101, 1), (7102, 1), (7103, 1);
 -- Ticket 7101's value of the custom field Location (field 1 of the type General, seeded by ha1).
 INSERT INTO htblticketcustomfield (ticketid, fieldid, tickettypefieldid, data) VALUES (7101, 1, 1, 'Floor one');
+
+-- == ha4 ==
+-- Tickets 8001-8007 of Client Six (userid 6001) in team 1 (tests/HelpdeskActionsTicketContentTests.cs). 8001 and 8002 are of
+-- the type Access request (8001), whose fields are Badge number (8001, a textbox), Building (8002, a combobox: North, South)
+-- and Floor (8003, a textbox linked to the value North of Building); 8001 has a badge number and the building North.
+-- 8003 and 8004 are spam to mark, 8005 and 8006 are to delete, 8007 has a reply of the admin (note 8002) to book time on.
+-- Three ticket templates of the category Replies; the first names the client (%USERNAME%).
+INSERT INTO htbltickettypes (tickettypeid, typename, icon, agentid, replacementid, enabled) VALUES (8001, 'Access request', 'software.png', NULL, NULL, 1);
+INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (8001, 1);
+INSERT INTO htblcustomfields (fieldid, name, labeltext, type, editable, showinoverview, defvalue) VALUES
+    (8001, 'Badge number', 'Badge number', 0, 1, 0, ''),
+    (8002, 'Building', 'Building', 4, 1, 0, 'North'),
+    (8003, 'Floor', 'Floor', 0, 1, 0, '');
+INSERT INTO htblcustomfieldvalues (fieldvalueid, fieldid, value, color, color2, visible) VALUES
+    (8001, 8002, 'North', '#2572EB', '#FFFFFF', 1),
+    (8002, 8002, 'South', '#77B900', '#FFFFFF', 1);
+INSERT INTO htbltickettypecustomfield (tickettypecustomfieldid, tickettypeid, fieldid, orderindex, linked, agentonly, requiredonclosing, requiredoncreation) VALUES
+    (8001, 8001, 8001, 1, 0, 0, 0, 1),
+    (8002, 8001, 8002, 2, 0, 0, 0, 0),
+    (8003, 8001, 8003, 3, 1, 0, 1, 0);
+INSERT INTO htblcustomfieldvaluelinks (fieldvalueid, fieldid, parentfieldid, sortorder) VALUES (8001, 8003, 8002, 1);
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (8001, 'Door badge for the new hire', '2026-12-12 09:00:00', '2026-12-12 09:00:00', 6001, NULL, 8001, 2, 2, 1, 8001, 6001, '1900-01-01 00:00:00'),
+       (8002, 'Badge for a visitor', '2026-12-12 09:10:00', '2026-12-12 09:10:00', 6001, NULL, 8001, 2, 2, 1, 8002, 6001, '1900-01-01 00:00:00'),
+       (8003, 'You won a free cruise', '2026-12-12 09:20:00', '2026-12-12 09:20:00', 6001, NULL, 1, 2, 1, 1, 8003, 6001, '1900-01-01 00:00:00'),
+       (8004, 'Cheap watches for sale', '2026-12-12 09:30:00', '2026-12-12 09:30:00', 6001, NULL, 1, 2, 1, 1, 8004, 6001, '1900-01-01 00:00:00'),
+       (8005, 'Test ticket, please ignore', '2026-12-12 09:40:00', '2026-12-12 09:40:00', 6001, NULL, 1, 2, 1, 1, 8005, 6001, '1900-01-01 00:00:00'),
+       (8006, 'Test ticket again', '2026-12-12 09:50:00', '2026-12-12 09:50:00', 6001, NULL, 1, 2, 1, 1, 8006, 6001, '1900-01-01 00:00:00'),
+       (8007, 'Laptop battery drains fast', '2026-12-12 10:00:00', '2026-12-12 10:30:00', 6001, NULL, 1, 2, 2, 1, 8008, 1, '1900-01-01 00:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (8001, 1), (8002, 1), (8003, 1), (8004, 1), (8005, 1), (8006, 1), (8007, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (8001, 8007, 6001, 'The battery is empty after an hour.', 3, '2026-12-12 10:00:00'),
+    (8002, 8007, 1, 'Please send the laptop to the service desk.', 1, '2026-12-12 10:30:00');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, noteid, status, date) VALUES
+    (8001, 8001, 6001, 1, 2, 8001, 2, 1, NULL, 6001, NULL, 0, '2026-12-12 09:00:00'),
+    (8002, 8002, 6001, 1, 2, 8001, 2, 1, NULL, 6001, NULL, 0, '2026-12-12 09:10:00'),
+    (8003, 8003, 6001, 1, 2, 1, 1, 1, NULL, 6001, NULL, 0, '2026-12-12 09:20:00'),
+    (8004, 8004, 6001, 1, 2, 1, 1, 1, NULL, 6001, NULL, 0, '2026-12-12 09:30:00'),
+    (8005, 8005, 6001, 1, 2, 1, 1, 1, NULL, 6001, NULL, 0, '2026-12-12 09:40:00'),
+    (8006, 8006, 6001, 1, 2, 1, 1, 1, NULL, 6001, NULL, 0, '2026-12-12 09:50:00'),
+    (8007, 8007, 6001, 1, 2, 1, 2, 1, NULL, 6001, 8001, 0, '2026-12-12 10:00:00'),
+    (8008, 8007, 1, 11, 2, 1, 2, 1, NULL, 6001, 8002, 0, '2026-12-12 10:30:00');
+INSERT INTO htblticketcustomfield (ticketid, fieldid, tickettypefieldid, data) VALUES (8001, 8001, 8001, 'B-1001'), (8001, 8002, 8002, 'North');
+INSERT INTO htbltemplatecategories (categoryid, name) VALUES (8001, 'Replies');
+INSERT INTO htbltemplates (templateid, name, text, categoryid) VALUES
+    (8001, 'Greeting', '<p>Dear %USERNAME%, thank you for your message.</p>', 8001),
+    (8002, 'Closing', '<p>Kind regards, the helpdesk</p>', 8001),
+    (8003, 'Old holiday notice', '<p>We are closed until Monday.</p>', 8001);
+
+-- == ha3 ==
+-- Ticket users (tests/HelpdeskActionsTicketUserTests.cs): Dana Old (7301, a helpdesk-only user) sent ticket 7301; Dana Example
+-- (7302, RALVORIX\dana, also in tblADusers) is the AD user she is merged into; Erik Transfer (7303) sent ticket 7302, whose
+-- tickets are transferred to Frida Target (7304). Erik North (RALVORIX\erik, ADUserID 7305) is an AD user not yet in htblusers.
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort) VALUES
+    (7301, '', '', 'Dana Old', 'dana.old@example.local', 1, 11),
+    (7302, 'dana', 'RALVORIX', 'Dana Example', 'dana@example.local', 1, 11),
+    (7303, '', '', 'Erik Transfer', 'erik.transfer@example.local', 1, 11),
+    (7304, '', '', 'Frida Target', 'frida@example.local', 1, 11);
+INSERT INTO tblADusers (ADUserID, Username, Userdomain, Name, Displayname, Email, Street, Zip, City) VALUES
+    (7302, 'dana', 'RALVORIX', 'dana', 'Dana Example', 'dana@example.local', '', '', ''),
+    (7305, 'erik', 'RALVORIX', 'erik', 'Erik North', 'erik@example.local', 'Main street 1', '1000', 'Brussels');
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (7301, 'Monitor stays black', '2026-12-12 09:00:00', '2026-12-12 09:00:00', 7301, NULL, 1, 2, 2, 1, 7301, 7301, '1900-01-01 00:00:00'),
+       (7302, 'Laptop battery swells', '2026-12-12 10:00:00', '2026-12-12 10:00:00', 7303, NULL, 1, 2, 2, 1, 7302, 7303, '1900-01-01 00:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (7301, 1), (7302, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (7301, 7301, 7301, 'The monitor stays black after the update.', 3, '2026-12-12 09:00:00'),
+    (7302, 7302, 7303, 'The laptop battery swells.', 3, '2026-12-12 10:00:00');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, noteid, status, date) VALUES
+    (7301, 7301, 7301, 1, 2, 1, 2, 1, NULL, 7301, 7301, 0, '2026-12-12 09:00:00'),
+    (7302, 7302, 7303, 1, 2, 1, 2, 1, NULL, 7303, 7302, 0, '2026-12-12 10:00:00');
+-- Follow-ups and tasks: a task (event 7301) on ticket 7301 that removetask deletes, with a reminder (7301) for the admin that
+-- dismissevent dismisses.
+INSERT INTO htblschedule (scheduleid, date, enddate, title, description, ticketid, createdby, typeid, allday, status, [public], reminder, deleted, Processed)
+VALUES (7301, '2026-12-22 09:00:00', '2026-12-22 10:00:00', 'Swap the monitor', 'Bring a spare monitor.', 7301, 1, 1, 0, 0, 0, 15, 0, 0);
+INSERT INTO htblscheduleagents (scheduleid, agentid, status) VALUES (7301, 1, 0);
+INSERT INTO htbleventreminders (EventReminderID, AgentID, EventID, Checked, NextReminder) VALUES (7301, 1, 7301, 0, '2026-12-22 08:45:00');
+-- Attachments (their files are written into ~/helpdesk/files by the tests): invite.ics (file 7301) on the description of
+-- ticket 7302; photo.png (file 7302) on the description of ticket 7301 and again on its reply 7303; log.txt (file 7303) on
+-- the reply; logo.png (file 7304) in the shared mail footer.
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (7303, 7301, 1, 'Here is the photo again, and the log.', 1, '2026-12-12 11:00:00');
+INSERT INTO htblfiles (fileid, uid, uploaded) VALUES
+    (7301, 'ha3-7301.ics', '2026-12-12 10:00:00'), (7302, 'ha3-7302.png', '2026-12-12 09:00:00'),
+    (7303, 'ha3-7303.txt', '2026-12-12 11:00:00'), (7304, 'ha3-7304.png', '2026-12-01 09:00:00');
+INSERT INTO htblattachements (attachmentid, noteid, fileid, mediatype, filename) VALUES
+    (7301, 7302, 7301, 'text/calendar', 'invite.ics'),
+    (7302, 7301, 7302, 'image/png', 'photo.png'),
+    (7303, 7303, 7302, 'image/png', 'photo.png'),
+    (7304, 7303, 7303, 'text/plain', 'log.txt');
+INSERT INTO htblfooterattachements (fileid, userid, filename) VALUES (7304, NULL, 'logo.png');
+
+-- == ha5 ==
+-- Tickets of HelpdeskActions2 (tests/HelpdeskActions2Tests.cs), all of the Administrator in team 1, each with its description
+-- (notetype 3) and creation history (typeid 13). 8502 merges into 8501 from the tickets list (mergetickets), 8504 into 8503
+-- from the ticket page (merge); 8502 and 8504 bring a subscribed agent (2), a related user (7101) and an asset (9101).
+-- 8505 is closed (closeticket), 8506 declared spam, 8507 and 8508 change state together (changestates).
+-- Event 8501 of the admin with a reminder to snooze and an info row to check (checkevent).
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (8501, 'Printer in room 5 offline', '2026-12-13 09:00:00', '2026-12-13 09:00:00', 1, 1, 1, 2, 2, 1, 8501, 1, '1900-01-01 00:00:00'),
+       (8502, 'Room 5 printer does not print', '2026-12-13 09:10:00', '2026-12-13 09:10:00', 1, 2, 1, 2, 2, 1, 8502, 1, '1900-01-01 00:00:00'),
+       (8503, 'Wifi slow in the canteen', '2026-12-13 09:20:00', '2026-12-13 09:20:00', 1, 1, 1, 2, 2, 1, 8503, 1, '1900-01-01 00:00:00'),
+       (8504, 'Canteen wifi drops', '2026-12-13 09:30:00', '2026-12-13 09:30:00', 1, NULL, 1, 2, 2, 1, 8504, 1, '1900-01-01 00:00:00'),
+       (8505, 'Mouse wheel stuck', '2026-12-13 09:40:00', '2026-12-13 09:40:00', 1, 1, 1, 2, 2, 1, 8505, 1, '1900-01-01 00:00:00'),
+       (8506, 'Cheap printer ink offer', '2026-12-13 09:50:00', '2026-12-13 09:50:00', 1, NULL, 1, 2, 2, 1, 8506, 1, '1900-01-01 00:00:00'),
+       (8507, 'Headset crackles', '2026-12-13 10:00:00', '2026-12-13 10:00:00', 1, 1, 1, 2, 2, 1, 8507, 1, '1900-01-01 00:00:00'),
+       (8508, 'Webcam not found', '2026-12-13 10:10:00', '2026-12-13 10:10:00', 1, 1, 1, 2, 2, 1, 8508, 1, '1900-01-01 00:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (8501, 1), (8502, 1), (8503, 1), (8504, 1), (8505, 1), (8506, 1), (8507, 1), (8508, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date, emailmessageid) VALUES
+    (8501, 8501, 1, 'The printer in room 5 shows offline.', 3, '2026-12-13 09:00:00', '<ha5-8501@example.local>'),
+    (8502, 8502, 1, 'Nothing comes out of the room 5 printer.', 3, '2026-12-13 09:10:00', ''),
+    (8503, 8503, 1, 'The wifi in the canteen is slow.', 3, '2026-12-13 09:20:00', '<ha5-8503@example.local>'),
+    (8504, 8504, 1, 'The canteen wifi drops every few minutes.', 3, '2026-12-13 09:30:00', ''),
+    (8505, 8505, 1, 'The mouse wheel does not scroll.', 3, '2026-12-13 09:40:00', ''),
+    (8506, 8506, 1, 'Buy printer ink at half price.', 3, '2026-12-13 09:50:00', ''),
+    (8507, 8507, 1, 'The headset crackles in calls.', 3, '2026-12-13 10:00:00', ''),
+    (8508, 8508, 1, 'The webcam is not found.', 3, '2026-12-13 10:10:00', '');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, noteid, status, date) VALUES
+    (8501, 8501, 1, 13, 2, 1, 2, 1, 1, 1, 8501, 0, '2026-12-13 09:00:00'),
+    (8502, 8502, 1, 13, 2, 1, 2, 1, 2, 1, 8502, 0, '2026-12-13 09:10:00'),
+    (8503, 8503, 1, 13, 2, 1, 2, 1, 1, 1, 8503, 0, '2026-12-13 09:20:00'),
+    (8504, 8504, 1, 13, 2, 1, 2, 1, NULL, 1, 8504, 0, '2026-12-13 09:30:00'),
+    (8505, 8505, 1, 13, 2, 1, 2, 1, 1, 1, 8505, 0, '2026-12-13 09:40:00'),
+    (8506, 8506, 1, 13, 2, 1, 2, 1, NULL, 1, 8506, 0, '2026-12-13 09:50:00'),
+    (8507, 8507, 1, 13, 2, 1, 2, 1, 1, 1, 8507, 0, '2026-12-13 10:00:00'),
+    (8508, 8508, 1, 13, 2, 1, 2, 1, 1, 1, 8508, 0, '2026-12-13 10:10:00');
+INSERT INTO htblticketsubscribers (subscriberid, ticketid, agentid, [type]) VALUES (8501, 8502, 2, 2), (8502, 8504, 2, 2);
+INSERT INTO htblticketuserrelation (ticketid, userid, [type]) VALUES (8502, 7101, 1), (8504, 7101, 1);
+INSERT INTO htblticketasset (ticketid, assetid) VALUES (8502, 9101), (8504, 9101);
+INSERT INTO htblschedule (scheduleid, date, enddate, title, description, ticketid, createdby, typeid, allday, status, [public], reminder, deleted, Processed)
+VALUES (8501, '2026-12-23 09:00:00', '2026-12-23 10:00:00', 'Printer service visit', 'The supplier checks all printers.', 8501, 1, 1, 0, 0, 0, 15, 0, 0);
+INSERT INTO htblscheduleagents (scheduleid, agentid, status) VALUES (8501, 1, 0);
+INSERT INTO htbleventreminders (EventReminderID, AgentID, EventID, Checked, NextReminder) VALUES (8501, 1, 8501, 0, '2026-12-23 08:45:00');
+INSERT INTO htblscheduleinfo (infoid, infotype, scheduleid, userid, agentid, title, datechanged) VALUES (8501, 1, 8501, 1, 1, 'Printer service visit', '2026-12-13 12:00:00');
+
+-- == users ==
+-- The permissions (Enums.Permission: number and description), and the rows tests/HelpdeskUsersTests.cs works on: Andy Active
+-- (7901, an active agent of team 1 to deactivate), Vera Verify (7902) who asked to use vera.new@example.local, held by Vera
+-- Old (7903), Carl Cancel (7904) who asked for carl.new@example.local, and two stored agent licence keys (7901 to edit, 7902 to delete).
+INSERT INTO tsysPermissions (PermissionID, Name) VALUES
+(0, 'Website Access'),
+(1, 'Access Asset Management'),
+(2, 'Access Scanning Targets'),
+(3, 'Access Scanning Credentials'),
+(4, 'Access Data Selection'),
+(5, 'Access Configuration'),
+(6, 'View Database Tables'),
+(7, 'Edit Asset Data'),
+(8, 'View Basic Actions'),
+(9, 'View Advanced Actions'),
+(10, 'Wake On Lan'),
+(11, 'Rescan Computers'),
+(12, 'Add Asset Comments'),
+(13, 'Add Asset Docs'),
+(14, 'Edit Licences'),
+(15, 'Edit Reports'),
+(16, 'Alter Global Dashboard Tabs'),
+(17, 'Access Deployment'),
+(18, 'Allow full access to all tickets regardless of team or type'),
+(19, 'Assign To Self When Creating Ticket'),
+(20, 'Assign Tickets To Other Agents / Unassign Other Agents'),
+(21, 'Edit User Notes'),
+(22, 'Edit Other Agent''s Notes'),
+(23, 'Create Internal Notes'),
+(24, 'Make Public Notes'),
+(26, 'Alter Knowledgebase Articles'),
+(27, 'Access Calendar'),
+(28, 'Alter Calendar Events'),
+(29, 'Perform Ticket Actions'),
+(30, 'Alter State'),
+(31, 'Alter Other Agent''s Ticket State'),
+(32, 'Alter Priority'),
+(33, 'Alter Type'),
+(34, 'Alter Teams'),
+(35, 'Alter SLA'),
+(36, 'Merge Tickets'),
+(37, 'Alter User'),
+(38, 'Alter Follow Up'),
+(39, 'Alter Subscribers'),
+(40, 'Duplicate Ticket'),
+(41, 'Ignore Tickets'),
+(42, 'Set Personal'),
+(43, 'View Reports Containing Helpdesk Tables'),
+(44, 'View License Keys'),
+(45, 'Delete Tickets'),
+(46, 'Edit ticket description/subject'),
+(47, 'Access Uptime Information'),
+(48, 'Delete attachments'),
+(49, 'Edit templates');
+INSERT INTO htblusers (userid, username, userdomain, name, email, language, ticketssort) VALUES
+    (7901, '', '', 'Andy Active', 'andy@example.local', 1, 11),
+    (7902, '', '', 'Vera Verify', 'vera@example.local', 1, 11),
+    (7903, '', '', 'Vera Old', 'vera.new@example.local', 1, 11),
+    (7904, '', '', 'Carl Cancel', 'carl@example.local', 1, 11);
+INSERT INTO htblagents (agentid, userid, active) VALUES (7901, 7901, 1);
+INSERT INTO htblagentconfig (agentid) VALUES (7901);
+INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (7901, 1, 1);
+INSERT INTO htblemailverification (userid, email) VALUES (7902, 'vera.new@example.local'), (7904, 'carl.new@example.local');
+INSERT INTO htblagentlicenses (licenseid, [key]) VALUES (7901, 'AGENT-KEY-ONE'), (7902, 'AGENT-KEY-TWO');

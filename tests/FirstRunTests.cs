@@ -10,7 +10,7 @@ namespace Tests {
 
     /// <summary>Issue 4 job 5 (first run and upgrade pages) and the schema check of the start (job 1).</summary>
     [Collection("site")]
-    public class FirstRunTests {
+    public class FirstRunTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public FirstRunTests(SiteFixture site) { this.site = site; }
 

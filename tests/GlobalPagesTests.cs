@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests {
 
     [Collection("site")]
-    public class GlobalPagesTests {
+    public class GlobalPagesTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public GlobalPagesTests(SiteFixture site) { this.site = site; }
 

@@ -15,7 +15,7 @@ namespace Tests {
     /// A dialog's post carries the form's __VIEWSTATE field, so that it is a postback, as the page's forms send it.
     /// </summary>
     [Collection("site")]
-    public class HelpdeskActionsListTests {
+    public class HelpdeskActionsListTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public HelpdeskActionsListTests(SiteFixture site) { this.site = site; }
 

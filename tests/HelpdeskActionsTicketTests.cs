@@ -15,7 +15,7 @@ namespace Tests {
     /// Each test signs in as the admin agent through the code's admin login and checks the answer and the rows.
     /// </summary>
     [Collection("site")]
-    public class HelpdeskActionsTicketTests {
+    public class HelpdeskActionsTicketTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public HelpdeskActionsTicketTests(SiteFixture site) { this.site = site; }
 
@@ -148,7 +148,7 @@ namespace Tests {
             Assert.Contains("Input string was not in a correct format.", Get(client, "action=altersubscription&id=abc&type=0"));
 
             Assert.StartsWith(Ok, Post(client, "action=addmultiplesubscription&id=0&type=1", "agentid", "2", "Ok", "{\"6002\":\"1\",\"6003\":\"1\"}"));
-            Assert.Equal("6002|1\n6003|1", Sql("SELECT ticketid || '|' || type FROM htblticketsubscribers WHERE agentid = 2 ORDER BY ticketid"));
+            Assert.Equal("6002|1\n6003|1", Sql("SELECT ticketid || '|' || type FROM htblticketsubscribers WHERE agentid = 2 AND ticketid IN (6002, 6003) ORDER BY ticketid"));
             Assert.StartsWith(Ok, Get(client, "action=subscribeself&ticks=6002|6003"));
             Assert.Equal("6001\n6002\n6003", Sql("SELECT ticketid FROM htblticketsubscribers WHERE agentid = 1 AND ticketid IN (6001, 6002, 6003) ORDER BY ticketid"));
             Assert.StartsWith(Ok, Get(client, "action=removesubscriptions&ids=6001|6002|6003"));

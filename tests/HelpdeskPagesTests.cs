@@ -17,7 +17,7 @@ namespace Tests {
     /// Each test signs in on a client of its own through the code's admin login (tsysconfig.adminlogin = 1).
     /// </summary>
     [Collection("site")]
-    public class HelpdeskPagesTests {
+    public class HelpdeskPagesTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public HelpdeskPagesTests(SiteFixture site) { this.site = site; }
 
@@ -51,6 +51,17 @@ namespace Tests {
             return output.Trim();
         }
 
+        /// <summary>A user of the sign-in stand-in's accounts file signs in through login.aspx's form.</summary>
+        HttpClient SignedInAs(string name, string password) {
+            var client = Client();
+            string login = client.GetAsync("/login.aspx").Result.Content.ReadAsStringAsync().Result;
+            var ev = Regex.Match(login, "id=\"__EVENTVALIDATION\" value=\"([^\"]*)\"");
+            var form = new Dictionary<string, string> { { "__VIEWSTATE", "" }, { "NameTextBox", name }, { "PasswordTextBox", password }, { "LoginButton", "Login" } };
+            if (ev.Success) form["__EVENTVALIDATION"] = WebUtility.HtmlDecode(ev.Groups[1].Value);
+            Assert.Equal(HttpStatusCode.Found, client.PostAsync("/login.aspx", new FormUrlEncodedContent(form)).Result.StatusCode);
+            return client;
+        }
+
         // Job 5: the helpdesk master around a page, with its script and style pages.
         [Fact]
         public void HelpdeskMasterWrapsTheTicketListAndServesItsScriptsAndStyles() {
@@ -75,10 +86,18 @@ namespace Tests {
             }
         }
 
-        // Job 1: the ticket list, its tabs and filters.
+        // Job 1: the ticket list, its tabs and filters, as the agent RALVORIX\agent1 (userid 2), whose open tabs the code
+        // keeps in htblsavedcustomfilters: they are cleared at the end, after the test has opened more than 29.
         [Fact]
         public void TicketListOpensTabsAndFilteredTabs() {
-            var client = SignedIn();
+            try {
+                TicketList(SignedInAs("RALVORIX\\agent1", "agent1pass"));
+            } finally {
+                Sql("DELETE FROM htblsavedcustomfilters WHERE userid = 2");
+            }
+        }
+
+        void TicketList(HttpClient client) {
             Assert.Contains("id=\"ticketstable\"", Html(client, "/helpdesk/Tickets.aspx"));
 
             // all=1 opens a tab of every ticket.
@@ -159,7 +178,7 @@ namespace Tests {
             Assert.Contains("action=\"/helpdesk/HelpdeskActions.aspx?action=savenewticket\"", html);
             Assert.Contains("name=\"tsubject\"", html);
             Assert.Contains("name=\"tdescription\"", html);
-            Assert.Matches("<select id=\"ttype\"[^>]*>\\s*<option value=\"1\"", html);
+            Assert.Matches("(?s)<select id=\"ttype\"((?!</select>).)*<option value=\"1\"", html);
             Assert.Contains(">Hardware</option>", html);
             Assert.Contains("<select id=\"tpriority\"", html);
             Assert.Contains("Critical", html);
@@ -186,21 +205,10 @@ namespace Tests {
             // Without a session the cache is not given: the visitor is sent to log in.
             Assert.Equal("/login.aspx", Target(Client().GetAsync("/helpdesk/RefreshCache.aspx").Result));
         }
-        /// <summary>The end user RALVORIX\client7 signs in through login.aspx's form (the sign-in stand-in's accounts file).</summary>
-        HttpClient Client7() {
-            var client = Client();
-            string login = client.GetAsync("/login.aspx").Result.Content.ReadAsStringAsync().Result;
-            var ev = Regex.Match(login, "id=\"__EVENTVALIDATION\" value=\"([^\"]*)\"");
-            var form = new Dictionary<string, string> { { "__VIEWSTATE", "" }, { "NameTextBox", "RALVORIX\\client7" }, { "PasswordTextBox", "client7pass" }, { "LoginButton", "Login" } };
-            if (ev.Success) form["__EVENTVALIDATION"] = WebUtility.HtmlDecode(ev.Groups[1].Value);
-            Assert.Equal(HttpStatusCode.Found, client.PostAsync("/login.aspx", new FormUrlEncodedContent(form)).Result.StatusCode);
-            return client;
-        }
-
         // Job 6: the end-user portal.
         [Fact]
         public void EndUserSeesClientMasterWithTheirOwnTicketsOnly() {
-            var client = Client7();
+            var client = SignedInAs("RALVORIX\\client7", "client7pass");
             string html = Html(client, "/helpdesk/Tickets.aspx");
             Assert.Contains("css/Client.master.css.aspx?customheader=0", html);
             Assert.Contains("js/Client.master.js.aspx?customheader=0&agent=0&uid=7101", html);

@@ -15,7 +15,7 @@ namespace Tests {
     /// Management (team 2 only); the admin (EditConfiguration) sees them all.
     /// </summary>
     [Collection("site")]
-    public class KnowledgebaseCalendarTests {
+    public class KnowledgebaseCalendarTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public KnowledgebaseCalendarTests(SiteFixture site) { this.site = site; }
 

@@ -14,7 +14,7 @@ namespace Tests {
     /// login (tsysconfig.adminlogin = 1).
     /// </summary>
     [Collection("site")]
-    public class MainPageTests {
+    public class MainPageTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public MainPageTests(SiteFixture site) { this.site = site; }
 

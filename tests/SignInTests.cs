@@ -16,7 +16,7 @@ namespace Tests {
     /// client (and session) of its own.
     /// </summary>
     [Collection("site")]
-    public class SignInTests {
+    public class SignInTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public SignInTests(SiteFixture site) { this.site = site; }
 

@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Starts the site as the README does (start.sh) on a port of its own, once for all tests,
-    /// and stops it at the end.
+    /// Starts the site as the README does (start.sh) on a port of its own, with a new database,
+    /// for each test class, and stops it at the end of the class.
     /// </summary>
     public class SiteFixture : IDisposable {
         public static readonly string Root = FindRoot();
@@ -26,7 +26,8 @@ namespace Tests {
             Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Address), Timeout = TimeSpan.FromSeconds(120) };
             // The first request compiles and starts the application: wait until it answers.
             for (int i = 0; i < 60; i++) {
-                try { Client.GetAsync("/").Wait(); return; } catch { Thread.Sleep(1000); }
+                try { if (Client.GetAsync("/404.aspx").Result.StatusCode != HttpStatusCode.BadGateway) return; } catch { }
+                Thread.Sleep(1000);
             }
         }
 
@@ -48,6 +49,7 @@ namespace Tests {
         public void Dispose() { Run("start.sh", "0", "stop"); }
     }
 
+    // The classes take turns with the one site.
     [CollectionDefinition("site")]
-    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+    public class SiteCollection { }
 }

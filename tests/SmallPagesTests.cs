@@ -15,7 +15,7 @@ namespace Tests {
     /// Each test has a client (and session) of its own.
     /// </summary>
     [Collection("site")]
-    public class SmallPagesTests {
+    public class SmallPagesTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public SmallPagesTests(SiteFixture site) { this.site = site; }
 

@@ -2,7 +2,6 @@ using System.Resources;
 using System.Web;
 using System.Web.Caching;
 using System.Web.Compilation;
-using System.Web.DataBinding;
 using System.Web.Handlers;
 using System.Web.Hosting;
 using System.Web.Security;

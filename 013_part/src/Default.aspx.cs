@@ -1,5 +1,3 @@
-using LS.Email;
-using LS.Data;
 using GARTATRO.Models;
 using GARTATRO.Enums;
 using System;

@@ -9,6 +9,6 @@ public partial class hdconfig_HelpdeskLicenses_HelpdeskLicensesActions : GARTATR
     {
         GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // Runs only after the admin role check, and receives the page's own sender and event args.
-        CF.HelpdeskLicensesActions.Load(sender, e);
+        GARTATRO.CF.HelpdeskLicensesActions.Load(sender, e);
     }
 }

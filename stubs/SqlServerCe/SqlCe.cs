@@ -198,7 +198,8 @@ namespace System.Data.SqlServerCe {
         public override Guid GetGuid(int i) { return inner.GetGuid(i); }
         public override short GetInt16(int i) { return Convert.ToInt16(inner.GetValue(i)); }
         public override long GetInt64(int i) { return Convert.ToInt64(inner.GetValue(i)); }
-        public override string GetName(int i) { return inner.GetName(i); }
+        // SQLite names a column of a parenthesized join "teamid:2" where the join holds two teamids.
+        public override string GetName(int i) { return System.Text.RegularExpressions.Regex.Replace(inner.GetName(i), @":\d+$", ""); }
         public override int GetOrdinal(string name) { return inner.GetOrdinal(name); }
         public override DataTable GetSchemaTable() { return inner.GetSchemaTable(); }
         public override string GetString(int i) { return Convert.ToString(inner.GetValue(i)); }

@@ -61,6 +61,8 @@ namespace System.Data.SqlServerCe {
                     }
                 }
             }
+            NestedJoins(t);
+            OrderByColumns(t);
             for (int i = 0; i < t.Count; i++) {
                 if (t[i].Text != "+") continue;
                 int p = Prev(t, i), n = Next(t, i);
@@ -69,6 +71,58 @@ namespace System.Data.SqlServerCe {
             var sb = new StringBuilder();
             foreach (var k in t) sb.Append(k.Text);
             return sb.ToString();
+        }
+
+        // A JOIN whose ON comes after further joins (FROM a RIGHT JOIN b JOIN c ON .. ON ..) gets
+        // its right side in parentheses, which is how SQLite reads such a nesting.
+        static void NestedJoins(List<Tok> t) {
+            var open = new List<int[]>();   // { index of JOIN, depth, nested }
+            int depth = 0;
+            for (int i = 0; i < t.Count; i++) {
+                if (t[i].Str || t[i].Space) continue;
+                string w = t[i].Text.ToUpperInvariant();
+                if (w == "(") depth++;
+                else if (w == ")") { depth--; open.RemoveAll(j => j[1] > depth); }
+                else if (w == "JOIN") {
+                    foreach (var j in open) if (j[1] == depth) j[2] = 1;
+                    open.Add(new[] { i, depth, 0 });
+                }
+                else if (w == "ON") {
+                    int k = open.FindLastIndex(j => j[1] == depth);
+                    if (k < 0) continue;
+                    if (open[k][2] == 1) { t[open[k][0]].Text += " ("; t[i].Text = ") " + t[i].Text; }
+                    open.RemoveAt(k);
+                }
+            }
+        }
+
+        // ORDER BY name, where name is a selected column tbl.name: SQL Server takes the selected one,
+        // SQLite finds the name ambiguous between the joined tables, so it is written tbl.name.
+        static void OrderByColumns(List<Tok> t) {
+            int depth = 0, select = -1, from = -1, order = -1;
+            for (int i = 0; i < t.Count; i++) {
+                if (t[i].Str || t[i].Space) continue;
+                string w = t[i].Text.ToUpperInvariant();
+                if (w == "(") depth++; else if (w == ")") depth--;
+                else if (depth == 0 && w == "SELECT" && select < 0) select = i;
+                else if (depth == 0 && w == "FROM" && select >= 0 && from < 0) from = i;
+                else if (depth == 0 && w == "ORDER") order = i;
+            }
+            if (select < 0 || from < 0 || order < 0) return;
+            for (int i = Next(t, Next(t, order)); i < t.Count; i = Next(t, i)) {
+                if (!t[i].Word) continue;
+                int p = Prev(t, i), n = Next(t, i);
+                if (t[p].Text == "." || (n < t.Count && t[n].Text == ".")) continue;
+                for (int j = select; j < from; j++) {
+                    int a = Next(t, j);
+                    if (t[j].Text == "." && a < t.Count && t[a].Text.Equals(t[i].Text, StringComparison.OrdinalIgnoreCase) && Prev(t, j) >= 0) {
+                        int after = Next(t, a);
+                        if (after < from && t[after].Text.Equals("AS", StringComparison.OrdinalIgnoreCase)) continue;
+                        t[i].Text = t[Prev(t, j)].Text + "." + t[i].Text;
+                        break;
+                    }
+                }
+            }
         }
 
         static int Next(List<Tok> t, int i) { i++; while (i < t.Count && (t[i].Space || t[i].Text == "")) i++; return i; }

@@ -9,6 +9,8 @@ namespace Vereyon.Web
         public static string SanitizeHtml(string html, params string[] blackList)
         {
             var sanitizer = new Ganss.Xss.HtmlSanitizer();
+            // The program keeps the inline images of notes and footers as cid: references to their attachments.
+            sanitizer.AllowedSchemes.Add("cid");
             foreach (string tag in blackList)
                 sanitizer.AllowedTags.Remove(tag);
             return sanitizer.Sanitize(html);

@@ -218,6 +218,9 @@ namespace ASP {
             @__parser.AddParsedSubObject(this.@__BuildControlselectcustomfieldsfrm());
             @__parser.AddParsedSubObject(this.@__BuildControlfrmchangetemplatetext());
             @__parser.AddParsedSubObject(this.@__BuildControlfrmrenamefilter());
+            this.@__BuildDialogForms(@__parser);
+            this.@__BuildAgentDialogForms(@__parser);
+            this.@__BuildTicketDialogForms(@__parser);
             @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
         }
         
@@ -242,13 +245,41 @@ namespace ASP {
                 case "addsubscription": this.frmAddSubscription.RenderControl(@__w); break;
                 case "selectsubscriber": this.frmSelectSubscriber.RenderControl(@__w); break;
                 case "addcustomfollowup": this.frmAddCustomFollowup.RenderControl(@__w); break;
+                case "addmulticustomfollowup": this.frmAddCustomFollowup.RenderControl(@__w); break;
                 case "addnewtemplate": this.addtemplatefrm.RenderControl(@__w); break;
                 case "addclient": this.addclientfrm.RenderControl(@__w); break;
                 case "changeteams": this.frmChangeteams.RenderControl(@__w); break;
                 case "selectcustomfields": this.selectcustomfieldsfrm.RenderControl(@__w); break;
                 case "renamefiler": this.frmrenamefilter.RenderControl(@__w); break;
+                case "selectknowledge": case "settimeworked": case "changefooter": this.@__RenderAgentDialogForm(@__w, this.Request["action"].ToLower()); break;
+                case "assigntickets": case "changetypes": case "changepriorities": case "editnote": case "editdescription": this.@__RenderTicketDialogForm(@__w, this.Request["action"].ToLower()); break;
+                default: this.@__RenderDialogForm(@__w, (this.Request["action"] ?? "").ToLower()); break;
             }
         }
+
+        /// <summary>
+        /// The dialog forms whose markup is lost (helpdesk_helpdeskactions_aspx.9.cs): built into the tree and rendered
+        /// for their action.
+        /// </summary>
+        partial void @__BuildDialogForms(System.Web.UI.IParserAccessor @__parser);
+
+        partial void @__RenderDialogForm(System.Web.UI.HtmlTextWriter @__w, string action);
+
+        /// <summary>
+        /// The dialog forms of the knowledgebase link, the time worked and the mail footer, whose markup is lost
+        /// (helpdesk_helpdeskactions_aspx.10.cs).
+        /// </summary>
+        partial void @__BuildAgentDialogForms(System.Web.UI.IParserAccessor @__parser);
+
+        partial void @__RenderAgentDialogForm(System.Web.UI.HtmlTextWriter @__w, string action);
+
+        /// <summary>
+        /// The dialog forms of the tickets' agent, type and priority and of a note's or the description's text, whose
+        /// markup is lost (helpdesk_helpdeskactions_aspx.11.cs).
+        /// </summary>
+        partial void @__BuildTicketDialogForms(System.Web.UI.IParserAccessor @__parser);
+
+        partial void @__RenderTicketDialogForm(System.Web.UI.HtmlTextWriter @__w, string action);
         
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void FrameworkInitialize() {

@@ -29,7 +29,8 @@ namespace GARTATRO.CF
             ep.Param[0] = ip;
 
             // Each user has a single temporary picture, keyed by the current user's ID.
-            string file = context.Server.MapPath(General.PathPrefix() + "helpdesk\\pictures\\" + User.Current().UserID + "(temp).jpg");
+            // Forward slashes: the native image loader gets the path as it is, without Mono's IO mapping of '\\'.
+            string file = context.Server.MapPath(General.PathPrefix() + "helpdesk/pictures/" + User.Current().UserID + "(temp).jpg");
             img = Image.FromFile(file);
             // The smaller side becomes 100 and the larger is at least 100, so the 100×100 crop
             // below is always fully covered.

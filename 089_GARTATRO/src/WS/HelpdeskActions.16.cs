@@ -526,8 +526,12 @@ namespace GARTATRO.WS
                                     if (hasfile)
                                     {
                                         // Image.Save re-encodes the decoded image, so the bytes on
-                                        // disk can differ from the bytes that were hashed.
-                                        img.Save(savedir + fileid);
+                                        // disk can differ from the bytes that were hashed. The file
+                                        // is opened by File.Create: GDI+ (Image.Save(path)) does not
+                                        // map the backslashes of the path under Mono, MONO_IOMAP only
+                                        // maps them for the managed file calls.
+                                        using (System.IO.Stream stream = System.IO.File.Create(savedir + fileid))
+                                            img.Save(stream, img.RawFormat);
 
                                         if (qtfortbr.Rows.Count > 0)
                                         {

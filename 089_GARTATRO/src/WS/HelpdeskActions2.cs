@@ -50,7 +50,8 @@ namespace GARTATRO.WS
                     HttpContext.Current.Session["bannershown"] = "1";
                     break;
                 case "checknotification":
-                    if (User.Current().IsAgent()) CheckNotifications();
+                    // One notification (id) is checked; the remaining count is returned.
+                    if (User.Current().IsAgent()) deletenotification();
                     break;
                 case "templatecategorytosession":
                     if (User.Current().IsAgent()) saveclickedtemplatecategory();
@@ -66,7 +67,8 @@ namespace GARTATRO.WS
                         SnoozeReminder();
                     break;
                 case "clearallnotifications":
-                    deletenotification();
+                    // All shown notifications (ids, comma separated) are checked at once.
+                    CheckNotifications();
                     break;
                 case "closeticket":
                 case "changestates":
@@ -95,10 +97,14 @@ namespace GARTATRO.WS
                     SetInactiveAgentError();
                     break;
                 case "mergetickets":
-                    if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTickets();
+                    // The tickets list's form (frmmergetickets) posts parentid, mergestatus and the
+                    // selected tickets under "Merge": MergeTicketsPost reads these.
+                    if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTicketsPost();
                     break;
                 case "merge":
-                    if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTicketsPost();
+                    // The ticket page's form (mergefrm) posts mergeparent, ids, parentid and
+                    // mergestatus: MergeTickets (HelpdeskActions2.7) reads these.
+                    if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTickets();
                     break;
                 case "selectticketforevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsInRole(Permission.AlterEvents) && User.Current().IsAgent()

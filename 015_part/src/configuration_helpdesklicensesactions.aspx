@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_helpdesklicensesactions_aspx" EnableViewState="false" %>
