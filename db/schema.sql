@@ -104,7 +104,6 @@ CREATE TABLE htblsetup (
     showkbembeddedimages BIT NOT NULL DEFAULT 0,
     shortcuts BIT NOT NULL DEFAULT 0,
     showpriority BIT NOT NULL DEFAULT 0,
-    ticketshover BIT NOT NULL DEFAULT 0,
     clientclose BIT NOT NULL DEFAULT 0,
     clientsaddemail BIT NOT NULL DEFAULT 0,
     allowselectotheruser BIT NOT NULL DEFAULT 0,
@@ -123,12 +122,18 @@ CREATE TABLE htblsetup (
     usecustomfolder BIT NOT NULL DEFAULT 0,
     attachmentsfolder NVARCHAR(500) COLLATE NOCASE,
     attfolderpass NVARCHAR(500) COLLATE NOCASE,
-    attfolderkeyhash INT
+    attfolderkeyhash INT,
+    editwarning INT,
+    showagentnotes BIT NOT NULL DEFAULT 0,
+    ticketshover INT,
+    allowattachments BIT NOT NULL DEFAULT 1
 );
 
 CREATE TABLE htblemailsetup (
     allowkblinks BIT NOT NULL DEFAULT 0,
-    footertype INT
+    footertype INT,
+    emailprefix NVARCHAR(50) COLLATE NOCASE,
+    interfacelinkhostname NVARCHAR(250) COLLATE NOCASE
 );
 
 CREATE TABLE htbllook (
@@ -182,7 +187,22 @@ CREATE TABLE htblusers (
     calendarview INT,
     ticketssort INT NOT NULL DEFAULT 11,     -- sort column, then direction digit (11 = column 1, descending)
     NoMailAsUser BIT NOT NULL DEFAULT 0,
-    roleid INT
+    roleid INT,
+    calendartypefilter NVARCHAR(500) COLLATE NOCASE,
+    calendaragentfilter NVARCHAR(500) COLLATE NOCASE,
+    calendarteamfilter NVARCHAR(500) COLLATE NOCASE,
+    calendarmyevents BIT NOT NULL DEFAULT 0,
+    metrocolor NVARCHAR(20) COLLATE NOCASE,
+    nameLock BIT NOT NULL DEFAULT 0,
+    descriptionLock BIT NOT NULL DEFAULT 0,
+    addressLock BIT NOT NULL DEFAULT 0,
+    telephoneLock BIT NOT NULL DEFAULT 0,
+    mobileLock BIT NOT NULL DEFAULT 0,
+    faxLock BIT NOT NULL DEFAULT 0,
+    companyLock BIT NOT NULL DEFAULT 0,
+    departmentLock BIT NOT NULL DEFAULT 0,
+    emailLock BIT NOT NULL DEFAULT 0,
+    password NVARCHAR(250) COLLATE NOCASE
 );
 
 CREATE TABLE tblADusers (
@@ -200,14 +220,18 @@ CREATE TABLE tblADusers (
     Mobile NVARCHAR(100) COLLATE NOCASE,
     Fax NVARCHAR(100) COLLATE NOCASE,
     Company NVARCHAR(250) COLLATE NOCASE,
-    Department NVARCHAR(250) COLLATE NOCASE
+    Department NVARCHAR(250) COLLATE NOCASE,
+    ADUserID INTEGER,
+    Name NVARCHAR(250) COLLATE NOCASE
 );
 
 CREATE TABLE htblagents (
     agentid INTEGER PRIMARY KEY AUTOINCREMENT,
     userid INT,
     active BIT NOT NULL DEFAULT 0,
-    disabledbysystem BIT NOT NULL DEFAULT 0
+    disabledbysystem BIT NOT NULL DEFAULT 0,
+    notificationschecked DATETIME,
+    footer NTEXT COLLATE NOCASE
 );
 
 CREATE TABLE htblagentconfig (
@@ -260,7 +284,8 @@ CREATE TABLE htbltickettypes (
     initialdescription INT,
     extraticketoptions INT,
     initialpriority BIT NOT NULL DEFAULT 0,
-    addccusers BIT NOT NULL DEFAULT 0
+    addccusers BIT NOT NULL DEFAULT 0,
+    notetype INT NOT NULL DEFAULT 1
 );
 
 CREATE TABLE htbltickettypesLang (
@@ -282,7 +307,8 @@ CREATE TABLE htblticketstates (
     sortorder INT,
     [default] BIT NOT NULL DEFAULT 0,
     trackaswork BIT NOT NULL DEFAULT 0,
-    replacementid INT
+    replacementid INT,
+    taskstate BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblticketstatesLang (
@@ -325,7 +351,9 @@ CREATE TABLE htblcustomfields (
     labeltext NVARCHAR(500) COLLATE NOCASE,
     type INT,
     editable BIT NOT NULL DEFAULT 0,
-    showinoverview BIT NOT NULL DEFAULT 0
+    showinoverview BIT NOT NULL DEFAULT 0,
+    showinsummary BIT NOT NULL DEFAULT 0,
+    defvalue NVARCHAR(500) COLLATE NOCASE
 );
 
 CREATE TABLE htblcustomfieldsLang (
@@ -387,7 +415,8 @@ CREATE TABLE htblschedulerepeat (
     occurrences INT,
     weekdays NVARCHAR(50) COLLATE NOCASE,
     day INT,
-    enddate DATETIME
+    enddate DATETIME,
+    repeatid INT
 );
 
 -- Tickets: only what the start and an agent's first minute read (events, notifications,
@@ -412,7 +441,21 @@ CREATE TABLE htblticket (
     slainitial DATETIME,
     slaresolved DATETIME,
     slabusiness BIT NOT NULL DEFAULT 0,
-    resolvecalc BIT NOT NULL DEFAULT 0
+    resolvecalc BIT NOT NULL DEFAULT 0,
+    updated DATETIME,
+    deadline DATETIME,
+    ispersonal BIT NOT NULL DEFAULT 0,
+    autoclose BIT NOT NULL DEFAULT 0,
+    extradata NTEXT COLLATE NOCASE,
+    ipaddress NVARCHAR(100) COLLATE NOCASE,
+    lastuserreply DATETIME,
+    accountid INT,
+    assetid INT,
+    clientconcerning INT,
+    replyaddress NVARCHAR(250) COLLATE NOCASE,
+    alias NVARCHAR(250) COLLATE NOCASE,
+    duplicateid INT,
+    websitechange BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblnotes (
@@ -421,7 +464,12 @@ CREATE TABLE htblnotes (
     userid INT,
     note NTEXT COLLATE NOCASE,
     notetype INT,
-    date DATETIME
+    date DATETIME,
+    timeworked INT,
+    timeworkeddate DATETIME,
+    timeworkeduserid INT,
+    emailmessageid NVARCHAR(500) COLLATE NOCASE,
+    servicechange BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblticketcustomfield (
@@ -434,17 +482,13 @@ CREATE TABLE htblticketcustomfield (
 
 CREATE TABLE htblticketuserrelation (
     ticketid INT,
-    userid INT
+    userid INT,
+    [type] INT
 );
 
 CREATE TABLE htblticketteam (
     ticketid INT,
     teamid INT
-);
-
-CREATE TABLE htblticketsubscribers (
-    ticketid INT,
-    agentid INT
 );
 
 CREATE TABLE htblhistory (
@@ -454,7 +498,24 @@ CREATE TABLE htblhistory (
     typeid INT,
     ticketstateid INT,
     date DATETIME,
-    luceneadded BIT NOT NULL DEFAULT 0
+    luceneadded BIT NOT NULL DEFAULT 0,
+    action NTEXT COLLATE NOCASE,
+    tickettypeid INT,
+    priority INT,
+    teamid INT,
+    agentid INT,
+    agentid2 INT,
+    userid2 INT,
+    userid3 INT,
+    status INT NOT NULL DEFAULT 0,
+    noteid INT,
+    assetid INT,
+    fieldid INT,
+    newvalue NTEXT COLLATE NOCASE,
+    reason NTEXT COLLATE NOCASE,
+    ruleid INT,
+    scheduleid INT,
+    [type] INT
 );
 
 CREATE TABLE htblnotificationschecked (
@@ -572,7 +633,22 @@ CREATE TABLE htblemailaccounts (
     displayname NVARCHAR(250) COLLATE NOCASE,
     lasttried DATETIME,
     errorincoming INT NOT NULL DEFAULT 0,
-    erroroutgoing INT NOT NULL DEFAULT 0
+    erroroutgoing INT NOT NULL DEFAULT 0,
+    SMTPserver NVARCHAR(250) COLLATE NOCASE,
+    incomingmailserver NVARCHAR(250) COLLATE NOCASE,
+    ssl BIT NOT NULL DEFAULT 0,
+    authentication BIT NOT NULL DEFAULT 0,
+    username NVARCHAR(250) COLLATE NOCASE,
+    password NVARCHAR(500) COLLATE NOCASE,
+    SMTPport INT,
+    serverport INT,
+    [default] BIT NOT NULL DEFAULT 0,
+    protocol INT,
+    inboxfolders NVARCHAR(500) COLLATE NOCASE,
+    archivefolder NVARCHAR(250) COLLATE NOCASE,
+    trashfolder NVARCHAR(250) COLLATE NOCASE,
+    aliases NTEXT COLLATE NOCASE,
+    PasswordKeyHash INT
 );
 
 -- An agent's ticket filter tabs (made at the first sign-in) and ticket summary
@@ -626,7 +702,8 @@ CREATE TABLE htblticketssummary (
     tickettypes NVARCHAR(500) COLLATE NOCASE,
     [sort] INT,
     [order] INT,
-    amount INT
+    amount INT,
+    s3 NVARCHAR(250) COLLATE NOCASE
 );
 
 -- Assets (the main page's counts and the "Default location" asset made at the start)
@@ -640,7 +717,33 @@ CREATE TABLE tblAssets (
     LocationID INT,
     Firstseen DATETIME,
     Lastseen DATETIME,
-    Lasttried DATETIME
+    Lasttried DATETIME,
+    FQDN NVARCHAR(300) COLLATE NOCASE,
+    Username NVARCHAR(150) COLLATE NOCASE,
+    Userdomain NVARCHAR(150) COLLATE NOCASE,
+    IPNumeric BIGINT,
+    SiteID INT,
+    Scanserver NVARCHAR(150) COLLATE NOCASE,
+    OScode NVARCHAR(100) COLLATE NOCASE,
+    SP INT,
+    Description NVARCHAR(500) COLLATE NOCASE,
+    Descriptionlock BIT NOT NULL DEFAULT 0,
+    AssetTypeLock BIT NOT NULL DEFAULT 0,
+    AssetNameLock BIT NOT NULL DEFAULT 0,
+    Mac NVARCHAR(100) COLLATE NOCASE,
+    Lasttriggered DATETIME,
+    LastScheduled DATETIME,
+    LastActiveScan DATETIME,
+    LastIPScan DATETIME,
+    LastLsPush DATETIME,
+    LastSaved DATETIME,
+    Uptime NUMERIC,
+    Memory INT,
+    NrProcessors INT,
+    Processor NVARCHAR(250) COLLATE NOCASE,
+    ServiceVersion NVARCHAR(50) COLLATE NOCASE,
+    LsPushVersion NVARCHAR(50) COLLATE NOCASE,
+    lastWorkgroupScan DATETIME
 );
 
 CREATE TABLE tblAssetCustom (
@@ -668,7 +771,9 @@ CREATE TABLE tblAssetGroupLink (
 CREATE TABLE tsysAssetTypes (
     AssetType INT PRIMARY KEY,
     AssetTypename NVARCHAR(150) COLLATE NOCASE,
-    AssetTypeIcon10 NVARCHAR(150) COLLATE NOCASE
+    AssetTypeIcon10 NVARCHAR(150) COLLATE NOCASE,
+    AssetTypeIcon16 NVARCHAR(150) COLLATE NOCASE,
+    AssetTypeIcon48 NVARCHAR(150) COLLATE NOCASE
 );
 
 CREATE TABLE tsysIPLocations (
@@ -716,7 +821,7 @@ CREATE TABLE tsysASDomains (
 -- The change times that UpdateController.Update stamps (one column per GARTATRO.Enums.UpdateItem) in
 -- the single row Config=1, and the e-mail templates whose enabled reply types the user settings
 -- page counts (UserSettings.aspx: WS.Usersettings).
-CREATE TABLE IF NOT EXISTS tsysUpdate (
+CREATE TABLE tsysUpdate (
     Config INT PRIMARY KEY,
     TsysConfig DATETIME, HelpDeskConfig DATETIME, HelpDeskMailConfig DATETIME, OutgoingEmailTemplates DATETIME,
     AgentOptions DATETIME, Forms DATETIME, AssetGroupScan DATETIME, DomainUserScanning DATETIME,
@@ -725,7 +830,7 @@ CREATE TABLE IF NOT EXISTS tsysUpdate (
     DoNotScan DATETIME, DomainExclusions DATETIME, EventsIgnore DATETIME, AssetTypeExclusions DATETIME
 );
 
-CREATE TABLE IF NOT EXISTS htblemailtemplates (
+CREATE TABLE htblemailtemplates (
     templateid INTEGER PRIMARY KEY AUTOINCREMENT,
     name NVARCHAR(250) COLLATE NOCASE,
     text NTEXT COLLATE NOCASE,
@@ -733,48 +838,11 @@ CREATE TABLE IF NOT EXISTS htblemailtemplates (
     addnotehistory BIT NOT NULL DEFAULT 0,
     enabled BIT NOT NULL DEFAULT 1
 );
-
 -- == ha1 ==
 -- Helpdesk actions (issue 6, jobs 1-3: list, search, saved filters, create, import): the ticket, history and note columns the
 -- queries of WS.HelpdeskActions read and write (AllTickets, newticket, cmi, Ticketssummary, GetUpdatedTickets ...).
-ALTER TABLE htblticket ADD COLUMN updated DATETIME;
-ALTER TABLE htblticket ADD COLUMN deadline DATETIME;
-ALTER TABLE htblticket ADD COLUMN ispersonal BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblticket ADD COLUMN autoclose BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblticket ADD COLUMN extradata NTEXT COLLATE NOCASE;
-ALTER TABLE htblticket ADD COLUMN ipaddress NVARCHAR(100) COLLATE NOCASE;
-ALTER TABLE htblticket ADD COLUMN lastuserreply DATETIME;
-ALTER TABLE htblticket ADD COLUMN accountid INT;
-ALTER TABLE htblticket ADD COLUMN assetid INT;
-ALTER TABLE htblhistory ADD COLUMN action NTEXT COLLATE NOCASE;
-ALTER TABLE htblhistory ADD COLUMN tickettypeid INT;
-ALTER TABLE htblhistory ADD COLUMN priority INT;
-ALTER TABLE htblhistory ADD COLUMN teamid INT;
-ALTER TABLE htblhistory ADD COLUMN agentid INT;
-ALTER TABLE htblhistory ADD COLUMN agentid2 INT;
-ALTER TABLE htblhistory ADD COLUMN userid2 INT;
-ALTER TABLE htblhistory ADD COLUMN userid3 INT;
-ALTER TABLE htblhistory ADD COLUMN status INT NOT NULL DEFAULT 0;
-ALTER TABLE htblhistory ADD COLUMN noteid INT;
-ALTER TABLE htblhistory ADD COLUMN assetid INT;
-ALTER TABLE htblhistory ADD COLUMN fieldid INT;
-ALTER TABLE htblhistory ADD COLUMN newvalue NTEXT COLLATE NOCASE;
-ALTER TABLE htblhistory ADD COLUMN reason NTEXT COLLATE NOCASE;
-ALTER TABLE htblhistory ADD COLUMN ruleid INT;
-ALTER TABLE htblhistory ADD COLUMN scheduleid INT;
-ALTER TABLE htblhistory ADD COLUMN [type] INT;
-ALTER TABLE htblnotes ADD COLUMN timeworked INT;
-ALTER TABLE htblnotes ADD COLUMN timeworkeddate DATETIME;
-ALTER TABLE htblnotes ADD COLUMN timeworkeduserid INT;
-ALTER TABLE htblcustomfields ADD COLUMN showinsummary BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblticket ADD COLUMN clientconcerning INT;
-ALTER TABLE htblticket ADD COLUMN replyaddress NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblticket ADD COLUMN alias NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblticket ADD COLUMN duplicateid INT;
-ALTER TABLE htblnotes ADD COLUMN emailmessageid NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblnotes ADD COLUMN servicechange BIT NOT NULL DEFAULT 0;
 -- The audit log that at.me writes (import, duplicate ...).
-CREATE TABLE IF NOT EXISTS tblConfigLog (
+CREATE TABLE tblConfigLog (
     ConfigLogID INTEGER PRIMARY KEY AUTOINCREMENT,
     Type INT,
     Description NTEXT COLLATE NOCASE,
@@ -782,13 +850,12 @@ CREATE TABLE IF NOT EXISTS tblConfigLog (
     NewValue NTEXT COLLATE NOCASE,
     Username NVARCHAR(150) COLLATE NOCASE,
     Userdomain NVARCHAR(150) COLLATE NOCASE,
-    Date DATETIME
+    Date DATETIME,
+    actionid INT
 );
 -- The mail server's name that a new note's e-mail message id takes (GetNewEmailMessageID).
-ALTER TABLE tblAssets ADD COLUMN FQDN NVARCHAR(300) COLLATE NOCASE;
 -- The asset icon of a history row (GetRecentActivity).
-ALTER TABLE tsysAssetTypes ADD COLUMN AssetTypeIcon16 NVARCHAR(150) COLLATE NOCASE;
-CREATE TABLE IF NOT EXISTS htblassignexclusions (assignexclusionid INTEGER PRIMARY KEY AUTOINCREMENT, [type] INT, typeid INT);
+CREATE TABLE htblassignexclusions (assignexclusionid INTEGER PRIMARY KEY AUTOINCREMENT, [type] INT, typeid INT);
 -- The ticket's creation and change dates and the note date, which SQL Server fills with its default getdate() where an
 -- INSERT leaves them out (newticket, cmi).
 CREATE TRIGGER ha1_htblticket_date AFTER INSERT ON htblticket WHEN NEW.date IS NULL OR NEW.updated IS NULL
@@ -796,9 +863,7 @@ BEGIN UPDATE htblticket SET date = IFNULL(date, datetime('now', 'localtime')), u
 CREATE TRIGGER ha1_htblnotes_date AFTER INSERT ON htblnotes WHEN NEW.date IS NULL
 BEGIN UPDATE htblnotes SET date = datetime('now', 'localtime') WHERE noteid = NEW.noteid; END;
 -- s3: the summary's client-name filter (Ticketssummary); notificationschecked: when the agent last read the recent changes.
-ALTER TABLE htblticketssummary ADD COLUMN s3 NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblagents ADD COLUMN notificationschecked DATETIME;
-CREATE TABLE IF NOT EXISTS htblcustomfieldvalues (
+CREATE TABLE htblcustomfieldvalues (
     fieldvalueid INTEGER PRIMARY KEY AUTOINCREMENT,
     fieldid INT,
     value NVARCHAR(500) COLLATE NOCASE,
@@ -806,10 +871,10 @@ CREATE TABLE IF NOT EXISTS htblcustomfieldvalues (
     color2 NVARCHAR(20) COLLATE NOCASE,
     visible BIT NOT NULL DEFAULT 1
 );
-CREATE TABLE IF NOT EXISTS htblcustomfieldvaluelinks (fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
-CREATE TABLE IF NOT EXISTS htblticketasset (ticketid INT, assetid INT);
-CREATE TABLE IF NOT EXISTS htblticketmerges (oldtid INT, newtid INT);
-CREATE TABLE IF NOT EXISTS htblspecialrules (
+CREATE TABLE htblcustomfieldvaluelinks (fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
+CREATE TABLE htblticketasset (ticketid INT, assetid INT);
+CREATE TABLE htblticketmerges (oldtid INT, newtid INT);
+CREATE TABLE htblspecialrules (
     ruleid INTEGER PRIMARY KEY AUTOINCREMENT,
     name NVARCHAR(250) COLLATE NOCASE,
     description NVARCHAR(500) COLLATE NOCASE,
@@ -817,7 +882,7 @@ CREATE TABLE IF NOT EXISTS htblspecialrules (
     stopdispatching BIT NOT NULL DEFAULT 0,
     enabled BIT NOT NULL DEFAULT 1
 );
-CREATE TABLE IF NOT EXISTS htblsla (
+CREATE TABLE htblsla (
     slaid INTEGER PRIMARY KEY AUTOINCREMENT,
     [name] NVARCHAR(250) COLLATE NOCASE,
     [initial] DATETIME,
@@ -827,14 +892,14 @@ CREATE TABLE IF NOT EXISTS htblsla (
     [enabled] BIT NOT NULL DEFAULT 1
 );
 -- The conditions of an SLA (HelpdeskActions.CalculateSla).
-CREATE TABLE IF NOT EXISTS htblslatickettypes (slaid INT, tickettypeid INT);
-CREATE TABLE IF NOT EXISTS htblslapriorities (slaid INT, priority INT);
-CREATE TABLE IF NOT EXISTS htblslasource (slaid INT, sourceid INT);
-CREATE TABLE IF NOT EXISTS htblslausers (slaid INT, userid INT);
-CREATE TABLE IF NOT EXISTS htblslacompanies (slaid INT, company NVARCHAR(250) COLLATE NOCASE);
-CREATE TABLE IF NOT EXISTS htblsladepartments (slaid INT, department NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE htblslatickettypes (slaid INT, tickettypeid INT);
+CREATE TABLE htblslapriorities (slaid INT, priority INT);
+CREATE TABLE htblslasource (slaid INT, sourceid INT);
+CREATE TABLE htblslausers (slaid INT, userid INT);
+CREATE TABLE htblslacompanies (slaid INT, company NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE htblsladepartments (slaid INT, department NVARCHAR(250) COLLATE NOCASE);
 -- The tickets summary's filters (HelpdeskActions.Ticketssummary).
-CREATE TABLE IF NOT EXISTS htblticketsfilter (
+CREATE TABLE htblticketsfilter (
     filterid INTEGER PRIMARY KEY AUTOINCREMENT,
     tablefilter NVARCHAR(100) COLLATE NOCASE,
     field NVARCHAR(100) COLLATE NOCASE,
@@ -843,14 +908,14 @@ CREATE TABLE IF NOT EXISTS htblticketsfilter (
     comparator NVARCHAR(20) COLLATE NOCASE,
     grouped INT
 );
-CREATE TABLE IF NOT EXISTS htblticketssummaryfilter (summaryid INT, filterid INT, filterorder INT);
-CREATE TABLE IF NOT EXISTS htblfiles (
+CREATE TABLE htblticketssummaryfilter (summaryid INT, filterid INT, filterorder INT);
+CREATE TABLE htblfiles (
     fileid INTEGER PRIMARY KEY AUTOINCREMENT,
     uid NVARCHAR(100) COLLATE NOCASE,
     bithash NVARCHAR(100) COLLATE NOCASE,
     uploaded DATETIME
 );
-CREATE TABLE IF NOT EXISTS htblattachements (
+CREATE TABLE htblattachements (
     attachmentid INTEGER PRIMARY KEY AUTOINCREMENT,
     noteid INT,
     fileid INT,
@@ -859,14 +924,9 @@ CREATE TABLE IF NOT EXISTS htblattachements (
     filename NVARCHAR(500) COLLATE NOCASE,
     deleted BIT NOT NULL DEFAULT 0
 );
-
 -- == kb ==
 -- Knowledgebase and calendar (issue 11). A user's calendar filters (CalendarController), the agents
 -- and teams of an event, its reminders and the "event changed" notices with their read marks.
-ALTER TABLE htblusers ADD COLUMN calendartypefilter NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblusers ADD COLUMN calendaragentfilter NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblusers ADD COLUMN calendarteamfilter NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblusers ADD COLUMN calendarmyevents BIT NOT NULL DEFAULT 0;
 
 CREATE TABLE htblscheduleagents (
     scheduleagentid INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -905,40 +965,28 @@ CREATE TABLE htbleventinfochecks (
     AgentID INT,
     InfoID INT
 );
-
 -- == ha2 ==
 -- Helpdesk actions (issue 6, jobs 4-7: notes and description, state/type/priority/team, assignment, subscribers): what the
 -- queries of WS.HelpdeskActions EditNote, PollTicket, LoadLatestNote, SetUnviewed, UpdateTicketProperties, ChangeTicketType,
 -- HasHelpdeskTicketRequiredCustomFields, AssignTickets, AddSubscribers, UpdateSubscriber ... read and write beyond the blocks above.
--- htblticketsubscribers is empty here: it is made again with its key subscriberid and the subscription type.
-DROP TABLE htblticketsubscribers;
+-- htblticketsubscribers: the subscriptions with their key subscriberid and the subscription type.
 CREATE TABLE htblticketsubscribers (
     subscriberid INTEGER PRIMARY KEY AUTOINCREMENT,
     ticketid INT,
     agentid INT,
     [type] INT
 );
-ALTER TABLE htblticket ADD COLUMN websitechange BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblticketuserrelation ADD COLUMN [type] INT;
-ALTER TABLE htblschedulerepeat ADD COLUMN repeatid INT;
-ALTER TABLE htblsetup ADD COLUMN editwarning INT;
-ALTER TABLE htblemailsetup ADD COLUMN emailprefix NVARCHAR(50) COLLATE NOCASE;
-ALTER TABLE htblsetup ADD COLUMN showagentnotes BIT NOT NULL DEFAULT 0;
--- ticketshover is a choice of three (LoadLatestNote: 0 description, 1 last note, 2 last internal note), not a flag.
-ALTER TABLE htblsetup DROP COLUMN ticketshover;
-ALTER TABLE htblsetup ADD COLUMN ticketshover INT;
--- The history date, which SQL Server fills with its default getdate() where an INSERT leaves it out (no ALTER gives a
--- column of a block above a default).
+-- The history date, which SQL Server fills with its default getdate() where an INSERT leaves it out.
 CREATE TRIGGER ha2_htblhistory_date AFTER INSERT ON htblhistory WHEN NEW.date IS NULL
 BEGIN UPDATE htblhistory SET date = datetime('now', 'localtime') WHERE histid = NEW.histid; END;
-CREATE TABLE IF NOT EXISTS htblnotehistory (
+CREATE TABLE htblnotehistory (
     notehistoryid INTEGER PRIMARY KEY AUTOINCREMENT,
     noteid INT,
     note NTEXT COLLATE NOCASE,
     userid INT,
     date DATETIME DEFAULT (datetime('now', 'localtime'))
 );
-CREATE TABLE IF NOT EXISTS htbloldticketdata (
+CREATE TABLE htbloldticketdata (
     oldid INTEGER PRIMARY KEY AUTOINCREMENT,
     ticketid INT,
     subject NVARCHAR(500) COLLATE NOCASE,
@@ -946,8 +994,12 @@ CREATE TABLE IF NOT EXISTS htbloldticketdata (
     description NTEXT COLLATE NOCASE,
     changed DATETIME DEFAULT (datetime('now', 'localtime'))
 );
-CREATE TABLE IF NOT EXISTS htblfooterattachements (
-    fileid INT
+CREATE TABLE htblfooterattachements (
+    fileid INT,
+    userid INT,
+    contentid NVARCHAR(250) COLLATE NOCASE,
+    mediatype NVARCHAR(250) COLLATE NOCASE,
+    filename NVARCHAR(256) COLLATE NOCASE
 );
 
 -- == kb == (continued)
@@ -956,104 +1008,34 @@ CREATE TRIGGER htblknowledgebase_added AFTER INSERT ON htblknowledgebase WHEN NE
 BEGIN
     UPDATE htblknowledgebase SET added = datetime('now', 'localtime') WHERE kbid = NEW.kbid;
 END;
-
 -- == tix ==
 -- The ticket page (WS.Ticket.Load) and the print preview read these: the type's default note type, the user's tile
 -- colour, and the asset columns and icons of the assets of a ticket.
-ALTER TABLE htbltickettypes ADD COLUMN notetype INT NOT NULL DEFAULT 1;
-ALTER TABLE htblusers ADD COLUMN metrocolor NVARCHAR(20) COLLATE NOCASE;
-ALTER TABLE tsysAssetTypes ADD COLUMN AssetTypeIcon48 NVARCHAR(150) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN Username NVARCHAR(150) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN Userdomain NVARCHAR(150) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN IPNumeric BIGINT;
-ALTER TABLE tblAssets ADD COLUMN SiteID INT;
-ALTER TABLE tblAssets ADD COLUMN Scanserver NVARCHAR(150) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN OScode NVARCHAR(100) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN SP INT;
-ALTER TABLE tblAssets ADD COLUMN Description NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN Descriptionlock BIT NOT NULL DEFAULT 0;
-ALTER TABLE tblAssets ADD COLUMN AssetTypeLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE tblAssets ADD COLUMN AssetNameLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE tblAssets ADD COLUMN Mac NVARCHAR(100) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN Lasttriggered DATETIME;
-ALTER TABLE tblAssets ADD COLUMN LastScheduled DATETIME;
-ALTER TABLE tblAssets ADD COLUMN LastActiveScan DATETIME;
-ALTER TABLE tblAssets ADD COLUMN LastIPScan DATETIME;
-ALTER TABLE tblAssets ADD COLUMN LastLsPush DATETIME;
-ALTER TABLE tblAssets ADD COLUMN LastSaved DATETIME;
-ALTER TABLE tblAssets ADD COLUMN Uptime NUMERIC;
-ALTER TABLE tblAssets ADD COLUMN Memory INT;
-ALTER TABLE tblAssets ADD COLUMN NrProcessors INT;
-ALTER TABLE tblAssets ADD COLUMN Processor NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN ServiceVersion NVARCHAR(50) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN LsPushVersion NVARCHAR(50) COLLATE NOCASE;
-ALTER TABLE tblAssets ADD COLUMN lastWorkgroupScan DATETIME;
-ALTER TABLE htblsetup ADD COLUMN allowattachments BIT NOT NULL DEFAULT 1;
 -- The ticket page asks the audit log whether an unknown ticket was deleted (SELECT actionid ... 'Deleted ticket').
-ALTER TABLE tblConfigLog ADD COLUMN actionid INT;
-
 -- == ha4 ==
 -- The default value of a custom field (addcustom returns it with the added field), the agent's mail footer
 -- (changefooter) and the footer's inline images (htblfooterattachements: the row of each image of an agent's footer).
-ALTER TABLE htblcustomfields ADD COLUMN defvalue NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblagents ADD COLUMN footer NTEXT COLLATE NOCASE;
-ALTER TABLE htblfooterattachements ADD COLUMN userid INT;
-ALTER TABLE htblfooterattachements ADD COLUMN contentid NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblfooterattachements ADD COLUMN mediatype NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblfooterattachements ADD COLUMN filename NVARCHAR(256) COLLATE NOCASE;
 -- The host name the links to the interface are made with (selectknowledge; empty: the request's own host).
-ALTER TABLE htblemailsetup ADD COLUMN interfacelinkhostname NVARCHAR(250) COLLATE NOCASE;
-
 -- == ha3 ==
 -- Ticket user (SaveTicketUser): the locks that keep a user's edited fields from being overwritten by the AD data.
-ALTER TABLE htblusers ADD COLUMN nameLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN descriptionLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN addressLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN telephoneLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN mobileLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN faxLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN companyLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN departmentLock BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblusers ADD COLUMN emailLock BIT NOT NULL DEFAULT 0;
 -- AD users offered in the client lists (GetAllUsers, AddUserToTicketCcOrBcc read their id).
-ALTER TABLE tblADusers ADD COLUMN ADUserID INTEGER;
-ALTER TABLE tblADusers ADD COLUMN Name NVARCHAR(250) COLLATE NOCASE;
 
 -- == ha5 ==
 -- The e-mail address a user asks to verify (asksubmitemail; read by the helpdesk users pages).
-CREATE TABLE IF NOT EXISTS htblemailverification (
+CREATE TABLE htblemailverification (
     verificationid INTEGER PRIMARY KEY AUTOINCREMENT,
     userid INT,
     email NVARCHAR(250) COLLATE NOCASE
 );
 -- The mail account the helpdesk first run saves (hdfirstrun: completeconfig2) and the teams it serves.
-ALTER TABLE htblemailaccounts ADD COLUMN SMTPserver NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN incomingmailserver NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN ssl BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN authentication BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN username NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN password NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN SMTPport INT;
-ALTER TABLE htblemailaccounts ADD COLUMN serverport INT;
-ALTER TABLE htblemailaccounts ADD COLUMN [default] BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN protocol INT;
-ALTER TABLE htblemailaccounts ADD COLUMN inboxfolders NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN archivefolder NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN trashfolder NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN aliases NTEXT COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN PasswordKeyHash INT;
-CREATE TABLE IF NOT EXISTS htblemailaccountsteams (teamid INT, accountid INT);
-
+CREATE TABLE htblemailaccountsteams (teamid INT, accountid INT);
 -- == users ==
 -- Helpdesk users, teams, agents and web roles (issue 9): what CF.HelpdeskUsersActions, WS.HelpdeskUsers and the permission
 -- forms of HelpdeskUsersActions.aspx read beyond the blocks above: the agents' password column (the users page's agent list),
 -- the old web roles (oldwebroles), the permissions a role can be given (AddRole / ChangeRoleName, the permission forms) and
 -- the rule actions naming an agent (agentactivity: UpdateActive lists the rules an agent is used by).
-ALTER TABLE htblusers ADD COLUMN password NVARCHAR(250) COLLATE NOCASE;
-CREATE TABLE IF NOT EXISTS tsysWebRoles (AuthID NVARCHAR(300) COLLATE NOCASE);
-CREATE TABLE IF NOT EXISTS tsysPermissions (PermissionID INT PRIMARY KEY, Name NVARCHAR(250) COLLATE NOCASE);
-CREATE TABLE IF NOT EXISTS htblspecialrulesactions (ruleid INT, type INT, typeid INT);
-
+CREATE TABLE tsysWebRoles (AuthID NVARCHAR(300) COLLATE NOCASE);
+CREATE TABLE tsysPermissions (PermissionID INT PRIMARY KEY, Name NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE htblspecialrulesactions (ruleid INT, type INT, typeid INT);
 -- == ha5 == (continued)
 -- The state a ticket gets when a task is added to it (the addtask form preselects it).
-ALTER TABLE htblticketstates ADD COLUMN taskstate BIT NOT NULL DEFAULT 0;
