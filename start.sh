@@ -10,7 +10,7 @@ PORT="${PORT:-8080}"
 FCGIPORT="${FCGIPORT:-$((PORT + 1000))}"
 
 stop() {
-    for p in "$RUN"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done
+    for p in "$RUN"/*.pid; do [ -f "$p" ] && { kill "$(cat "$p")" 2>/dev/null || true; }; rm -f "$p"; done
     return 0
 }
 if [ "$1" = "stop" ]; then stop; exit 0; fi

@@ -1039,3 +1039,54 @@ CREATE TABLE tsysPermissions (PermissionID INT PRIMARY KEY, Name NVARCHAR(250) C
 CREATE TABLE htblspecialrulesactions (ruleid INT, type INT, typeid INT);
 -- == ha5 == (continued)
 -- The state a ticket gets when a task is added to it (the addtask form preselects it).
+
+-- == content ==
+-- Ticket content (CF.TicketContentActions): the state set when a user replies, and the custom field types.
+ALTER TABLE htblticketstates ADD COLUMN clientreplies BIT NOT NULL DEFAULT 0;
+CREATE TABLE tsysCustomFieldTypes (
+    typeid INT PRIMARY KEY,
+    typename NVARCHAR(150) COLLATE NOCASE
+);
+
+-- == setup ==
+-- Issue 10 job 1 (helpdesk setup, CF.HelpdeskSetupActions / WS.HelpdeskSetup): time zones with their
+-- business days (day1 = Monday .. day7, each a flag and a start and end time), ticket deadlines (an icon
+-- shown once a ticket is [time] hours old), and the asset relation types shown to clients.
+CREATE TABLE htblzones (
+    zoneid INTEGER PRIMARY KEY AUTOINCREMENT,
+    name NVARCHAR(150) COLLATE NOCASE,
+    timezone NVARCHAR(150) COLLATE NOCASE,
+    country NVARCHAR(20) COLLATE NOCASE,
+    dateformat NVARCHAR(20) COLLATE NOCASE,
+    day1 BIT, day1time1 DATETIME, day1time2 DATETIME,
+    day2 BIT, day2time1 DATETIME, day2time2 DATETIME,
+    day3 BIT, day3time1 DATETIME, day3time2 DATETIME,
+    day4 BIT, day4time1 DATETIME, day4time2 DATETIME,
+    day5 BIT, day5time1 DATETIME, day5time2 DATETIME,
+    day6 BIT, day6time1 DATETIME, day6time2 DATETIME,
+    day7 BIT, day7time1 DATETIME, day7time2 DATETIME,
+    [default] BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE htbldeadlines (
+    deadlineid INTEGER PRIMARY KEY AUTOINCREMENT,
+    image NVARCHAR(150) COLLATE NOCASE,
+    [time] INT,
+    description NVARCHAR(250) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysAssetRelationTypes (
+    RelationTypeID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(150) COLLATE NOCASE,
+    ReverseName NVARCHAR(150) COLLATE NOCASE,
+    RelationTypeIcon16 NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE htblshownclientrelations (RelationTypeID INT);
+
+-- == content ==
+-- The value links are addressed by their own id (CF.TicketContentActions: removefieldlink, fieldlinkup/down, reordervaluelinks).
+DROP TABLE htblcustomfieldvaluelinks;
+CREATE TABLE htblcustomfieldvaluelinks (linkid INTEGER PRIMARY KEY AUTOINCREMENT, fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
+ALTER TABLE htbltickettypecustomfield ADD COLUMN collapsed BIT NOT NULL DEFAULT 0;
+
+-- == setup ==
+-- The knowledgebase attachments location (CF.HelpdeskSetupActions editsetting, read back as a bit).
+ALTER TABLE htblsetup ADD COLUMN kbattachmentstop BIT NOT NULL DEFAULT 0;

@@ -505,3 +505,49 @@ INSERT INTO htblagentconfig (agentid) VALUES (7901);
 INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (7901, 1, 1);
 INSERT INTO htblemailverification (userid, email) VALUES (7902, 'vera.new@example.local'), (7904, 'carl.new@example.local');
 INSERT INTO htblagentlicenses (licenseid, [key]) VALUES (7901, 'AGENT-KEY-ONE'), (7902, 'AGENT-KEY-TWO');
+
+-- == ha6 ==
+-- The popup forms of HelpdeskActions.aspx (tests/HelpdeskActionsFormsTests.cs): ticket 8601 of the Administrator in team 1 with
+-- its description (notetype 3, twice edited: two former subjects/descriptions in htbloldticketdata), an attachment on the
+-- description (file 8601) and a CC user (7101), to duplicate; its agent note 8602 was edited twice (two rows in htblnotehistory).
+INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
+VALUES (8601, 'Scanner on floor three is slow', '2026-12-13 11:00:00', '2026-12-13 11:00:00', 1, 1, 1, 2, 2, 1, 8601, 1, '1900-01-01 00:00:00');
+INSERT INTO htblticketteam (ticketid, teamid) VALUES (8601, 1);
+INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
+    (8601, 8601, 1, 'The scanner on floor three takes a minute a page.', 3, '2026-12-13 11:00:00'),
+    (8602, 8601, 1, 'Driver updated, please scan again.', 2, '2026-12-13 11:30:00');
+INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, noteid, status, date) VALUES
+    (8601, 8601, 1, 13, 2, 1, 2, 1, 1, 1, 8601, 0, '2026-12-13 11:00:00');
+INSERT INTO htblfiles (fileid, uid, uploaded) VALUES (8601, 'ha6-8601.txt', '2026-12-13 11:00:00');
+INSERT INTO htblattachements (attachmentid, noteid, fileid, mediatype, filename) VALUES (8601, 8601, 8601, 'text/plain', 'scanlog.txt');
+INSERT INTO htblticketuserrelation (ticketid, userid, [type]) VALUES (8601, 7101, 1);
+INSERT INTO htbloldticketdata (oldid, ticketid, subject, userid, description, changed) VALUES
+    (8601, 8601, 'Scanner slow', 1, 'The scanner is slow.', '2026-12-13 11:10:00'),
+    (8602, 8601, 'Scanner very slow', 1, 'The scanner on floor three is very slow.', '2026-12-13 11:20:00');
+INSERT INTO htblnotehistory (notehistoryid, noteid, note, userid, date) VALUES
+    (8601, 8602, 'Driver looked at.', 1, '2026-12-13 11:35:00'),
+    (8602, 8602, 'Driver updated.', 1, '2026-12-13 11:40:00');
+
+-- == content ==
+-- The state set when a user replies (Open), and the custom field types (GARTATRO.Enums.CustomFieldType).
+UPDATE htblticketstates SET clientreplies = 1 WHERE ticketstateid = 2;
+INSERT INTO tsysCustomFieldTypes (typeid, typename) VALUES
+    (0, 'Textbox'), (1, 'Textarea'), (2, 'Date'), (3, 'Checkbox'), (4, 'Combobox'), (5, 'Radiobuttons'), (6, 'Hyperlink'),
+    (7, 'Currency'), (8, 'Numeric'), (9, 'Time'), (10, 'Color Combobox'), (11, 'DateTime'), (12, 'Multi Select');
+
+-- == setup ==
+INSERT INTO htblzones (name, timezone, country, dateformat, day1, day1time1, day1time2, day2, day2time1, day2time2, day3, day3time1, day3time2,
+    day4, day4time1, day4time2, day5, day5time1, day5time2, day6, day6time1, day6time2, day7, day7time1, day7time2, [default])
+VALUES ('Head office', 'UTC', 'US', 'MM/dd/yyyy', 1, '08:00', '17:00', 1, '08:00', '17:00', 1, '08:00', '17:00', 1, '08:00', '17:00',
+    1, '08:00', '17:00', 0, '08:00', '17:00', 0, '08:00', '17:00', 1);
+INSERT INTO htbldeadlines (image, [time], description) VALUES ('deadline1.png', 24, 'One day old');
+INSERT OR IGNORE INTO tsysAssetRelationTypes (RelationTypeID, Name, ReverseName, RelationTypeIcon16) VALUES
+    (1, 'Connected to', 'Connected to', 'connected.png'), (2, 'Used by', 'Uses', 'user.png'), (3, 'Located in', 'Contains', 'location.png');
+INSERT INTO htblshownclientrelations (RelationTypeID) VALUES (2);
+
+-- == users2 ==
+-- Two directory users of domain EXAMPLE (tblADusers: filled by the scanning service's directory scan in the product), not yet
+-- helpdesk users, for showadusers / addadclients (tests/HelpdeskUsersDirectoryTests.cs).
+INSERT INTO tblADusers (ADUserID, Username, Userdomain, Name, Displayname, Email, UPN, Telephone, Company, Department, Street, Zip, City) VALUES
+    (9401, 'gina', 'EXAMPLE', 'gina', 'Gina Green', 'gina@example.local', 'gina@example.local', '555-0141', 'Ralvorix', 'Sales', 'Harbour road 2', '2000', 'Antwerp'),
+    (9402, 'hugo', 'EXAMPLE', 'hugo', 'Hugo Hill', 'hugo@example.local', 'hugo@example.local', '555-0142', 'Ralvorix', 'Support', 'Hill street 3', '3000', 'Leuven');

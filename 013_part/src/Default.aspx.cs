@@ -16,6 +16,12 @@ public partial class configuration_HelpdeskUsers_Default : GARTATRO.NoViewStateP
     public DataTable DsAllTeams = null;
     public DataTable OldWebroles = null;
     public bool hasdemotickets = false;
+    public DataTable DsUser = null;
+    public int count = 0;
+    public int agentlicenses = 0;
+    public int agentlicensesused = 0;
+    public bool agenttrial = false;
+    public string awaitingapproval = "";
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -25,5 +31,10 @@ public partial class configuration_HelpdeskUsers_Default : GARTATRO.NoViewStateP
 
         // DsAllTeams is not passed here and keeps its null value.
         GARTATRO.WS.HelpdeskUsers.Load(ref DsTeams, ref DsRoles, ref OldWebroles, ref hasdemotickets);
+
+        // The agents and clients (helpdesk users), 100 a page (?page=, from 0); Users gives its own team list (the team
+        // leaders), which the page does not show.
+        DataTable teamleaders = null;
+        GARTATRO.WS.HelpdeskUsers.Users(ref DsUser, ref teamleaders, ref count, ref DsRoles, ref agentlicenses, ref agentlicensesused, ref agenttrial, ref DsAllTeams, ref awaitingapproval);
     }
 }

@@ -1,4 +1,4 @@
-public partial class configuration_TicketContent_TicketContentActions : System.Web.UI.Page
+public partial class configuration_TicketContent_TicketContentActions : GARTATRO.NoViewStatePage
 {
     /// <summary>
     /// This is assigned when the add-field popup form is built, before it renders.

@@ -25,7 +25,7 @@ public partial class configuration_HelpdeskLook_HeaderExample : GARTATRO.NoViewS
     protected void Page_Load(object sender, EventArgs e) {
         // Runs before any file or application-state access, so callers without the Manage
         // permission are sent away before the preview data is gathered.
-        GARTATRO.User user = GARTATRO.User.Current(); user.CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
+        GARTATRO.WebUser user = GARTATRO.User.Current(); user.CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         string path = Server.MapPath("~") + "\\helpdesk\\logo\\";
         DirectoryInfo di = new DirectoryInfo(path);
         try {

@@ -15,8 +15,8 @@ public class configuration_HelpdeskLook_HelpdeskLookActions : NoViewStatePage
     {
         // The permission check runs before any upload handling, so a user without the
         // change-settings permission is redirected before CF.HelpdeskLookActions.Load can run.
-        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
-        CF.HelpdeskLookActions.Load();
+        GARTATRO.CF.HelpdeskLookActions.Load();
     }
 }

@@ -65,7 +65,7 @@ public partial class configuration_HelpdeskSetup_ShowDays : NoViewStatePage, IRe
     protected void Page_Load(object sender, EventArgs e)
     {
         // Runs before loading, so zone days are read only after the helpdesk permission check.
-        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         HelpdeskSetupActions.LoadZoneDays(sender, e);
     }
 }

@@ -54,8 +54,8 @@ using GARTATRO;
 		{
             // Runs before any loading so a user without administrator rights is redirected before
             // shared code touches helpdesk settings.
-            User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+            GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
             // Loading is handed to shared code with the page's own sender and event arguments.
-            CF.HelpdeskSetupActions.Load(sender, e);
+            GARTATRO.CF.HelpdeskSetupActions.Load(sender, e);
 		}
 	}

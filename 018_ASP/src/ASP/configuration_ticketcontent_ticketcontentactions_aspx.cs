@@ -3,7 +3,7 @@ using System.IO;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using LS = RalvorixFunctions;
+using LS = GARTATRO;
 
 namespace ASP
 {

@@ -1582,7 +1582,8 @@ namespace ASP {
             #line hidden
             
             #line 1 "configuration/helpdesksetup/ShowDays.aspx"
-            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("style", "width: 300px; height: 175px; height: 162px\\9; *height: 190px;");
+            // Mono's CssStyleCollection refuses a property named twice, so the IE8-only "height: 162px\\9" hack is left out.
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("style", "width: 300px; height: 175px; *height: 190px;");
             
             #line default
             #line hidden

@@ -15,7 +15,9 @@ namespace ASP {
     using Ralvorix;
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public partial class configuration_helpdesksetup_default_aspx : configuration_HelpdeskSetup_Default, System.Web.IHttpHandler {
+    // The code-behind is GARTATRO.configuration_HelpdeskSetup_Default (041_ASP/src/GARTATRO/Default.aspx.cs); the global class of
+    // that name (084_ASP) is the HelpdeskEmail page's misnamed code-behind.
+    public partial class configuration_helpdesksetup_default_aspx : global::GARTATRO.configuration_HelpdeskSetup_Default, System.Web.IHttpHandler {
         
         /// <summary>
         /// This flag is static, so every request to this page shares it. It is set once the first

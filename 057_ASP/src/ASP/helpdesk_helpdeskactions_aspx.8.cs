@@ -221,6 +221,7 @@ namespace ASP {
             this.@__BuildDialogForms(@__parser);
             this.@__BuildAgentDialogForms(@__parser);
             this.@__BuildTicketDialogForms(@__parser);
+            this.@__BuildHistoryAndCopyDialogForms(@__parser);
             @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
         }
         
@@ -253,6 +254,7 @@ namespace ASP {
                 case "renamefiler": this.frmrenamefilter.RenderControl(@__w); break;
                 case "selectknowledge": case "settimeworked": case "changefooter": this.@__RenderAgentDialogForm(@__w, this.Request["action"].ToLower()); break;
                 case "assigntickets": case "changetypes": case "changepriorities": case "editnote": case "editdescription": this.@__RenderTicketDialogForm(@__w, this.Request["action"].ToLower()); break;
+                case "editnotehistory": case "editdescriptionhistory": case "duplicateticket": case "addassetnewticket": this.@__RenderHistoryAndCopyDialogForm(@__w, this.Request["action"].ToLower()); break;
                 default: this.@__RenderDialogForm(@__w, (this.Request["action"] ?? "").ToLower()); break;
             }
         }
@@ -280,6 +282,14 @@ namespace ASP {
         partial void @__BuildTicketDialogForms(System.Web.UI.IParserAccessor @__parser);
 
         partial void @__RenderTicketDialogForm(System.Web.UI.HtmlTextWriter @__w, string action);
+
+        /// <summary>
+        /// The dialog forms of a note's and the description's editing history, the copy of a ticket and the assets of a
+        /// new ticket, whose markup is lost (helpdesk_helpdeskactions_aspx.12.cs).
+        /// </summary>
+        partial void @__BuildHistoryAndCopyDialogForms(System.Web.UI.IParserAccessor @__parser);
+
+        partial void @__RenderHistoryAndCopyDialogForm(System.Web.UI.HtmlTextWriter @__w, string action);
         
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void FrameworkInitialize() {

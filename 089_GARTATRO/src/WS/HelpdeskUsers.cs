@@ -162,7 +162,7 @@ namespace GARTATRO.WS
                                                                         "AND (htblusers.roleid IS NULL OR (htblusers.username IS NULL OR htblusers.username = '') AND (htblusers.userdomain IS NULL OR htblusers.userdomain = '')) AND htblagents.agentid IS NULL ")
                                                                         ))
                                         + @"ORDER BY " + sort, 
-                                        int.Parse(context.Request["page"]) * 100, 100,
+                                        int.Parse(context.Request["page"] ?? "0") * 100, 100,
                                         DB.NewDBParameter("@name", "%" + name + "%"),
                                         DB.NewDBParameter("@email", "%" + email + "%"),
 										DB.NewDBParameter("@username", "%" + username + "%"),
