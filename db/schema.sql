@@ -126,7 +126,8 @@ CREATE TABLE htblsetup (
     editwarning INT,
     showagentnotes BIT NOT NULL DEFAULT 0,
     ticketshover INT,
-    allowattachments BIT NOT NULL DEFAULT 1
+    allowattachments BIT NOT NULL DEFAULT 1,
+    kbattachmentstop BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblemailsetup (
@@ -308,7 +309,8 @@ CREATE TABLE htblticketstates (
     [default] BIT NOT NULL DEFAULT 0,
     trackaswork BIT NOT NULL DEFAULT 0,
     replacementid INT,
-    taskstate BIT NOT NULL DEFAULT 0
+    taskstate BIT NOT NULL DEFAULT 0,
+    clientreplies BIT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE htblticketstatesLang (
@@ -371,7 +373,8 @@ CREATE TABLE htbltickettypecustomfield (
     linked BIT NOT NULL DEFAULT 0,
     agentonly BIT NOT NULL DEFAULT 0,
     requiredonclosing BIT NOT NULL DEFAULT 0,
-    requiredoncreation BIT NOT NULL DEFAULT 0
+    requiredoncreation BIT NOT NULL DEFAULT 0,
+    collapsed BIT NOT NULL DEFAULT 0
 );
 
 -- Calendar
@@ -871,7 +874,6 @@ CREATE TABLE htblcustomfieldvalues (
     color2 NVARCHAR(20) COLLATE NOCASE,
     visible BIT NOT NULL DEFAULT 1
 );
-CREATE TABLE htblcustomfieldvaluelinks (fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
 CREATE TABLE htblticketasset (ticketid INT, assetid INT);
 CREATE TABLE htblticketmerges (oldtid INT, newtid INT);
 CREATE TABLE htblspecialrules (
@@ -1042,7 +1044,6 @@ CREATE TABLE htblspecialrulesactions (ruleid INT, type INT, typeid INT);
 
 -- == content ==
 -- Ticket content (CF.TicketContentActions): the state set when a user replies, and the custom field types.
-ALTER TABLE htblticketstates ADD COLUMN clientreplies BIT NOT NULL DEFAULT 0;
 CREATE TABLE tsysCustomFieldTypes (
     typeid INT PRIMARY KEY,
     typename NVARCHAR(150) COLLATE NOCASE
@@ -1073,20 +1074,15 @@ CREATE TABLE htbldeadlines (
     [time] INT,
     description NVARCHAR(250) COLLATE NOCASE
 );
-CREATE TABLE IF NOT EXISTS tsysAssetRelationTypes (
+CREATE TABLE tsysAssetRelationTypes (
     RelationTypeID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name NVARCHAR(150) COLLATE NOCASE,
     ReverseName NVARCHAR(150) COLLATE NOCASE,
     RelationTypeIcon16 NVARCHAR(150) COLLATE NOCASE
 );
 CREATE TABLE htblshownclientrelations (RelationTypeID INT);
-
 -- == content ==
 -- The value links are addressed by their own id (CF.TicketContentActions: removefieldlink, fieldlinkup/down, reordervaluelinks).
-DROP TABLE htblcustomfieldvaluelinks;
 CREATE TABLE htblcustomfieldvaluelinks (linkid INTEGER PRIMARY KEY AUTOINCREMENT, fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
-ALTER TABLE htbltickettypecustomfield ADD COLUMN collapsed BIT NOT NULL DEFAULT 0;
-
 -- == setup ==
 -- The knowledgebase attachments location (CF.HelpdeskSetupActions editsetting, read back as a bit).
-ALTER TABLE htblsetup ADD COLUMN kbattachmentstop BIT NOT NULL DEFAULT 0;
