@@ -1086,3 +1086,140 @@ CREATE TABLE htblshownclientrelations (RelationTypeID INT);
 CREATE TABLE htblcustomfieldvaluelinks (linkid INTEGER PRIMARY KEY AUTOINCREMENT, fieldvalueid INT, fieldid INT, parentfieldid INT, sortorder INT);
 -- == setup ==
 -- The knowledgebase attachments location (CF.HelpdeskSetupActions editsetting, read back as a bit).
+-- == email ==
+-- Helpdesk email (issue 10 job 3, CF.HelpdeskEmailActions): the incoming/outgoing account columns that add/edit write,
+-- the email settings that editsetting reads and writes, and the ignore filters (type 1 subject, 2 attachment, 3 content, 4 senders).
+ALTER TABLE htblemailaccounts ADD COLUMN sslincoming INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN authenticationincoming BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN usernameincoming NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN passwordincoming NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN ssloutgoing INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN authenticationoutgoing BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN usernameoutgoing NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN passwordoutgoing NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE htblemailaccounts ADD COLUMN noincoming BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN nooutgoing BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailaccounts ADD COLUMN protocoloutgoing INT;
+ALTER TABLE htblemailaccounts ADD COLUMN lastchanged DATETIME;
+ALTER TABLE htblemailsetup ADD COLUMN rejectunknownid INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailsetup ADD COLUMN addnewclient INT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailsetup ADD COLUMN timeout INT NOT NULL DEFAULT 30;
+ALTER TABLE htblemailsetup ADD COLUMN accepteddomains NTEXT COLLATE NOCASE;
+ALTER TABLE htblemailsetup ADD COLUMN cannotaddclient BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailsetup ADD COLUMN cannotaddclienttext NTEXT COLLATE NOCASE;
+ALTER TABLE htblemailsetup ADD COLUMN footer NTEXT COLLATE NOCASE;
+CREATE TABLE htblemailfilters (
+    filterid INTEGER PRIMARY KEY AUTOINCREMENT,
+    type INT,
+    filter NVARCHAR(500) COLLATE NOCASE
+);
+
+-- == assets ==
+-- The mass edit notice of ~/Assets.aspx (AssetActions masseditinfo sets it to 0 once seen).
+ALTER TABLE tsysconfig ADD COLUMN MassEditInfo BIT NOT NULL DEFAULT 1;
+-- == email == (continued)
+-- Ticket dispatching rules: their conditions, and the tasks (action type 6) with the agents and teams they go to.
+CREATE TABLE htblspecialrulesconditions (
+    conditionid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ruleid INT,
+    type INT,
+    condition INT,
+    text NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE htblspecialrulestasks (
+    ruletaskid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ruleid INT,
+    typeid INT,
+    minutesdelay INT,
+    minutesrequired INT,
+    title NVARCHAR(250) COLLATE NOCASE,
+    description NTEXT COLLATE NOCASE,
+    allday BIT NOT NULL DEFAULT 0,
+    showtoteam BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE htblspecialrulestaskagents (ruletaskid INT, agentid INT, editallowed BIT NOT NULL DEFAULT 0);
+CREATE TABLE htblspecialrulestaskteams (ruletaskid INT, teamid INT, editallowed BIT NOT NULL DEFAULT 0);
+-- Email templates (outgoing = 1 for the templates of replies sent, 0 for incoming) with the types, states and priorities
+-- they are shown for, and their inline images.
+ALTER TABLE htblemailtemplates ADD COLUMN outgoing BIT NOT NULL DEFAULT 0;
+ALTER TABLE htblemailtemplates ADD COLUMN subject NVARCHAR(500) COLLATE NOCASE;
+CREATE TABLE htblemailtemplatestickettypes (templateid INT, tickettypeid INT);
+CREATE TABLE htblemailtemplatesticketstates (templateid INT, ticketstateid INT);
+CREATE TABLE htblemailtemplatespriorities (templateid INT, priority INT);
+CREATE TABLE htblemailtemplatesattachements (
+    templateid INT,
+    fileid INT,
+    contentid NVARCHAR(500) COLLATE NOCASE,
+    mediatype NVARCHAR(250) COLLATE NOCASE,
+    filename NVARCHAR(256) COLLATE NOCASE
+);
+-- Automatic close rules: the three reminder times (time in days or hours: dayN = 1 for days), the two mails and their
+-- messages, and the ticket types and states they act on.
+CREATE TABLE htblautomaticclose (
+    autocloseid INTEGER PRIMARY KEY AUTOINCREMENT,
+    time1 INT,
+    time2 INT,
+    time3 INT,
+    day1 BIT NOT NULL DEFAULT 0,
+    day2 BIT NOT NULL DEFAULT 0,
+    day3 BIT NOT NULL DEFAULT 0,
+    mail1 BIT NOT NULL DEFAULT 0,
+    mail2 BIT NOT NULL DEFAULT 0,
+    message1 NTEXT COLLATE NOCASE,
+    message2 NTEXT COLLATE NOCASE,
+    lastedited DATETIME
+);
+CREATE TABLE htblautomaticclosetickettypes (autocloseid INT, tickettypeid INT);
+CREATE TABLE htblautomaticcloseticketstates (autocloseid INT, ticketstateid INT);
+-- == email == (continued)
+-- The deletes of a rule, template or automatic close rule remove only their own row: their links go with them, as the
+-- cascading keys of the original database did.
+CREATE TRIGGER htblautomaticclose_delete AFTER DELETE ON htblautomaticclose BEGIN
+    DELETE FROM htblautomaticclosetickettypes WHERE autocloseid = OLD.autocloseid;
+    DELETE FROM htblautomaticcloseticketstates WHERE autocloseid = OLD.autocloseid;
+END;
+CREATE TRIGGER htblemailtemplates_delete AFTER DELETE ON htblemailtemplates BEGIN
+    DELETE FROM htblemailtemplatestickettypes WHERE templateid = OLD.templateid;
+    DELETE FROM htblemailtemplatesticketstates WHERE templateid = OLD.templateid;
+    DELETE FROM htblemailtemplatespriorities WHERE templateid = OLD.templateid;
+    DELETE FROM htblemailtemplatesattachements WHERE templateid = OLD.templateid;
+END;
+CREATE TRIGGER htblspecialrules_delete AFTER DELETE ON htblspecialrules BEGIN
+    DELETE FROM htblspecialrulesconditions WHERE ruleid = OLD.ruleid;
+    DELETE FROM htblspecialrulesactions WHERE ruleid = OLD.ruleid;
+    DELETE FROM htblspecialrulestasks WHERE ruleid = OLD.ruleid;
+END;
+-- == assets == (continued)
+-- The comments of an asset (AssetActions addcomment / editcomment / delcomment).
+CREATE TABLE tblAssetComments (
+    CommentID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    Comment NTEXT COLLATE NOCASE,
+    AddedBy NVARCHAR(150) COLLATE NOCASE,
+    Added DATETIME DEFAULT CURRENT_TIMESTAMP
+);
+-- == assets == (continued)
+-- The asset list's columns (AssetActions getassets): model, manufacturer, directory OU and operating system.
+ALTER TABLE tblAssetCustom ADD COLUMN Model NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Manufacturer NVARCHAR(150) COLLATE NOCASE;
+CREATE TABLE tblADComputers (
+    AssetID INT PRIMARY KEY,
+    OU NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE tsysOS (
+    OScode NVARCHAR(100) COLLATE NOCASE PRIMARY KEY,
+    OSname NVARCHAR(150) COLLATE NOCASE,
+    Image NVARCHAR(150) COLLATE NOCASE,
+    Sortorder INT
+);
+CREATE TABLE tblAssetRelations (
+    RelationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ParentAssetID INT,
+    ChildAssetID INT,
+    Type INT,
+    Comments NVARCHAR(500) COLLATE NOCASE,
+    StartDate DATETIME,
+    posX INT,
+    posY INT,
+    Lastchanged DATETIME
+);

@@ -551,3 +551,35 @@ INSERT INTO htblshownclientrelations (RelationTypeID) VALUES (2);
 INSERT INTO tblADusers (ADUserID, Username, Userdomain, Name, Displayname, Email, UPN, Telephone, Company, Department, Street, Zip, City) VALUES
     (9401, 'gina', 'EXAMPLE', 'gina', 'Gina Green', 'gina@example.local', 'gina@example.local', '555-0141', 'Ralvorix', 'Sales', 'Harbour road 2', '2000', 'Antwerp'),
     (9402, 'hugo', 'EXAMPLE', 'hugo', 'Hugo Hill', 'hugo@example.local', 'hugo@example.local', '555-0142', 'Ralvorix', 'Support', 'Hill street 3', '3000', 'Leuven');
+
+-- == assets ==
+INSERT OR IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10) VALUES (-1, 'Windows', 'windows.png'), (1, 'Linux', 'linux.png'), (6, 'Printer', 'printer.png'), (208, 'Location', 'location.png');
+INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, Firstseen, Lastseen, Lasttried, Scanserver) VALUES
+ ('ASSETS-PC01', 'ASSETS-PC01', -1, 'RALVORIX', '192.168.10.11', '2026-01-05 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ ('ASSETS-PC02', 'ASSETS-PC02', -1, 'RALVORIX', '192.168.10.12', '2026-01-05 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ ('assets-srv01', 'assets-srv01', 1, 'RALVORIX', '192.168.10.20', '2026-01-05 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ ('ASSETS-PRN01', 'ASSETS-PRN01', 6, '', '192.168.10.30', '2026-01-05 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER');
+INSERT INTO tblAssetCustom (AssetID, State, Lastchanged) SELECT AssetID, 1, '2026-12-01 09:00:00' FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02', 'assets-srv01', 'ASSETS-PRN01');
+-- The quick search of ~/quicksearch.aspx (@q: starts with, @qf: contains): active assets (type 1, to asset.aspx) and
+-- directory users (type 4, to user.aspx; the thumbnail is domain\username for the user picture).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50fullsearch',
+'SELECT CAST(tblAssets.AssetID AS NVARCHAR(20)) AS searchfield, 1 AS type, tblAssets.AssetName AS line1, tblAssets.IPAddress AS line2, tsysAssetTypes.AssetTypeIcon10 AS thumbnail
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND (tblAssets.AssetName LIKE @qf OR tblAssets.IPAddress LIKE @q OR tblAssets.FQDN LIKE @q)
+UNION ALL
+SELECT tblADusers.Userdomain + ''\'' + tblADusers.Username AS searchfield, 4 AS type, COALESCE(tblADusers.Displayname, tblADusers.Username) AS line1, tblADusers.Email AS line2, tblADusers.Userdomain + ''\'' + tblADusers.Username AS thumbnail
+FROM tblADusers
+WHERE tblADusers.Username LIKE @qf OR tblADusers.Displayname LIKE @qf
+ORDER BY type, line1');
+-- == assets == (continued)
+INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, Firstseen, Lastseen, Lasttried, Scanserver) VALUES
+ ('ASSETS-OLD01', 'ASSETS-OLD01', -1, 'RALVORIX', '192.168.10.99', '2025-01-05 09:00:00', '2025-02-01 09:00:00', '2025-02-01 09:00:00', 'SCANSERVER');
+INSERT INTO tblAssetCustom (AssetID, State, Lastchanged) SELECT AssetID, 2, '2025-02-01 09:00:00' FROM tblAssets WHERE AssetUnique = 'ASSETS-OLD01';
+INSERT INTO tblAssetComments (AssetID, Comment, AddedBy, Added) SELECT AssetID, 'Replaced the toner.', 'admin', '2026-11-02 10:00:00' FROM tblAssets WHERE AssetUnique = 'ASSETS-PRN01';
+-- == assets == (continued)
+INSERT INTO tsysOS (OScode, OSname, Image, Sortorder) VALUES ('10.0.19045', 'Win 10', 'win10.png', 1);
+UPDATE tblAssets SET OScode = '10.0.19045' WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02');
+UPDATE tblAssetCustom SET Model = 'OptiPlex 7090', Manufacturer = 'Dell Inc.' WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02'));
+UPDATE tblAssetCustom SET Model = 'LaserJet M404', Manufacturer = 'HP' WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique = 'ASSETS-PRN01');
+INSERT INTO tblADComputers (AssetID, OU) SELECT AssetID, 'OU=Workstations,DC=ralvorix,DC=local' FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02');

@@ -16,8 +16,8 @@ public partial class Assets : GARTATRO.NoViewStatePage {
     protected void Page_Load(object sender, EventArgs e) {
         // The permission check runs before any data loads, so a user without the asset view
         // permission is redirected before any table is filled.
-        User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         // The fields are passed by ref so the loader can fill or replace them.
-        WS.Assets.Load(ref CustomTypesTable, ref states, ref showMassEditInfo, ref multipleScanservers, ref assettypes, ref scanservers, ref licensedAssets);
+        GARTATRO.WS.Assets.Load(ref CustomTypesTable, ref states, ref showMassEditInfo, ref multipleScanservers, ref assettypes, ref scanservers, ref licensedAssets);
     }
 }

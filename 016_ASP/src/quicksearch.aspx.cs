@@ -8,9 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using GARTATRO;
-using RalvorixWebsite;
 
-public partial class quicksearch : System.Web.UI.Page
+public partial class quicksearch : GARTATRO.NoViewStatePage
 {
     private const String ResultsHeaderHtml = "";
 

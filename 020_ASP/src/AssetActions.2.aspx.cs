@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class AssetActions : System.Web.UI.Page
+public partial class AssetActions : GARTATRO.NoViewStatePage
 {
     /// <summary>
     /// Read once and kept in a static field, so every instance of the page shares the same string

@@ -18,6 +18,6 @@ public partial class AssetActions : GARTATRO.NoViewStatePage
         Server.ScriptTimeout = 600;
 
         // The loader fills comment and CustomFieldValues by reference for the markup to render.
-        GARTATRO.WS.AssetActions.Load(sender, e, fileup, txtdocname, ref comment, ref CustomFieldValues);
+        GARTATRO.WS.AssetActions.Load(sender, e, fileup, txtdocname, out comment, ref CustomFieldValues);
     }
 }

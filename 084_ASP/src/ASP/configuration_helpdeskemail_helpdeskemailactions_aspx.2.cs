@@ -1,5 +1,4 @@
 namespace ASP {
-    using RalvorixSecurity;
     using Microsoft.VisualBasic.CompilerServices;
     using System;
     using System.Data;
@@ -18,8 +17,7 @@ namespace ASP {
     /// into the markup through HttpUtility.HtmlEncode, except the two passwords, which are replaced
     /// by a fixed mask.
     /// </summary>
-    [CompilerGlobalScope()]
-    public class configuration_helpdeskemail_helpdeskemailactions_aspx : global::configuration_HelpdeskEmail_HelpdeskEmailActions, IHttpHandler {
+    public partial class configuration_helpdeskemail_helpdeskemailactions_aspx : global::configuration_HelpdeskEmail_HelpdeskEmailActions, IHttpHandler {
         
         /// <summary>
         /// Writes the form body in document order. Each Begin/End tracing pair brackets exactly one
