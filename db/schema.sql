@@ -18,7 +18,8 @@ CREATE TABLE tsysconfig (
     rebuildKBIndex BIT NOT NULL DEFAULT 0,
     ForceHttps BIT NOT NULL DEFAULT 0,
     UpdateCheck BIT NOT NULL DEFAULT 0,
-    LastUpdateCheck DATETIME
+    LastUpdateCheck DATETIME,
+    MassEditInfo BIT NOT NULL DEFAULT 1
 );
 
 CREATE TABLE tsysASServers (
@@ -134,7 +135,14 @@ CREATE TABLE htblemailsetup (
     allowkblinks BIT NOT NULL DEFAULT 0,
     footertype INT,
     emailprefix NVARCHAR(50) COLLATE NOCASE,
-    interfacelinkhostname NVARCHAR(250) COLLATE NOCASE
+    interfacelinkhostname NVARCHAR(250) COLLATE NOCASE,
+    rejectunknownid INT NOT NULL DEFAULT 0,
+    addnewclient INT NOT NULL DEFAULT 0,
+    timeout INT NOT NULL DEFAULT 30,
+    accepteddomains NTEXT COLLATE NOCASE,
+    cannotaddclient BIT NOT NULL DEFAULT 0,
+    cannotaddclienttext NTEXT COLLATE NOCASE,
+    footer NTEXT COLLATE NOCASE
 );
 
 CREATE TABLE htbllook (
@@ -651,7 +659,19 @@ CREATE TABLE htblemailaccounts (
     archivefolder NVARCHAR(250) COLLATE NOCASE,
     trashfolder NVARCHAR(250) COLLATE NOCASE,
     aliases NTEXT COLLATE NOCASE,
-    PasswordKeyHash INT
+    PasswordKeyHash INT,
+    sslincoming INT NOT NULL DEFAULT 0,
+    authenticationincoming BIT NOT NULL DEFAULT 0,
+    usernameincoming NVARCHAR(250) COLLATE NOCASE,
+    passwordincoming NVARCHAR(500) COLLATE NOCASE,
+    ssloutgoing INT NOT NULL DEFAULT 0,
+    authenticationoutgoing BIT NOT NULL DEFAULT 0,
+    usernameoutgoing NVARCHAR(250) COLLATE NOCASE,
+    passwordoutgoing NVARCHAR(500) COLLATE NOCASE,
+    noincoming BIT NOT NULL DEFAULT 0,
+    nooutgoing BIT NOT NULL DEFAULT 0,
+    protocoloutgoing INT,
+    lastchanged DATETIME
 );
 
 -- An agent's ticket filter tabs (made at the first sign-in) and ticket summary
@@ -752,7 +772,9 @@ CREATE TABLE tblAssets (
 CREATE TABLE tblAssetCustom (
     AssetID INT PRIMARY KEY,
     State INT,
-    Lastchanged DATETIME
+    Lastchanged DATETIME,
+    Model NVARCHAR(150) COLLATE NOCASE,
+    Manufacturer NVARCHAR(150) COLLATE NOCASE
 );
 
 CREATE TABLE tblState (
@@ -839,7 +861,9 @@ CREATE TABLE htblemailtemplates (
     text NTEXT COLLATE NOCASE,
     replytype INT,
     addnotehistory BIT NOT NULL DEFAULT 0,
-    enabled BIT NOT NULL DEFAULT 1
+    enabled BIT NOT NULL DEFAULT 1,
+    outgoing BIT NOT NULL DEFAULT 0,
+    subject NVARCHAR(500) COLLATE NOCASE
 );
 -- == ha1 ==
 -- Helpdesk actions (issue 6, jobs 1-3: list, search, saved filters, create, import): the ticket, history and note columns the
@@ -1089,34 +1113,13 @@ CREATE TABLE htblcustomfieldvaluelinks (linkid INTEGER PRIMARY KEY AUTOINCREMENT
 -- == email ==
 -- Helpdesk email (issue 10 job 3, CF.HelpdeskEmailActions): the incoming/outgoing account columns that add/edit write,
 -- the email settings that editsetting reads and writes, and the ignore filters (type 1 subject, 2 attachment, 3 content, 4 senders).
-ALTER TABLE htblemailaccounts ADD COLUMN sslincoming INT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN authenticationincoming BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN usernameincoming NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN passwordincoming NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN ssloutgoing INT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN authenticationoutgoing BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN usernameoutgoing NVARCHAR(250) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN passwordoutgoing NVARCHAR(500) COLLATE NOCASE;
-ALTER TABLE htblemailaccounts ADD COLUMN noincoming BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN nooutgoing BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailaccounts ADD COLUMN protocoloutgoing INT;
-ALTER TABLE htblemailaccounts ADD COLUMN lastchanged DATETIME;
-ALTER TABLE htblemailsetup ADD COLUMN rejectunknownid INT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailsetup ADD COLUMN addnewclient INT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailsetup ADD COLUMN timeout INT NOT NULL DEFAULT 30;
-ALTER TABLE htblemailsetup ADD COLUMN accepteddomains NTEXT COLLATE NOCASE;
-ALTER TABLE htblemailsetup ADD COLUMN cannotaddclient BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailsetup ADD COLUMN cannotaddclienttext NTEXT COLLATE NOCASE;
-ALTER TABLE htblemailsetup ADD COLUMN footer NTEXT COLLATE NOCASE;
 CREATE TABLE htblemailfilters (
     filterid INTEGER PRIMARY KEY AUTOINCREMENT,
     type INT,
     filter NVARCHAR(500) COLLATE NOCASE
 );
-
 -- == assets ==
 -- The mass edit notice of ~/Assets.aspx (AssetActions masseditinfo sets it to 0 once seen).
-ALTER TABLE tsysconfig ADD COLUMN MassEditInfo BIT NOT NULL DEFAULT 1;
 -- == email == (continued)
 -- Ticket dispatching rules: their conditions, and the tasks (action type 6) with the agents and teams they go to.
 CREATE TABLE htblspecialrulesconditions (
@@ -1141,8 +1144,6 @@ CREATE TABLE htblspecialrulestaskagents (ruletaskid INT, agentid INT, editallowe
 CREATE TABLE htblspecialrulestaskteams (ruletaskid INT, teamid INT, editallowed BIT NOT NULL DEFAULT 0);
 -- Email templates (outgoing = 1 for the templates of replies sent, 0 for incoming) with the types, states and priorities
 -- they are shown for, and their inline images.
-ALTER TABLE htblemailtemplates ADD COLUMN outgoing BIT NOT NULL DEFAULT 0;
-ALTER TABLE htblemailtemplates ADD COLUMN subject NVARCHAR(500) COLLATE NOCASE;
 CREATE TABLE htblemailtemplatestickettypes (templateid INT, tickettypeid INT);
 CREATE TABLE htblemailtemplatesticketstates (templateid INT, ticketstateid INT);
 CREATE TABLE htblemailtemplatespriorities (templateid INT, priority INT);
@@ -1200,8 +1201,6 @@ CREATE TABLE tblAssetComments (
 );
 -- == assets == (continued)
 -- The asset list's columns (AssetActions getassets): model, manufacturer, directory OU and operating system.
-ALTER TABLE tblAssetCustom ADD COLUMN Model NVARCHAR(150) COLLATE NOCASE;
-ALTER TABLE tblAssetCustom ADD COLUMN Manufacturer NVARCHAR(150) COLLATE NOCASE;
 CREATE TABLE tblADComputers (
     AssetID INT PRIMARY KEY,
     OU NVARCHAR(500) COLLATE NOCASE

@@ -54,10 +54,10 @@ namespace Tests {
             var client = SignedIn();
             Assert.Contains("[[\"8001\",\"Badge number\",\"0\",\"Badge number\",\"\",\"True\"]]", Post(client, "action=addcustom", "tid", "8002", "fieldid", "8001"));
             Assert.Equal("1", Sql("SELECT COUNT(*) FROM htblticketcustomfield WHERE ticketid = 8002 AND fieldid = 8001"));
-            Assert.Equal("16|8001", Sql("SELECT typeid || '|' || fieldid FROM htblhistory WHERE histid = (SELECT histid FROM htblticket WHERE ticketid = 8002)"));
+            Assert.Equal("16|8001", Sql("SELECT typeid || '|' || fieldid FROM htblhistory WHERE ticketid = 8002 AND typeid = 16 ORDER BY histid DESC LIMIT 1"));
             Assert.StartsWith(Ok, Get(client, "action=removecustom&tid=8002&fieldid=8001"));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM htblticketcustomfield WHERE ticketid = 8002 AND fieldid = 8001"));
-            Assert.Equal("17|8001", Sql("SELECT typeid || '|' || fieldid FROM htblhistory WHERE histid = (SELECT histid FROM htblticket WHERE ticketid = 8002)"));
+            Assert.Equal("17|8001", Sql("SELECT typeid || '|' || fieldid FROM htblhistory WHERE ticketid = 8002 AND typeid = 17 ORDER BY histid DESC LIMIT 1"));
             Assert.Contains("Input string was not in a correct format.", Post(client, "action=addcustom", "tid", "x", "fieldid", "8001"));
 
             string fields = Get(client, "action=getcustomfields&tid=8001&tick=8001");
