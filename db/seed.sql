@@ -167,21 +167,21 @@ INSERT OR IGNORE INTO tsysUpdate (Config) VALUES (1);
 INSERT OR IGNORE INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (24, 'Nederlands', 'Dutch', 'NLD', 1, 1);
 
 -- == ha1 ==
--- Three tickets of the user Administrator (userid 1) in team 1, each with its description (notetype 1), its creation history
--- (typeid 1) and, for ticket 2, an agent note; ticket 1 is assigned to agent 1. A custom field (text) of the type General.
+-- Three tickets of the user Administrator (userid 1) in team 1, each with its description (notetype 3), its creation history
+-- (typeid 13) and, for ticket 2, an agent note; ticket 1 is assigned to agent 1. A custom field (text) of the type General.
 INSERT INTO htblticket (ticketid, subject, date, updated, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, histid, userid_lastnote, flaggeddate)
 VALUES (1, 'Printer on floor two jams', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 1, 1, 2, 2, 2, 1, 1, 1, '1900-01-01 00:00:00'),
        (2, 'Mail client crashes at start', '2026-12-02 10:00:00', '2026-12-03 11:00:00', 1, NULL, 3, 3, 3, 2, 2, 2, '1900-01-01 00:00:00'),
        (3, 'New keyboard needed', '2026-12-03 12:00:00', '2026-12-03 12:00:00', 2, NULL, 1, 2, 1, 4, 3, 2, '1900-01-01 00:00:00');
 INSERT INTO htblnotes (noteid, ticketid, userid, note, notetype, date) VALUES
-    (1, 1, 1, 'The printer jams on every second page.', 1, '2026-12-01 09:00:00'),
-    (2, 2, 1, 'Outlook closes right after the splash screen.', 1, '2026-12-02 10:00:00'),
+    (1, 1, 1, 'The printer jams on every second page.', 3, '2026-12-01 09:00:00'),
+    (2, 2, 1, 'Outlook closes right after the splash screen.', 3, '2026-12-02 10:00:00'),
     (3, 2, 2, 'Reinstalled the quarantined add-in; please try again.', 2, '2026-12-03 11:00:00'),
-    (4, 3, 2, 'The space bar is broken.', 1, '2026-12-03 12:00:00');
+    (4, 3, 2, 'The space bar is broken.', 3, '2026-12-03 12:00:00');
 INSERT INTO htblhistory (histid, ticketid, userid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2, status, date) VALUES
-    (1, 1, 1, 1, 2, 2, 2, 1, 1, 1, 0, '2026-12-01 09:00:00'),
-    (2, 2, 1, 1, 3, 3, 3, 1, NULL, 1, 0, '2026-12-02 10:00:00'),
-    (3, 3, 2, 1, 2, 1, 1, 1, NULL, 2, 0, '2026-12-03 12:00:00');
+    (1, 1, 1, 13, 2, 2, 2, 1, 1, 1, 0, '2026-12-01 09:00:00'),
+    (2, 2, 1, 13, 3, 3, 3, 1, NULL, 1, 0, '2026-12-02 10:00:00'),
+    (3, 3, 2, 13, 2, 1, 1, 1, NULL, 2, 0, '2026-12-03 12:00:00');
 INSERT INTO htblticketteam (ticketid, teamid) VALUES (1, 1), (2, 1), (3, 1);
 INSERT INTO htblcustomfields (fieldid, name, labeltext, type, editable, showinoverview) VALUES (1, 'Location', 'Location', 1, 1, 1);
 INSERT INTO htbltickettypecustomfield (tickettypecustomfieldid, tickettypeid, fieldid, orderindex, linked, agentonly, requiredonclosing, requiredoncreation)
