@@ -36,7 +36,7 @@ namespace Tests {
         }
 
         static string Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
             var p = Process.Start(info);
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();

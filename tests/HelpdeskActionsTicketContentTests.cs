@@ -39,7 +39,7 @@ namespace Tests {
         }
 
         static string Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
             var p = Process.Start(info);
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
@@ -103,6 +103,9 @@ namespace Tests {
             Assert.Equal("0|2|21", Sql("SELECT spam || '|' || ticketstateid || '|' || (SELECT typeid FROM htblhistory WHERE htblhistory.histid = htblticket.histid) FROM htblticket WHERE ticketid = 8004"));
             Assert.Contains(NoRow, Post(client, "action=spamtickets", "ids", "999999"));
 
+            // Deleting also drops the tickets from the ticket index, which the helpdesk's update thread makes 30 s after the start.
+            string index = Path.Combine(SiteFixture.Root, "run-tests", "site", "App_Data", "tickets_index");
+            for (int i = 0; i < 90 && !(Directory.Exists(index) && Directory.GetFiles(index, "segments*").Length > 0); i++) System.Threading.Thread.Sleep(1000);
             Assert.StartsWith(Ok, Post(client, "action=deletetickets", "ids", "8005|8006"));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM htblticket WHERE ticketid IN (8005, 8006)"));
             Assert.Contains("Deleted ticket #8005: Test ticket, please ignore.", Sql("SELECT Description FROM tblConfigLog"));

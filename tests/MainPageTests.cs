@@ -30,7 +30,7 @@ namespace Tests {
         }
 
         static void Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "\"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false };
+            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false };
             Process.Start(info).WaitForExit();
         }
 

@@ -22,7 +22,7 @@ namespace Tests {
         static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
 
         static string Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "\"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return output.Trim();
