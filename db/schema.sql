@@ -1222,3 +1222,621 @@ CREATE TABLE tblAssetRelations (
     posY INT,
     Lastchanged DATETIME
 );
+-- == deploy ==
+-- Package shares of deployment (CF.PackageShares, CF.DeploymentActions.IsShareFilledIn): the row with
+-- LocationID 0 is the default share, every other row the share of one IP location (tsysIPLocations).
+CREATE TABLE IF NOT EXISTS tsysPackageShares (
+    LocationID INTEGER PRIMARY KEY,
+    Share NVARCHAR(500) COLLATE NOCASE,
+    Username NVARCHAR(250) COLLATE NOCASE,
+    Password NVARCHAR(500),
+    KeyHash INTEGER
+);
+-- PackageShares "Settings": 1 = an asset uses the share of its IP location when that has one.
+ALTER TABLE tsysconfig ADD COLUMN PackageShareByLocation BIT NOT NULL DEFAULT 0;
+-- Deployment packages (also counted by WS.HoverAsset with tsysPackageLogs) and their schedules
+-- (~/deployment/ScheduleActions.aspx?action=loadSchedules).
+CREATE TABLE IF NOT EXISTS tsysPackages (
+    PackageID INTEGER PRIMARY KEY AUTOINCREMENT,
+    PackageName NVARCHAR(250) COLLATE NOCASE,
+    Description NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysPackageLogs (
+    PackageLogID INTEGER PRIMARY KEY AUTOINCREMENT,
+    PackageID INTEGER,
+    AssetID INTEGER,
+    Date DATETIME
+);
+CREATE TABLE IF NOT EXISTS tsysPackageSchedules (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ScheduleName NVARCHAR(250) COLLATE NOCASE,
+    PackageID INTEGER,
+    ScheduleType NVARCHAR(50) COLLATE NOCASE,
+    StartDate DATETIME,
+    Enabled BIT NOT NULL DEFAULT 1
+);
+-- Deployments a scanning server runs at once (?action=loadConfigServers).
+ALTER TABLE tsysASServers ADD COLUMN MaxDeployments INTEGER NOT NULL DEFAULT 10;
+-- Database replication (CF.DatabaseReplication, CF.DatabaseReplicationActions): remote databases
+-- and the time schedules they replicate on.
+CREATE TABLE IF NOT EXISTS tsysReplicationSchedules (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ScheduleName NVARCHAR(250) COLLATE NOCASE,
+    Starttime NVARCHAR(5) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysRemoteDatabases (
+    RemoteID INTEGER PRIMARY KEY AUTOINCREMENT,
+    IPDNS NVARCHAR(250) COLLATE NOCASE,
+    Port INTEGER,
+    Password NVARCHAR(500),
+    KeyHash INTEGER,
+    Description NVARCHAR(500) COLLATE NOCASE,
+    ScheduleID INTEGER,
+    Enabled BIT NOT NULL DEFAULT 1,
+    Lastreplicated DATETIME
+);
+-- == software ==
+-- Software found on assets by the scan (tblSoftwareUni: one row a title, with its authorization state Approved
+-- 0 new / 1 approved / 2 denied; tblSoftware: one row an installation) and SQL Server instances (tblSqlServers).
+CREATE TABLE IF NOT EXISTS tblSoftwareUni (
+    SoftID INTEGER PRIMARY KEY AUTOINCREMENT,
+    softwareName NVARCHAR(300) COLLATE NOCASE,
+    SoftwarePublisher NVARCHAR(300) COLLATE NOCASE,
+    Approved INT NOT NULL DEFAULT 0,
+    OSType INT NOT NULL DEFAULT 1,
+    Added DATETIME DEFAULT CURRENT_TIMESTAMP
+);
+CREATE TABLE IF NOT EXISTS tblSoftware (
+    SoftwareID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    softID INT,
+    softwareVersion NVARCHAR(150) COLLATE NOCASE,
+    Installdate DATETIME,
+    Lastchanged DATETIME DEFAULT CURRENT_TIMESTAMP
+);
+CREATE TABLE IF NOT EXISTS tblSqlServers (
+    sqlServerId INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    displayVersion NVARCHAR(150) COLLATE NOCASE,
+    skuName NVARCHAR(150) COLLATE NOCASE,
+    serviceName NVARCHAR(150) COLLATE NOCASE
+);
+-- Software licences (CF.LicenseActions): a licence, the titles/versions it covers, its orders and documents.
+CREATE TABLE IF NOT EXISTS tsysLicenseType (
+    LicenseType INT PRIMARY KEY,
+    LicenseTypeName NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblLicenses (
+    LicenseidID INTEGER PRIMARY KEY AUTOINCREMENT,
+    softwareName NVARCHAR(300) COLLATE NOCASE UNIQUE,
+    LicenseType INT,
+    LicenseTypeComments NVARCHAR(500) COLLATE NOCASE,
+    Priceperlicense NUMERIC,
+    LicenseContract BIT NOT NULL DEFAULT 0,
+    LicenseExpiration DATETIME,
+    LicenseContact NVARCHAR(250) COLLATE NOCASE,
+    LicenseOwner NVARCHAR(250) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSublicenses (
+    LicensesubID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseidID INT,
+    softwareName NVARCHAR(300) COLLATE NOCASE,
+    softwareVersion NVARCHAR(150) COLLATE NOCASE,
+    UNIQUE (softwareName, softwareVersion)
+);
+CREATE TABLE IF NOT EXISTS tblSublicensesOrders (
+    LicensesuborderID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseidID INT,
+    Orderdate DATETIME,
+    Nrlicenses INT,
+    Priceperlicense NUMERIC,
+    Ordernumber NVARCHAR(150) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE,
+    Licensekey NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSublicenseDocs (
+    LicensesubdocID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseidID INT,
+    Docname NVARCHAR(300) COLLATE NOCASE,
+    Doclink NVARCHAR(100) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+-- OS licences: a licence, the operating systems (tsysOS.OSname) it covers, its orders and documents.
+CREATE TABLE IF NOT EXISTS tblOsLicenses (
+    OSLicenseidID INTEGER PRIMARY KEY AUTOINCREMENT,
+    OS NVARCHAR(300) COLLATE NOCASE UNIQUE,
+    Priceperlicense NUMERIC,
+    LicenseContact NVARCHAR(250) COLLATE NOCASE,
+    LicenseOwner NVARCHAR(250) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblOssubLicenses (
+    OSLicensesubid INTEGER PRIMARY KEY AUTOINCREMENT,
+    OSLicenseidID INT,
+    OS NVARCHAR(300) COLLATE NOCASE UNIQUE
+);
+CREATE TABLE IF NOT EXISTS tblOSSublicensesOrders (
+    OSLicensesuborderid INTEGER PRIMARY KEY AUTOINCREMENT,
+    OSLicenseidID INT,
+    Orderdate DATETIME,
+    Nrlicenses INT,
+    Priceperlicense NUMERIC,
+    Ordernumber NVARCHAR(150) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE,
+    Licensekey NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblOSSublicenseDocs (
+    OSLicensesubdocID INTEGER PRIMARY KEY AUTOINCREMENT,
+    OSLicenseidID INT,
+    Docname NVARCHAR(300) COLLATE NOCASE,
+    Doclink NVARCHAR(100) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+-- SQL Server licences: a server group, its servers (Name = "displayVersion skuName" and AssetName, both LIKE
+-- patterns), its per-core/CAL orders and per-server orders, and documents.
+CREATE TABLE IF NOT EXISTS tsysSqlLicenseTypes (
+    LicenseType INT PRIMARY KEY,
+    LicenseTypeName NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSqlLicenses (
+    LicenseID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(300) COLLATE NOCASE,
+    LicenseType INT,
+    LicenseTypeComments NVARCHAR(500) COLLATE NOCASE,
+    PricePerServer NUMERIC,
+    NrOfTerms INT,
+    PricePerTerm NUMERIC,
+    SharedCAL BIT NOT NULL DEFAULT 0,
+    LicenseExpiration DATETIME,
+    LicenseContact NVARCHAR(250) COLLATE NOCASE,
+    LicenseOwner NVARCHAR(250) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSqlSubServers (
+    SubServerID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseID INT,
+    Name NVARCHAR(300) COLLATE NOCASE,
+    AssetName NVARCHAR(300) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSqlLicensesOrders (
+    Licenseorderid INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseID INT,
+    Orderdate DATETIME,
+    Nrlicenses INT,
+    Priceperlicense NUMERIC,
+    Ordernumber NVARCHAR(150) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSqlLicensesServerOrders (
+    Licenseorderid INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseID INT,
+    Orderdate DATETIME,
+    Nrlicenses INT,
+    Priceperlicense NUMERIC,
+    Ordernumber NVARCHAR(150) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSqlLicenseDocs (
+    LicensedocID INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseID INT,
+    Docname NVARCHAR(300) COLLATE NOCASE,
+    Doclink NVARCHAR(100) COLLATE NOCASE,
+    Comments NVARCHAR(1000) COLLATE NOCASE
+);
+-- Product keys read from the registry of scanned assets (~/Software/ProductKeys/ProductKeysActions.aspx):
+-- Serialtype 1 Microsoft, 2 Adobe (encoded keys), 3 plain text.
+CREATE TABLE IF NOT EXISTS TsysSerials (
+    SerialID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Serialname NVARCHAR(300) COLLATE NOCASE,
+    Registrypath NVARCHAR(500) COLLATE NOCASE,
+    Registryvalue NVARCHAR(150) COLLATE NOCASE,
+    Serialtype INT,
+    Variations BIT NOT NULL DEFAULT 0,
+    Enabled BIT NOT NULL DEFAULT 1
+);
+
+-- == scanning ==
+-- Scanning configuration (issue 16): the scanning targets, schedules, exclusions, credentials and queue
+-- rows that the Scanning pages (CF.ScanningServerActions, ScanningTargets, ScanningMethods, Credentials,
+-- Credentialsactions, CustomScanningActions, ServerLog, ServerOptionsActions) write for the scanning service.
+ALTER TABLE tsysASServers ADD COLUMN activescanning BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysASServers ADD COLUMN ActiveScanningMinRescanTime INT;
+ALTER TABLE tsysASServers ADD COLUMN ActiveScanningMaxRescanTime INT;
+ALTER TABLE tsysASServers ADD COLUMN ActiveScanningInterval INT;
+ALTER TABLE tsysASServers ADD COLUMN AssetGroupsScannow BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysASServers ADD COLUMN IPscanThreads INT NOT NULL DEFAULT 30;
+ALTER TABLE tsysASServers ADD COLUMN enableProxy BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysASServers ADD COLUMN proxyPassword NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE tsysASServers ADD COLUMN ProxyPasswordKeyHash NVARCHAR(100) COLLATE NOCASE;
+ALTER TABLE tsysIPScanRanges ADD COLUMN ScanNow BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN LastIPscan DATETIME;
+ALTER TABLE tsysIPScanRanges ADD COLUMN PingTimeout INT NOT NULL DEFAULT 2000;
+ALTER TABLE tsysIPScanRanges ADD COLUMN IPIgnoreWindows BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN IPIgnoreKnownWindows BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN DontPing BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN NoSSH BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN SavePingedIP BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN SSHport INT NOT NULL DEFAULT 22;
+ALTER TABLE tsysIPScanRanges ADD COLUMN SIPport INT NOT NULL DEFAULT 5060;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day1 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day2 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day3 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day4 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day5 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day6 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day7 BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day1time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day2time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day3time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day4time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day5time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day6time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Day7time NVARCHAR(20) DEFAULT '12:00';
+ALTER TABLE tsysIPScanRanges ADD COLUMN Recurring BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Minutes BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysIPScanRanges ADD COLUMN Waittime INT;
+CREATE UNIQUE INDEX IF NOT EXISTS ixIPScanRanges ON tsysIPScanRanges (Servername, Ipstart, Ipend);
+ALTER TABLE tsysASDomains ADD COLUMN ScanNow BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysASDomains ADD COLUMN LastScanned DATETIME;
+ALTER TABLE tsysASDomains ADD COLUMN ErrorText NVARCHAR(500) COLLATE NOCASE;
+CREATE UNIQUE INDEX IF NOT EXISTS ixASDomains ON tsysASDomains (Servername, Domainname);
+CREATE TABLE IF NOT EXISTS tsysASWorkgroups (
+    Servername NVARCHAR(150) COLLATE NOCASE, Workgroup NVARCHAR(150) COLLATE NOCASE, Description NVARCHAR(250) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1, ScanNow BIT NOT NULL DEFAULT 0, LastScanned DATETIME, ErrorText NVARCHAR(500) COLLATE NOCASE,
+    PRIMARY KEY (Servername, Workgroup));
+CREATE TABLE IF NOT EXISTS tsysAssetGroupScan (
+    AssetGroupScanID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE, Type INT,
+    AssetGroupID INT, AssetType INT, Report NVARCHAR(150) COLLATE NOCASE, Description NVARCHAR(250) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1, ScanNow BIT NOT NULL DEFAULT 0, LastAssetTypescan DATETIME, DNS BIT NOT NULL DEFAULT 0,
+    Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0,
+    Day5 BIT NOT NULL DEFAULT 0, Day6 BIT NOT NULL DEFAULT 0, Day7 BIT NOT NULL DEFAULT 0,
+    Day1time NVARCHAR(20), Day2time NVARCHAR(20), Day3time NVARCHAR(20), Day4time NVARCHAR(20), Day5time NVARCHAR(20),
+    Day6time NVARCHAR(20), Day7time NVARCHAR(20), Recurring BIT NOT NULL DEFAULT 0, Minutes BIT NOT NULL DEFAULT 0, Waittime INT);
+CREATE TABLE IF NOT EXISTS tsysAdsischedule (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE, Scantype INT,
+    Scantarget NVARCHAR(500) COLLATE NOCASE, Netbiosdomain NVARCHAR(150) COLLATE NOCASE, Description NVARCHAR(250) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1, ScanNow BIT NOT NULL DEFAULT 0, LastScanned DATETIME, ErrorText NVARCHAR(500) COLLATE NOCASE,
+    Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0,
+    Day5 BIT NOT NULL DEFAULT 0, Day6 BIT NOT NULL DEFAULT 0, Day7 BIT NOT NULL DEFAULT 0,
+    Day1time NVARCHAR(20), Day2time NVARCHAR(20), Day3time NVARCHAR(20), Day4time NVARCHAR(20), Day5time NVARCHAR(20),
+    Day6time NVARCHAR(20), Day7time NVARCHAR(20));
+CREATE TABLE IF NOT EXISTS tsysUserSchedule (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE,
+    Scantarget NVARCHAR(500) COLLATE NOCASE, Netbiosdomain NVARCHAR(150) COLLATE NOCASE, Description NVARCHAR(250) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1, ScanNow BIT NOT NULL DEFAULT 0, LastScanned DATETIME, ErrorText NVARCHAR(500) COLLATE NOCASE,
+    Day1 BIT NOT NULL DEFAULT 0, Day2 BIT NOT NULL DEFAULT 0, Day3 BIT NOT NULL DEFAULT 0, Day4 BIT NOT NULL DEFAULT 0,
+    Day5 BIT NOT NULL DEFAULT 0, Day6 BIT NOT NULL DEFAULT 0, Day7 BIT NOT NULL DEFAULT 0,
+    Day1time NVARCHAR(20), Day2time NVARCHAR(20), Day3time NVARCHAR(20), Day4time NVARCHAR(20), Day5time NVARCHAR(20),
+    Day6time NVARCHAR(20), Day7time NVARCHAR(20));
+CREATE TABLE IF NOT EXISTS tsyslogschedule (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE, Scantype INT,
+    Scantarget NVARCHAR(500) COLLATE NOCASE, Netbiosdomain NVARCHAR(150) COLLATE NOCASE, Description NVARCHAR(250) COLLATE NOCASE,
+    EveryX NVARCHAR(10) COLLATE NOCASE, EveryXvalue INT, Enabled BIT NOT NULL DEFAULT 1, ScanNow BIT NOT NULL DEFAULT 0, LastScanned DATETIME);
+CREATE TABLE IF NOT EXISTS tsysIPExclude (
+    Servername NVARCHAR(150) COLLATE NOCASE, IPaddress NVARCHAR(100) COLLATE NOCASE, Comment NVARCHAR(250) COLLATE NOCASE,
+    PRIMARY KEY (Servername, IPaddress));
+CREATE TABLE IF NOT EXISTS TsysDonotscan (
+    ServerName NVARCHAR(150) COLLATE NOCASE, AssetName NVARCHAR(150) COLLATE NOCASE, Comment NVARCHAR(250) COLLATE NOCASE,
+    PRIMARY KEY (ServerName, AssetName));
+CREATE TABLE IF NOT EXISTS tsysDomainExclude (
+    ServerName NVARCHAR(150) COLLATE NOCASE, DomainName NVARCHAR(150) COLLATE NOCASE, Comment NVARCHAR(250) COLLATE NOCASE,
+    PRIMARY KEY (ServerName, DomainName));
+CREATE TABLE IF NOT EXISTS tsysAssetTypeExclude (
+    ServerName NVARCHAR(150) COLLATE NOCASE, AssetType INT, Comment NVARCHAR(250) COLLATE NOCASE, PRIMARY KEY (ServerName, AssetType));
+CREATE TABLE IF NOT EXISTS tsysDomainControllers (
+    DomainControllerID INTEGER PRIMARY KEY AUTOINCREMENT, DomainControllerDns NVARCHAR(250) COLLATE NOCASE,
+    DomainNetbios NVARCHAR(150) COLLATE NOCASE, ServerName NVARCHAR(150) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tsysASOU (OUID INTEGER PRIMARY KEY AUTOINCREMENT, OU NVARCHAR(500) COLLATE NOCASE, Servername NVARCHAR(150) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tsysASSites (SiteID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE,
+    Sitename NVARCHAR(250) COLLATE NOCASE, NetbiosName NVARCHAR(150) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tsysscanqueue (QueueID INTEGER PRIMARY KEY AUTOINCREMENT, Servername NVARCHAR(150) COLLATE NOCASE,
+    Type INT, Scantarget NVARCHAR(500) COLLATE NOCASE, Added DATETIME DEFAULT CURRENT_TIMESTAMP);
+CREATE TABLE IF NOT EXISTS tsysWarrantyQueue (AssetID INT PRIMARY KEY, Added DATETIME);
+CREATE TABLE IF NOT EXISTS tblWarranty (AssetId INT PRIMARY KEY, LastWarrantySuccess DATETIME);
+CREATE TABLE IF NOT EXISTS tsyseventignore (IgnoreID INTEGER PRIMARY KEY AUTOINCREMENT, Sourcename NVARCHAR(250) COLLATE NOCASE,
+    Eventcode INT, Comment NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tblNtlogSource (SourcenameID INTEGER PRIMARY KEY AUTOINCREMENT, Sourcename NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tblNtlog (EventlogID INTEGER PRIMARY KEY AUTOINCREMENT, AssetID INT, SourcenameID INT, Eventcode INT, Eventtype INT);
+CREATE TABLE IF NOT EXISTS tsyserrortype (ErrorType INT PRIMARY KEY, Errorname NVARCHAR(150) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tsyserrors (Errorid INTEGER PRIMARY KEY AUTOINCREMENT, Scanserver NVARCHAR(150) COLLATE NOCASE,
+    Errortype INT, Errormsg NVARCHAR(1000) COLLATE NOCASE, Added DATETIME);
+CREATE TABLE IF NOT EXISTS tsysCredentials (CredID INTEGER PRIMARY KEY AUTOINCREMENT, Credname NVARCHAR(150) COLLATE NOCASE,
+    Username NVARCHAR(250) COLLATE NOCASE, Password NVARCHAR(1000) COLLATE NOCASE, Password2 NVARCHAR(1000) COLLATE NOCASE,
+    SSHKey NTEXT COLLATE NOCASE, Credtype INT, Blank BIT NOT NULL DEFAULT 0, Flags INT NOT NULL DEFAULT 0,
+    KeyHash NVARCHAR(100) COLLATE NOCASE, GlobalKey BIT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS tsysDomainCredentials (DomainName NVARCHAR(150) COLLATE NOCASE, CredID INT, Priority INT,
+    IsWorkgroup BIT NOT NULL DEFAULT 0, PRIMARY KEY (DomainName, CredID));
+CREATE TABLE IF NOT EXISTS tsysIPRangeCredentials (IprangeID INT, CredID INT, Priority INT, PRIMARY KEY (IprangeID, CredID));
+CREATE TABLE IF NOT EXISTS tsysUniqueIPCredentials (IPAddress NVARCHAR(100) COLLATE NOCASE, CredID INT, Priority INT, PRIMARY KEY (IPAddress, CredID));
+CREATE TABLE IF NOT EXISTS tsysUniqueWindowsCredentials (AssetUnique NVARCHAR(250) COLLATE NOCASE, CredID INT, PRIMARY KEY (AssetUnique, CredID));
+CREATE TABLE IF NOT EXISTS tsysFiles (FileID INTEGER PRIMARY KEY AUTOINCREMENT, Searchfile NVARCHAR(500) COLLATE NOCASE UNIQUE, Enabled BIT NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS tsysRegistry (RegID INTEGER PRIMARY KEY AUTOINCREMENT, Rootkey NVARCHAR(50) COLLATE NOCASE, Regpath NVARCHAR(500) COLLATE NOCASE,
+    Regvalue NVARCHAR(250) COLLATE NOCASE, Enabled BIT NOT NULL DEFAULT 1);
+-- == widgets ==
+-- The dashboard widgets (issue 14): the operating system a scan found on a Windows asset (DomainOverview counts
+-- the assets that have one), and the directory OU of a directory user (UserOUOverview).
+CREATE TABLE IF NOT EXISTS tblOperatingsystem (
+    OSID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    Caption NVARCHAR(250) COLLATE NOCASE,
+    Version NVARCHAR(100) COLLATE NOCASE
+);
+ALTER TABLE tblADusers ADD COLUMN OU NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE tblADusers ADD COLUMN Lastchanged DATETIME;
+-- == config ==
+-- Configuration pages (issue 18): the asset pages' actions, custom field names and manufacturer links (CF.AssetpagesActions),
+-- the user pages' actions and allowed admins (CF.UserpagesActions), SNMP device mappings (CF.AssetmappingActions), API keys
+-- (WS.ApiKeys, WS/Api.asmx.cs), the built-in relation types and their 10px icons (CF.RelationalMapping), report authors (CF.UpdateConfig).
+CREATE TABLE IF NOT EXISTS tsysactions (
+    Description NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    Action NVARCHAR(500) COLLATE NOCASE,
+    Icon NVARCHAR(150) COLLATE NOCASE,
+    sortorder INT,
+    enabled BIT NOT NULL DEFAULT 1,
+    confirmation BIT NOT NULL DEFAULT 0,
+    Advanced BIT,
+    ishyperlink BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tsysCustomNames (
+    CustomName NVARCHAR(50) COLLATE NOCASE PRIMARY KEY,
+    DisplayName NVARCHAR(150) COLLATE NOCASE,
+    [Type] INT DEFAULT 0,
+    [Values] NVARCHAR(500) COLLATE NOCASE,
+    [Info] NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysassetlinks (
+    Vendor NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    Assetlink NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysuseractions (
+    ActionID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Description NVARCHAR(150) COLLATE NOCASE UNIQUE,
+    Action NVARCHAR(500) COLLATE NOCASE,
+    Icon NVARCHAR(150) COLLATE NOCASE,
+    Sortorder INT,
+    enabled BIT NOT NULL DEFAULT 1,
+    confirmation BIT NOT NULL DEFAULT 0,
+    advanced BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tsysadmins (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Domain NVARCHAR(150) COLLATE NOCASE,
+    AdminName NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysOIDLookup (
+    OID NVARCHAR(250) COLLATE NOCASE PRIMARY KEY,
+    AssetType INT,
+    Model NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysApiKeys (
+    keyid INTEGER PRIMARY KEY AUTOINCREMENT,
+    description NVARCHAR(250) COLLATE NOCASE,
+    [key] NVARCHAR(250) COLLATE NOCASE UNIQUE
+);
+ALTER TABLE tsysconfig ADD COLUMN Config NVARCHAR(10) COLLATE NOCASE DEFAULT 'LSW';
+ALTER TABLE tsysconfig ADD COLUMN Actionpath NVARCHAR(500) COLLATE NOCASE;
+ALTER TABLE tsysconfig ADD COLUMN wolport INT DEFAULT 9;
+ALTER TABLE tsysconfig ADD COLUMN Qrcodehostname NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE tsysAssetRelationTypes ADD COLUMN RelationTypeIcon10 NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tsysAssetRelationTypes ADD COLUMN Standard BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysreports ADD COLUMN CreatedBy NVARCHAR(150) COLLATE NOCASE;
+-- == dashboard ==
+-- The dashboard (issue 15): the widgets a tab can hold (WS.WidgetHandler, CF.HelpdeskDefault), the user's order of the
+-- global tabs, the reports' history columns (WS.EditReport, DB.UpdateReportTotal), the dashboard pages and their reports
+-- (configuration/Dashboard/Dashboardactions.aspx, Widgets.DashBoard, Widgets.WidgetActions).
+CREATE TABLE IF NOT EXISTS tsysWebControls (
+    ControlID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ControlName NVARCHAR(150) COLLATE NOCASE,
+    Path NVARCHAR(250) COLLATE NOCASE,
+    Icon NVARCHAR(250) COLLATE NOCASE,
+    CanEdit BIT NOT NULL DEFAULT 0,
+    Preload BIT NOT NULL DEFAULT 0,
+    NoHelpdesk BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS tsysWebUsersGlobalTabs (
+    TabID INT,
+    PageID INT,
+    Sortorder INT
+);
+ALTER TABLE tsysreports ADD COLUMN Created DATETIME;
+ALTER TABLE tsysreports ADD COLUMN LastChanged DATETIME;
+ALTER TABLE tsysreports ADD COLUMN ChangedBy NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tsysreports ADD COLUMN Lastrun DATETIME;
+CREATE TABLE IF NOT EXISTS tsyspages (
+    PageID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Pagename NVARCHAR(150) COLLATE NOCASE,
+    Pageimage NVARCHAR(250) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysreportpages (
+    HomepageID INTEGER PRIMARY KEY AUTOINCREMENT,
+    PageID INT,
+    HomepageQuery NVARCHAR(150) COLLATE NOCASE,
+    Priority INT,
+    Sortorder INT,
+    Showcolor BIT NOT NULL DEFAULT 0
+);
+-- == assetlists ==
+-- Issue 13: asset actions, rescans, scan status and asset groups. A queued rescan (tsysscanqueue) is taken by a
+-- scanning service, which marks it Inprocess while it scans (~/scanstatus.aspx shows it).
+ALTER TABLE tsysscanqueue ADD COLUMN Inprocess BIT NOT NULL DEFAULT 0;
+-- Built-in groups can't be picked in AssetActions addtogroup (nor exported).
+ALTER TABLE tblAssetGroups ADD COLUMN Builtin BIT NOT NULL DEFAULT 0;
+-- The documents of an asset (AssetActions addDoc / getDoc / delDoc; the file is DOCS/<Docguid>_<Docname>).
+CREATE TABLE IF NOT EXISTS tblAssetDocs (
+    DocID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    Docname NVARCHAR(250) COLLATE NOCASE,
+    Docguid NVARCHAR(50) COLLATE NOCASE,
+    AddedBy NVARCHAR(250) COLLATE NOCASE,
+    Added DATETIME DEFAULT CURRENT_TIMESTAMP
+);
+-- The label sheet layouts of AssetActions labeldocs (e.g. '3 x 7': columns x rows).
+CREATE TABLE IF NOT EXISTS tsysLabelDocs (type NVARCHAR(50) COLLATE NOCASE PRIMARY KEY);
+-- Relations between an asset and a directory user (AssetActions addrelation, selectasset type=location).
+CREATE TABLE IF NOT EXISTS tblAssetUserRelations (
+    RelationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Username NVARCHAR(150) COLLATE NOCASE,
+    Userdomain NVARCHAR(150) COLLATE NOCASE,
+    AssetID INT,
+    Type INT,
+    Comments NVARCHAR(500) COLLATE NOCASE,
+    StartDate DATETIME,
+    EndDate DATETIME,
+    Lastchanged DATETIME DEFAULT CURRENT_TIMESTAMP
+);
+-- The users a scan found logged on to an asset (AssetActions addrelation with the last logged on user).
+CREATE TABLE IF NOT EXISTS tblCPlogoninfo (
+    CPlogoninfoID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    Domain NVARCHAR(150) COLLATE NOCASE,
+    Username NVARCHAR(150) COLLATE NOCASE,
+    logontime DATETIME
+);
+-- The serial number of an asset (QR codes by serial) and the locks AssetActions assetfieldschange sets.
+ALTER TABLE tblAssetCustom ADD COLUMN Serialnumber NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN SerialnumberLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN ModelLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN ManufacturerLock BIT NOT NULL DEFAULT 0;
+-- == assetlists == (continued)
+-- GlobalActions getaction finds an asset action by its id (tsysactions.ActionID, as tsysuseractions has it).
+ALTER TABLE tsysactions ADD COLUMN ActionID INT;
+
+-- == scanning == (continued)
+ALTER TABLE tsysASServers ADD COLUMN workgroupscanning BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN DNSName NVARCHAR(250) COLLATE NOCASE;
+CREATE UNIQUE INDEX IF NOT EXISTS ixCredentialsName ON tsysCredentials (Credname);
+-- == deploy == (continued)
+-- The database server page's "Shrink database log" setting (SQL Server only).
+ALTER TABLE tsysconfig ADD COLUMN ShrinkLog BIT NOT NULL DEFAULT 0;
+-- == assetpages ==
+-- Issue 12: the MAC addresses of an asset besides tblAssets.Mac (AssetController.ValidateAssetMac / SaveAssetMac, read by
+-- the asset edit ~/editasset.aspx).
+CREATE TABLE IF NOT EXISTS tblAssetMacAddress (
+    AssetMacAddressID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Mac NVARCHAR(100) COLLATE NOCASE,
+    AssetID INT
+);
+-- == widgets == (continued)
+-- The helpdesk chart queries (chartHD) are named in tsysDBObjects with a display name (Chart widget).
+ALTER TABLE tsysDBObjects ADD COLUMN Displayname NVARCHAR(250) COLLATE NOCASE;
+-- == deploy == (continued)
+-- Email alerts (CF.EmailAlerts, CF.Emailactions; ~/configuration/Emailalerts/): mail groups (Members: addresses
+-- separated by ;), event-log alerts with their filters (event messages containing a filter are not mailed),
+-- the reports mailed to a group, the schedules on which the mail reports go out, and the mail settings
+-- (the scanning server that sends the mails and its SMTP server).
+CREATE TABLE IF NOT EXISTS tsysMailgroups (
+    Mailgroup NVARCHAR(150) COLLATE NOCASE PRIMARY KEY,
+    Members NVARCHAR(2000) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysEventAlerts (
+    AlertID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Alertname NVARCHAR(250) COLLATE NOCASE,
+    Mailgroup NVARCHAR(150) COLLATE NOCASE,
+    Eventtype INTEGER,
+    Enabled BIT NOT NULL DEFAULT 1
+);
+CREATE TABLE IF NOT EXISTS tsysEventfilter (
+    FilterID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AlertID INTEGER,
+    Filter NVARCHAR(500) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysReportMails (
+    ReportMailID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Reportquery NVARCHAR(150) COLLATE NOCASE,
+    Mailgroup NVARCHAR(150) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tsysReportSchedules (
+    ScheduleID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Weekday NVARCHAR(20) COLLATE NOCASE,
+    Sendtime NVARCHAR(5) COLLATE NOCASE,
+    Enabled BIT NOT NULL DEFAULT 1
+);
+CREATE TABLE IF NOT EXISTS tsysMailConfig (
+    Servername NVARCHAR(150) COLLATE NOCASE,
+    SMTPServer NVARCHAR(250) COLLATE NOCASE,
+    SMTPPort INTEGER NOT NULL DEFAULT 25,
+    Fromaddress NVARCHAR(250) COLLATE NOCASE
+);
+-- == ticketcontent ==
+-- The HTML e-mails that ~/configuration/TicketContent/Default.aspx shows (GARTATRO.Models.<Name>.HTMLEmail.Load): one row a
+-- mail, by the model's name; allowedreporttypes = eight 0/1 flags in the page's order.
+CREATE TABLE IF NOT EXISTS htblhtmlemails (
+    name NVARCHAR(100) COLLATE NOCASE PRIMARY KEY,
+    content NTEXT COLLATE NOCASE,
+    appendtohead NTEXT COLLATE NOCASE,
+    additionalhtmlheaders NTEXT COLLATE NOCASE,
+    restfieldnames NTEXT COLLATE NOCASE,
+    allowedreporttypes NVARCHAR(8),
+    completed NTEXT COLLATE NOCASE
+);
+-- == widgets == (continued)
+-- A box's settings are XML (BaseControl.SaveState/LoadState): State holds text, which an INT column hands back as a
+-- number, so the table is made again with a text State (same columns, same order).
+CREATE TABLE tsysWebTabControls_widgets (
+    TabControlID INTEGER PRIMARY KEY AUTOINCREMENT,
+    TabID INT,
+    ControlID INT,
+    RowID INT,
+    ColumnID INT,
+    State NTEXT COLLATE NOCASE
+);
+INSERT INTO tsysWebTabControls_widgets SELECT * FROM tsysWebTabControls;
+DROP TABLE tsysWebTabControls;
+ALTER TABLE tsysWebTabControls_widgets RENAME TO tsysWebTabControls;
+-- == assetpages ==
+-- Issue 12, the asset tabs: what a scan writes for an asset. The scan items (tsysCFG: name, days between scans, -1 off)
+-- with the last time and duration of each for an asset (AssetScanTime.aspx, scannedpc.aspx: web50scantime,
+-- web50lastscancomp); the scan item of a scanning error (errors.aspx: web50errors); the scan times AssetScanTime.aspx shows.
+CREATE TABLE IF NOT EXISTS tsysCFG (CFGcode INTEGER PRIMARY KEY, CFGname NVARCHAR(150) COLLATE NOCASE, Waitdays INT);
+CREATE TABLE IF NOT EXISTS tblAssetScanTime (AssetID INT, CFGcode INT, Lasttime DATETIME, Scantime FLOAT);
+ALTER TABLE tblErrors ADD COLUMN CFGcode INT;
+ALTER TABLE tblAssets ADD COLUMN LastLsFallBack DATETIME;
+ALTER TABLE tsysconfig ADD COLUMN LatestLspushVersion NVARCHAR(50) COLLATE NOCASE;
+-- Linux assets (hardwarelinux.aspx: Web50hwlinux<subdet>; the asset list reads tblLinuxSystem.OSRelease).
+ALTER TABLE tblAssetCustom ADD COLUMN dmidecodeerror BIT NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS tblLinuxSystem (AssetID INT PRIMARY KEY, OSRelease NVARCHAR(250) COLLATE NOCASE, KernelRelease NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tblLinuxProcessors (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, Cores INT, Speed INT);
+-- Mac assets (hardwaremac.aspx: Web50hwmac<subdet>; the asset list reads tblMacOSInfo.SystemVersion).
+CREATE TABLE IF NOT EXISTS tblMacOSInfo (AssetID INT PRIMARY KEY, SystemVersion NVARCHAR(250) COLLATE NOCASE, KernelVersion NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tblMacHardware (AssetID INT PRIMARY KEY, MachineModel NVARCHAR(250) COLLATE NOCASE, CPUType NVARCHAR(250) COLLATE NOCASE,
+    CPUSpeed NVARCHAR(50) COLLATE NOCASE, Memory NVARCHAR(50) COLLATE NOCASE, SerialNumber NVARCHAR(150) COLLATE NOCASE);
+-- The software changes a scan found (hist.aspx: web50comphistory rows of item 'software', by Trackercode; Action 1 added, 2 removed).
+CREATE TABLE IF NOT EXISTS tblSoftwareHist (SoftwareHistID INTEGER PRIMARY KEY AUTOINCREMENT, AssetID INT, softID INT, softwareVersion NVARCHAR(150) COLLATE NOCASE,
+    Installdate DATETIME, Action INT, Trackercode INTEGER, Lastchanged DATETIME);
+-- == assetpages == (continued)
+-- The product keys a scan read from an asset (softcomp.aspx, WS.Softcomp) and the time and text of an asset's event
+-- log entries (events.aspx: web50getEvents, web50getsources).
+CREATE TABLE IF NOT EXISTS tblSerialnumber (AssetID INT, Product NVARCHAR(250) COLLATE NOCASE, ProductKey NVARCHAR(150) COLLATE NOCASE, ProductID NVARCHAR(150) COLLATE NOCASE);
+ALTER TABLE tblNtlog ADD COLUMN TimeGenerated DATETIME;
+ALTER TABLE tblNtlog ADD COLUMN Message NTEXT COLLATE NOCASE;
+-- == assetpages == (continued)
+-- How a package deployment on an asset went (~/AssetDeployments.aspx, CF.AssetDeployments).
+ALTER TABLE tsysPackageLogs ADD COLUMN Success BIT NOT NULL DEFAULT 0;
+ALTER TABLE tsysPackageLogs ADD COLUMN Executor NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE tsysPackageLogs ADD COLUMN Errormessage NVARCHAR(1000) COLLATE NOCASE;
+ALTER TABLE tsysPackageLogs ADD COLUMN LastStep NVARCHAR(250) COLLATE NOCASE;
+ALTER TABLE tsysPackageLogs ADD COLUMN Errorcode INT;
+ALTER TABLE tsysPackageLogs ADD COLUMN ServerName NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tsysPackageLogs ADD COLUMN Version NVARCHAR(50) COLLATE NOCASE;
+-- == widgets == (continued)
+-- The event filter widget: the log file and user of a scanned event, the log files, and the domain role of a computer.
+ALTER TABLE tblNtlog ADD COLUMN LogfileID INT;
+ALTER TABLE tblNtlog ADD COLUMN Loguser NVARCHAR(250) COLLATE NOCASE;
+CREATE TABLE IF NOT EXISTS tblNtlogFile (LogfileID INTEGER PRIMARY KEY AUTOINCREMENT, Logfile NVARCHAR(250) COLLATE NOCASE);
+CREATE TABLE IF NOT EXISTS tblComputersystem (AssetID INT PRIMARY KEY, Domainrole INT);
+CREATE TABLE IF NOT EXISTS tblDomainroles (Domainrole INT PRIMARY KEY, Domainrolename NVARCHAR(150) COLLATE NOCASE);
+-- == assetpages == (continued)
+-- A user's page ~/user.aspx (WS.Useraspx) and hover card: the directory objects a scan read (tblADObjects, with the
+-- user's groups through tblADMembership and the user's manager), and when the user was made and changed.
+CREATE TABLE IF NOT EXISTS tblADObjects (ADObjectID INTEGER PRIMARY KEY, sAMAccountName NVARCHAR(250) COLLATE NOCASE, LastScanned DATETIME);
+CREATE TABLE IF NOT EXISTS tblADMembership (ParentAdObjectID INT, ChildAdObjectID INT);
+CREATE TABLE IF NOT EXISTS tblADGroups (ADObjectID INT PRIMARY KEY, Name NVARCHAR(250) COLLATE NOCASE, Description NVARCHAR(500) COLLATE NOCASE);
+ALTER TABLE tblADusers ADD COLUMN ADObjectID INT;
+ALTER TABLE tblADusers ADD COLUMN ManagerADObjectId INT;
+ALTER TABLE tblADusers ADD COLUMN whenCreated DATETIME;
+ALTER TABLE tblADusers ADD COLUMN whenChanged DATETIME;
+-- == assetpages == (continued)
+-- The power events a scan read from an asset (~/AssetUptime.aspx, CF.AssetUptime): the state the asset entered at
+-- EventTime (1 on, 2 sleep, 3 hibernate, 4 on again after sleep, 5 unexpected shutdown, 0 off).
+CREATE TABLE IF NOT EXISTS tblUptime (UptimeID INTEGER PRIMARY KEY AUTOINCREMENT, AssetID INT, EventTime DATETIME, EventType INT);

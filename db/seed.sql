@@ -583,3 +583,440 @@ UPDATE tblAssets SET OScode = '10.0.19045' WHERE AssetUnique IN ('ASSETS-PC01', 
 UPDATE tblAssetCustom SET Model = 'OptiPlex 7090', Manufacturer = 'Dell Inc.' WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02'));
 UPDATE tblAssetCustom SET Model = 'LaserJet M404', Manufacturer = 'HP' WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique = 'ASSETS-PRN01');
 INSERT INTO tblADComputers (AssetID, OU) SELECT AssetID, 'OU=Workstations,DC=ralvorix,DC=local' FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02');
+-- == widgets ==
+-- Asset widgets: the OS a scan found on ASSETS-PC01 (ASSETS-PC02 has none yet), two IP locations, the directory OUs
+-- and companies of the directory users.
+INSERT INTO tblOperatingsystem (OSID, AssetID, Caption, Version) SELECT 9301, AssetID, 'Microsoft Windows 10 Pro', '10.0.19045' FROM tblAssets WHERE AssetUnique = 'ASSETS-PC01';
+INSERT INTO tsysIPLocations (LocationID, IPLocation) VALUES (9301, 'Head office'), (9302, 'Server room');
+UPDATE tblAssets SET LocationID = 9301 WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02');
+UPDATE tblAssets SET LocationID = 9302 WHERE AssetUnique = 'assets-srv01';
+UPDATE tblADusers SET OU = 'OU=Sales,OU=Staff,DC=example,DC=local', Lastchanged = '2026-12-01 09:00:00' WHERE ADUserID = 9401;
+UPDATE tblADusers SET OU = 'OU=Support,OU=Staff,DC=example,DC=local', Lastchanged = '2026-12-02 09:00:00' WHERE ADUserID = 9402;
+-- The widgets' named queries.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50OSOverview',
+'SELECT tblOperatingsystem.Caption AS Description, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tblOperatingsystem ON tblAssets.AssetID = tblOperatingsystem.AssetID
+WHERE tblAssetCustom.State = 1
+GROUP BY tblOperatingsystem.Caption ORDER BY tblOperatingsystem.Caption');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50companytotal',
+'SELECT COALESCE(tblADusers.Company, '''') AS company, COUNT(tblADusers.Username) AS total
+FROM tblADusers GROUP BY COALESCE(tblADusers.Company, '''') ORDER BY company');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getdepartments',
+'SELECT COALESCE(tblADusers.Department, '''') AS department, COUNT(tblADusers.Username) AS total
+FROM tblADusers WHERE COALESCE(tblADusers.Company, '''') = @company
+GROUP BY COALESCE(tblADusers.Department, '''') ORDER BY department');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getuserdomains',
+'SELECT tblADusers.Userdomain AS domain, COUNT(tblADusers.Username) AS Total
+FROM tblADusers GROUP BY tblADusers.Userdomain ORDER BY tblADusers.Userdomain');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetuserOUsbydomain',
+'SELECT tblADusers.Userdomain AS domain, COALESCE(tblADusers.OU, '''') AS myOU, COUNT(tblADusers.Username) AS total
+FROM tblADusers WHERE tblADusers.Userdomain = @domain
+GROUP BY tblADusers.Userdomain, COALESCE(tblADusers.OU, '''') ORDER BY myOU');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getdomains',
+'SELECT tblAssets.Domain AS domain, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1
+GROUP BY tblAssets.Domain ORDER BY tblAssets.Domain');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetOUsbydomain',
+'SELECT tblAssets.Domain AS domain, COALESCE(tblADComputers.OU, '''') AS ou, COUNT(tblAssets.AssetID) AS total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    LEFT OUTER JOIN tblADComputers ON tblAssets.AssetID = tblADComputers.AssetID
+WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1 AND tblAssets.Domain = @domain
+GROUP BY tblAssets.Domain, COALESCE(tblADComputers.OU, '''') ORDER BY ou');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50manufactureroverview',
+'SELECT COALESCE(tblAssetCustom.Manufacturer, '''') AS Vendor, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+WHERE tblAssetCustom.State = 1
+GROUP BY COALESCE(tblAssetCustom.Manufacturer, '''') ORDER BY Vendor');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50LastSeenAssets',
+'SELECT TOP 20 tblAssets.AssetID, tblAssets.AssetName, tblAssets.Assettype, COALESCE(tsysOS.Image, ''windows.png'') AS compimage,
+    tsysAssetTypes.AssetTypeIcon10, tblAssets.Lastseen AS lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+    LEFT OUTER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+WHERE tblAssetCustom.State = 1 AND tblAssets.Lastseen IS NOT NULL
+ORDER BY tblAssets.Lastseen DESC');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50LastSeenUsers',
+'SELECT TOP 20 tblAssets.Userdomain, tblAssets.Username, tblAssets.AssetID, tblAssets.AssetName, tblAssets.Lastseen AS lasttime
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+WHERE tblAssetCustom.State = 1 AND COALESCE(tblAssets.Username, '''') <> ''''
+ORDER BY tblAssets.Lastseen DESC');
+UPDATE tblAssets SET Username = 'gina', Userdomain = 'EXAMPLE' WHERE AssetUnique = 'ASSETS-PC01';
+UPDATE tblAssets SET Username = 'hugo', Userdomain = 'EXAMPLE' WHERE AssetUnique = 'ASSETS-PC02';
+
+-- == scanning ==
+-- Scanning targets of each kind on the seed's scanning server, exclusions, a preferred domain controller,
+-- credentials (passwords as the pages store them: empty here, set through the pages), custom scan items
+-- and scan server log rows, for the Scanning pages (issue 16).
+UPDATE tsysASServers SET ActiveScanningMinRescanTime = 72000, ActiveScanningMaxRescanTime = 172800, ActiveScanningInterval = 900 WHERE Servername = 'SCANSERVER';
+INSERT INTO tsysIPScanRanges (IprangeID, Servername, Ipstart, Ipend, Enabled, Description, Day1, Day1time) VALUES
+ (9501, 'SCANSERVER', '10.9.5.1', '10.9.5.254', 1, 'Seed office range', 1, '12:00'),
+ (9502, 'SCANSERVER', '10.9.6.1', '10.9.6.20', 0, 'Seed lab range', 1, '13:00');
+INSERT INTO tsysASDomains (DomainID, Servername, Domainname, Netbiosname, Description, Enabled) VALUES
+ (9501, 'SCANSERVER', 'seed.example.local', 'SEED', 'Seed domain', 1);
+INSERT INTO tsysASWorkgroups (Servername, Workgroup, Description, Enabled) VALUES ('SCANSERVER', 'SEEDWORKGROUP', 'Seed workgroup', 1);
+INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (9501, 'Seed servers', 0), (9502, 'Seed desktops', 0);
+INSERT INTO tsysAssetGroupScan (AssetGroupScanID, Servername, Type, AssetGroupID, Description, Enabled, Day1, Day1time) VALUES
+ (9501, 'SCANSERVER', 1, 9501, 'Seed group scan', 1, 1, '12:00');
+INSERT INTO tsysAdsischedule (ScheduleID, Servername, Scantype, Scantarget, Netbiosdomain, Description, Enabled, Day1, Day1time) VALUES
+ (9501, 'SCANSERVER', 1, 'SEEDPC01', 'SEED', 'Seed computer', 1, 1, '12:00');
+INSERT INTO tsysIPExclude (Servername, IPaddress, Comment) VALUES ('SCANSERVER', '10.9.5.99', 'Seed printer');
+INSERT INTO tsysDomainExclude (ServerName, DomainName, Comment) VALUES ('SCANSERVER', 'excluded.example.local', 'Seed');
+INSERT INTO tsysDomainControllers (DomainControllerID, DomainControllerDns, DomainNetbios, ServerName) VALUES (9501, 'dc1.seed.example.local', 'SEED', 'SCANSERVER');
+INSERT INTO tsysCredentials (CredID, Credname, Username, Password, Credtype, Blank, Flags, GlobalKey) VALUES
+ (9501, 'Seed domain admin', 'SEED\scanadmin', '', 1, 0, 0, 0),
+ (9502, 'Seed SSH', 'root', '', 3, 0, 0, 0),
+ (9503, 'Global SSH', '', '', 3, 0, 0, 1),
+ (9504, 'Global VMware', '', '', 4, 0, 0, 1),
+ (9505, 'Global Windows', '', '', 1, 0, 0, 1);
+INSERT INTO tsysDomainCredentials (DomainName, CredID, Priority, IsWorkgroup) VALUES ('SEED', 9501, 1, 0);
+INSERT INTO tsysIPRangeCredentials (IprangeID, CredID, Priority) VALUES (9501, 9502, 1);
+INSERT INTO tsysUniqueIPCredentials (IPAddress, CredID, Priority) VALUES ('10.9.5.10', 9502, 1);
+INSERT INTO tsyserrortype (ErrorType, Errorname) VALUES (1, 'Error'), (5, 'Information');
+INSERT INTO tsyserrors (Errorid, Scanserver, Errortype, Errormsg, Added) VALUES
+ (9501, 'SCANSERVER', 5, 'Seed: scanning service started', '2026-12-01 08:00:00'),
+ (9502, 'SCANSERVER', 1, 'Seed: could not reach 10.9.5.77', '2026-12-01 08:05:00');
+-- == software ==
+-- Licence types of software licences (tsysLicenseType; 11 is the type a new licence gets) and of SQL Server
+-- licences (tsysSqlLicenseTypes: 1 per server, 2 per core, 3 per processor, 4 server + CAL, 5 other).
+INSERT INTO tsysLicenseType (LicenseType, LicenseTypeName) VALUES (1, 'Single license'), (2, 'Volume license'), (3, 'OEM'),
+ (4, 'Site license'), (5, 'Subscription'), (11, 'Not specified');
+INSERT INTO tsysSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (1, 'Per server'), (2, 'Per core'), (3, 'Per processor'),
+ (4, 'Server + CAL'), (5, 'Other');
+-- Assets, software titles and installations, SQL Server instances, as a scan would find them.
+INSERT INTO tsysOS (OScode, OSname, Image, Sortorder) VALUES ('10.0.17763', 'Win 2019', 'win2019.png', 2);
+INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype, Domain, IPAddress, OScode, Firstseen, Lastseen, Lasttried, Scanserver) VALUES
+ (9800, 'SW-PC01', 'SW-PC01', -1, 'RALVORIX', '192.168.20.11', '10.0.19045', '2026-02-01 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ (9801, 'SW-PC02', 'SW-PC02', -1, 'RALVORIX', '192.168.20.12', '10.0.19045', '2026-02-01 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ (9802, 'SW-SQL01', 'SW-SQL01', -1, 'RALVORIX', '192.168.20.21', '10.0.17763', '2026-02-01 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER'),
+ (9803, 'SW-OLD01', 'SW-OLD01', -1, 'RALVORIX', '192.168.20.99', '10.0.19045', '2025-02-01 09:00:00', '2025-03-01 09:00:00', '2025-03-01 09:00:00', 'SCANSERVER');
+INSERT INTO tblAssetCustom (AssetID, State, Lastchanged) VALUES (9800, 1, '2026-12-01 09:00:00'), (9801, 1, '2026-12-01 09:00:00'),
+ (9802, 1, '2026-12-01 09:00:00'), (9803, 2, '2025-03-01 09:00:00');
+INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved, OSType, Added) VALUES
+ (9800, 'Microsoft Office Professional Plus 2019', 'Microsoft Corporation', 1, 1, '2026-02-01 09:00:00'),
+ (9801, 'Adobe Acrobat Reader DC', 'Adobe Systems Incorporated', 0, 1, '2026-02-01 09:00:00'),
+ (9802, '7-Zip 19.00', 'Igor Pavlov', 2, 1, '2026-02-01 09:00:00'),
+ (9803, 'Mozilla Firefox', 'Mozilla', 0, 1, '2026-02-01 09:00:00');
+INSERT INTO tblSoftware (SoftwareID, AssetID, softID, softwareVersion) VALUES
+ (9800, 9800, 9800, '16.0.10730'), (9801, 9801, 9800, '16.0.10730'), (9802, 9802, 9800, '16.0.10730'),
+ (9803, 9800, 9801, '21.001'), (9804, 9801, 9801, '21.001'), (9805, 9800, 9802, '19.00'),
+ (9806, 9801, 9803, '115.0'), (9807, 9803, 9803, '115.0');
+INSERT INTO tblSqlServers (sqlServerId, AssetID, displayVersion, skuName, serviceName) VALUES
+ (9800, 9802, '2019', 'Standard Edition', 'MSSQLSERVER'), (9801, 9801, '2017', 'Express Edition', 'SQLEXPRESS');
+-- Licences already entered: Office (2 bought for its 3 installations), Windows 10 (1 bought), one SQL server group.
+INSERT INTO tblLicenses (LicenseidID, softwareName, LicenseType, Priceperlicense) VALUES (9800, 'Microsoft Office Professional Plus 2019', 2, 300);
+INSERT INTO tblSublicenses (LicensesubID, LicenseidID, softwareName, softwareVersion) VALUES (9800, 9800, 'Microsoft Office Professional Plus 2019', '16.0.10730');
+INSERT INTO tblSublicensesOrders (LicensesuborderID, LicenseidID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) VALUES
+ (9800, 9800, '2026-01-15 00:00:00', 2, 300, 'PO-9800', 'First order', 'XXXXX-OFFICE-9800');
+INSERT INTO tblOsLicenses (OSLicenseidID, OS, Priceperlicense) VALUES (9800, 'Windows 10 volume', 150);
+INSERT INTO tblOssubLicenses (OSLicensesubid, OSLicenseidID, OS) VALUES (9800, 9800, 'Win 10');
+INSERT INTO tblOSSublicensesOrders (OSLicensesuborderid, OSLicenseidID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey) VALUES
+ (9800, 9800, '2026-01-20 00:00:00', 1, 150, 'PO-9801', 'Windows order', 'XXXXX-WIN10-9800');
+INSERT INTO tblSqlLicenses (LicenseID, Name, LicenseType, PricePerServer, NrOfTerms, PricePerTerm, SharedCAL, LicenseExpiration) VALUES
+ (9800, 'Production SQL', 2, 0, 4, 900, 0, '2027-12-31 00:00:00');
+INSERT INTO tblSqlSubServers (SubServerID, LicenseID, Name, AssetName) VALUES (9800, 9800, '2019 Standard Edition', 'SW-SQL01');
+INSERT INTO tblSqlLicensesOrders (Licenseorderid, LicenseID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments) VALUES
+ (9800, 9800, '2026-01-25 00:00:00', 2, 900, 'PO-9802', 'Two core packs');
+-- Compliance of software, OS and SQL Server licences (licensecalc.aspx, licensecalcSQL.aspx, exportlicenses.aspx):
+-- installations on active assets against the licences bought.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50softwarelicenses',
+'SELECT t.LicenseidID, t.Software, t.Licensetype, t.Installations, t.Licenses, t.Licenses - t.Installations AS Available
+FROM (SELECT tblLicenses.LicenseidID, tblLicenses.softwareName AS Software, tsysLicenseType.LicenseTypeName AS Licensetype,
+    (SELECT COUNT(tblSoftware.SoftwareID) FROM tblSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+        INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblSoftware.AssetID
+        INNER JOIN tblSublicenses ON tblSublicenses.softwareName = tblSoftwareUni.softwareName AND tblSublicenses.softwareVersion = tblSoftware.softwareVersion
+     WHERE tblAssetCustom.State = 1 AND tblSublicenses.LicenseidID = tblLicenses.LicenseidID) AS Installations,
+    (SELECT ISNULL(SUM(tblSublicensesOrders.Nrlicenses), 0) FROM tblSublicensesOrders WHERE tblSublicensesOrders.LicenseidID = tblLicenses.LicenseidID) AS Licenses
+  FROM tblLicenses LEFT OUTER JOIN tsysLicenseType ON tsysLicenseType.LicenseType = tblLicenses.LicenseType) t
+ORDER BY t.Software');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50OSlicenses',
+'SELECT t.OSLicenseidID, t.License, t.Installations, t.Licenses, t.Licenses - t.Installations AS Available
+FROM (SELECT tblOsLicenses.OSLicenseidID, tblOsLicenses.OS AS License,
+    (SELECT COUNT(tblAssets.AssetID) FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+        INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode INNER JOIN tblOssubLicenses ON tblOssubLicenses.OS = tsysOS.OSname
+     WHERE tblAssetCustom.State = 1 AND tblOssubLicenses.OSLicenseidID = tblOsLicenses.OSLicenseidID) AS Installations,
+    (SELECT ISNULL(SUM(tblOSSublicensesOrders.Nrlicenses), 0) FROM tblOSSublicensesOrders WHERE tblOSSublicensesOrders.OSLicenseidID = tblOsLicenses.OSLicenseidID) AS Licenses
+  FROM tblOsLicenses) t
+ORDER BY t.License');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50SQLlicenses',
+'SELECT t.LicenseID, t.Name, t.SubName, t.Type, t.TypeID, t.Servers, t.NrOfTerms, t.Servers * t.NrOfTerms AS Terms, t.Licensed,
+    CASE WHEN t.Servers * t.NrOfTerms > t.Licensed THEN t.Servers * t.NrOfTerms - t.Licensed ELSE 0 END AS Missing,
+    t.ServerLicenses, CASE WHEN t.Servers > t.ServerLicenses THEN t.Servers - t.ServerLicenses ELSE 0 END AS ServersMissing,
+    t.PricePerServer, t.PricePerTerm
+FROM (SELECT tblSqlLicenses.LicenseID, tblSqlLicenses.Name, tsysSqlLicenseTypes.LicenseTypeName AS Type, tblSqlLicenses.LicenseType AS TypeID,
+    ISNULL(tblSqlLicenses.NrOfTerms, 0) AS NrOfTerms, tblSqlLicenses.PricePerServer, tblSqlLicenses.PricePerTerm,
+    (SELECT MIN(tblSqlSubServers.Name) FROM tblSqlSubServers WHERE tblSqlSubServers.LicenseID = tblSqlLicenses.LicenseID) AS SubName,
+    (SELECT COUNT(tblSqlServers.sqlServerId) FROM tblSqlServers INNER JOIN tblAssets ON tblAssets.AssetID = tblSqlServers.AssetID
+        INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+     WHERE tblAssetCustom.State = 1 AND EXISTS (SELECT tblSqlSubServers.SubServerID FROM tblSqlSubServers WHERE tblSqlSubServers.LicenseID = tblSqlLicenses.LicenseID
+        AND tblSqlServers.displayVersion + '' '' + tblSqlServers.skuName LIKE tblSqlSubServers.Name AND tblAssets.AssetName LIKE tblSqlSubServers.AssetName)) AS Servers,
+    (SELECT ISNULL(SUM(tblSqlLicensesOrders.Nrlicenses), 0) FROM tblSqlLicensesOrders WHERE tblSqlLicensesOrders.LicenseID = tblSqlLicenses.LicenseID) AS Licensed,
+    (SELECT ISNULL(SUM(tblSqlLicensesServerOrders.Nrlicenses), 0) FROM tblSqlLicensesServerOrders WHERE tblSqlLicensesServerOrders.LicenseID = tblSqlLicenses.LicenseID) AS ServerLicenses
+  FROM tblSqlLicenses LEFT OUTER JOIN tsysSqlLicenseTypes ON tsysSqlLicenseTypes.LicenseType = tblSqlLicenses.LicenseType) t
+ORDER BY t.Name');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50SQLLicensesMissing',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSqlServers.displayVersion AS Version, tblSqlServers.skuName AS Edition
+FROM tblSqlServers INNER JOIN tblAssets ON tblAssets.AssetID = tblSqlServers.AssetID INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND NOT EXISTS (SELECT tblSqlSubServers.SubServerID FROM tblSqlSubServers
+    WHERE tblSqlServers.displayVersion + '' '' + tblSqlServers.skuName LIKE tblSqlSubServers.Name AND tblAssets.AssetName LIKE tblSqlSubServers.AssetName)
+ORDER BY tblAssets.AssetName');
+-- == deploy ==
+-- Deployment packages and schedules, a share for the 'Server room' location (the default share, LocationID 0,
+-- stays unset: asset.master then warns), and replication schedules with one remote database.
+INSERT INTO tsysPackages (PackageID, PackageName, Description) VALUES (9600, 'Install 7-Zip', 'Silent 7-Zip install'), (9601, 'Update Chrome', 'Chrome update');
+INSERT INTO tsysPackageSchedules (ScheduleID, ScheduleName, PackageID, ScheduleType, StartDate, Enabled) VALUES
+    (9600, 'Nightly 7-Zip', 9600, 'Daily', '2026-01-05 02:00:00', 1), (9601, 'Weekly Chrome', 9601, 'Weekly', '2026-01-04 03:30:00', 0);
+INSERT INTO tsysPackageShares (LocationID, Share) VALUES (9302, '\\fileserver\packages$');
+INSERT INTO tsysReplicationSchedules (ScheduleID, ScheduleName, Starttime) VALUES (9600, 'Every night', '01:00'), (9601, 'Sunday noon', '12:00');
+INSERT INTO tsysRemoteDatabases (RemoteID, IPDNS, Port, Description, ScheduleID, Enabled) VALUES (9600, 'dbcopy.local', 1433, 'Branch copy', 9600, 1);
+-- == dashboard ==
+-- Dashboard tabs: a helpdesk tab of two widgets for the admin (the first one Default.aspx shows) and for agent1, and a
+-- reports tab for the admin; the widgets they hold (loaded by script: Preload 0).
+INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, NoHelpdesk) VALUES
+ (9400, 'Report dashboard', 'Widgets/DashBoard.aspx', 'images/dashboardsm.gif', 1, 0, 0),
+ (9401, 'Unresolved tickets', 'Widgets/Unresolved.aspx', 'images/report.png', 0, 0, 0);
+INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES
+ (9400, 'Helpdesk', 1, 2, 0, 0, 1), (9401, 'Helpdesk', 2, 2, 0, 0, 1), (9402, 'Reports', 1, 1, 2, 0, 0);
+INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID) VALUES
+ (9400, 9400, 9400, 1, 1), (9401, 9400, 9401, 1, 2), (9402, 9401, 9401, 1, 1);
+-- Reports: their titles (tsysreports) and their SQL (tsysDBObjects, the SQL CE path of DB.GetReportQuery); the third
+-- reads tsysconfig, which DB.CheckIfReportIsAllowed refuses.
+INSERT INTO tsysreports (Reportquery, Reporttitle, Total, Created, CreatedBy, LastChanged, ChangedBy) VALUES
+ ('web50repAssetsByDomain', 'Assets: by domain', 0, '2026-12-01 09:00:00', 'admin\admin', '2026-12-01 09:00:00', 'admin\admin'),
+ ('web50repTicketsByState', 'Helpdesk: tickets by state', 0, '2026-12-01 09:00:00', 'admin\admin', '2026-12-02 10:00:00', 'RALVORIX\agent1'),
+ ('web50repConfiguration', 'Settings of the program', 0, '2026-12-01 09:00:00', 'admin\admin', '2026-12-01 09:00:00', 'admin\admin');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES
+ ('web50repAssetsByDomain', 'SELECT tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress FROM tblAssets ORDER BY tblAssets.AssetName'),
+ ('web50repTicketsByState', 'SELECT htblticketstates.statename AS State, COUNT(htblticket.ticketid) AS Tickets FROM htblticket INNER JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid GROUP BY htblticketstates.statename ORDER BY htblticketstates.statename'),
+ ('web50repConfiguration', 'SELECT * FROM tsysconfig');
+-- A dashboard page with two of the reports (priority = its column, 1-3).
+INSERT INTO tsyspages (PageID, Pagename, Pageimage) VALUES (9400, 'Overview', 'dashboardsm.gif');
+INSERT INTO tsysreportpages (HomepageID, PageID, HomepageQuery, Priority, Sortorder, Showcolor) VALUES
+ (9400, 9400, 'web50repAssetsByDomain', 1, 1, 1), (9401, 9400, 'web50repTicketsByState', 2, 1, 0);
+-- == assetlists ==
+-- Asset groups: a static group with ASSETS-PC01, a built-in one and a dynamic one; two label sheets; a serial number.
+INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic, Builtin) VALUES (9200, 'Workstations', 0, 0), (9201, 'All servers', 0, 1), (9202, 'Recently seen', 1, 0);
+INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) SELECT 9200, AssetID FROM tblAssets WHERE AssetUnique = 'ASSETS-PC01';
+INSERT INTO tsysLabelDocs (type) VALUES ('7 x 3'), ('4 x 2');
+UPDATE tblAssetCustom SET Serialnumber = 'SN-PC01-4411' WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique = 'ASSETS-PC01');
+-- == widgets == (continued)
+-- A dynamic asset group of two assets (GroupOverview counts it through DynamicGroup.Querybuilder), one member of the
+-- static group 'Seed desktops', and the static groups' totals as the widget reads them.
+INSERT INTO tblAssetGroups (AssetGroupID, AssetGroup, Dynamic) VALUES (9301, 'Widget dynamic PCs', 1);
+INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) SELECT 9301, AssetID FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02');
+INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) SELECT 9502, AssetID FROM tblAssets WHERE AssetUnique = 'ASSETS-PC01';
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50assetgroupoverview',
+'SELECT tblAssetGroups.AssetGroupID AS AssetGroupid, tblAssetGroups.AssetGroup, COUNT(tblAssetGroupLink.AssetID) AS Total
+FROM tblAssetGroups LEFT OUTER JOIN tblAssetGroupLink ON tblAssetGroupLink.AssetGroupID = tblAssetGroups.AssetGroupID
+WHERE tblAssetGroups.Dynamic = 0
+GROUP BY tblAssetGroups.AssetGroupID, tblAssetGroups.AssetGroup ORDER BY tblAssetGroups.AssetGroup');
+-- Two computer scans queued on SCANSERVER, one of them in process, and one IP range scan waiting.
+INSERT INTO tsysscanqueue (Servername, Type, Scantarget, Inprocess) VALUES ('SCANSERVER', 0, 'ASSETS-PC01', 1), ('SCANSERVER', 0, 'ASSETS-PC02', 0), ('SCANSERVER', 1, '10.9.5.1', 0);
+
+-- == config ==
+-- Configuration pages (issue 18, tests/ConfigurationTests.cs): asset actions, custom field names and manufacturer links
+-- (asset pages), user actions and allowed admins (user pages), a device mapping, two API keys, the built-in relation types.
+INSERT INTO tsysactions (Description, Action, Icon, sortorder, enabled, confirmation, Advanced, ishyperlink) VALUES
+    ('Remote desktop', 'mstsc.exe /v:{computer}', 'remote.png', 10, 1, 0, 0, 0),
+    ('Ping', 'ping {ipaddress} -t', 'action.gif', 20, 1, 0, 1, 0);
+INSERT INTO tsysCustomNames (CustomName, DisplayName, [Type], [Values], [Info]) VALUES
+    ('Custom1', 'Cost center', 0, '', ''), ('Custom2', 'Warranty date', 2, '', '');
+INSERT INTO tsysassetlinks (Vendor, Assetlink) VALUES
+    ('Dell', 'https://www.dell.example/support/{serialnumber}'), ('HP', 'https://support.hp.example/{serialnumber}');
+INSERT INTO tsysuseractions (ActionID, Description, Action, Icon, Sortorder, enabled, confirmation, advanced) VALUES
+    (9700, 'Send message', 'msg {username} Hello', 'action.gif', 10, 1, 0, 0),
+    (9701, 'Reset password', 'net user {username} /domain', 'remote.png', 20, 1, 1, 1);
+INSERT INTO tsysadmins (ID, Domain, AdminName) VALUES (9700, 'RALVORIX', 'Domain Admins'), (9701, 'RALVORIX', 'Enterprise Admins');
+INSERT INTO tsysOIDLookup (OID, AssetType, Model) VALUES ('1.3.6.1.4.1.11.2.3.9.1', 6, 'LaserJet 4250');
+INSERT INTO tsysApiKeys (keyid, description, [key]) VALUES (9700, 'Service desk import', 'key-9700-import'), (9701, 'Monitoring', 'key-9701-monitor');
+UPDATE tsysAssetRelationTypes SET Standard = 1, RelationTypeIcon10 = 'network10.png' WHERE RelationTypeID IN (1, 2, 3);
+UPDATE tsysconfig SET Actionpath = '\\server\actions', wolport = 9, Qrcodehostname = 'ralvorix.example';
+-- == assetlists == (continued)
+-- Three helpdesk keyboard shortcuts (keyid = GARTATRO.Enums.HDShortcuts) for GlobalActions.aspx?action=shortcutinfo.
+INSERT OR IGNORE INTO htblshortcuts (keyid, code, [key], effect) VALUES (1, 68, 'Alt + D', 'Go to the dashboard'), (2, 84, 'Alt + T', 'Open tickets'), (13, 70, 'Alt + F', 'Add a file');
+-- The search suggestions of ~/autosuggest.aspx (General.GetXML; @q: starts with, @qf: contains): the first ten
+-- active assets and directory users, as in the quick search.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50quicksearch',
+'SELECT searchfield, type, line1, line2, thumbnail FROM (
+SELECT CAST(tblAssets.AssetID AS NVARCHAR(20)) AS searchfield, 1 AS type, tblAssets.AssetName AS line1, tblAssets.IPAddress AS line2, tsysAssetTypes.AssetTypeIcon10 AS thumbnail
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND (tblAssets.AssetName LIKE @qf OR tblAssets.IPAddress LIKE @q)
+UNION ALL
+SELECT tblADusers.Userdomain + ''\'' + tblADusers.Username AS searchfield, 4 AS type, COALESCE(tblADusers.Displayname, tblADusers.Username) AS line1, tblADusers.Email AS line2, tblADusers.Userdomain + ''\'' + tblADusers.Username AS thumbnail
+FROM tblADusers
+WHERE tblADusers.Username LIKE @qf OR tblADusers.Displayname LIKE @qf) s
+ORDER BY type, line1 LIMIT 10');
+-- == assetlists == (continued)
+UPDATE tsysactions SET ActionID = 9200 WHERE Description = 'Remote desktop';
+UPDATE tsysactions SET ActionID = 9201 WHERE Description = 'Ping';
+-- == widgets == (continued)
+-- A tab of no user's page (PageID 9301) holding one box of each widget the widget tests save settings for
+-- (BaseControl keeps a box's settings in tsysWebTabControls.State by ?TabControlID=).
+INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES (9301, 'Widget boxes', 9301, 1, 1, 0, 0);
+INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID, State) VALUES
+    (9301, 9301, 0, 1, 1, ''), (9302, 9301, 0, 2, 1, ''), (9303, 9301, 0, 3, 1, ''), (9304, 9301, 0, 4, 1, ''),
+    (9305, 9301, 0, 5, 1, ''), (9306, 9301, 0, 6, 1, ''), (9307, 9301, 0, 7, 1, ''), (9308, 9301, 0, 8, 1, ''),
+    (9309, 9301, 0, 9, 1, ''), (9310, 9301, 0, 10, 1, ''), (9311, 9301, 0, 11, 1, ''), (9312, 9301, 0, 12, 1, ''),
+    (9313, 9301, 0, 13, 1, ''), (9314, 9301, 0, 14, 1, ''), (9315, 9301, 0, 15, 1, ''), (9316, 9301, 0, 16, 1, ''),
+    (9317, 9301, 0, 17, 1, ''), (9318, 9301, 0, 18, 1, ''), (9319, 9301, 0, 19, 1, ''), (9320, 9301, 0, 20, 1, '');
+-- == assetpages ==
+-- Issue 12: three assets of the asset pages (Windows, Linux = type 11, Mac = type 13 as the code's queries number them),
+-- with what a scan wrote for them: the Windows asset's operating system and a group.
+INSERT OR IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16) VALUES (11, 'Linux server', 'linux.png', 'linux.png'), (13, 'Apple Mac', 'mac.png', 'mac.png');
+INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype, Domain, IPAddress, FQDN, Mac, Description, Username, Userdomain, Firstseen, Lastseen, Lasttried, Scanserver, Memory, NrProcessors, Processor) VALUES
+ (9110, 'RALVORIX\AP-WIN01\1', 'AP-WIN01', -1, 'RALVORIX', '192.168.20.11', 'ap-win01.ralvorix.local', '00:1A:2B:3C:4D:01', 'Front desk PC', 'dana', 'RALVORIX', '2026-02-01 08:00:00', '2026-12-10 08:00:00', '2026-12-10 08:00:00', 'SCANSERVER', 16384, 4, 'Intel Core i5-10500'),
+ (9111, '00:1A:2B:3C:4D:02', 'ap-lnx01', 11, 'RALVORIX', '192.168.20.12', 'ap-lnx01.ralvorix.local', '00:1A:2B:3C:4D:02', 'Web server', '', '', '2026-02-01 08:00:00', '2026-12-10 08:00:00', '2026-12-10 08:00:00', 'SCANSERVER', 8192, 2, 'AMD EPYC 7302'),
+ (9112, '00:1A:2B:3C:4D:03', 'AP-MAC01', 13, '', '192.168.20.13', '', '00:1A:2B:3C:4D:03', 'Design Mac', '', '', '2026-02-01 08:00:00', '2026-12-10 08:00:00', '2026-12-10 08:00:00', 'SCANSERVER', 32768, 8, 'Apple M2');
+INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, Model, Manufacturer, Serialnumber) VALUES
+ (9110, 1, '2026-12-10 08:00:00', 'OptiPlex 3080', 'Dell Inc.', 'SN-AP-9110'),
+ (9111, 1, '2026-12-10 08:00:00', 'PowerEdge R640', 'Dell Inc.', 'SN-AP-9111'),
+ (9112, 1, '2026-12-10 08:00:00', 'MacBook Pro', 'Apple Inc.', 'SN-AP-9112');
+INSERT INTO tblOperatingsystem (OSID, AssetID, Caption, Version) VALUES (9110, 9110, 'Microsoft Windows 11 Pro', '10.0.22631');
+INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) VALUES (9200, 9110);
+-- == widgets == (continued)
+-- A chart report (Chart widget: the titles with "chart:"), counting the active assets by type.
+INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('web50repchartAssetsByType', 'Chart: assets by type', 3);
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50repchartAssetsByType',
+'SELECT tsysAssetTypes.AssetTypename AS Type, COUNT(tblAssets.AssetID) AS Total
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1
+GROUP BY tsysAssetTypes.AssetTypename ORDER BY tsysAssetTypes.AssetTypename');
+
+-- == scanning == (continued)
+INSERT INTO tsysFiles (FileID, Searchfile, Enabled) VALUES (9501, '%windir%\system32\seedagent.exe', 1), (9502, '%programfiles%\Seed\seed.dll', 0);
+INSERT INTO tsysRegistry (RegID, Rootkey, Regpath, Regvalue, Enabled) VALUES (9501, 'HKEY_LOCAL_MACHINE', 'SOFTWARE\Seed', 'Version', 1);
+INSERT INTO tsyseventignore (IgnoreID, Sourcename, Eventcode, Comment) VALUES (9501, 'Seed source', 1000, 'Seed');
+-- == deploy == (continued)
+-- Email alerts: two mail groups, an event-log alert with a filter, a mailed report, two send schedules, the mail settings.
+INSERT INTO tsysMailgroups (Mailgroup, Members) VALUES ('Admins', 'admin@ralvorix.local'), ('Helpdesk', 'hd@ralvorix.local;agent1@ralvorix.local');
+INSERT INTO tsysEventAlerts (AlertID, Alertname, Mailgroup, Eventtype, Enabled) VALUES (9600, 'Server errors', 'Admins', 1, 1);
+INSERT INTO tsysEventfilter (FilterID, AlertID, Filter) VALUES (9600, 9600, 'The print spooler');
+INSERT INTO tsysReportMails (ReportMailID, Reportquery, Mailgroup) VALUES (9600, 'web50repAssetsByDomain', 'Admins');
+INSERT INTO tsysReportSchedules (ScheduleID, Weekday, Sendtime, Enabled) VALUES (9600, 'Monday', '08:00', 1), (9601, 'Friday', '16:30', 0);
+INSERT INTO tsysMailConfig (Servername, SMTPServer, SMTPPort, Fromaddress) VALUES ('SCANSERVER', '127.0.0.1', 25, 'alerts@ralvorix.local');
+-- == ticketcontent ==
+INSERT INTO htblhtmlemails (name, content, appendtohead, additionalhtmlheaders, restfieldnames, allowedreporttypes, completed) VALUES
+ ('Open', '<p>Your ticket has been received. We will answer it soon.</p>', '<style>p { font-family: Arial; }</style>', 'X-Helpdesk: ticket-open', 'Building,Floor', '10100101', NULL),
+ ('Solved', '<p>Your ticket has been solved.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('Update', '<p>Your ticket has been updated.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('UpdateExternal', '<p>A ticket you follow has been updated.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('UsernameCreateAccountConfirmation', '<p>Your helpdesk account has been created.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('UsernameForgotPassword', '<p>Follow the link to choose a new password.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('UsernameConfirmResetRequest', '<p>Confirm that you asked for a new password.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('PasswordReset', '<p>Your password has been reset.</p>', NULL, NULL, NULL, NULL, NULL),
+ ('HDClientSurvey', '<p>Please tell us how we did.</p>', NULL, NULL, NULL, NULL, 'Thank you for filling in the survey.'),
+ ('HDClientSurveyReminder', '<p>You have not filled in our survey yet.</p>', NULL, NULL, NULL, NULL, 'Thank you, the survey is complete.');
+-- == assetpages == (continued)
+-- The asset tabs' named queries and what a scan wrote for the three assets: scan items and times, a scanning error,
+-- a logon, software (Windows and Mac), a software change, product key, events, Linux and Mac hardware.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50errors',
+'SELECT COALESCE(tsyserrortype.Errorname, ''Error'') AS ErrorMsg, COALESCE(tsysCFG.CFGname, '''') AS CFGname, tblErrors.ErrorText AS Errortext, tblErrors.Lasttime AS Lastchanged
+FROM tblErrors LEFT OUTER JOIN tsyserrortype ON tsyserrortype.ErrorType = tblErrors.ErrorType LEFT OUTER JOIN tsysCFG ON tsysCFG.CFGcode = tblErrors.CFGcode
+WHERE tblErrors.AssetID = @AssetID ORDER BY tblErrors.Lasttime DESC'),
+('web50scantime',
+'SELECT tsysCFG.CFGname, tsysCFG.Waitdays, tblAssetScanTime.Lasttime AS lasttime, COALESCE(tblAssetScanTime.Scantime, 0) AS Scantime
+FROM tsysCFG LEFT OUTER JOIN tblAssetScanTime ON tblAssetScanTime.CFGcode = tsysCFG.CFGcode AND tblAssetScanTime.AssetID = @assetid ORDER BY tsysCFG.CFGname'),
+('web50lastscancomp',
+'SELECT tsysCFG.CFGname, tsysCFG.Waitdays, tblAssetScanTime.Lasttime, tblAssetScanTime.Scantime
+FROM tblAssetScanTime INNER JOIN tsysCFG ON tsysCFG.CFGcode = tblAssetScanTime.CFGcode WHERE tblAssetScanTime.AssetID = @comp ORDER BY tblAssetScanTime.Lasttime DESC'),
+('Web50hw',
+'SELECT tblAssets.Processor, tblAssets.NrProcessors AS Processors, tblAssets.Memory, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssetCustom.Serialnumber
+FROM tblAssets LEFT OUTER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssets.AssetID = @assetid'),
+('Web50hwusers',
+'SELECT Domain, Username, logontime AS Logontime FROM tblCPlogoninfo WHERE AssetID = @assetid ORDER BY logontime DESC'),
+('Web50hwlinux',
+'SELECT OSRelease AS Release, KernelRelease AS Kernel FROM tblLinuxSystem WHERE AssetID = @AssetID'),
+('Web50hwlinuxProcessor',
+'SELECT Name, Cores, Speed FROM tblLinuxProcessors WHERE AssetID = @AssetID'),
+('Web50hwmac',
+'SELECT tblMacOSInfo.SystemVersion AS System, tblMacOSInfo.KernelVersion AS Kernel, tblMacHardware.MachineModel AS Model, tblMacHardware.CPUType AS Processor,
+    tblMacHardware.CPUSpeed AS Speed, tblMacHardware.Memory, tblMacHardware.SerialNumber AS Serial
+FROM tblMacHardware LEFT OUTER JOIN tblMacOSInfo ON tblMacOSInfo.AssetID = tblMacHardware.AssetID WHERE tblMacHardware.AssetID = @assetid'),
+('web50softwaremac',
+'SELECT tblSoftwareUni.softwareName AS Software, tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher, tblSoftwareUni.Approved AS approved, tblSoftware.Installdate AS installdate
+FROM tblSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID WHERE tblSoftware.AssetID = @assetid ORDER BY tblSoftwareUni.softwareName'),
+('web50comphistory',
+'SELECT ''software'' AS item, Trackercode AS trackercode, Lastchanged AS lastchanged, strftime(''%Y-%m-%d %H:00:00'', Lastchanged) AS byhour
+FROM tblSoftwareHist WHERE AssetID = @comp ORDER BY Lastchanged DESC'),
+('web50getEvents',
+'SELECT tblNtlog.EventlogID, tblNtlogSource.Sourcename, tblNtlog.Eventcode, tblNtlog.Eventtype, tblNtlog.TimeGenerated, tblNtlog.Message
+FROM tblNtlog INNER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+WHERE tblNtlog.AssetID = @comp AND tblNtlogSource.Sourcename LIKE @source ORDER BY tblNtlog.TimeGenerated DESC'),
+('web50getsources',
+'SELECT DISTINCT tblNtlogSource.Sourcename FROM tblNtlog INNER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+WHERE tblNtlog.AssetID = @comp ORDER BY tblNtlogSource.Sourcename');
+INSERT INTO tsysCFG (CFGcode, CFGname, Waitdays) VALUES (9110, 'Software', 1), (9111, 'Hardware', 0), (9112, 'Eventlog', -1);
+INSERT INTO tblAssetScanTime (AssetID, CFGcode, Lasttime, Scantime) VALUES (9110, 9110, '2026-12-10 08:00:00', 2.5), (9110, 9111, '2026-12-10 08:01:00', 1.25);
+INSERT INTO tblErrors (AssetID, ErrorType, ErrorText, Lasttime, CFGcode) VALUES (9110, 1, 'Access denied reading the event log', '2026-12-10 08:02:00', 9112);
+INSERT INTO tblCPlogoninfo (AssetID, Domain, Username, logontime) VALUES (9110, 'RALVORIX', 'dana', '2026-12-10 07:55:00');
+INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved, OSType) VALUES (9110, 'Notepad++ 8.6', 'Notepad++ Team', 1, 1), (9111, 'Affinity Designer', 'Serif', 0, 3);
+INSERT INTO tblSoftware (AssetID, softID, softwareVersion, Installdate) VALUES (9110, 9110, '8.6.0', '2026-03-01 10:00:00'), (9112, 9111, '2.4.1', '2026-04-01 10:00:00');
+INSERT INTO tblSoftwareHist (AssetID, softID, softwareVersion, Installdate, Action, Trackercode, Lastchanged) VALUES (9110, 9110, '8.6.0', '2026-03-01 10:00:00', 1, 9110, '2026-03-01 11:00:00');
+INSERT INTO tblSerialnumber (AssetID, Product, ProductKey, ProductID) VALUES (9110, 'Microsoft Windows 11 Pro', 'XXXXX-XXXXX-XXXXX-XXXXX-3V66T', '00330-80000-00000-AA110');
+INSERT INTO tblNtlogSource (SourcenameID, Sourcename) VALUES (9110, 'Service Control Manager'), (9111, 'Disk');
+INSERT INTO tblNtlog (AssetID, SourcenameID, Eventcode, Eventtype, TimeGenerated, Message) VALUES
+ (9110, 9110, 7036, 3, '2026-12-09 10:00:00', 'The Print Spooler service entered the running state.'),
+ (9110, 9111, 51, 2, '2026-12-09 11:00:00', 'An error was detected on device \Device\Harddisk0 during a paging operation.');
+INSERT INTO tblLinuxSystem (AssetID, OSRelease, KernelRelease) VALUES (9111, 'Ubuntu 22.04.4 LTS', '5.15.0-105-generic');
+INSERT INTO tblLinuxProcessors (AssetID, Name, Cores, Speed) VALUES (9111, 'AMD EPYC 7302 16-Core Processor', 16, 3000);
+INSERT INTO tblMacOSInfo (AssetID, SystemVersion, KernelVersion) VALUES (9112, 'macOS 14.4 (23E214)', 'Darwin 23.4.0');
+INSERT INTO tblMacHardware (AssetID, MachineModel, CPUType, CPUSpeed, Memory, SerialNumber) VALUES (9112, 'MacBook Pro (14-inch, 2023)', 'Apple M2 Pro', '3.5 GHz', '32 GB', 'C02AP9112');
+-- == assetpages == (continued)
+-- A location (type 66, the type asset.master and WS.Asset.LoadLocation treat as a location map) with AP-WIN01 placed on
+-- it (relation type 14, as AssetActions addtolocation makes it), and AP-WIN01's user relation to dana (type 12).
+INSERT OR IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16) VALUES (66, 'Location', 'location.png', 'location.png');
+INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype, Description, Firstseen, Lastseen) VALUES (9113, 'AP-LOC01', 'AP-LOC01', 66, 'Second floor', '2026-02-01 08:00:00', '2026-12-10 08:00:00');
+INSERT INTO tblAssetCustom (AssetID, State, Lastchanged) VALUES (9113, 1, '2026-12-10 08:00:00');
+INSERT INTO tblAssetRelations (RelationID, ParentAssetID, ChildAssetID, Type, posX, posY, StartDate, Lastchanged) VALUES (9110, 9113, 9110, 14, 40, 60, '2026-06-01 08:00:00', '2026-06-01 08:00:00');
+INSERT INTO tblAssetUserRelations (Username, Userdomain, AssetID, Type, StartDate) VALUES ('dana', 'RALVORIX', 9110, 12, '2026-06-01 08:00:00');
+-- == widgets == (continued)
+-- The event filter widget's lists: two log files, the domain roles, and the role of one scanned computer.
+INSERT INTO tblNtlogFile (LogfileID, Logfile) VALUES (9301, 'System'), (9302, 'Application');
+INSERT INTO tblDomainroles (Domainrole, Domainrolename) VALUES (0, 'Standalone workstation'), (1, 'Member workstation'), (2, 'Standalone server'), (3, 'Member server'), (4, 'Backup domain controller'), (5, 'Primary domain controller');
+INSERT INTO tblComputersystem (AssetID, Domainrole) SELECT AssetID, 1 FROM tblAssets WHERE AssetUnique = 'ASSETS-PC01';
+-- == assetpages == (continued)
+-- Two deployments run on AP-WIN01 (AssetDeployments.aspx): one that went well, one that failed.
+INSERT INTO tsysPackageLogs (PackageID, AssetID, Date, Success, Executor, Errormessage, LastStep, Errorcode, ServerName, Version) VALUES
+ (9600, 9110, '2026-12-01 09:00:00', 1, 'RALVORIX\agent1', '', 'Step 1', 0, 'SCANSERVER', '6.0.0.0'),
+ (9601, 9110, '2026-12-02 09:00:00', 0, 'RALVORIX\agent1', 'The installer returned 1603', 'Step 2', 1603, 'SCANSERVER', '6.0.0.0');
+-- == assetpages == (continued)
+-- The hover card's asset (web50hover), the computers a user logged on to (Web50searchuserlogon), the user actions of
+-- the user page (Web50userActionsB: basic, Web50userActionsA: advanced), and dana's directory object, group and manager.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50hover',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.IPAddress, tblAssets.Domain, tblAssets.Description, tblAssets.Lastseen, tblAssets.Username, tblAssets.Userdomain,
+    tsysAssetTypes.AssetTypename, COALESCE(tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10) AS icon, tblAssetCustom.Model, tblState.Statename
+FROM tblAssets LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT OUTER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    LEFT OUTER JOIN tblState ON tblState.State = tblAssetCustom.State WHERE tblAssets.AssetID = @assetid'),
+('Web50searchuserlogon',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.IPAddress, MAX(tblCPlogoninfo.logontime) AS logontime, COUNT(tblCPlogoninfo.CPlogoninfoID) AS logons
+FROM tblCPlogoninfo INNER JOIN tblAssets ON tblAssets.AssetID = tblCPlogoninfo.AssetID
+WHERE tblCPlogoninfo.Username = @username AND tblCPlogoninfo.Domain = @userdomain GROUP BY tblAssets.AssetID, tblAssets.AssetName, tblAssets.IPAddress ORDER BY logontime DESC'),
+('Web50userActionsB', 'SELECT ActionID, Description, Action, Icon, confirmation FROM tsysuseractions WHERE enabled = 1 AND advanced = 0 ORDER BY Sortorder'),
+('Web50userActionsA', 'SELECT ActionID, Description, Action, Icon, confirmation FROM tsysuseractions WHERE enabled = 1 AND advanced = 1 ORDER BY Sortorder');
+INSERT INTO tblADObjects (ADObjectID, sAMAccountName, LastScanned) VALUES (9110, 'dana', '2026-12-10 06:00:00'), (9111, 'Accounting', '2026-12-10 06:00:00'), (9112, 'erik', '2026-12-10 06:00:00');
+INSERT INTO tblADGroups (ADObjectID, Name, Description) VALUES (9111, 'Accounting', 'The accounting department');
+INSERT INTO tblADMembership (ParentAdObjectID, ChildAdObjectID) VALUES (9111, 9110);
+UPDATE tblADusers SET ADObjectID = 9110, ManagerADObjectId = 9112, whenCreated = '2025-01-10 09:00:00' WHERE Username = 'dana' AND Userdomain = 'RALVORIX';
+UPDATE tblADusers SET ADObjectID = 9112 WHERE Username = 'erik' AND Userdomain = 'RALVORIX';
+UPDATE tsysAssetGroupScan SET Day2time = '12:00', Day3time = '12:00', Day4time = '12:00', Day5time = '12:00', Day6time = '12:00', Day7time = '12:00' WHERE AssetGroupScanID = 9501;
+UPDATE tsysAdsischedule SET Day2time = '12:00', Day3time = '12:00', Day4time = '12:00', Day5time = '12:00', Day6time = '12:00', Day7time = '12:00' WHERE ScheduleID = 9501;
+-- The relation type of a user and an asset (12, as ~/PrintPreview.aspx lists a location's users by it).
+INSERT OR IGNORE INTO tsysAssetRelationTypes (RelationTypeID, Name, ReverseName, RelationTypeIcon16) VALUES (12, 'Used by', 'Uses', 'user.png');
+-- == widgets == (continued)
+-- A time chart of the helpdesk (TimeChart widget): the minutes each agent noted as worked on tickets, by the day of the work.
+INSERT INTO tsysDBObjects (DBobjName, query, Displayname) VALUES ('web50repchartHDtimechartTimeWorked',
+'SELECT htblusers.name AS Series, htblnotes.timeworkeddate AS Date, htblnotes.timeworked AS Minutes
+FROM htblnotes INNER JOIN htblusers ON htblusers.userid = htblnotes.timeworkeduserid
+WHERE htblnotes.timeworked > 0 AND htblnotes.timeworkeddate BETWEEN @startdate AND @enddate', 'Time worked per agent');
+-- == assetpages == (continued)
+-- The configuration history of all assets (~/history.aspx): the changes a scan found, by asset and hour.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50history',
+'SELECT ''software'' AS item, tblSoftwareHist.Trackercode AS trackercode, tblSoftwareHist.Lastchanged AS lastchanged,
+    strftime(''%Y-%m-%d %H:00:00'', tblSoftwareHist.Lastchanged) AS byhour, tblAssets.AssetID AS assetid, tblAssets.AssetName AS Assetname,
+    COALESCE(tblAssets.FQDN, '''') AS fqdn, COALESCE(tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10) AS compimage
+FROM tblSoftwareHist INNER JOIN tblAssets ON tblAssets.AssetID = tblSoftwareHist.AssetID
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+ORDER BY tblAssets.AssetID, tblSoftwareHist.Lastchanged DESC');

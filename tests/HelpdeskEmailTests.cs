@@ -72,6 +72,17 @@ namespace Tests {
         }
 
         [Fact]
+        public void EmailPageShowsTheAccountsAndAPasswordOfAnotherKey() {
+            var client = SignedIn();
+            Assert.Contains("\"Error\":false", Post(client, Account("addemailaccount", "desk@example.com", "Desk", "INBOX")));
+            string page = Text(client.GetAsync("/configuration/HelpdeskEmail/Default.aspx").Result);
+            Assert.Contains("<td>desk@example.com</td><td>Desk</td>", page);
+            Assert.DoesNotContain("id=\"hasherror\"", page);
+            Sql("UPDATE htblemailaccounts SET PasswordKeyHash = -1 WHERE address = 'desk@example.com'");
+            Assert.Contains("id=\"hasherror\"", Text(client.GetAsync("/configuration/HelpdeskEmail/Default.aspx").Result));
+        }
+
+        [Fact]
         public void SettingsAreSaved() {
             var client = SignedIn();
             Assert.Contains("\"Error\":false", Post(client, "action", "editsetting", "field", "emailprefix", "type", "1", "value", "{\"emailprefix\":\" TK \"}"));

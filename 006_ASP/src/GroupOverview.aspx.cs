@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 /// Page answering asset-count requests for dynamic groups. The count is written straight into the
 /// response body.
 /// </summary>
-public class Widgets_GroupOverview : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState
+public partial class Widgets_GroupOverview : GARTATRO.BaseControl, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, System.EventArgs e)
     {

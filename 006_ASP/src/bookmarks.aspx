@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="bookmarks.aspx.cs" Inherits="Controls_bookmarks" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Controls_bookmarks" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <% Response.CacheControl = "no-cache"; Response.AddHeader("Pragma", "no-cache"); Response.Expires = -1; %>
 <form id="WidgetForm" runat="server" target="frmwidget">
     <script type="text/javascript">
@@ -21,21 +21,21 @@
                 <tr class="dummy">
                     <td><input type="text" style="width: 100%" class="title required"></input></td>
                     <td><input type="text" style="width: 100%" class="link required"></input></td>
-                    <td><a href="#" class="table-action-deletelink"><img src="<%=LS.General.PathPrefix()%>images/delete16.png"></a></td>
+                    <td><a href="#" class="table-action-deletelink"><img src="<%=GARTATRO.General.PathPrefix()%>images/delete16.png"></a></td>
                 </tr>
                 
             <% int counter = 0; foreach (System.Xml.Linq.XElement bookmark in bookmarks.Elements()) { counter++; %>
                 <tr>
                     <td><input type="text" style="width: 100%" class="title required" name="title<%=counter%>" value="<%:bookmark.Element("title").Value%>"></input></td>
                     <td><input type="text" style="width: 100%" class="link required" name="link<%=counter%>" value="<%:bookmark.Element("link").Value%>"></input></td>
-                    <td><a href="#" class="table-action-deletelink"><img src="<%=LS.General.PathPrefix()%>images/delete16.png"></a></td>
+                    <td><a href="#" class="table-action-deletelink"><img src="<%=GARTATRO.General.PathPrefix()%>images/delete16.png"></a></td>
                 </tr>
             <% } %>    
             </tbody>
         </table>
         <asp:HiddenField ID="nrBookmarks" runat="server" EnableViewState="false" />
 <br class="clear" />
-<a href="#" class="btn" id="Addbookmark<%=TabControlID%>"><img height="11" width="11" src="<%=LS.General.PathPrefix()%>images/plus.png"> <%:GARTATRO.Tr.Do("Add bookmark")%></a>&nbsp;<asp:Button ID="save" runat="server" CssClass="widgetssavebutton" EnableViewState="false" />
+<a href="#" class="btn" id="Addbookmark<%=TabControlID%>"><img height="11" width="11" src="<%=GARTATRO.General.PathPrefix()%>images/plus.png"> <%:GARTATRO.Tr.Do("Add bookmark")%></a>&nbsp;<asp:Button ID="save" runat="server" CssClass="widgetssavebutton" EnableViewState="false" />
     </div>
 </form>
     
@@ -49,7 +49,7 @@
 <% foreach (System.Xml.Linq.XElement bookmark in bookmarks.Elements()) { %>
 
        <tr>
-          <td valign="top"><img src="<%=LS.General.PathPrefix()%>images/link_go.png" width="16" height="16" /></td>
+          <td valign="top"><img src="<%=GARTATRO.General.PathPrefix()%>images/link_go.png" width="16" height="16" /></td>
           <td><a target="_blank" href="<%:bookmark.Element("link").Value%>"><%:bookmark.Element("title").Value%></a></td>
         </tr>
                 

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARTATRO;
 using System.Data;
-using RalvorixDataObjects;
 using System.Web.SessionState;
 
 public partial class Widgets_AgentTracker : GARTATRO.BaseControl, IReadOnlySessionState

@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class Controls_note : System.Web.UI.Page
+public partial class Controls_note : GARTATRO.BaseControl
 {
     protected HtmlForm WidgetForm;
     protected TextBox txtnote;

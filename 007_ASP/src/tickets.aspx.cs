@@ -19,13 +19,13 @@ public partial class Widgets_Tickets : BaseControl
     {
         General.CheckWebsiteAccess();
         // Either the asset group view permission or agent status is enough.
-        if (!GARTATRO.User.Current().IsInRole(Enums.Permission.AccessAssetManagement) && !GARTATRO.User.Current().IsAgent())
+        if (!GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && !GARTATRO.User.Current().IsAgent())
         {
             // Redirect ends the response here, so denied users never reach the ticket load below.
-            Response.Redirect(GARTATRO.General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + GARTATRO.WebUser.GetPermissionDescription(Enums.Permission.AccessAssetManagement) + "%20or%20Agent%20Permissions");
+            Response.Redirect(GARTATRO.General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + GARTATRO.WebUser.GetPermissionDescription(GARTATRO.Enums.Permission.AccessAssetManagement) + "%20or%20Agent%20Permissions");
         }
         // Passed by ref, so the "My tickets" and "1" defaults stand only where Load leaves them.
-        Widgets.Tickets.Load(sender, e, ref WidgetForm, ref title, ref type, ref data);
+        GARTATRO.Widgets.Tickets.Load(sender, e, ref WidgetForm, ref title, ref type, ref data);
         save.Text = Tr.Do("Save Settings");
     }
     protected new global::ASP.global_asax ApplicationInstance

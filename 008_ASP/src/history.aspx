@@ -11,7 +11,7 @@
    <tr>
      <td colspan="2"><table width="100%" border="0" cellspacing="0" cellpadding="1" class="compmenu" style="border-top:1px solid #CCCCCC;border-bottom:1px solid #CCCCCC;margin-bottom:4px;margin-top:4px;">
        <tr>
-         <td><img src="<%=LS.General.PathPrefix()%>images/<%=System.Web.HttpUtility.HtmlEncode(Record["compimage"]) %>"  />&nbsp;<span class="bigt"><a href="asset.aspx?assetid=<%=Record["assetid"]%>" class="clicklink popup" rel="<%=Record["assetid"]%>"><%if (Record["fqdn"].ToString() != "") {
+         <td><img src="<%=GARTATRO.General.PathPrefix()%>images/<%=System.Web.HttpUtility.HtmlEncode(Record["compimage"]) %>"  />&nbsp;<span class="bigt"><a href="asset.aspx?assetid=<%=Record["assetid"]%>" class="clicklink popup" rel="<%=Record["assetid"]%>"><%if (Record["fqdn"].ToString() != "") {
 					pos = GARTATRO.Strings.InStr(Record["fqdn"].ToString(), ".");
 					if (pos != -1) { %><%=System.Web.HttpUtility.HtmlEncode(GARTATRO.Strings.Left(Record["fqdn"].ToString(),pos))%><font color="#999999" size="1"><%=System.Web.HttpUtility.HtmlEncode(GARTATRO.Strings.Mid(Record["fqdn"].ToString(),pos)) %></font>
                     <%} else { %><%=System.Web.HttpUtility.HtmlEncode(Record["fqdn"])%><%} 
@@ -23,7 +23,7 @@
    <%if (oldhour != (DateTime)Record["byhour"] && Record["item"].ToString().ToLowerInvariant() != "firstseen")
 	{%>
    <tr>
-     <td colspan="2" class="compmenu" style="border-bottom:1px solid #CCCCCC;margin-bottom:2px;border-top:1px solid #CCCCCC;padding-left:20px;margin-bottom:2px;"><img src="<%=LS.General.PathPrefix()%>images/history10.png" width="10" height="10" vspace="2"  align="absbottom"/> <%=((DateTime)Record["byhour"]).ToString(GARTATRO.User.Current().DateFormat.ToString())%> <%=((DateTime)Record["byhour"]).ToString("HH") %>h</td>
+     <td colspan="2" class="compmenu" style="border-bottom:1px solid #CCCCCC;margin-bottom:2px;border-top:1px solid #CCCCCC;padding-left:20px;margin-bottom:2px;"><img src="<%=GARTATRO.General.PathPrefix()%>images/history10.png" width="10" height="10" vspace="2"  align="absbottom"/> <%=((DateTime)Record["byhour"]).ToString(GARTATRO.User.Current().DateFormat.ToString())%> <%=((DateTime)Record["byhour"]).ToString("HH") %>h</td>
     </tr>
    <%}%>
    <tr>
@@ -33,19 +33,19 @@
 				switch (Record["item"].ToString().ToLowerInvariant())
 				{
 					case "firstseen":%>
-       <img src="<%=LS.General.PathPrefix()%>images/history.png" width="16" height="16" hspace="2" align="absbottom" /> First added computer at <%=((DateTime)Record["lastchanged"]).ToString(GARTATRO.User.Current().DateFormatTime)%>
+       <img src="<%=GARTATRO.General.PathPrefix()%>images/history.png" width="16" height="16" hspace="2" align="absbottom" /> First added computer at <%=((DateTime)Record["lastchanged"]).ToString(GARTATRO.User.Current().DateFormatTime)%>
        <%
 					break;
 					case "software":
 					dt = GARTATRO.DB.ExecuteDataset("SELECT tblSoftwareHist.AssetID, tblSoftwareHist.softwareVersion, tblSoftwareHist.Installdate, tblSoftwareHist.Action,tblSoftwareuni.softwarename, tblSoftwareuni.SoftwarePublisher FROM tblSoftwareHist INNER JOIN         tblSoftwareuni ON tblSoftwareHist.softid = tblSoftwareuni.SoftID WHERE(tblSoftwareHist.Trackercode = @trackercode)", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-       <img src="<%=LS.General.PathPrefix()%>images/software.png" hspace="2"  align="absbottom" title="software"/>
+       <img src="<%=GARTATRO.General.PathPrefix()%>images/software.png" hspace="2"  align="absbottom" title="software"/>
        <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-       <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+       <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
        <%}else{%>
-       <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+       <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
        <%}%>
        <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Softwarename"].ToString())%>
        <%if (dt.Rows[0]["softwareversion"].ToString() != "")
@@ -68,12 +68,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblusersingrouphist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/useringroups.png" hspace="2"  align="absbottom" title="users in groups"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/useringroups.png" hspace="2"  align="absbottom" title="users in groups"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["domainname"].ToString())%>\<%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["username"].ToString())%> from group <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["groupname"].ToString())%>
   <%}
@@ -82,12 +82,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("Select tblQuickFixEngineeringhist.AssetID,   tblQuickFixEngineeringuni.Description, tblQuickFixEngineeringuni.HotFixID,   tblQuickFixEngineeringhist.Action From tblQuickFixEngineeringhist Inner Join   tblQuickFixEngineeringuni On tblQuickFixEngineeringhist.QFEID =     tblQuickFixEngineeringuni.QFEID Where tblQuickFixEngineeringhist.Trackercode = @trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/quickfix.png" hspace="2"  align="absbottom" title="Updates"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/quickfix.png" hspace="2"  align="absbottom" title="Updates"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["description"].ToString())%>
   <%if (GARTATRO.Strings.InStr(dt.Rows[0]["description"].ToString(), dt.Rows[0]["hotfixid"].ToString()) == -1)
@@ -100,12 +100,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblieactivexhist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/ieextensions.png" hspace="2"  align="absbottom" title="Active-x controls"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/ieextensions.png" hspace="2"  align="absbottom" title="Active-x controls"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["codebase"].ToString())%>
   <%}
@@ -114,12 +114,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblIEExtensionshist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/ieextensions.png" hspace="2"  align="absbottom" title="IE Extensions"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/ieextensions.png" hspace="2"  align="absbottom" title="IE Extensions"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["control"].ToString())%> <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Buttontext"].ToString())%>
   <%}
@@ -128,12 +128,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("SELECT tblAutorunhist.AssetID, tblAutorunhist.Lastchanged, tblAutorunhist.Action,tblAutorunUni.Caption,tblAutorunUni.Command FROM tblAutorunhist INNER JOIN tblAutorunUni ON tblAutorunhist.AutorunUNI = tblAutorunUni.AutorunUNI WHERE  (tblAutorunhist.Trackercode = @trackercode)", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/autorun.png" hspace="2"  align="absbottom" title="Autorun"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/autorun.png" hspace="2"  align="absbottom" title="Autorun"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["caption"].ToString())%> <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Command"].ToString())%>
   <%}
@@ -142,12 +142,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("SELECT      tblSharesHist.AssetID, tblSharesHist.Lastchanged, tblSharesHist.Action, tblSharesUni.Caption, tblSharesUni.Name,tblSharesUni.Path, tblSharesUni.Type FROM tblSharesHist INNER JOIN tblSharesUni ON tblSharesHist.ShareUniqueID = tblSharesUni.ShareUniqueID WHERE (tblSharesHist.Trackercode = @trackercode)", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/shares.png" hspace="2"  align="absbottom" title="Shares"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/shares.png" hspace="2"  align="absbottom" title="Shares"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["name"].ToString())%> <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["path"].ToString())%>
   <%}
@@ -156,12 +156,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("SELECT tblGroupUni.Name AS Username, tblGroupsHist.Lastchanged, tblGroupsHist.Action FROM tblGroupsHist INNER JOIN tblGroupUni ON tblGroupsHist.GroupID = tblGroupUni.GroupID WHERE (tblGroupsHist.Trackercode = @trackercode)", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/groups.png" hspace="2"  align="absbottom" title="Groups"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/groups.png" hspace="2"  align="absbottom" title="Groups"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Username"].ToString())%>
   <%}
@@ -170,12 +170,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblmonitorhist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/monitor.png" hspace="2"  align="absbottom" title="Monitor"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/monitor.png" hspace="2"  align="absbottom" title="Monitor"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["monitormodel"].ToString())%> <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["monitormanufacturer"].ToString())%>
   <%}
@@ -184,12 +184,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblidecontrollerhist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/ide.png" hspace="2"  align="absbottom" title="IDE Controller"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/ide.png" hspace="2"  align="absbottom" title="IDE Controller"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["caption"].ToString())%>
   <%}
@@ -198,12 +198,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblphysicalmemoryhist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/memory.png" hspace="2"  align="absbottom" title="Memory"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/memory.png" hspace="2"  align="absbottom" title="Memory"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Devicelocator"].ToString())%> <%try{%><%=System.Math.Truncate(Convert.ToSingle(dt.Rows[0]["Capacity"]) / 1024 / 1024)%> MB<%}catch{}%>
   <%}
@@ -212,12 +212,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblphysicalmemoryarrayhist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/memory.png" hspace="2"  align="absbottom" title="Memory array"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/memory.png" hspace="2"  align="absbottom" title="Memory array"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
        Devices: <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["Memorydevices"].ToString())%> - <%try{%>MaxCapacity: <%=System.Math.Truncate(Convert.ToSingle(dt.Rows[0]["MaxCapacity"]) / 1024 / 1024)%> MB<%}catch{}%>
   <%}
@@ -226,12 +226,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblIEbhohist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/activex.png" hspace="2"  align="absbottom" title="BHO"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/activex.png" hspace="2"  align="absbottom" title="BHO"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["control"].ToString())%>
   <%}
@@ -240,12 +240,12 @@
 					dt = GARTATRO.DB.ExecuteDataset("select * from tblIEbarshist where trackercode=@trackercode", GARTATRO.DB.NewDBParameter("@trackercode", Record["trackercode"]));
 					if (dt.Rows.Count > 0)
 					{%>
-  <img src="<%=LS.General.PathPrefix()%>images/activex.png" hspace="2"  align="absbottom" title="IEBAR"/>
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/activex.png" hspace="2"  align="absbottom" title="IEBAR"/>
   <%if (dt.Rows[0]["action"].ToString() == "1")
 						{%>
-  <img src="<%=LS.General.PathPrefix()%>images/add.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/add.png" />
   <%}else{%>
-  <img src="<%=LS.General.PathPrefix()%>images/delete.png" />
+  <img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" />
   <%}%>
   <%=System.Web.HttpUtility.HtmlEncode(dt.Rows[0]["control"].ToString())%>
   <%}

@@ -9,6 +9,6 @@ public partial class Configuration_GetIcons : GARTATRO.NoViewStatePage
         // Uses the website access check instead of the admin role, so non-admin users with site
         // access reach the icon load.
         GARTATRO.User.Current().CheckUserWebsiteAccess();
-        CF.GetIcons.Load();
+        GARTATRO.CF.GetIcons.Load();
     }
 }

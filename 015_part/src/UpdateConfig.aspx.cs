@@ -18,6 +18,6 @@ public partial class Configuration_updateConfig : GARTATRO.NoViewStatePage
     {
         GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
         // All three are passed by ref, so this call may replace the table and set both flags.
-        CF.UpdateConfig.Load(ref scanservers, ref multipleServers, ref customReports);
+        GARTATRO.CF.UpdateConfig.Load(ref scanservers, ref multipleServers, ref customReports);
     }
 }

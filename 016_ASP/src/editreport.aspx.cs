@@ -6,10 +6,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARTATRO;
-using RalvorixWebsite;
 using GARTATRO.Enums;
 
-public partial class editreport : System.Web.UI.Page
+public partial class editreport : GARTATRO.NoViewStatePage
 {
     /// <summary>
     /// These strings start empty so the page renders even when no saved report exists.

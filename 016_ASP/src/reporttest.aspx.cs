@@ -9,8 +9,6 @@ using System.Web.UI.HtmlControls;
 
 
 
-using RalvorixWebsite;
-using RalvorixWebsite.Code;
 using GARTATRO.WS;
 
 public partial class reporttest : GARTATRO.NoViewStatePage

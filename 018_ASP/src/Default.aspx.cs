@@ -9,7 +9,7 @@ using System.Linq;
 using GARTATRO.Models;
 
 
-public partial class configuration_TicketContent_Default : System.Web.UI.Page
+public partial class configuration_TicketContent_Default : GARTATRO.NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="GlobalActions.aspx.cs" Inherits="GlobalActions" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" %>
-<%@ Import Namespace="LS" %>
+<%@ Import Namespace="GARTATRO" %>
 <%@ Import Namespace="GARTATRO.Controllers" %>
 <% if (Request["action"] == "shortcutinfo") { %>    
         <b><%=Tr.Do("Keyboard shortcuts")%>:</b><br class="clear"/>
@@ -8,8 +8,8 @@
             <tbody>
                 <% lock (GARTATRO.Controllers.CacheController.GetFromCache(GARTATRO.Enums.CacheItem.HDShortcut)) { %>
                 <% foreach(GARTATRO.Models.HDShortcut dr in HDShortcutController.GetClonedCachedShortcuts().Values) { %>
-                    <% if (dr.ShortcutID != (int)GARTATRO.Enums.ShortcutID.RemoveFile && dr.ShortcutID != (int)GARTATRO.Enums.ShortcutID.AddFile || GARTATRO.User.Current().IsAgent()) { %>
-                        <tr><td style="text-align: center;"><%=dr.Key%></td><td><%=HttpUtility.HtmlEncode(dr.GetEffectTranslation(null))%><% if (dr.ShortcutID == (int)GARTATRO.Enums.ShortcutID.Save || dr.ShortcutID == (int)GARTATRO.Enums.ShortcutID.AddFile) { %> *<% } %></td></tr>
+                    <% if (dr.ShortcutID != (int)GARTATRO.Enums.HDShortcuts.RemoveFile && dr.ShortcutID != (int)GARTATRO.Enums.HDShortcuts.AddFile || GARTATRO.User.Current().IsAgent()) { %>
+                        <tr><td style="text-align: center;"><%=dr.Key%></td><td><%=HttpUtility.HtmlEncode(dr.GetEffectTranslation(null))%><% if (dr.ShortcutID == (int)GARTATRO.Enums.HDShortcuts.Save || dr.ShortcutID == (int)GARTATRO.Enums.HDShortcuts.AddFile) { %> *<% } %></td></tr>
                     <% } %>
                 <% } %>
                 <% } %>

@@ -1,4 +1,4 @@
-partial class reportdet : global::System.Web.UI.Page
+public partial class reportdet : global::System.Web.UI.Page
 {
     protected void Page_Load(object sender, System.EventArgs e)
     {

@@ -8,7 +8,7 @@
       <asp:HiddenField ID="txtTabID" runat="server" />   
       <br />
       <br/>
-      <a href="#" class="btn" id="btnDeleteTab" onclick="DeleteTab(this);return false;"><img src="<%=LS.General.PathPrefix()%>images/delete.png" /> Delete this tab</a>
+      <a href="#" class="btn" id="btnDeleteTab" onclick="DeleteTab(this);return false;"><img src="<%=GARTATRO.General.PathPrefix()%>images/delete.png" /> Delete this tab</a>
       <br /> <br />
       <asp:Panel ID="globalConfig" runat="server" Visible="False"><label><asp:CheckBox ID="isGlobal" runat="server" /> Global Tab (Visible for all users)</label></asp:Panel>
     </div>

@@ -2,7 +2,7 @@
 /// Code-behind for the scan status fragment. Page_Load fills the three public fields, which the
 /// render method then reads to pick one of four outputs.
 /// </summary>
-public class scanstatus : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+public partial class scanstatus : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
 	
 	public bool Inprogress;
 	

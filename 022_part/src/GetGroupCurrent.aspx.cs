@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 using GARTATRO;
 
-public partial class configuration_Assetgroups_GetGroupCurrent : System.Web.UI.Page
+public partial class configuration_Assetgroups_GetGroupCurrent : GARTATRO.NoViewStatePage
 {
     /// <summary>
     /// Runs before the markup controls are built, so the page settings and the title control are

@@ -2,10 +2,10 @@
 <asp:Content ID="Content1" runat="server" ContentPlaceHolderID="HeadContent">
 <script type="text/javascript">
 
-<% if (GARTATRO.User.Current().IsInRole(Enums.Permission.Admin)) { %>
+<% if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) { %>
     $(document).ready(function () {
         $('#databaserefresh').click(function () {
-            $('#databasefeedback').html('<img src="<%=LS.General.PathPrefix()%>img/spinnerLarge.gif" alt="please wait..."/>');
+            $('#databasefeedback').html('<img src="<%=GARTATRO.General.PathPrefix()%>img/spinnerLarge.gif" alt="please wait..."/>');
 
                          $.get('<%=GARTATRO.General.PathPrefix()%>Configuration/DatabaseOptions/Options.aspx?action=refreshdb', '', function (data) {
                             location.reload();
@@ -70,7 +70,7 @@
           EKey = EKey.Substring(0, EKey.IndexOf(".sdf") + 4);
           string localpath=Server.MapPath("/") + "..\\SQLDATA";
           EKey = EKey.Replace(@"|DataDirectory|", localpath);
-          FileInfo databasefile = new FileInfo(@EKey);
+          System.IO.FileInfo databasefile = new System.IO.FileInfo(@EKey);
 
       %>
        <div >
@@ -99,8 +99,8 @@
     </table>
  <%} %>
     
-<% if (GARTATRO.User.Current().IsInRole(Enums.Permission.Admin)) { %>        
-<a id="databaserefresh" title="Database refresh"><img src="<%=LS.General.PathPrefix()%>images/refreshweb.png" width="16" height="16" alt="refresh" /> <span class="color:black">Refresh</span></a>&nbsp;&nbsp;
+<% if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.EditConfiguration)) { %>        
+<a id="databaserefresh" title="Database refresh"><img src="<%=GARTATRO.General.PathPrefix()%>images/refreshweb.png" width="16" height="16" alt="refresh" /> <span class="color:black">Refresh</span></a>&nbsp;&nbsp;
 <%} %>
         
 
@@ -110,7 +110,7 @@
        { %>
       <script type="text/javascript">
           $(document).on("change", "#ShrinkLog", function (e) {
-              $.post("<%=LS.General.PathPrefix()%>configuration/DatabaseOptions/Options.aspx?action=ShrinkLog", '&ShrinkLog=' + $('#ShrinkLog').is(':checked'));
+              $.post("<%=GARTATRO.General.PathPrefix()%>configuration/DatabaseOptions/Options.aspx?action=ShrinkLog", '&ShrinkLog=' + $('#ShrinkLog').is(':checked'));
             $('#shrinklog').html('please wait while log is being shrinked...<img src="ajax/loading.gif" alt=""/>')
         });
 </script>
@@ -130,7 +130,7 @@
      
      
      <div id="tblsize">
-        <img src="<%=LS.General.PathPrefix()%>images/loading.gif" />
+        <img src="<%=GARTATRO.General.PathPrefix()%>images/loading.gif" />
     </div>
     
     

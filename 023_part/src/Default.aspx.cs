@@ -17,9 +17,9 @@ public partial class Configuration_DatabaseServer_Default : GARTATRO.RalvorixPag
     protected DataTable Dssql;
     protected DataTable Dsspace;
     public string spinnersrc;
-    internal string Schemaversion;
-    internal string TotalAssets;
-    internal bool ShrinkLog;
-    internal bool DefaultPassword;
+    protected internal string Schemaversion;
+    protected internal string TotalAssets;
+    protected internal bool ShrinkLog;
+    protected internal bool DefaultPassword;
 
 }

@@ -25,7 +25,7 @@ public class events : NoViewStatePage, System.Web.SessionState.IReadOnlySessionS
     protected System.Web.UI.WebControls.DropDownList source;
 
     protected void Page_Init(object sender, EventArgs e) {
-        User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
 
         //Get source from the URL (if available)
         if (Request["source"] == null) {

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public class softmac : System.Web.UI.Page
+public class softmac : GARTATRO.NoViewStatePage
 {
     private static object stringResource;
 

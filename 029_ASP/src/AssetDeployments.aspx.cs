@@ -34,7 +34,7 @@ public partial class AssetDeployments_CodeBehind : NoViewStatePage
         GARTATRO.User.Current().CheckRoleRedirect(Permission.Deployment);
 
         // Get the deployments for this asset
-        CF.AssetDeployments.Load(ref Deployments);
+        GARTATRO.CF.AssetDeployments.Load(ref Deployments);
     }
 
     #endregion

@@ -30,7 +30,7 @@ public partial class Controls_ralvorixnews : BaseControl
     private void ShowWidget()
     {
         // The feed address is URL-encoded because it is passed as a query value.
-        MyUrl = HttpUtility.UrlEncode("http://www.ralvorix.example/blog-rss.aspx");
+        MyUrl = HttpUtility.UrlEncode(GARTATRO.Widgets.Feed.Address("RalvorixNewsFeed", "App_Data/feeds/ralvorixnews.xml"));
         MyCount = "5";
         llayout = "2";
     }

@@ -21,5 +21,8 @@ public partial class Widgets_securityadvisory : BaseControl
 
 
     public string MyCount = "5";
+
+    /// <summary>The advisories' feed: a setting (appSettings SecurityAdvisoryFeed), by default the file the site ships.</summary>
+    public string MyUrl = GARTATRO.Widgets.Feed.Address("SecurityAdvisoryFeed", "App_Data/feeds/securityadvisory.xml");
   
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Widgets_ActiveClients" CodeFile="ActiveClients.aspx.cs" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Widgets_ActiveClients" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="GARTATRO.WS"%>
 <%@ Import Namespace="System.Data"%>
 
@@ -34,9 +34,9 @@
     <table id="agentsTbl<%=TabControlID%>" style="width: 100%; margin-top:5px;">
         <%foreach (DataRow row in ActiveClients.Rows){ %>
             <tr>
-                <td><img src="<%=LS.General.PathPrefix()%>Thumbnail.aspx?user=<%=HttpUtility.UrlEncode(row["username"].ToString())%>&amp;domain=<%=HttpUtility.UrlEncode(row["userdomain"].ToString())%>&amp;size=20&amp;file=<%=HttpUtility.UrlEncode(row["img"].ToString())%><%=HelpdeskActions.GetUserImageVersion("",row["userdomain"].ToString(),row["username"].ToString())%>" alt="" width="20" height="20" hspace="6" style="margin: 0px; box-shadow: 1px 1px 6px #aaaaaa;"></td>
+                <td><img src="<%=GARTATRO.General.PathPrefix()%>Thumbnail.aspx?user=<%=HttpUtility.UrlEncode(row["username"].ToString())%>&amp;domain=<%=HttpUtility.UrlEncode(row["userdomain"].ToString())%>&amp;size=20&amp;file=<%=HttpUtility.UrlEncode(row["img"].ToString())%><%=HelpdeskActions.GetUserImageVersion("",row["userdomain"].ToString(),row["username"].ToString())%>" alt="" width="20" height="20" hspace="6" style="margin: 0px; box-shadow: 1px 1px 6px #aaaaaa;"></td>
                 <td class="stippel" style="width: 100%;">
-                    <% if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.IsHelpdeskUser) && (row["username"].ToString() != "Unauthenticated" || row["userdomain"].ToString() != ".."))
+                    <% if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && (row["username"].ToString() != "Unauthenticated" || row["userdomain"].ToString() != ".."))
                     {%>
                         <a class="popup clientname" rel="u||<%=HttpUtility.HtmlAttributeEncode(row["userdomain"].ToString())%>||<%=HttpUtility.HtmlAttributeEncode(row["username"].ToString())%>" style="margin-left: 10px; color: #0084B4;" href="/user.aspx?username=<%=HttpUtility.UrlEncode(row["username"].ToString())%>&amp;userdomain=<%=HttpUtility.UrlEncode(row["userdomain"].ToString())%>"><%=HttpUtility.HtmlEncode(row["name"].ToString())%></a>
                     <%}

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARTATRO;
 
-public class Widgets_GroupOverview : BaseWidget
+public partial class Widgets_GroupOverview : GARTATRO.BaseControl
 {
     protected override void FrameworkInitialize()
     {

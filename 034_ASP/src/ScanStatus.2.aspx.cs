@@ -2,13 +2,8 @@ using System;
 using System.Web;
 using System.Data;
 
-public partial class Widgets_scanstatus : System.Web.UI.Page
+public partial class Widgets_scanstatus : GARTATRO.BaseControl
 {
-    public string Barcolor = string.Empty;
-    public bool ShowSizeWarning = false;
-    public bool AssetRecommedation = false;
-    public bool Serverdown = false;
-
     /// <summary>
     /// These page settings must be applied in PreInit, before the page builds its controls.
     /// </summary>
@@ -105,7 +100,7 @@ public partial class Widgets_scanstatus : System.Web.UI.Page
         // permission; the seat warnings below are shown to every user.
         if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.AccessScanningTargets))
         {
-            if (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Valid)
+            if (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.ValidKey)
             {
                 // Licence details appear only when the valid licence ends within seven days; a
                 // licence further out prints nothing here.

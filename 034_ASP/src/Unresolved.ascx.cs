@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GARTATRO;
 
-public class Widgets_Unresolved : BaseControl
+public class Widgets_Unresolved : BaseControl, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable tickets;
     public string title;
@@ -20,7 +20,7 @@ public class Widgets_Unresolved : BaseControl
     {
         // The agent check runs before the shared loader, so ticket data is never loaded for a user
         // who is redirected away.
-        User.Current().CheckAgentRedirect();
+        GARTATRO.User.Current().CheckAgentRedirect();
         GARTATRO.Widgets.Unresolved.Load(sender, e, ref WidgetForm, ref initial, ref resolved, ref title, ref tickets, ref slawidgetheight);
         save.Text = GARTATRO.Tr.Do("Save Settings");
     }

@@ -10,7 +10,7 @@ using GARTATRO.Widgets;
 /// <summary>
 /// Widget showing one saved report.
 /// </summary>
-public class Controls_onereport : BaseControl
+public class Controls_onereport : BaseControl, System.Web.SessionState.IRequiresSessionState
 {
     protected DropDownList report;
     protected TextBox txtheight;

@@ -24,7 +24,7 @@ public partial class Widgets_scanstatus : BaseControl
     {
         // The role check runs before ScanStatus.Load, so a user without the widget permission is
         // redirected before any scan data is loaded.
-        User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
         // All public fields are filled by reference here, and the markup reads them after this
         // call.
         ScanStatus.Load(sender, e, ref Serverdown, ref Totalsize, ref Used, ref Free, ref Barsize, ref Barcolor, ref DsScanqueue, ref AssetRecommedation, ref ShowSizeWarning);

@@ -27,7 +27,7 @@ public partial class AssetUptime : GARTATRO.NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessUptimeInformation);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessUptimeInformation);
         
         // minpix and height are parsed with Int32.Parse, so a missing or non-numeric value throws
         // and the page fails instead of falling back to the field defaults.

@@ -13,7 +13,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configuration_assetpages_assetpagesactions_aspx : global::Configuration_AssetPages_AssetpagesActions, System.Web.IHttpHandler {
+    public class configuration_assetpages_assetpagesactions_aspx : global::Configuration_AssetPages_AssetpagesActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

@@ -5,6 +5,7 @@ using GARTATRO.CF;
 
 public partial class configuration_Assetgroups_GetGroupCurrent : GARTATRO.NoViewStatePage
 {
+    protected System.Web.UI.HtmlControls.HtmlGenericControl grouptitle;
     public System.Data.DataTable excluded;
     public System.Data.DataTable freeAssets;
     public System.Data.DataTable result;

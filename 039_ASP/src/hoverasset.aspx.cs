@@ -26,7 +26,7 @@ public class hoverasset : GARTATRO.NoViewStatePage, System.Web.SessionState.IRea
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User usr = GARTATRO.User.Current();
+        WebUser usr = GARTATRO.User.Current();
         usr.CheckUserWebsiteAccess();
 
         GARTATRO.WS.HoverAsset.Load(sender, e, ref DsAsset, ref children, ref type, ref lastlogon, ref assetid, ref dsAssetRelations, ref tasks, ref notes, ref agentnotes, ref metroimgs, ref lastnote, ref subscribers, ref subtype, ref assetrelationsdiv, ref userrelationsdiv, ref relationsrepeateruser, ref comments, ref docs, ref deploym, ref showpriority, ref inlocation);

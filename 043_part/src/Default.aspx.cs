@@ -2,15 +2,13 @@ using System;
 using System.Data;
 using System.Linq;
 
-public partial class Scanning_ScanningMethods_ScanServer : LSPage
+public partial class Scanning_ScanningMethods_ScanServer
 {
     protected double ActiveScanningMinimumRescanTimedays;
     protected int ActiveScanningMinimumRescanTimehours;
     protected double ActiveScanningMaximumRescanTimedays;
     protected int ActiveScanningMaximumRescanTimehours;
     protected int ActiveScanningMinutes;
-
-    protected bool licensedAssets;
 
     protected void Page_PreRender(object sender, EventArgs e)
     {

@@ -35,8 +35,8 @@ public class uptime : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnl
     protected void Page_Load(object sender, EventArgs e)
     {
         // Both access checks run before any asset data is read.
-        User.Current().CheckUserWebsiteAccess();
-        User.Current().CheckRoleRedirect(Permission.AccessUptimeInformation);
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessUptimeInformation);
 
         // AssetID is passed as a bound parameter rather than placed in the SQL text. Request[]
         // also searches form, cookies and server variables.

@@ -12,7 +12,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configuration_default_aspx : global::Configuration_Default, System.Web.IHttpHandler {
+    public class configuration_default_aspx : global::Configuration_Default, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
@@ -119,8 +119,8 @@ namespace ASP {
             // The license name turns red for an expired key, a missing key, a free or trial
             // license, or an overloaded server. The same four conditions decide the warning rows
             // written just below.
-            if (((LicenseStatus == GARTATRO.LicenseStatus.NotValid) 
-                        || ((LicenseStatus == GARTATRO.LicenseStatus.NoKey) 
+            if (((LicenseStatus == GARTATRO.LicenseStatus.ExpiredKey) 
+                        || ((LicenseStatus == GARTATRO.LicenseStatus.InvalidKey) 
                         || (FreeOrTrial || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.ServerOverLoaded))))) {
                 __w.Write("style=\"color:#FF0000;\"");
             }
@@ -129,8 +129,8 @@ namespace ASP {
             __w.Write("</b></td>\r\n   </tr>");
             // This is the same set of conditions as the red name above, listed in a different
             // order. Changing one without the other makes the colour and the warning disagree.
-            if ((FreeOrTrial || ((LicenseStatus == GARTATRO.LicenseStatus.NotValid) 
-                        || ((LicenseStatus == GARTATRO.LicenseStatus.NoKey) 
+            if ((FreeOrTrial || ((LicenseStatus == GARTATRO.LicenseStatus.ExpiredKey) 
+                        || ((LicenseStatus == GARTATRO.LicenseStatus.InvalidKey) 
                         || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.ServerOverLoaded))))) {
                 this.WriteUTF8ResourceString(@__w, 3671, 421, true);
             }
@@ -140,13 +140,13 @@ namespace ASP {
                 __w.Write("\r\n   <tr>\r\n     <td align=\"right\" valign=\"top\" style=\"border-right:1px solid #b6b6b6;\tbackground-color:#f6f6f6;\">License valid until:</td>\r\n     ");
                 // Statuses are checked in a fixed order: expired, no key, overloaded, valid. Any
                 // other status leaves the row with its label but no value cell.
-                if ((LicenseStatus == GARTATRO.LicenseStatus.NotValid)) {
+                if ((LicenseStatus == GARTATRO.LicenseStatus.ExpiredKey)) {
                     __w.Write("\r\n     <td style=\"font-weight:bold; color:#FF0000;\" >Expired! (");
                     __w.Write(HttpUtility.HtmlEncode(GARTATRO.User.Current().License.Validto.ToString(GARTATRO.User.Current().DateFormat)));
                     __w.Write(")</td>\r\n     ");
                 }
                 else {
-                    if ((LicenseStatus == GARTATRO.LicenseStatus.NoKey)) {
+                    if ((LicenseStatus == GARTATRO.LicenseStatus.InvalidKey)) {
                         __w.Write("\r\n     <td style=\"font-weight:bold; color:#FF0000;\">No Key found!</td>\r\n     ");
                     }
                     else {
@@ -156,7 +156,7 @@ namespace ASP {
                             this.WriteUTF8ResourceString(@__w, 4092, 620, true);
                         }
                         else {
-                            if ((LicenseStatus == GARTATRO.LicenseStatus.Valid)) {
+                            if ((LicenseStatus == GARTATRO.LicenseStatus.ValidKey)) {
                                 __w.Write("\r\n     <td>");
                                 // A license within 11 days of its end date is flagged red with the
                                 // grace note. For example, with an end date of the 20th and today

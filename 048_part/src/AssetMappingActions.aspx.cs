@@ -10,7 +10,7 @@ public partial class configuration_Authorization_AuthorActions : GARTATRO.NoView
     {
         // Checked before the shared loader runs, so the permission redirect comes before any popup
         // form is prepared.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
-        CF.AssetmappingActions.Load(sender, e);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
+        GARTATRO.CF.AssetmappingActions.Load(sender, e);
     }
 }

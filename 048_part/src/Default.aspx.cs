@@ -10,7 +10,7 @@ public partial class Configuration_AssetMapping_Default : GARTATRO.NoViewStatePa
 
         // Checked before the query, so a user without audit administrator permission is redirected
         // before any asset type rows are read.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
         TsysAssetTypes = DB.ExecuteDataset("SELECT * FROM tsysAssetTypes order by assettypename");
     }

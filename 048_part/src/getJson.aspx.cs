@@ -11,7 +11,7 @@ public partial class Configuration_AssetMapping_getJson : GARTATRO.NoViewStatePa
     protected void Page_Load(object sender, EventArgs e)
     {
         // Runs before the mapping data is loaded, so the permission redirect comes first.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
-        CF.AssetMapping.Load();
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
+        GARTATRO.CF.AssetMapping.Load();
     }
 }

@@ -1,4 +1,6 @@
 <%@ Page Language="C#" Inherits="Software_licenses_SQLLicenses" EnableEventValidation="false" CodeFile="SQLLicenses.aspx.cs" MasterPageFile="~/Software/Software.master" ResponseEncoding="utf-8" EnableViewState="false"  %>
+<%@ Import Namespace="System.Data" %>
+<%@ Import Namespace="GARTATRO" %>
     
 <asp:Content id="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <script type="text/javascript">

@@ -15,6 +15,6 @@
           <%
     }%>
     </select>
-<p class="infoBox"><img class="pngicon" src="<%= LS.General.PathPrefix() %>images/lightbulb.png">&nbsp;Widgets must be placed in the /WidgetsCustom folder.</p>
+<p class="infoBox"><img class="pngicon" src="<%= GARTATRO.General.PathPrefix() %>images/lightbulb.png">&nbsp;Widgets must be placed in the /WidgetsCustom folder.</p>
   </form>
 <% } %>

@@ -46,8 +46,8 @@ public partial class user : NoViewStatePage
         // queries below.
         General.CheckWebsiteAccess();
 
-        WS.Useraspx.Load(sender, e, ref DsAdvanced, ref DsBasic, ref actionpath,
-            ref dsuser, ref logoncomputers, this.Page.Header,
+        GARTATRO.WS.Useraspx.Load(sender, e, out DsAdvanced, out DsBasic, out actionpath,
+            out dsuser, out logoncomputers, this.Page.Header,
             ref DsAssetUserRelations, ref existsInDatabase, ref DsADgroups,
             ref manager, ref underlings, ref hduserdata, ref tickets, ref customimg);
 
@@ -55,7 +55,7 @@ public partial class user : NoViewStatePage
         {
             // Checked before editing is set or relation types are queried, so those steps run only
             // for users with the editing permission.
-            User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
+            GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
             editing = true;
             // Outside edit mode RelationTypes stays the empty table it was initialised with.
             RelationTypes = DB.ExecuteDataset("SELECT RelationTypeID, ReverseName, " +

@@ -13,7 +13,7 @@ public class configuration_Api_ApiActions : GARTATRO.NoViewStatePage
     {
         // The website access check comes first, so stored API keys are loaded only after the user
         // is checked.
-        User.Current().CheckUserWebsiteAccess();
-        WS.ApiKeys.Load();
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
+        GARTATRO.WS.ApiKeys.Load();
     }
 }

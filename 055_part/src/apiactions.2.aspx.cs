@@ -13,7 +13,7 @@ public class configuration_Api_HelpdeskApi : GARTATRO.NoViewStatePage
     {
         // Users without XML file access are redirected here, before the helpdesk keys are loaded
         // into apikeys.
-        User.Current().CheckRoleRedirect(Enums.Permission.EditConfiguration);
-        WS.ApiKeys.Load(ref apikeys);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
+        GARTATRO.WS.ApiKeys.Load(ref apikeys);
     }
 }

@@ -638,10 +638,6 @@ namespace __ASP {
         private @FastObjectFactory_app_web_tzwabiqp() {
         }
         
-        private static object Create_ASP_software_productkeys_default_aspx() {
-            return new global::ASP.software_productkeys_default_aspx();
-        }
-        
         private static object Create_ASP_software_productkeys_productkeysactions_aspx() {
             return new global::ASP.software_productkeys_productkeysactions_aspx();
         }

@@ -8,8 +8,10 @@ using System.Data.SqlClient;
 using GARTATRO.CF;
 using GARTATRO.Enums;
 
-public partial class Scanning_ScanningMethods_IpRangeSchedule : NoViewStatePage
+public partial class Scanning_ScanningMethods_ShowOptions : NoViewStatePage
 {
+    protected System.Web.UI.HtmlControls.HtmlForm frmEditIpRangeSchedule;
+
     /// <summary>
     /// Public so the page markup can read them; LoadOptions receives them by ref and may replace
     /// both tables.
@@ -21,7 +23,7 @@ public partial class Scanning_ScanningMethods_IpRangeSchedule : NoViewStatePage
     {
         // Permission check comes first, so users without EditScanSettings are redirected before
         // any scan options are loaded.
-        User.Current().CheckRoleRedirect(Permission.AccessScanningTargets);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessScanningTargets);
         ScanningServerActions.LoadOptions(sender, e, ref OptionInformations, ref SiteInformation);
     }
 

@@ -2,7 +2,7 @@
 /// Declares both IReadOnlySessionState and IRequiresSessionState, so the page gets session state
 /// read-only and does not take the exclusive session lock, letting concurrent requests proceed.
 /// </summary>
-public class ViewPage : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+public partial class ViewPage : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
     
     public string Loadertext;
     

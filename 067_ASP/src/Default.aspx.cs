@@ -25,7 +25,7 @@ public partial class Configuration_UserPages_Default : NoViewStatePage
     {
         // Checked before the queries, so the tables and icon list are never loaded for users
         // without configuration rights.
-        User.Current().CheckRoleRedirect(Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.EditConfiguration);
 
         this.Tsysadmins = DB.ExecuteDataset("SELECT * FROM tsysadmins");
         this.Tsysuseractions = DB.ExecuteDataset("SELECT * FROM tsysuseractions");

@@ -37,7 +37,7 @@ public partial class Configuration_UserPages_UserpagesActions : NoViewStatePage
     {
         // Runs before any form handling, so a user without configuration rights is redirected
         // before an action or allowed administrator account can be read or stored.
-        User.Current().CheckRoleRedirect(Permission.EditConfiguration);
-        CF.UserpagesActions.Load(sender, e);
+        GARTATRO.User.Current().CheckRoleRedirect(Permission.EditConfiguration);
+        GARTATRO.CF.UserpagesActions.Load(sender, e);
     }
 }

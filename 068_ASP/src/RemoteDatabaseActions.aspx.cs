@@ -18,9 +18,10 @@ public partial class configuration_DatabaseReplication_RemoteDatabaseActions : G
     /// </summary>
     public DataTable timeschedules = new DataTable();
     public DataTable RemoteDatabase = new DataTable();
+    protected HtmlForm Form4;
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User CurrentUser = GARTATRO.User.Current();
+        var CurrentUser = GARTATRO.User.Current();
         CurrentUser.CheckUserWebsiteAccess();
         // Runs only after the access check, so a user without site access never loads the
         // schedules or remote database details.

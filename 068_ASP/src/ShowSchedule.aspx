@@ -1,10 +1,10 @@
-<%@ Page Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" Inherits="configuration_DatabaseReplication_ShowSchedule" CodeFile="ShowSchedule.aspx.cs" Title="" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_DatabaseReplication_ShowSchedule" CodeFile="ShowSchedule.aspx.cs" Title="" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" %>
 <%@ Import Namespace="System.Data" %>
   <% Response.CacheControl = "no-cache"; 
 	 Response.AddHeader("Pragma", "no-cache"); 
 	 Response.Expires = -1; %>
-	 <% GARTATRO.User CurrentUser = GARTATRO.User.Current(); %>
-<% CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.AdvancedEditScan); %> 
+	 <% var CurrentUser = GARTATRO.User.Current(); %>
+<% CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningTargets); %> 
 <%--Define timepicker--%>  
 
 <script type="text/javascript">

@@ -18,7 +18,7 @@ public partial class configuration_DatabaseReplication_ShowSchedule : GARTATRO.N
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        GARTATRO.User CurrentUser = GARTATRO.User.Current();
+        var CurrentUser = GARTATRO.User.Current();
         CurrentUser.CheckUserWebsiteAccess();
     }
 }

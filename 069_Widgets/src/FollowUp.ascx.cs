@@ -8,7 +8,7 @@ using System.Web;
 
 
 using GARTATRO;
-  public class Widgets_FollowUp : BaseControl
+  public class Widgets_FollowUp : BaseControl, System.Web.SessionState.IRequiresSessionState
   {
    protected System.Web.UI.WebControls.Button save;
    protected System.Web.UI.HtmlControls.HtmlForm WidgetForm;
@@ -31,7 +31,7 @@ using GARTATRO;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-      User.Current().CheckAgentRedirect();
+      GARTATRO.User.Current().CheckAgentRedirect();
       // Runs after the agent check, so a non-agent user is sent away before any ticket data is
       // loaded. The fields go by ref so the loader can replace the title, options, tickets, height
       // and report defaults.

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="FollowUp.aspx.cs" Inherits="Widgets_FollowUp" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Widgets_FollowUp" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 
 <script type="text/javascript">
     $(document).ready(function () {
@@ -99,10 +99,10 @@
                     <% foreach (System.Data.DataRow ticket in tickets.Rows) { %>
                         <tr class="popup" rel="hdi||<%=ticket["ticketid"]%>" data-tid="<%=ticket["ticketid"]%>">
                             <td width="100%" style="border-bottom: 1px solid #D3D3D3;">
-                                <a href="<%= LS.General.PathPrefix() %>helpdesk/ticket.aspx?tid=<%=ticket["ticketid"]%>" style="color: black;">
+                                <a href="<%= GARTATRO.General.PathPrefix() %>helpdesk/ticket.aspx?tid=<%=ticket["ticketid"]%>" style="color: black;">
                                     <table>
                                         <tr>
-                                            <td valign="top"><img style="margin-top: 1px;" src="<%= LS.General.PathPrefix() %>images/flag_<%=ticket["flagcolor"]%>.png" alt=""></td>
+                                            <td valign="top"><img style="margin-top: 1px;" src="<%= GARTATRO.General.PathPrefix() %>images/flag_<%=ticket["flagcolor"]%>.png" alt=""></td>
                                             <td>
                                                 <b>#<%=ticket["ticketid"]%>: <%=ticket["subject"]%></b>
                                                 <% if (ticket["flagcolor"].ToString() != "blue") { %>

@@ -1,5 +1,3 @@
-using Ralvorix;
-using Ralvorix.LicenseGeneric;
 using System;
 using System.Collections.Generic;
 using System.Data;

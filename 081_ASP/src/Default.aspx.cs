@@ -13,7 +13,7 @@ public partial class configuration_RelationalMapping_Default : NoViewStatePage
     {
         // This page needs only website access, not the System permission required to add relation
         // types.
-        User.Current().CheckUserWebsiteAccess();
-        CF.RelationalMapping.Load(ref relationTypes);
+        GARTATRO.User.Current().CheckUserWebsiteAccess();
+        GARTATRO.CF.RelationalMapping.Load(ref relationTypes);
     }
 }

@@ -17,6 +17,6 @@ public partial class configuration_RelationalMapping_RelationalMappingActions : 
         // The markup repeats this System check, but it is done here too so the code-behind load
         // never runs for users without that permission.
         GARTATRO.User.Current().CheckRoleRedirect(Permission.EditConfiguration);
-        CF.RelationalMappingActions.Load(sender, e);
+        GARTATRO.CF.RelationalMappingActions.Load(sender, e);
     }
 }

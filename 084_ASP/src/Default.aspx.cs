@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.Linq;
 using System.Data.SqlClient;
 
-public partial class configuration_HelpdeskSetup_Default : GARTATRO.NoViewStatePage
+public partial class configuration_HelpdeskEmail_Default : GARTATRO.NoViewStatePage
 {
     public DataTable DsEmailAccounts;
     public DataRow DsSetup;

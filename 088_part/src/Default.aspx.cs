@@ -1,6 +1,5 @@
 using System;
 using GARTATRO;
-using Telerik.Web.UI;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,18 +23,18 @@ public partial class scanning_Credentials_Default : GARTATRO.NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         // The role check runs before any credentials are loaded.
-        GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessScanningCredentials);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningCredentials);
 
-        CF.Credentials.Load(out Credentials,
-                                  out Globalcredentials,
-                                  out Domaincredentials,
-                                  out Uniqueipcredentials,
-                                  out Uniquewindowscredentials,
-                                  out Domains,
-                                  out UniqueIps,
-                                  out tsysIPRangeCredentials,
-                                  out CredentialMappings,
-                                  out hasherror);
+        GARTATRO.CF.Credentials.Load(ref Credentials,
+                                  ref Globalcredentials,
+                                  ref Domaincredentials,
+                                  ref Uniqueipcredentials,
+                                  ref Uniquewindowscredentials,
+                                  ref Domains,
+                                  ref UniqueIps,
+                                  ref tsysIPRangeCredentials,
+                                  ref CredentialMappings,
+                                  ref hasherror);
     }
 
     /// <summary>

@@ -26,9 +26,9 @@ public partial class Configuration_Credentials_SelectCredential : NoViewStatePag
     {
         // Runs before any data is loaded, so users without configuration rights never reach the
         // queries below.
-        User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.EditConfiguration);
 
-        Result = CF.Credentialsactions.SelectLoad(sender, e);
+        Result = GARTATRO.CF.Credentialsactions.SelectLoad(sender, e);
         // Sorts ranges numerically by the first two octets of Ipstart, so 10.x comes after 9.x
         // instead of as text. The LEN > 3 filter drops blank or too-short rows, which would
         // otherwise make CHARINDEX return 0 and the SUBSTRING length go negative.

@@ -27,7 +27,7 @@ public partial class configuration_Credentials_credentialsactions : GARTATRO.NoV
     {
         // Runs before any credential data is loaded, so a user without the ManageCredentials
         // permission is redirected before details are read.
-        User.Current().CheckRoleRedirect(Enums.Permission.AccessScanningCredentials);
+        GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessScanningCredentials);
         // Details load only on the first request for an edit; a postback never reloads them.
         if (!IsPostBack && Request["action"]== "editcred")
         {

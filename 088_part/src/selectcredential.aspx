@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="SelectCredential.aspx.cs" Inherits="Configuration_Credentials_SelectCredential" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" %>
+<%@ Import Namespace="System.Data" %>
 <%
     Response.CacheControl = "no-cache";
     Response.AddHeader("Pragma", "no-cache");
@@ -243,26 +244,26 @@
   position: absolute;
 }
 
-li.Windows {  background:  url("<%=LS.General.PathPrefix() %>images/Windows16.png") no-repeat;  }
+li.Windows {  background:  url("<%=GARTATRO.General.PathPrefix() %>images/Windows16.png") no-repeat;  }
 .selected.Windows {
   color: HighlightText;
-  background:  url("<%=LS.General.PathPrefix() %>images/Windows16.png") no-repeat Highlight;
+  background:  url("<%=GARTATRO.General.PathPrefix() %>images/Windows16.png") no-repeat Highlight;
 }
-li.SNMP {  background:  url("<%=LS.General.PathPrefix() %>images/SNMP16.png") no-repeat;  }
+li.SNMP {  background:  url("<%=GARTATRO.General.PathPrefix() %>images/SNMP16.png") no-repeat;  }
 .selected.SNMP {
   color: HighlightText;
-  background:  url("<%=LS.General.PathPrefix() %>images/SNMP16.png") no-repeat Highlight;
+  background:  url("<%=GARTATRO.General.PathPrefix() %>images/SNMP16.png") no-repeat Highlight;
 }
-li.VMware {  background:  url("<%=LS.General.PathPrefix() %>images/VMware16.png") no-repeat;  }
+li.VMware {  background:  url("<%=GARTATRO.General.PathPrefix() %>images/VMware16.png") no-repeat;  }
 .selected.VMware {
   color: HighlightText;
-  background:  url("<%=LS.General.PathPrefix() %>images/VMware16.png") no-repeat Highlight;
+  background:  url("<%=GARTATRO.General.PathPrefix() %>images/VMware16.png") no-repeat Highlight;
 }
-li.SSH {  background:  url("<%=LS.General.PathPrefix() %>images/SSH16.png") no-repeat;  }
+li.SSH {  background:  url("<%=GARTATRO.General.PathPrefix() %>images/SSH16.png") no-repeat;  }
 
 .selected.SSH {
   color: HighlightText;
-  background:  url("<%=LS.General.PathPrefix() %>images/SSH16.png") no-repeat Highlight;
+  background:  url("<%=GARTATRO.General.PathPrefix() %>images/SSH16.png") no-repeat Highlight;
 }
 
 <%=Request["type"].ToString() != "iprange" ? @" 
@@ -315,7 +316,7 @@ li.SSH {  background:  url("<%=LS.General.PathPrefix() %>images/SSH16.png") no-r
           </ul>
         <div id="nocredentialsyet" <%if(Result.Rows.Count != 0) {%>style="display: none;"<%}%>>
             <p>No Credentials available. Please add a new credential.</p>
-            <a href="<%=LS.General.PathPrefix() %>Scanning/Credentials/credentialsactions.aspx?action=addcred&to=<%=HttpUtility.HtmlEncode(Request["type"])%>&toid=<%=HttpUtility.HtmlEncode(Request["id"])%>" class="btn loadnewcred"><img src="<%=LS.General.PathPrefix() %>images/plus.png" width="10" height="10" style="padding-top:2px"/>&nbsp;Add new credential</a>
+            <a href="<%=GARTATRO.General.PathPrefix() %>Scanning/Credentials/credentialsactions.aspx?action=addcred&to=<%=HttpUtility.HtmlEncode(Request["type"])%>&toid=<%=HttpUtility.HtmlEncode(Request["id"])%>" class="btn loadnewcred"><img src="<%=GARTATRO.General.PathPrefix() %>images/plus.png" width="10" height="10" style="padding-top:2px"/>&nbsp;Add new credential</a>
         </div>
       </div>
   </div>

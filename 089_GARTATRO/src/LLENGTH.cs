@@ -48,7 +48,11 @@ namespace GARTATRO {
         /// <summary>The key could not be read as a key at all.</summary>
         Null,
         /// <summary>The installation's own trial period has ended.</summary>
-        Expiredinst
+        Expiredinst,
+        /// <summary>The key is valid but its maintenance must be renewed (DeploymentSchedules shows the notice).</summary>
+        RenewalRequired,
+        /// <summary>The key is used by more scanning servers than it allows (the licence page shows the notice).</summary>
+        ServerOverLoaded
     }
     /// <summary>
     /// Values run by position from Freeware = 0 to Corporate = 9. Keep this order if the numbers
@@ -65,6 +69,11 @@ namespace GARTATRO {
         Enterprise,
         NetworkSupport,
         Ultimate,
-        Corporate
+        Corporate,
+        /// <summary>Editions of other builds of the product that the licence page (~/configuration/Default.aspx) tells apart.</summary>
+        FULL,
+        MdmOnly,
+        ONPREM,
+        NOSERVER
     }
 }

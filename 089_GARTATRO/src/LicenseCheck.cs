@@ -21,7 +21,9 @@ namespace GARTATRO
         {
             status = ReadKey(key);
             type = LicenseType.Freeware;
-            validto = DateTime.MinValue;
+            // A date the licence page can count days from (~/configuration/Default.aspx shows the licence's and
+            // each agent licence's end date, days left and 10 days' grace); a refused key ends today, as below.
+            validto = DateTime.Today;
             orderedby = "";
             validDays = 0;
             orderref = "";
@@ -35,7 +37,7 @@ namespace GARTATRO
         {
             status = ReadKey(key);
             maxAgents = 0;
-            validto = DateTime.MinValue;
+            validto = DateTime.Today;
             orderedby = "";
             validDays = 0;
             orderref = "";

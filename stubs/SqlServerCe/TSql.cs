@@ -20,7 +20,7 @@ namespace System.Data.SqlServerCe {
         }
 
         static readonly Regex Lexer = new Regex(
-            @"(?<sp>\s+|--[^\n]*|/\*.*?\*/)|(?<str>N?'(?:[^']|'')*')|(?<id>\[[^\]]*\])|(?<w>@@\w+|[@#]?\w+)|(?<p>.)",
+            @"(?<sp>\s+|--[^\n]*|/\*.*?\*/)|(?<str>N?'(?:[^']|'')*')|(?<id>\[[^\]]*\])|(?<num>\d+(?=[A-DF-WYZa-df-wyz_]))|(?<w>@@\w+|[@#]?\w+)|(?<p>.)",
             RegexOptions.Singleline | RegexOptions.Compiled);
 
         static readonly Regex TextType = new Regex(@"^(n?var)?n?char|^n?text", RegexOptions.IgnoreCase);
@@ -31,6 +31,8 @@ namespace System.Data.SqlServerCe {
             foreach (Match m in Lexer.Matches(sql)) {
                 var k = new Tok(m.Value) { Space = m.Groups["sp"].Success, Str = m.Groups["str"].Success, Word = m.Groups["w"].Success };
                 if (k.Str && k.Text[0] != '\'') k.Text = k.Text.Substring(1);
+                // T-SQL reads a number glued to a keyword (1GROUP BY) as two tokens; SQLite does not.
+                if (m.Groups["num"].Success) k.Text += " ";
                 k.TextValue = k.Str;
                 t.Add(k);
             }
@@ -115,6 +117,8 @@ namespace System.Data.SqlServerCe {
                 if (t[p].Text == "." || (n < t.Count && t[n].Text == ".")) continue;
                 for (int j = select; j < from; j++) {
                     int a = Next(t, j);
+                    // A subquery's columns are not the select list's.
+                    if (t[j].Text == "(" && a < from && t[a].Text.Equals("SELECT", StringComparison.OrdinalIgnoreCase)) { j = Close(t, j); continue; }
                     if (t[j].Text == "." && a < t.Count && t[a].Text.Equals(t[i].Text, StringComparison.OrdinalIgnoreCase) && Prev(t, j) >= 0) {
                         int after = Next(t, a);
                         if (after < from && t[after].Text.Equals("AS", StringComparison.OrdinalIgnoreCase)) continue;
@@ -195,13 +199,23 @@ namespace System.Data.SqlServerCe {
             for (int j = top; j <= last && j < t.Count; j++) t[j].Text = "";
             if (percent) return;
             int depth = 0, end = t.Count;
+            bool member = false;
             for (int j = last + 1; j < t.Count; j++) {
                 if (t[j].Str || t[j].Space) continue;
                 if (t[j].Text == "(") depth++;
                 else if (t[j].Text == ")") { if (depth-- == 0) { end = j; break; } }
                 else if (t[j].Text == ";" && depth == 0) { end = j; break; }
+                else if (depth == 0 && Regex.IsMatch(t[j].Text, "^(UNION|EXCEPT|INTERSECT)$", RegexOptions.IgnoreCase)) { end = j; member = true; break; }
             }
-            var limit = new Tok(" LIMIT " + count + " ");
+            for (int j = p - 1, d = 0; j >= 0 && !member; j--) {
+                if (t[j].Str || t[j].Space) continue;
+                if (t[j].Text == ")") d++;
+                else if (t[j].Text == "(") { if (d-- == 0) break; }
+                else if (d == 0 && Regex.IsMatch(t[j].Text, "^(UNION|EXCEPT|INTERSECT)$", RegexOptions.IgnoreCase)) member = true;
+            }
+            // A member of a UNION takes no LIMIT of its own in SQLite: it becomes a subquery.
+            if (member) t[t[p].Text.Equals("DISTINCT", StringComparison.OrdinalIgnoreCase) ? Prev(t, p) : p].Text = "SELECT * FROM (SELECT";
+            var limit = new Tok(" LIMIT " + count + (member ? ") " : " "));
             t.Insert(end, limit);
         }
     }

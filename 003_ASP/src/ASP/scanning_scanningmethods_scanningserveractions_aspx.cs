@@ -5,7 +5,7 @@ namespace ASP {
     #line 1230 "C:\inetpub\wwwroot\Scanning\ScanningMethods\ScanningServerActions.aspx"
     
 [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-public class scanning_scanningmethods_scanningserveractions_aspx : Scanning_ScanningMethods_ScanningServerActions, System.Web.IHttpHandler {
+public partial class scanning_scanningmethods_scanningserveractions_aspx : Scanning_ScanningMethods_ScanningServerActions, System.Web.IHttpHandler {
         
         /// <summary>
         /// Renders the edit form for one scan target. Request["type"] selects which fields get

@@ -15,7 +15,7 @@ namespace ASP
 /// (subdet). The records of that category show as a long per-record list or as a short table. A
 /// notice shows instead when no record comes back.
 /// </summary>
-public class hardwarelinux_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState
+public class hardwarelinux_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState
 {
 	private const string DmidecodeErrorMarkup = "";
 
@@ -73,7 +73,7 @@ public class hardwarelinux_aspx : System.Web.UI.Page, System.Web.SessionState.IR
 	{
 		writer.Write("\r\n");
 
-		GARTATRO.User CurrentUser = GARTATRO.User.Current();
+		GARTATRO.WebUser CurrentUser = GARTATRO.User.Current();
 		
 		// The permission check comes before any request value is read or any query runs.
 		CurrentUser.CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);

@@ -3,8 +3,6 @@ namespace ASP
     using System;
     using System.Data;
     using GARTATRO;
-    using LS.Control;
-    using LS.SystemCode;
     using System.Web;
     
     
@@ -12,7 +10,7 @@ namespace ASP
     /// widgets_domainoverview_aspx is Page
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class widgets_domainoverview_aspx : global::System.Web.UI.Page, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
+    public class widgets_domainoverview_aspx : global::GARTATRO.BaseControl, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         private static bool __initialized;
         
@@ -97,7 +95,7 @@ namespace ASP
             #line 5 "/Widgets/DomainOverview.aspx"
              // The permission check must come before the query, so users without read rights get
              // redirected before any data is read.
-             GARTATRO.User.Current().CheckRoleRedirect(Enums.Permission.AccessAssetManagement); 
+             GARTATRO.User.Current().CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement); 
             
             #line default
             #line hidden

@@ -79,7 +79,7 @@ namespace ASP {
     Response.AddHeader("Pragma", "no-cache");
     Response.Expires = -1;
 
-    GARTATRO.User user = GARTATRO.User.Current();
+    GARTATRO.WebUser user = GARTATRO.User.Current();
     // The permission check runs before any database query, so users without ViewAssets never
     // trigger one.
     user.CheckRoleRedirect(GARTATRO.Enums.Permission.AccessAssetManagement);

@@ -11,10 +11,9 @@ namespace ASP {
     using System.Web.UI.WebControls;
     using System.Xml.XPath;
     using GARTATRO;
-    using LS.Web;
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class widgets_windowsos_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
+    public class widgets_windowsos_aspx : global::GARTATRO.BaseControl, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         private static bool @__initialized;
         
         private static object @__stringResource;

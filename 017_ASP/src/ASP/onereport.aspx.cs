@@ -55,7 +55,7 @@ namespace ASP
         private DropDownList BuildReport()
         {
             DropDownList list = new DropDownList();
-            report = list;
+            base.report = report = list;
             list.ApplyStyleSheetSkin(this);
             list.ID = "report";
             return list;
@@ -64,7 +64,7 @@ namespace ASP
         private TextBox BuildTxtHeight()
         {
             TextBox box = new TextBox();
-            txtheight = box;
+            base.txtheight = txtheight = box;
             box.ApplyStyleSheetSkin(this);
             box.ID = "txtheight";
             return box;
@@ -73,7 +73,7 @@ namespace ASP
         private TextBox BuildTxtTop()
         {
             TextBox box = new TextBox();
-            txtTop = box;
+            base.txtTop = txtTop = box;
             box.ApplyStyleSheetSkin(this);
             box.ID = "txtTop";
             return box;
@@ -82,7 +82,7 @@ namespace ASP
         private Button BuildSave()
         {
             Button button = new Button();
-            save = button;
+            base.save = save = button;
             button.ApplyStyleSheetSkin(this);
             button.CssClass = "widgetssavebutton";
             button.ID = "save";
@@ -92,7 +92,7 @@ namespace ASP
         private HtmlForm BuildWidgetForm()
         {
             HtmlForm form = new HtmlForm();
-            WidgetForm = form;
+            base.WidgetForm = WidgetForm = form;
             form.ID = "WidgetForm";
             // The form posts into the frame named frmwidget instead of replacing the page.
             form.Target = "frmwidget";

@@ -9,7 +9,7 @@ namespace ASP {
     ///  - C:\Jenkins\workspace\LS51\Ralvorix\ConfigurePlugin.aspx
     /// </remarks>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configureplugin_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+    public class configureplugin_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// These three fields hold state shared by every request for this page within the

@@ -20,7 +20,7 @@ namespace ASP {
     /// add, edit and delete links only for users holding the Comments permission. Session is
     /// read-only here.
     /// </summary>
-    public class assetcomments_aspx : global::System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+    public class assetcomments_aspx : global::GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
 
         private static bool @__initialized = false;
         private static object @__stringResource;
@@ -67,7 +67,7 @@ namespace ASP {
             @__w.Write("\r\n");
             // Must come before any query so users without the SoftwareV2 permission are redirected
             // before data is read.
-            User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
+            GARTATRO.User.Current().CheckRoleRedirect(Permission.AccessAssetManagement);
             // Throws if AssetID is missing or not an integer, which stops the page before the
             // query runs; the parsed value is used only for the add link.
             int assetId = int.Parse(Request["AssetID"]);
@@ -83,7 +83,7 @@ namespace ASP {
             @__w.Write(";\r\n           \r\n         //tblcomments click event\r\n         $(function () {\r\n             $(\'#tblcomments tr\').click(function (e) {\r\n\r\n                 var table = $(this).closest(\'table\');\r\n                 if (table.attr(\'id\') === \'tblcomments\') {\r\n\r\n                     if (!$(e.target).is(\'a img\')) {\r\n\r\n                         var list = $(this).find(\'.exp-col\');\r\n                         if ($(this).next().hasClass(\'hide\')) {                            \r\n                             list.removeClass(\'ExpandButton\').addClass(\'CollapseButton\');\r\n                             \r\n                             $(this).next().removeClass(\'hide\')\r\n                         } else {\r\n                             $(this).next().addClass(\'hide\');\r\n                             list.removeClass(\'CollapseButton\').addClass(\'ExpandButton\');\r\n                         }\r\n                     }\r\n                 }\r\n             });\r\n\r\n             //$(\'.hiddenrow\').click(function () {alert(\'You clicked table2.\')});\r\n         });\r\n                  \r\n     });\r\n </script>\r\n<table id=\"tblcomments\" class=\"tbl\" width=\"100%\" cellspacing=\"0\" cellpadding=\"0\">\r\n  <tr align=\"center\">    \r\n    <th class=\"headercol\" scope=\"col\"> &nbsp;</th>    \r\n   ");
             // The role is asked again at each place it matters; the add button, the two header
             // cells and the per-row links all depend on the same check.
-            if (User.Current().IsInRole(Permission.AddComments)) {
+            if (GARTATRO.User.Current().IsInRole(Permission.AddComments)) {
                 @__w.Write("\r\n    <div style=\"margin:6px;\">\r\n        <a class=\"btn\" id=\"addComment\" href=\"AssetActions.aspx?action=addcomment&assetId=");
                 @__w.Write(HttpUtility.HtmlEncode(assetId));
                 @__w.Write("\" title=\"Add comment\"><img src=\"");
@@ -93,7 +93,7 @@ namespace ASP {
             @__w.Write("\r\n   \r\n    <th align=\"left\" class=\"headercol\">Date</th>  \r\n    <th align=\"left\" class=\"headercol\">Comment</th>\r\n    <th align=\"left\" class=\"headercol\">Added By</th> \r\n  ");
             // Two empty header cells line up with the edit and delete columns added to each row
             // below; keep both checks matching or the columns shift.
-            if (User.Current().IsInRole(Permission.AddComments)) {
+            if (GARTATRO.User.Current().IsInRole(Permission.AddComments)) {
                 @__w.Write("    \r\n    <td class=\"tblcell\" style=\"white-space: nowrap\">&nbsp;</td>\r\n    <td class=\"tblcell\" style=\"white-space: nowrap\">&nbsp;</td>\r\n  ");
             }
             @__w.Write("  \r\n   <td align=\"right\" valign=\"middle\" class=\"tblcell\" width=\"100%\">&nbsp;</td>\r\n  </tr>\r\n  ");
@@ -110,13 +110,13 @@ namespace ASP {
                 @__w.Write("images/comment.png\" width=\"16\" height=\"16\" /></td>\r\n    <td class=\"lef\" style=\"white-space: nowrap\">");
                 // A null Added column would fail this cast and stop rendering partway through the
                 // table.
-                @__w.Write(((DateTime)dr["Added"]).ToString(User.Current().DateFormatTime));
+                @__w.Write(((DateTime)dr["Added"]).ToString(GARTATRO.User.Current().DateFormatTime));
                 @__w.Write("</td>\r\n    <td class=\"lef\"><div>");
                 @__w.Write(General.FixMessage(HttpUtility.HtmlEncode(dr["Comment"].ToString())));
                 @__w.Write("</div></td>\r\n    <td class=\"lef\" style=\"white-space: nowrap\">");
                 @__w.Write(HttpUtility.HtmlEncode(dr["AddedBy"]));
                 @__w.Write("</td>\r\n");
-                if (User.Current().IsInRole(Permission.AddComments)) {
+                if (GARTATRO.User.Current().IsInRole(Permission.AddComments)) {
                     @__w.Write("    \r\n    <td class=\"lef\" style=\"white-space: nowrap\"><a href=\"AssetActions.aspx?action=editcomment&commentId=");
                     @__w.Write(HttpUtility.HtmlEncode(dr["CommentID"]));
                     @__w.Write("\" class=\"editrow\"><img src=\"");

@@ -3,15 +3,12 @@ namespace ASP {
     using System.Data;
     using System.Web;
     using System.Web.Caching;
-    using System.Web.DynamicData;
-    using System.Web.HtmlControls;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.SessionState;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using LS.Sanitizers;
     using GARTATRO;
     
     
@@ -19,7 +16,7 @@ namespace ASP {
     ///assetdeployments_aspx 的代码隐藏类。
     ///</summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class assetdeployments_aspx : AssetDeployments_CodeBehind, System.Web.IHttpHandler {
+    public class assetdeployments_aspx : AssetDeployments_CodeBehind, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
@@ -432,7 +429,7 @@ namespace ASP {
 /// Read-only session access lets requests for the same session run side by side, but session values
 /// written here are not saved.
 /// </summary>
-public class asset: GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+public partial class asset: GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
     
     public bool AssetDashboard;
     

@@ -1,10 +1,11 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="chart.aspx.cs" Inherits="Controls_chart" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Controls_chart" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Import Namespace="System.Linq" %>
 <% Response.CacheControl = "no-cache"; Response.AddHeader("Pragma", "no-cache"); Response.Expires = -1; %>
 <% if (error == "") { %>
 <script type="text/javascript">    
    
     $(document).ready(function() {
-        $('#WTitle<%= TabControlID %>', window.top.document).text(" <%: LS.Tr.Do("Chart", true) %>: <%= HttpUtility.JavaScriptStringEncode(title) %>");
+        $('#WTitle<%= TabControlID %>', window.top.document).text(" <%: GARTATRO.Tr.Do("Chart", true) %>: <%= HttpUtility.JavaScriptStringEncode(title) %>");
 
         //CHECK height > window
         var winhei = $(window).height() - 70;

@@ -9,7 +9,7 @@ namespace ASP {
     ///assetuptime_aspx 的类
     ///</summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class assetuptime_aspx : global::AssetUptime, global::System.Web.IHttpHandler {
+    public class assetuptime_aspx : global::AssetUptime, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         /// <summary>
         /// Set once by the first instance; later instances reuse the cached string resource and

@@ -2,19 +2,13 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class hoverasset_aspx : global::hoverasset, System.Web.IHttpHandler {
+    public partial class hoverasset_aspx : global::hoverasset, System.Web.IHttpHandler {
         
         private static bool @__initialized;
 
         private static object @__stringResource;
 
         private static object @__fileDependencies;
-
-        private static System.Reflection.MethodInfo @__PageInspector_SetTraceDataMethod;
-
-        private static System.Reflection.MethodInfo @__PageInspector_BeginRenderTracingMethod;
-
-        private static System.Reflection.MethodInfo @__PageInspector_EndRenderTracingMethod;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public hoverasset_aspx() {

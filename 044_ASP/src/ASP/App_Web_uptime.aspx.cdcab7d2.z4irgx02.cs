@@ -271,7 +271,7 @@ namespace ASP {
             
             this.WriteUTF8ResourceString(@__w, 14190, 597, true);
             
-                                                                                               Server.Execute(GARTATRO.General.PathPrefix()+"AssetUptime.aspx?AssetID="+Request["AssetID"]+"&month=" + DateTime.Now.Month + "&minpix=" + minutesPerPixelMonth+"&height="+heightCalendarrowsMonth+"&lastSeen="+DsAsset.Rows[0]["Lastseen"]);
+                                                                                               Server.Execute(GARTATRO.General.PathPrefix()+"AssetUptime.aspx?AssetID="+Request["AssetID"]+"&month=" + DateTime.Now.Month + "&minpix=" + minutesPerPixelMonth+"&height="+heightCalendarrowsMonth+"&lastSeen="+HttpUtility.UrlEncode(DsAsset.Rows[0]["Lastseen"].ToString()));
             
             @__w.Write("\r\n                            </td>\r\n                        </tr>\r\n                    </table>\r\n                </td>\r\n            </tr>\r\n        </table>\r\n    ");
                                 }

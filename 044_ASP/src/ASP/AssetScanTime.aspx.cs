@@ -22,7 +22,7 @@ namespace ASP
     /// request cannot change session data.
     /// </summary>
     [CompilerGlobalScope]
-    public class assetscantime_aspx : Page, IReadOnlySessionState, IRequiresSessionState, IHttpHandler
+    public class assetscantime_aspx : GARTATRO.NoViewStatePage, IReadOnlySessionState, IRequiresSessionState, IHttpHandler
     {
         private static bool __initialized;
         /// <summary>

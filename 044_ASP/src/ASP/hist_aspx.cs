@@ -17,15 +17,8 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using System.Xml.XPath;
     using Ralvorix;
-    using Ralvorix.API;
-    using Ralvorix.Cloud;
     using GARTATRO;
-    using LS.Common;
     using GARTATRO.Enums;
-    using LS.Menu;
-    using LS.Reports;
-    using LS.Vuln;
-    using LS.Web;
     using GARTATRO.Widgets;
     
     
@@ -37,7 +30,7 @@ namespace ASP {
     /// not queued behind this page, even though its render can run many queries.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class hist_aspx : global::System.Web.UI.Page, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
+    public class hist_aspx : global::GARTATRO.NoViewStatePage, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         /// <summary>
         /// Static, so it is shared by every instance in the application domain. The first instance
@@ -111,9 +104,9 @@ namespace ASP {
         /// Direct cast to global_asax. It throws on access if the application instance is of any
         /// other type.
         /// </summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -140,7 +140,7 @@ namespace ASP {
             // needs renewal. The current user's licence is read up to three times, and evaluation
             // stops at the first condition that matches.
             if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Freeware) 
-                        || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Expired) 
+                        || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.ExpiredKey) 
                         || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.RenewalRequired)))) {
                 // Server.Execute renders the notice page inline, at this point in the output. The
                 // path prefix makes it resolve from the site root instead of this deployment
@@ -310,14 +310,6 @@ namespace __ASP {
         private FastObjectFactory_app_web_1z41ifqq() {
         }
     
-        private static object Create_ASP_deployment_default_aspx() {
-            return new global::ASP.deployment_default_aspx();
-        }
-    
-        private static object Create_ASP_deployment_packageshares_aspx() {
-            return new global::ASP.deployment_packageshares_aspx();
-        }
-
         private static object Create_ASP_deployment_deploymentschedules_aspx() {
             return new global::ASP.deployment_deploymentschedules_aspx();
         }

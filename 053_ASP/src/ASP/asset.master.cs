@@ -472,7 +472,7 @@ namespace ASP {
                 // place of the deployment dialog. The share check and scheduling URL are then
                 // never written to the page.
                 if (((GARTATRO.User.Current().License.Edition == GARTATRO.LicenseType.Trial) 
-                            || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Expired) || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Inactive)))) {
+                            || ((GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.ExpiredKey) || (GARTATRO.User.Current().License.Status == GARTATRO.LicenseStatus.Banned)))) {
                     
                     #line default
                     #line hidden

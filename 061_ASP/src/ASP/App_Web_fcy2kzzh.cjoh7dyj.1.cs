@@ -13,7 +13,7 @@ namespace ASP {
 
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class scanning_scanningmethods_showoptions_aspx : Scanning_ScanningMethods_IpRangeSchedule, System.Web.IHttpHandler {
+    public class scanning_scanningmethods_showoptions_aspx : Scanning_ScanningMethods_ShowOptions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         

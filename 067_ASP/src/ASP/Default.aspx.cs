@@ -3,7 +3,7 @@
 namespace ASP
 {
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configuration_userpages_default_aspx : global::Configuration_UserPages_Default, global::System.Web.IHttpHandler
+    public class configuration_userpages_default_aspx : global::Configuration_UserPages_Default, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler
     {
 
 		#line hidden

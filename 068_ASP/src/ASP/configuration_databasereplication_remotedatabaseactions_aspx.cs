@@ -10,7 +10,7 @@ namespace ASP {
     /// base.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configuration_databasereplication_remotedatabaseactions_aspx : global::configuration_DatabaseReplication_RemoteDatabaseActions, System.Web.IHttpHandler {
+    public class configuration_databasereplication_remotedatabaseactions_aspx : global::configuration_DatabaseReplication_RemoteDatabaseActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         static bool __initialized;
         

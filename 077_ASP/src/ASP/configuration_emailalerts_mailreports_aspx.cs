@@ -247,31 +247,11 @@ namespace __ASP {
         }
         
         /// <summary>
-        ///Create_ASP_configuration_emailalerts_default_aspx Method
-        /// </summary>
-        private static object Create_ASP_configuration_emailalerts_default_aspx() {
-            return new ASP.configuration_emailalerts_default_aspx();
-        }
-        
-        /// <summary>
         ///Create_ASP_configuration_emailalerts_mailreports_aspx Method
         /// </summary>
         private static object Create_ASP_configuration_emailalerts_mailreports_aspx() {
             return new ASP.configuration_emailalerts_mailreports_aspx();
         }
         
-        /// <summary>
-        ///Create_ASP_configuration_emailalerts_emailactions_aspx Method
-        /// </summary>
-        private static object Create_ASP_configuration_emailalerts_emailactions_aspx() {
-            return new ASP.configuration_emailalerts_emailactions_aspx();
-        }
-
-        /// <summary>
-        ///Create_ASP_configuration_emailalerts_servermailoptions_aspx Method
-        /// </summary>
-        private static object Create_ASP_configuration_emailalerts_servermailoptions_aspx() {
-            return new ASP.configuration_emailalerts_servermailoptions_aspx();
-        }
     }
 }

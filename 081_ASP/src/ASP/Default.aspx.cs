@@ -8,7 +8,7 @@ namespace ASP {
     /// Auto-generated class.
     /// </remarks>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class configuration_relationalmapping_default_aspx : configuration_RelationalMapping_Default, System.Web.IHttpHandler {
+    public class configuration_relationalmapping_default_aspx : configuration_RelationalMapping_Default, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

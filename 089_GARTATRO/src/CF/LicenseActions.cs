@@ -292,7 +292,7 @@ namespace GARTATRO.CF
             HttpContext context = HttpContext.Current;
             string sqlDocId = context.Request["LicensesubdocID"];
             DataTable dt = DB.ExecuteDataset("SELECT * FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-            string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+            string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
             string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
             DB.ExecuteNonQuery("DELETE FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
             System.IO.File.Delete(serverPath + filename);
@@ -497,7 +497,7 @@ namespace GARTATRO.CF
             {
                 int id = Int32.Parse(context.Request["id"]);
                 var jss = new JavaScriptSerializer();
-                Array itemsToAdd = (Array)jss.Deserialize(context.Request["selected"], System.Type.GetType("Array"));
+                Array itemsToAdd = (Array)jss.DeserializeObject(context.Request["selected"]);
 
                 string message = "";
                 string s = "";
@@ -830,7 +830,7 @@ namespace GARTATRO.CF
 
                 string sqlDocId = context.Request["LicensedocID"];
                 DataTable dt = DB.ExecuteDataset("SELECT * FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-                string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
                 DB.ExecuteNonQuery("DELETE FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
                 System.IO.File.Delete(serverPath + filename);
@@ -849,7 +849,7 @@ namespace GARTATRO.CF
             {
                 string sqlDocId = context.Request["id"];
                 DataTable dt = DB.ExecuteDataset("SELECT * FROM tblSqlLicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-                string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
                 string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
                 context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"].ToString() + "\"");
                 context.Response.ContentType = "application/octet-stream";
@@ -1056,7 +1056,7 @@ namespace GARTATRO.CF
             {
                 int LicensesID = Int32.Parse(context.Request["id"]);
                 var jss = new JavaScriptSerializer();
-                Array itemsToAdd = (Array)jss.Deserialize(context.Request["selected"], System.Type.GetType("Array"));
+                Array itemsToAdd = (Array)jss.DeserializeObject(context.Request["selected"]);
                 foreach (object item in itemsToAdd)
                 {
                     var displayname = ((Array)item).GetValue(0).ToString();
@@ -1522,7 +1522,7 @@ namespace GARTATRO.CF
 
                 string sqlDocId = context.Request["id"];
                 DataTable dt = DB.ExecuteDataset("SELECT * FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-                string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
 
                 string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
                 context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"].ToString() + "\"");
@@ -1543,7 +1543,7 @@ namespace GARTATRO.CF
 
                 string sqlDocId = context.Request["id"];
                 DataTable dt = DB.ExecuteDataset("SELECT * FROM tblOSSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-                string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+                string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
 
                 string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
                 context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + dt.Rows[0]["Docname"].ToString() + "\"");
@@ -1561,7 +1561,7 @@ namespace GARTATRO.CF
             HttpContext context = HttpContext.Current;
             string sqlDocId = context.Request["LicensesubdocID"];
             DataTable dt = DB.ExecuteDataset("SELECT * FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
-            string serverPath = context.Server.MapPath("~") + @"\DOCS\LICENSES\";
+            string serverPath = context.Server.MapPath("~") + @"\DOCS\Licenses\";
             string filename = Path.GetFileName(dt.Rows[0]["Doclink"].ToString() + "_" + dt.Rows[0]["Docname"].ToString());
             DB.ExecuteNonQuery("DELETE FROM tblSublicenseDocs WHERE Doclink=@id", DB.NewDBParameter("@id", sqlDocId));
             System.IO.File.Delete(serverPath + filename);
@@ -1730,7 +1730,7 @@ namespace GARTATRO.CF
             {
                 int id = Int32.Parse(context.Request["id"]);
                 var jss = new JavaScriptSerializer();
-                Array itemsToAdd = (Array)jss.Deserialize(context.Request["selected"], System.Type.GetType("Array"));
+                Array itemsToAdd = (Array)jss.DeserializeObject(context.Request["selected"]);
 
                 List<string> addedNames = new List<string>();
                 string message = "";

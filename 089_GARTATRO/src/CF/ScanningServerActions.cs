@@ -159,6 +159,13 @@ namespace GARTATRO.CF {
                     case "delPrefDomainController":
                         DeletePreferredDomainController();
                         break;
+                    // The IP exclusions table: an edited address (originalvalue, value) and a deleted one (Ipaddress).
+                    case "ipexclude":
+                        UpdateIpExclusion();
+                        break;
+                    case "delipexclude":
+                        DeleteIpExclusion();
+                        break;
                     case "EditPreferredDomainController":
                         LoadDomainController(ref CurrentDomainController);
                         break;

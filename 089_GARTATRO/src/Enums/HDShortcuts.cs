@@ -15,6 +15,9 @@ namespace GARTATRO.Enums {
         CloseTab = 8,
         CloseTicket = 9,
         EditTicketDetails = 10,
-        JumpToTicket = 11
+        JumpToTicket = 11,
+        Save = 12,
+        AddFile = 13,
+        RemoveFile = 14
     }
 }

@@ -23,8 +23,43 @@ namespace GARTATRO.Widgets
                     case "getreporttotal":
                         GetTotal();
                         break;
+                    case "addWidget":
+                        if (response.Request.HttpMethod == "POST")
+                            AddWidget();
+                        break;
                 }
             }
+        }
+
+        /// <summary>
+        /// The add-widget form of ~/configuration/Widgets/WidgetActions.aspx: a custom widget (a page the admin put in
+        /// the /WidgetsCustom folder) joins the list of widgets that can be added to a tab (tsysWebControls), with its
+        /// name and the icon picked; the JSON answer holds its ControlID.
+        /// </summary>
+        private static void AddWidget()
+        {
+            var response = HttpContext.Current;
+            var jso = new JsReturnObject();
+            string name = (response.Request["name"] ?? "").Trim();
+            string path = "WidgetsCustom/" + System.IO.Path.GetFileName(response.Request["path"] ?? "");
+
+            if (name == "" || !System.IO.File.Exists(response.Server.MapPath(General.PathPrefix() + path)))
+            {
+                jso.Error = true;
+                jso.Emsg = "Widgets must be placed in the /WidgetsCustom folder.";
+            }
+            else
+            {
+                int controlId;
+                DB.ExecuteInsert("INSERT INTO tsysWebControls (ControlName, Path, Icon, CanEdit, Preload, NoHelpdesk) VALUES (@name, @path, @icon, 0, 0, 0)",
+                    out controlId,
+                    DB.NewDBParameter("@name", name),
+                    DB.NewDBParameter("@path", path),
+                    DB.NewDBParameter("@icon", "images/" + (response.Request["icon"] ?? "")));
+                jso.ReturnValue = controlId;
+            }
+
+            response.Response.Write(jso.GetJson());
         }
 
         private static void GetTotal()

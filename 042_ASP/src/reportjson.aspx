@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Reportjson" ResponseEncoding="utf-8" EnableViewState="false" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_Translations_TranslationsActions" EnableViewState="false" %><%-- The page's markup is lost: CF.TranslationActions writes the whole answer. --%>
