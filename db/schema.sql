@@ -1840,3 +1840,64 @@ ALTER TABLE tblADusers ADD COLUMN whenChanged DATETIME;
 -- The power events a scan read from an asset (~/AssetUptime.aspx, CF.AssetUptime): the state the asset entered at
 -- EventTime (1 on, 2 sleep, 3 hibernate, 4 on again after sleep, 5 unexpected shutdown, 0 off).
 CREATE TABLE IF NOT EXISTS tblUptime (UptimeID INTEGER PRIMARY KEY AUTOINCREMENT, AssetID INT, EventTime DATETIME, EventType INT);
+-- == assetlists2 ==
+-- Issue 13, the mass-edit grid (AssetActions getallassets) reads every field of tblAssetCustom: the purchase and
+-- warranty dates, the patch and backup dates, where the asset stands and who to call, the locks a manual edit sets,
+-- whether a cleanup may remove it, and the twenty custom fields (named in tsysCustomNames Custom1..Custom20).
+ALTER TABLE tblAssetCustom ADD COLUMN OrderNumber NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN PurchaseDate DATETIME;
+ALTER TABLE tblAssetCustom ADD COLUMN WarrantyDate DATETIME;
+ALTER TABLE tblAssetCustom ADD COLUMN LastPatched DATETIME;
+ALTER TABLE tblAssetCustom ADD COLUMN LastFullBackup DATETIME;
+ALTER TABLE tblAssetCustom ADD COLUMN LastFullimage DATETIME;
+ALTER TABLE tblAssetCustom ADD COLUMN Location NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Building NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Department NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Branchoffice NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Barcode NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Contact NVARCHAR(150) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN ContactLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN LocationLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN PurchaseDateLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN WarrantyDateLock BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN PreventCleanup BIT NOT NULL DEFAULT 0;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom1 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom2 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom3 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom4 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom5 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom6 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom7 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom8 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom9 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom10 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom11 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom12 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom13 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom14 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom15 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom16 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom17 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom18 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom19 NVARCHAR(4000) COLLATE NOCASE;
+ALTER TABLE tblAssetCustom ADD COLUMN Custom20 NVARCHAR(4000) COLLATE NOCASE;
+-- What an SNMP scan of a switch finds: its ports (tblSNMPInfo, by interface index; AssetActions editportname renames
+-- one) and the MAC addresses seen on each port (tblSNMPAssetMac; Online 0 once a MAC is no longer there,
+-- AssetActions removeDisconnected deletes those; AssetController.LoadLimitedNetworkInfo finds an asset's port).
+CREATE TABLE IF NOT EXISTS tblSNMPInfo (
+    InfoID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    IfIndex INT,
+    IfDescription NVARCHAR(250) COLLATE NOCASE,
+    ifName NVARCHAR(250) COLLATE NOCASE,
+    ifAlias NVARCHAR(250) COLLATE NOCASE,
+    Portname NVARCHAR(250) COLLATE NOCASE
+);
+CREATE TABLE IF NOT EXISTS tblSNMPAssetMac (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssetID INT,
+    IfIndex INT,
+    AssetMacAddress NVARCHAR(100) COLLATE NOCASE,
+    LastSeen DATETIME,
+    Online BIT NOT NULL DEFAULT 1
+);

@@ -1020,3 +1020,21 @@ INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50history',
 FROM tblSoftwareHist INNER JOIN tblAssets ON tblAssets.AssetID = tblSoftwareHist.AssetID
     LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
 ORDER BY tblAssets.AssetID, tblSoftwareHist.Lastchanged DESC');
+-- == assetlists2 ==
+-- Issue 13 (tests/AssetActionsTests.cs): the twenty custom fields the mass-edit grid (AssetActions getallassets) reads
+-- (Custom1 and Custom2 are named above; an unnamed field has an empty DisplayName), the grid's fields of two assets,
+-- and what an SNMP scan of the printer found: two ports and the MAC addresses seen on them, one no longer there.
+INSERT INTO tsysCustomNames (CustomName, DisplayName, [Type], [Values], [Info]) VALUES
+    ('Custom3', '', 0, '', ''), ('Custom4', '', 0, '', ''), ('Custom5', '', 0, '', ''), ('Custom6', '', 0, '', ''),
+    ('Custom7', '', 0, '', ''), ('Custom8', '', 0, '', ''), ('Custom9', '', 0, '', ''), ('Custom10', '', 0, '', ''),
+    ('Custom11', '', 0, '', ''), ('Custom12', '', 0, '', ''), ('Custom13', '', 0, '', ''), ('Custom14', '', 0, '', ''),
+    ('Custom15', '', 0, '', ''), ('Custom16', '', 0, '', ''), ('Custom17', '', 0, '', ''), ('Custom18', '', 0, '', ''),
+    ('Custom19', '', 0, '', ''), ('Custom20', '', 0, '', '');
+UPDATE tblAssetCustom SET PurchaseDate = '2025-03-01 00:00:00', Building = 'North', Barcode = 'BC-9103', Custom1 = 'CC-100', PreventCleanup = 1 WHERE AssetID = 9103;
+UPDATE tblAssetCustom SET PurchaseDate = '2025-04-15 00:00:00', Building = 'South', Barcode = 'BC-9104', Custom1 = 'CC-200' WHERE AssetID = 9104;
+INSERT INTO tblSNMPInfo (InfoID, AssetID, IfIndex, IfDescription, ifName, ifAlias, Portname) VALUES
+    (9250, 9106, 1, 'Ethernet port 1', 'eth0', '', ''), (9251, 9106, 2, 'Ethernet port 2', 'eth1', '', '');
+INSERT INTO tblSNMPAssetMac (ID, AssetID, IfIndex, AssetMacAddress, LastSeen, Online) VALUES
+    (9250, 9106, 1, '00:1A:2B:3C:4D:01', '2026-12-01 08:00:00', 1),
+    (9251, 9106, 2, '00:1A:2B:3C:4D:02', '2026-11-01 08:00:00', 0),
+    (9252, 9106, 2, '00:1A:2B:3C:4D:09', '2026-10-01 08:00:00', 0);

@@ -261,5 +261,68 @@ namespace Tests {
             // An unknown group: the code's own error.
             Assert.Equal(HttpStatusCode.InternalServerError, client.GetAsync("/configuration/Assetgroups/GetGroupCurrent.aspx?GID=1").Result.StatusCode);
         }
+
+        /// <summary>The mass-edit grid's request (AssetActions getallassets): 52 search fields, then the overrides.</summary>
+        static string Grid(HttpClient client, params string[] fields) {
+            var q = new Dictionary<string, string> { { "action", "getallassets" }, { "orderby", "1" }, { "order", "asc" }, { "top", "10" }, { "page", "1" } };
+            for (int i = 1; i <= 52; i++) q["s" + i] = i == 51 ? "-1" : "";
+            for (int i = 0; i < fields.Length; i += 2) q[fields[i]] = fields[i + 1];
+            var url = new List<string>();
+            foreach (var kv in q) url.Add(kv.Key + "=" + Uri.EscapeDataString(kv.Value));
+            return Get(client, "/AssetActions.aspx?" + string.Join("&", url));
+        }
+
+        [Fact]
+        public void GetAllAssetsFiltersSortsAndPagesTheMassEditGrid() {
+            var client = SignedIn();
+            string pc1 = Id("ASSETS-PC01"), pc2 = Id("ASSETS-PC02"), srv = Id("assets-srv01");
+            // The count goes in Emsg; each row holds the asset's fields, its custom fields and whether a cleanup may remove it.
+            string all = Grid(client, "s1", "ASSETS");
+            Assert.Contains("\"Emsg\":\"3\",\"ErrorType\":\"\",\"AddedRows\":[[\"" + pc1 + "\",\"\",\"ASSETS-PC01\",\"Windows\"", all);
+            Assert.Contains("],[\"" + srv + "\",\"\",\"assets-srv01\",\"Linux\"", all);
+            Assert.Contains("\"01/03/2025 00:00:00\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"North\",\"\",\"\",\"BC-9103\",\"\",\"SN-PC01-4411\",\"SCANSERVER\",\"CC-100\"", all);
+            // Sorted by building, newest first; by a custom field; by "prevent cleanup"; the second page of one row.
+            Assert.Contains("\"Emsg\":\"2\",\"ErrorType\":\"\",\"AddedRows\":[[\"" + pc2 + "\"", Grid(client, "s1", "ASSETS-PC", "orderby", "24", "order", "desc"));
+            Assert.Contains("\"Emsg\":\"1\",\"ErrorType\":\"\",\"AddedRows\":[[\"" + pc2 + "\"", Grid(client, "s31", "CC-2"));
+            Assert.Contains("\"Emsg\":\"1\",\"ErrorType\":\"\",\"AddedRows\":[[\"" + pc1 + "\"", Grid(client, "s51", "1"));
+            Assert.Contains("\"Emsg\":\"3\",\"ErrorType\":\"\",\"AddedRows\":[[\"" + pc2 + "\"", Grid(client, "s1", "ASSETS", "top", "1", "page", "2"));
+            // A sort column that is not a number: the page's error.
+            Assert.Equal(HttpStatusCode.InternalServerError, client.GetAsync("/AssetActions.aspx?action=getallassets&orderby=x&order=asc&top=10&page=1").Result.StatusCode);
+        }
+
+        [Fact]
+        public void EditPortNameRenamesTheSwitchPorts() {
+            var client = SignedIn();
+            string prn = Id("ASSETS-PRN01");
+            Assert.Contains("\"Error\":false,\"Emsg\":\"\",\"ErrorType\":\"\",\"AddedRows\":[[\"Uplink &lt;core&gt;\",\"1\"],[\"Office 2\",\"2\"]]",
+                Get(client, "/AssetActions.aspx?action=editportname&assetid=" + prn + "&ports=" + Uri.EscapeDataString("{\"1\":\"Uplink <core>\",\"2\":\"Office 2\"}")));
+            Assert.Equal("Uplink <core>|Office 2", Sql("SELECT group_concat(Portname, '|') FROM (SELECT Portname FROM tblSNMPInfo WHERE AssetID = " + prn + " ORDER BY IfIndex)"));
+            Assert.Contains("\"Error\":true,\"Emsg\":\"Invalid JSON string\"", Get(client, "/AssetActions.aspx?action=editportname&assetid=" + prn + "&ports=x"));
+        }
+
+        [Fact]
+        public void RemoveDisconnectedDeletesTheMacAddressesNoLongerSeen() {
+            var client = SignedIn();
+            string prn = Id("ASSETS-PRN01");
+            Assert.Equal("1|2", Sql("SELECT group_concat(n, '|') FROM (SELECT COUNT(*) AS n FROM tblSNMPAssetMac WHERE AssetID = " + prn + " GROUP BY Online ORDER BY Online DESC)"));
+            Assert.Equal(HttpStatusCode.OK, client.GetAsync("/AssetActions.aspx?action=removeDisconnected&assetid=" + prn).Result.StatusCode);
+            Assert.Equal("00:1A:2B:3C:4D:01", Sql("SELECT group_concat(AssetMacAddress) FROM tblSNMPAssetMac WHERE AssetID = " + prn));
+            Assert.Equal(HttpStatusCode.InternalServerError, client.GetAsync("/AssetActions.aspx?action=removeDisconnected&assetid=x").Result.StatusCode);
+        }
+
+        [Fact]
+        public void SaveUserMakesTheHelpdeskProfileAndTheAssetRelations() {
+            var client = SignedIn();
+            string srv = Id("assets-srv01"), prn = Id("ASSETS-PRN01");
+            // A directory user without a helpdesk profile: the profile takes the directory's fields, except the locked phone.
+            Assert.Contains("\"Error\":false", Text(Post(client, "/UserActions.aspx?action=saveuser", "username", "hugo", "userdomain", "EXAMPLE", "makehd", "1",
+                "email", "", "name", "Hugo", "telephone", "555-0101", "telephoneLock", "on", "info", "Desk phone",
+                "newUserRelations", "n1;" + srv + ";1,n2;" + prn + ";1", "usercommentsn1", "Desk", "startdaten1", "01/12/2026", "usercommentsn2", "Printer", "startdaten2", "02/12/2026")));
+            Assert.Equal("Hugo Hill|hugo@example.local|555-0101|Desk phone|1|0", Sql("SELECT name, email, telephone, info, telephoneLock, nameLock FROM htblusers WHERE username = 'hugo' AND userdomain = 'EXAMPLE'"));
+            Assert.Equal(srv + "|Desk|2026-12-01 00:00:00\n" + prn + "|Printer|2026-12-02 00:00:00", Sql("SELECT AssetID, Comments, StartDate FROM tblAssetUserRelations WHERE Username = 'hugo' ORDER BY AssetID"));
+            // An address that another helpdesk user has is refused.
+            Assert.Contains("\"Error\":true,\"Emsg\":\"This E-mail is already in use by another user.\"", Text(Post(client, "/UserActions.aspx?action=saveuser",
+                "username", "dana", "userdomain", "RALVORIX", "makehd", "0", "email", "agent1@example.local", "emailLock", "on", "name", "Dana", "info", "")));
+        }
     }
 }
