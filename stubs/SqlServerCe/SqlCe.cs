@@ -169,9 +169,17 @@ namespace System.Data.SqlServerCe {
             object v = inner.GetValue(i);
             if (v is long && Narrow(i) && (long)v >= int.MinValue && (long)v <= int.MaxValue) return (int)(long)v;
             if (IsDate(i, v)) return DateTime.Parse((string)v, System.Globalization.CultureInfo.InvariantCulture);
+            // A UNION member's '' in a column typed by its number rows: T-SQL reads it as 0.
+            if (v is string && (string)v == "" && typed != null && typed[i] == typeof(int)) return 0;
+            if (v is string && (string)v == "" && typed != null && typed[i] == typeof(long)) return 0L;
             return v;
         }
+        Type[] typed;
         public override Type GetFieldType(int i) {
+            if (typed == null) typed = new Type[FieldCount];
+            return typed[i] = FieldType(i);
+        }
+        Type FieldType(int i) {
             if (Narrow(i)) return typeof(int);
             try { if (IsDate(i, inner.GetValue(i))) return typeof(DateTime); } catch (InvalidOperationException) { }
             return inner.GetFieldType(i);

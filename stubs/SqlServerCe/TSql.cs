@@ -152,7 +152,10 @@ namespace System.Data.SqlServerCe {
             return "NUMERIC";
         }
 
-        // CONVERT(type[(n)], expr[, style]) -> CAST(expr AS type); a date stays as it is.
+        // CONVERT's date styles: 101 mm/dd/yyyy, 103 dd/mm/yyyy, 108 hh:mi:ss, 120 yyyy-mm-dd hh:mi:ss.
+        static readonly Dictionary<string, string> DateStyles = new Dictionary<string, string> { { "101", "%m/%d/%Y" }, { "103", "%d/%m/%Y" }, { "108", "%H:%M:%S" }, { "120", "%Y-%m-%d %H:%M:%S" } };
+
+        // CONVERT(type[(n)], expr[, style]) -> CAST(expr AS type), or strftime for a date style; a date stays as it is.
         static void Convert(List<Tok> t, int word, int open) {
             int close = Close(t, open), typeTok = Next(t, open), i = Next(t, typeTok), comma = -1, depth = 0;
             string type = SqliteType(t[typeTok].Text.Trim('[', ']'));
@@ -163,8 +166,11 @@ namespace System.Data.SqlServerCe {
                 if (t[j].Text == "(") depth++; else if (t[j].Text == ")") depth--;
                 else if (t[j].Text == "," && depth == 0) { comma = j; break; }
             }
+            string fmt = null;
+            if (comma >= 0 && type == "TEXT") DateStyles.TryGetValue(t[Next(t, comma)].Text, out fmt);
             for (int j = open + 1; j < exprStart; j++) t[j].Text = "";
             if (comma >= 0) for (int j = comma; j < close; j++) t[j].Text = "";
+            if (fmt != null) { t[word].Text = "strftime"; t[open].Text = "('" + fmt + "', "; t[word].TextValue = t[close].TextValue = true; return; }
             t[word].Text = type == null ? "" : "CAST";
             if (type != null) t[close].Text = " AS " + type + ")";
             t[word].TextValue = t[close].TextValue = type == "TEXT";
