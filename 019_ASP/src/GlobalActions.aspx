@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="GlobalActions.aspx.cs" Inherits="GlobalActions" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="GlobalActions.aspx.cs" Inherits="globalactions" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" %>
 <%@ Import Namespace="GARTATRO" %>
 <%@ Import Namespace="GARTATRO.Controllers" %>
 <% if (Request["action"] == "shortcutinfo") { %>    

@@ -1,9 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Scanning_ScanningMethods_ScanServer" EnableViewState="false" %>
+<%@ Page Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" Inherits="Scanning_ScanningMethods_ScanServer" EnableViewState="false" %>
 <%-- The page's markup is lost (its code-behind ScanServer.aspx.cs is all that came): one scanning server's exclusions, filters, report targets and preferred domain controllers (CF.ScanningMethods.Load). --%>
-<!DOCTYPE html>
-<html>
-<head><title>Scanning server</title></head>
-<body>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server"><title>Scanning server</title></asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <div id="servers"><% foreach (System.Data.DataRow s in Servers.Rows) { %><a href="ScanServer.aspx?Server=<%= HttpUtility.UrlEncode(s["Servername"].ToString()) %>"><%= HttpUtility.HtmlEncode(s["Servername"]) %></a> <% } %></div>
     <h2 id="scanserver"><%= HttpUtility.HtmlEncode(Scanserver) %></h2>
     <div id="licensedAssets"><%= licensedAssets %></div>
@@ -16,5 +14,4 @@
     <table id="tblOUfilter"><% foreach (System.Data.DataRow r in OUfilter.Rows) { %><tr><td><%= HttpUtility.HtmlEncode(r["OU"]) %></td></tr><% } %></table>
     <table id="tblSitefilter"><% foreach (System.Data.DataRow r in Sitefilter.Rows) { %><tr><td><%= HttpUtility.HtmlEncode(r["Sitename"]) %></td></tr><% } %></table>
     <table id="tblDomainControllers"><% foreach (System.Data.DataRow r in DomainControllers.Rows) { %><tr data-id="<%= r["DomainControllerID"] %>"><td><%= HttpUtility.HtmlEncode(r["DomainControllerDns"]) %></td><td><%= HttpUtility.HtmlEncode(r["DomainNetbios"]) %></td></tr><% } %></table>
-</body>
-</html>
+</asp:Content>

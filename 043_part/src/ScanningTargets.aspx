@@ -1,9 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Scanning_ScanningMethods_ScanningTargets" EnableViewState="false" %>
+<%@ Page Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" Inherits="Scanning_ScanningMethods_ScanningTargets" EnableViewState="false" %>
 <%-- The page's markup is lost (its code-behind ScanningTargets.aspx.cs is all that came): the scanning targets of one scanning server (CF.ScanningTargets.Load), 100 a page, filtered by enabled (f1), type (f2), target (f3) and description (f4). --%>
-<!DOCTYPE html>
-<html>
-<head><title>Scanning targets</title></head>
-<body>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server"><title>Scanning targets</title></asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <form method="get" action="ScanningTargets.aspx">
         <input type="hidden" name="Server" value="<%= HttpUtility.HtmlAttributeEncode(Scanserver) %>"/>
         <input type="text" name="f3" value="<%= HttpUtility.HtmlAttributeEncode(target) %>"/>
@@ -16,5 +14,4 @@
 <% } %>
     </table>
 <% for (int i = 0; i * 100 < amount; i++) { %><a href="?Server=<%= HttpUtility.UrlEncode(Scanserver) %>&amp;page=<%= i %>"><%= i + 1 %></a> <% } %>
-</body>
-</html>
+</asp:Content>

@@ -1,9 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Scanning_CustomScanning_Default" EnableViewState="false" %>
+<%@ Page Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" Inherits="Scanning_CustomScanning_Default" EnableViewState="false" %>
 <%-- The page's markup is lost (its code-behind CustomScanning_Default.cshtml.cs is all that came): the files and registry keys the scanning service looks for, and the ignored events; added through CustomScanningActions.aspx. --%>
-<!DOCTYPE html>
-<html>
-<head><title>Custom scanning</title></head>
-<body>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server"><title>Custom scanning</title></asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <a href="CustomScanningActions.aspx?action=frmaddTsysfiles">Add file</a> <a href="CustomScanningActions.aspx?action=frmaddTsysregistry">Add registry key</a>
     <table id="Tsysfiles">
 <% foreach (System.Data.DataRow f in TsysFiles.Rows) { %>
@@ -20,5 +18,4 @@
         <tr data-id="<%= r["IgnoreID"] %>"><td><%= HttpUtility.HtmlEncode(r["Sourcename"]) %></td><td><%= HttpUtility.HtmlEncode(r["Eventcode"]) %></td><td><%= HttpUtility.HtmlEncode(r["Comment"]) %></td></tr>
 <% } %>
     </table>
-</body>
-</html>
+</asp:Content>

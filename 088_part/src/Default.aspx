@@ -1,9 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="scanning_Credentials_Default" EnableViewState="false" %>
+<%@ Page Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" Inherits="scanning_Credentials_Default" EnableViewState="false" %>
 <%-- The page's markup is lost (its code-behind Default.aspx.cs is all that came): the scanning credentials with their type and in-use flag, the global credentials, and the credential mappings (CF.Credentials.Load). Passwords are never shown. --%>
-<!DOCTYPE html>
-<html>
-<head><title>Scanning credentials</title></head>
-<body>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server"><title>Scanning credentials</title></asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
 <% if (hasherror) { %>    <div id="hasherror">Some credentials were stored with another encryption key: enter their passwords again.</div>
 <% } %>
     <table id="tblcredentials">
@@ -21,5 +19,4 @@
         <tr><td><%= HttpUtility.HtmlEncode(m["type"]) %></td><td><%= HttpUtility.HtmlEncode(m["mapping"]) %></td><td><%= HttpUtility.HtmlEncode(m["Credname"]) %></td><td><%= m["Priority"] %></td></tr>
 <% } %>
     </table>
-</body>
-</html>
+</asp:Content>
