@@ -75,6 +75,7 @@ namespace Tests {
             // The tickets summary of a year without tickets is saved (Emsg is the number of tickets found).
             Assert.StartsWith("{\"Error\":false,", Get(client, "action=setticketssummary&selected=1,1,01/01/2025,31/12/2025,0|||&sort=1&order=DESC&amount=10&page=1&optionalFilters=&operatorfilters=&comparatorfilters=&tableidfilters="));
             Assert.Equal("2025-01-01 00:00:00|10", Sql("SELECT time1 || '|' || amount FROM htblticketssummary WHERE userid = 1"));
+            Assert.StartsWith("{\"Error\":false,\"Emsg\":\"0\"", client.GetAsync("/helpdesk/HelpdeskActions.aspx?action=ticketssummary").Result.Content.ReadAsStringAsync().Result);
             Sql("DELETE FROM htblticketssummary WHERE userid = 1; INSERT INTO htblticketssummary (summaryid, userid, customtime, standardtime, time1, time2, endtoday, agents, tickettypes, [sort], [order], amount)"
                 + " VALUES (1, 1, 0, 11, '2026-12-01 00:00:00', '2026-12-14 00:00:00', 1, '', '', 1, 0, 100)");
 

@@ -54,6 +54,9 @@ namespace Tests {
             var css = client.GetAsync("/css/main.master.css.aspx?webversion=6.0.0.0").Result;
             Assert.Equal(HttpStatusCode.OK, css.StatusCode);
             Assert.Equal("text/css", css.Content.Headers.ContentType.MediaType);
+            // The master's date and time picker scripts carry their translated labels.
+            Assert.Contains("timeOnlyTitle: 'Choose Time'", client.GetAsync("/js/jquery-ui-timepicker-addon.js.aspx").Result.Content.ReadAsStringAsync().Result);
+            Assert.Contains("\"January\", \"February\"", client.GetAsync("/js/jquery.ui.datepicker-variable.js.aspx").Result.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

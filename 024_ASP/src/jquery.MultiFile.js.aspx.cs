@@ -10,12 +10,10 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using Ralvorix;
-    using Ralvorix.Code;
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class js_jquery_multifile_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
+    public class js_jquery_multifile_js_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState {
         
         private static bool __initialized;
         

@@ -10,7 +10,7 @@ namespace ASP
     /// requests from one user are not serialised here.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class js_jquery_ui_datepicker_variable_js_aspx : global::System.Web.UI.Page, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler
+    public class js_jquery_ui_datepicker_variable_js_aspx : global::GARTATRO.NoViewStatePage, global::System.Web.SessionState.IReadOnlySessionState, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler
     {
         
         private static bool @__initialized;
@@ -29,12 +29,12 @@ namespace ASP
             // may both run the block, but both store equivalent values.
             if ((global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__initialized == false))
             {
-                global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__stringResource = this.@__ReadStringResource();
+                global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__stringResource = this.ReadStringResource();
                 dependencies = new string[] {
                         "~/js/jquery.ui.datepicker-variable.js.aspx"};
                 // Makes the page depend on its own source file, so a change to that file
                 // invalidates the compiled page.
-                global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__fileDependencies = this.@__GetWrappedFileDependencies(dependencies);
+                global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
                 global::ASP.js_jquery_ui_datepicker_variable_js_aspx.@__initialized = true;
             }
             // Sets a very large script timeout. This value applies to every request served by this
@@ -70,11 +70,11 @@ namespace ASP
         /// Exposes the application instance as the site's global class. The cast only succeeds
         /// while the application class has that type.
         /// </summary>
-        protected new global::global_asax ApplicationInstance
+        protected new global::ASP.global_asax ApplicationInstance
         {
             get
             {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         
@@ -123,7 +123,7 @@ true});
 // Copies 430 characters from the page's string resource, starting at offset 278388. This is the
 // fixed script head, and it ends just inside the opening quote of the first label. The offset and
 // length must match the resource set in FrameworkInitialize; a mismatch emits the wrong text.
-this.@__WriteUTF8ResourceString(@__w, 278388, 430, true);
+this.WriteUTF8ResourceString(@__w, 278388, 430, true);
 __PageInspector_EndRenderTracing(new object[] {
 @__w});
 __PageInspector_BeginRenderTracing(new object[] {

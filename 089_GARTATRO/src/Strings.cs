@@ -77,6 +77,12 @@ namespace GARTATRO
             return string.IsNullOrEmpty(s) ? (s ?? "") : char.ToUpper(s[0]) + s.Substring(1);
         }
 
+        /// <summary>Upper-cases the first letter of each word: "choose time" gives "Choose Time".</summary>
+        public static string CamelCase(string s)
+        {
+            return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s ?? "");
+        }
+
         /// <summary>Drops the leading slashes of a site path, so "../" + StripLeftSlash("/widgets/x.aspx") is "../widgets/x.aspx".</summary>
         public static string StripLeftSlash(string s)
         {

@@ -644,7 +644,7 @@ namespace GARTATRO.WS
                     break;
                 case "ticketssummary":
                     {
-                        Ticketssummary();
+                        c.Response.Write(Ticketssummary().GetJson());
                     }
                     break;
                 case "dismissevent":
