@@ -58,6 +58,7 @@ namespace Tests {
             Assert.Contains("if (\"False\".toLowerCase() == \"true\")", html);
             Assert.Contains("deployment/ScheduleActions.aspx?action=addConfig&source=asset&AssetID=9110", html);
             Assert.Contains("return askrescan($(this));", html);
+            Assert.Contains("\"Ok\": function", Get(client, "/js/ConfigTable.js.aspx"));
             // Linux and Mac assets get the tabs of their kind.
             html = Get(client, "/asset.aspx?AssetID=9111");
             Assert.Contains("<span id=\"assettype\">Linux server</span>", html);

@@ -54,9 +54,11 @@ namespace Tests {
             var css = client.GetAsync("/css/main.master.css.aspx?webversion=6.0.0.0").Result;
             Assert.Equal(HttpStatusCode.OK, css.StatusCode);
             Assert.Equal("text/css", css.Content.Headers.ContentType.MediaType);
-            // The master's date and time picker scripts carry their translated labels.
+            // The master's script pages carry their translated texts.
             Assert.Contains("timeOnlyTitle: 'Choose Time'", client.GetAsync("/js/jquery-ui-timepicker-addon.js.aspx").Result.Content.ReadAsStringAsync().Result);
             Assert.Contains("\"January\", \"February\"", client.GetAsync("/js/jquery.ui.datepicker-variable.js.aspx").Result.Content.ReadAsStringAsync().Result);
+            Assert.Contains("email: \"Please enter a valid email address.\"", client.GetAsync("/js/jquery.validate_1-11-1.js.aspx").Result.Content.ReadAsStringAsync().Result);
+            Assert.Contains("noneResultsText: 'No results match'", client.GetAsync("/js/bootstrap-select.js.aspx").Result.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -5,7 +5,7 @@ namespace ASP
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class js_configtable_js_aspx : global::System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
+    public class js_configtable_js_aspx : global::GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         /// <summary>
         /// Resolved once per type. It is null on servers without the tracing assembly, and the

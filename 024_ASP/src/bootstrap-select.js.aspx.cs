@@ -14,7 +14,7 @@ namespace ASP {
     
     
     [CompilerGlobalScopeAttribute()]
-    public class js_bootstrap_select_js_aspx : System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
+    public class js_bootstrap_select_js_aspx : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized = false;
         

@@ -5,7 +5,7 @@ namespace ASP
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class js_jquery_validate_1_11_1_js_aspx : global::System.Web.UI.Page, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
+    public class js_jquery_validate_1_11_1_js_aspx : global::GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         /// <summary>
         /// Resolved once when the type is first used. It is null when the tracing assembly is
