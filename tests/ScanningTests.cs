@@ -192,6 +192,9 @@ namespace Tests {
             Assert.Contains("name=\"password\"", Get(client, Credentials + "?action=addcred"));
             Assert.Contains("\"Error\":false", Post(client, Credentials + "?action=addcred", "__VIEWSTATE", "", "name", "Lab SSH", "type", "3", "login", "admin", "password", "s3cret"));
             Assert.Contains("This Credential name already exists!", Post(client, Credentials + "?action=addcred", "__VIEWSTATE", "", "name", "Lab SSH", "type", "3", "login", "admin", "password", "other"));
+            // A Windows credential is checked against the accounts (the sign-in stand-in) before it is stored.
+            Assert.Contains("Password or username are incorrect...", Post(client, Credentials + "?action=addcred", "__VIEWSTATE", "", "name", "Lab Windows", "type", "1", "login", "RALVORIX\\agent1", "password", "bad"));
+            Assert.Contains("\"Windows\",\"Lab Windows\",\"RALVORIX\\\\agent1\"", Post(client, Credentials + "?action=addcred", "__VIEWSTATE", "", "name", "Lab Windows", "type", "1", "login", "RALVORIX\\agent1", "password", "agent1pass"));
             string id = Sql("SELECT CredID FROM tsysCredentials WHERE Credname='Lab SSH'");
             string stored = Sql("SELECT Password FROM tsysCredentials WHERE CredID=" + id);
             Assert.NotEqual("", stored);

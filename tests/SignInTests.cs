@@ -103,6 +103,9 @@ namespace Tests {
             string wrong = Text(client.GetAsync("/CredentialCheck.aspx?type=firstrun&Username=RALVORIX%5Cagent1&Password=bad").Result);
             Assert.Contains("\"Emsg\":\"3\"", wrong);
             Assert.Contains("Unknown user name or bad password.", wrong);
+            // Without a type the account is validated as a Windows credential: 2 signed in, 3 refused.
+            Assert.Equal("2", Text(client.GetAsync("/CredentialCheck.aspx?Username=RALVORIX%5Cagent1&Password=agent1pass").Result).Trim());
+            Assert.Equal("3", Text(client.GetAsync("/CredentialCheck.aspx?Username=RALVORIX%5Cagent1&Password=bad").Result).Trim());
         }
 
         [Fact]
