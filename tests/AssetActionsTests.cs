@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -18,17 +19,8 @@ namespace Tests {
         readonly SiteFixture site;
         public AssetActionsTests(SiteFixture site) { this.site = site; }
 
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
         // A 4 x 4 PNG picture.
         static readonly byte[] Picture = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg==");
-
-        static string Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
-        }
 
         static string Id(string assetUnique) { return Sql("SELECT AssetID FROM tblAssets WHERE AssetUnique = '" + assetUnique + "'"); }
 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -13,15 +14,6 @@ namespace Tests {
     public class FirstRunTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public FirstRunTests(SiteFixture site) { this.site = site; }
-
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
-        static string Sql(string database, string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
-        }
 
         static HttpClient NewClient(string address) {
             return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(address), Timeout = TimeSpan.FromSeconds(120) };

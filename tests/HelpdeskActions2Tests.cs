@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -39,14 +40,6 @@ namespace Tests {
             var form = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("__VIEWSTATE", "") };
             for (int i = 0; i < fields.Length; i += 2) form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
             return client.PostAsync("/helpdesk/HelpdeskActions2.aspx?" + query, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        static string Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-            var p = Process.Start(info);
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
         }
 
         const string Ok = "{\"Error\":false,";

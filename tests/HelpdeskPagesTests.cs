@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -41,14 +42,6 @@ namespace Tests {
             var response = client.GetAsync(url).Result;
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             return response.Content.ReadAsStringAsync().Result;
-        }
-
-        static string Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-            var p = Process.Start(info);
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
         }
 
         /// <summary>A user of the sign-in stand-in's accounts file signs in through login.aspx's form.</summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -27,11 +28,6 @@ namespace Tests {
 
         static string Target(HttpResponseMessage redirect) {
             return redirect.Headers.Location.IsAbsoluteUri ? redirect.Headers.Location.AbsolutePath : redirect.Headers.Location.OriginalString;
-        }
-
-        static void Sql(string sql) {
-            var info = new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf") + "\" \"" + sql + "\"") { UseShellExecute = false };
-            Process.Start(info).WaitForExit();
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -19,13 +20,6 @@ namespace Tests {
     public class SignInTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public SignInTests(SiteFixture site) { this.site = site; }
-
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
-        static void Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false });
-            p.WaitForExit();
-        }
 
         HttpClient NewClient(CookieContainer cookies = null) {
             return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = cookies ?? new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };

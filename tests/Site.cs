@@ -14,6 +14,7 @@ namespace Tests {
     /// </summary>
     public class SiteFixture : IDisposable {
         public static readonly string Root = FindRoot();
+        public static readonly string Database = Path.Combine(Root, "run-tests", "SQLDATA", "ralvorix.sdf");
         public readonly string Address;
         public readonly HttpClient Client;
 
@@ -38,6 +39,17 @@ namespace Tests {
             var p = Process.Start(info);
             p.StandardOutput.ReadToEnd();
             p.WaitForExit();
+        }
+
+        /// <summary>Runs SQL on the test site's database with sqlite3 and returns what it prints. The site writes the
+        /// database at the same time (background threads): sqlite3 waits for its lock rather than fail at once.</summary>
+        public static string Sql(string sql) { return Sql(Database, sql); }
+
+        public static string Sql(string database, string sql) {
+            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output.Trim();
         }
 
         static string FindRoot() {

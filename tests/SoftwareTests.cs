@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -20,14 +21,6 @@ namespace Tests {
         public SoftwareTests(SiteFixture site) { this.site = site; }
 
         const string Actions = "/Software/licenses/LicenseActions.aspx";
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
-        static string Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
-        }
 
         HttpClient NewClient() {
             return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };

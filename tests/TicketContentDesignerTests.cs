@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -16,13 +17,6 @@ namespace Tests {
     public class TicketContentDesignerTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public TicketContentDesignerTests(SiteFixture site) { this.site = site; }
-
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
-        static void Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false });
-            p.WaitForExit();
-        }
 
         string Page() {
             var admin = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };

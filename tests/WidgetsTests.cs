@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.SiteFixture;
 
 namespace Tests {
 
@@ -17,15 +18,6 @@ namespace Tests {
     public class WidgetsTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;
         public WidgetsTests(SiteFixture site) { this.site = site; }
-
-        static readonly string Database = Path.Combine(SiteFixture.Root, "run-tests", "SQLDATA", "ralvorix.sdf");
-
-        static string Sql(string sql) {
-            var p = Process.Start(new ProcessStartInfo("sqlite3", "-cmd \".timeout 10000\" \"" + Database + "\" \"" + sql + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output.Trim();
-        }
 
         /// <summary>A session signed in as the built-in admin (an agent with every permission).</summary>
         HttpClient SignedIn() {
