@@ -931,10 +931,58 @@ FROM tblAssets LEFT OUTER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAss
 'SELECT OSRelease AS Release, KernelRelease AS Kernel FROM tblLinuxSystem WHERE AssetID = @AssetID'),
 ('Web50hwlinuxProcessor',
 'SELECT Name, Cores, Speed FROM tblLinuxProcessors WHERE AssetID = @AssetID'),
+('Web50hwlinuxSystem',
+'SELECT OSRelease AS Release, KernelRelease AS Kernel FROM tblLinuxSystem WHERE AssetID = @AssetID'),
+('Web50hwlinuxVideo',
+'SELECT Name, Manufacturer FROM tblLinuxVideoCards WHERE AssetID = @AssetID'),
+('Web50hwlinuxDiskpartition',
+'SELECT Name, MountPoint, Size, Used, Available FROM tblLinuxDiskPartitions WHERE AssetID = @AssetID ORDER BY Name'),
+('Web50hwlinuxNetwork',
+'SELECT Name, IPAddress, MACAddress FROM tblLinuxNetworkAdapters WHERE AssetID = @AssetID ORDER BY Name'),
+('Web50hwlinuxMemorydevices',
+'SELECT Locator, Size, Type, Speed FROM tblLinuxMemoryDevices WHERE AssetID = @AssetID ORDER BY Locator'),
+('Web50hwlinuxMemorycontroller',
+'SELECT MaximumTotalMemorySize, MemorySlots FROM tblLinuxMemoryControllers WHERE AssetID = @AssetID'),
+('Web50hwlinuxBios',
+'SELECT Vendor, Version, ReleaseDate FROM tblLinuxBios WHERE AssetID = @AssetID'),
+('Web50hwlinuxBaseboard',
+'SELECT Manufacturer, ProductName, SerialNumber FROM tblLinuxBaseBoards WHERE AssetID = @AssetID'),
+('Web50hwlinuxSound',
+'SELECT Name, Manufacturer FROM tblLinuxSoundDevices WHERE AssetID = @AssetID'),
+('Web50hwlinuxVolumes',
+'SELECT Name, Filesystem, Size FROM tblLinuxVolumes WHERE AssetID = @AssetID ORDER BY Name'),
+('Web50hwlinuxCdrom',
+'SELECT Name, Manufacturer FROM tblLinuxCdromDrives WHERE AssetID = @AssetID'),
+('Web50hwlinuxMemorymodules',
+'SELECT SocketDesignation, InstalledSize, Type FROM tblLinuxMemoryModules WHERE AssetID = @AssetID ORDER BY SocketDesignation'),
+('Web50hwlinuxpcicards',
+'SELECT Name, Manufacturer FROM tblLinuxPciCards WHERE AssetID = @AssetID ORDER BY Name'),
+('Web50hwlinuxEnclosure',
+'SELECT Manufacturer, Type, SerialNumber FROM tblLinuxEnclosures WHERE AssetID = @AssetID'),
 ('Web50hwmac',
 'SELECT tblMacOSInfo.SystemVersion AS System, tblMacOSInfo.KernelVersion AS Kernel, tblMacHardware.MachineModel AS Model, tblMacHardware.CPUType AS Processor,
     tblMacHardware.CPUSpeed AS Speed, tblMacHardware.Memory, tblMacHardware.SerialNumber AS Serial
 FROM tblMacHardware LEFT OUTER JOIN tblMacOSInfo ON tblMacOSInfo.AssetID = tblMacHardware.AssetID WHERE tblMacHardware.AssetID = @assetid'),
+('Web50hwmacSystem',
+'SELECT MachineModel AS Model, CPUType AS Processor, CPUSpeed AS Speed, Memory, SerialNumber AS Serial FROM tblMacHardware WHERE AssetID = @assetid'),
+('Web50hwmacMacOS',
+'SELECT SystemVersion AS System, KernelVersion AS Kernel FROM tblMacOSInfo WHERE AssetID = @assetid'),
+('Web50hwmacDisplay',
+'SELECT Name, Resolution FROM tblMacDisplays WHERE AssetID = @assetid'),
+('Web50hwmacDiskpartition',
+'SELECT Name, MountPoint, Capacity, Free FROM tblMacDiskPartitions WHERE AssetID = @assetid ORDER BY Name'),
+('Web50hwmacNetwork',
+'SELECT Name, IPAddress, MACAddress FROM tblMacNetworkAdapters WHERE AssetID = @assetid ORDER BY Name'),
+('Web50hwmacNetworkVolumes',
+'SELECT Name, MountPoint, Type FROM tblMacNetworkVolumes WHERE AssetID = @assetid ORDER BY Name'),
+('Web50hwmacMemorydevices',
+'SELECT Name, Size, Type, Speed FROM tblMacMemoryDevices WHERE AssetID = @assetid ORDER BY Name'),
+('Web50hwmacCdrom',
+'SELECT Name, Manufacturer FROM tblMacCdromDrives WHERE AssetID = @assetid'),
+('Web50hwmacFirewire',
+'SELECT Name, Manufacturer FROM tblMacFirewireDevices WHERE AssetID = @assetid'),
+('Web50hwmacModem',
+'SELECT Name, Manufacturer FROM tblMacModems WHERE AssetID = @assetid'),
 ('web50softwaremac',
 'SELECT tblSoftwareUni.softwareName AS Software, tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher, tblSoftwareUni.Approved AS approved, tblSoftware.Installdate AS installdate
 FROM tblSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID WHERE tblSoftware.AssetID = @assetid ORDER BY tblSoftwareUni.softwareName'),
@@ -964,6 +1012,14 @@ INSERT INTO tblLinuxSystem (AssetID, OSRelease, KernelRelease) VALUES (9111, 'Ub
 INSERT INTO tblLinuxProcessors (AssetID, Name, Cores, Speed) VALUES (9111, 'AMD EPYC 7302 16-Core Processor', 16, 3000);
 INSERT INTO tblMacOSInfo (AssetID, SystemVersion, KernelVersion) VALUES (9112, 'macOS 14.4 (23E214)', 'Darwin 23.4.0');
 INSERT INTO tblMacHardware (AssetID, MachineModel, CPUType, CPUSpeed, Memory, SerialNumber) VALUES (9112, 'MacBook Pro (14-inch, 2023)', 'Apple M2 Pro', '3.5 GHz', '32 GB', 'C02AP9112');
+-- Issue 25: a few more sections of the Linux and Mac hardware tabs (partition sizes in KB).
+INSERT INTO tblLinuxBios (AssetID, Vendor, Version, ReleaseDate) VALUES (9111, 'Dell Inc.', '2.19.1', '2023-06-27');
+INSERT INTO tblLinuxDiskPartitions (AssetID, Name, MountPoint, Size, Used, Available) VALUES
+ (9111, '/dev/sda1', '/boot', 1048576, 262144, 786432), (9111, '/dev/sda2', '/', 41943040, 10485760, 31457280);
+INSERT INTO tblLinuxNetworkAdapters (AssetID, Name, IPAddress, MACAddress) VALUES (9111, 'eno1', '192.168.20.12', '00:1A:2B:3C:4D:02');
+INSERT INTO tblMacDisplays (AssetID, Name, Resolution) VALUES (9112, 'Color LCD', '3024 x 1964 Retina');
+INSERT INTO tblMacMemoryDevices (AssetID, Name, Size, Type, Speed) VALUES (9112, 'BANK 0/ChannelA-DIMM0', '16 GB', 'LPDDR5', '6400 MHz'), (9112, 'BANK 1/ChannelB-DIMM0', '16 GB', 'LPDDR5', '6400 MHz');
+INSERT INTO tblMacNetworkAdapters (AssetID, Name, IPAddress, MACAddress) VALUES (9112, 'en0', '192.168.20.13', '00:1A:2B:3C:4D:03');
 -- == assetpages == (continued)
 -- A location (type 66, the type asset.master and WS.Asset.LoadLocation treat as a location map) with AP-WIN01 placed on
 -- it (relation type 14, as AssetActions addtolocation makes it), and AP-WIN01's user relation to dana (type 12).

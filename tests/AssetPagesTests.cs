@@ -166,5 +166,25 @@ namespace Tests {
             // Any other type prints nothing.
             Assert.DoesNotContain("printname", Get(SignedIn(), "/PrintPreview.aspx?AssetID=9113&type=asset"));
         }
+
+        [Fact]
+        public void LinuxAndMacHardwareTabsOpenEverySection() {
+            // Issue 25: each section link runs the named query "Web50hwlinux"/"Web50hwmac" + the section.
+            var client = SignedIn();
+            foreach (var tab in new[] { "/hardwarelinux.aspx?AssetID=9111", "/hardwaremac.aspx?AssetID=9112" }) {
+                var links = new HashSet<string>();
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(Get(client, tab), "href=\"(hardware(?:linux|mac)\\.aspx\\?[^\"]*subdet=[^\"]*)\"")) links.Add("/" + m.Groups[1].Value.Replace("&amp;", "&"));
+                Assert.Equal(tab.Contains("linux") ? 15 : 10, links.Count);
+                foreach (var link in links) Get(client, link);
+            }
+            var sections = new Dictionary<string, string> {
+                { "/hardwarelinux.aspx?AssetID=9111&subdet=Diskpartition&long=0", "/dev/sda2" },
+                { "/hardwarelinux.aspx?AssetID=9111&subdet=Bios&long=1", "2.19.1" },
+                { "/hardwaremac.aspx?AssetID=9112&subdet=Display&long=1", "Color LCD" },
+                { "/hardwaremac.aspx?AssetID=9112&subdet=Memorydevices&long=0", "BANK 1/ChannelB-DIMM0" },
+                { "/hardwarelinux.aspx?AssetID=9111&subdet=Sound&long=1", "No information found" },
+                { "/hardwaremac.aspx?AssetID=9112&subdet=Modem&long=1", "No information found" } };
+            foreach (var section in sections) Assert.Contains(section.Value, Get(client, section.Key));
+        }
     }
 }
