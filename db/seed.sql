@@ -1038,3 +1038,6 @@ INSERT INTO tblSNMPAssetMac (ID, AssetID, IfIndex, AssetMacAddress, LastSeen, On
     (9250, 9106, 1, '00:1A:2B:3C:4D:01', '2026-12-01 08:00:00', 1),
     (9251, 9106, 2, '00:1A:2B:3C:4D:02', '2026-11-01 08:00:00', 0),
     (9252, 9106, 2, '00:1A:2B:3C:4D:09', '2026-10-01 08:00:00', 0);
+-- == export ==
+-- The title of a report by its query name (General.Export, ~/export.aspx).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SELECT Reporttitle FROM tsysreports WHERE Reportquery = @p1');

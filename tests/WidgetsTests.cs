@@ -325,5 +325,39 @@ namespace Tests {
             Assert.Equal(HttpStatusCode.Found, client.PostAsync("/login.aspx", new FormUrlEncodedContent(form)).Result.StatusCode);
             Assert.Contains("href=\"/user.aspx?username=client7&amp;userdomain=RALVORIX\">Client Seven</a>", Get(admin, "/Widgets/ActiveClients.aspx?TabControlID=9320"));
         }
+
+        [Fact]
+        public void OSOverviewsReportLinkOpensReportWithItsTitle() {
+            var client = SignedIn();
+            // The widget is shown on the dashboard (~/Default.aspx), where its relative link leads to ~/report.aspx.
+            var link = Regex.Match(Get(client, "/Widgets/OSOverview.aspx?TabControlID=9320"), "href=\"(report\\.aspx\\?det=[^\"]*Windows\\+10[^\"]*)\"");
+            Assert.True(link.Success);
+            string html = Get(client, "/" + WebUtility.HtmlDecode(link.Groups[1].Value));
+            Assert.Contains("<h1 id=\"reporttitle\">Computers with operating system Microsoft Windows 10 Pro</h1>", html);
+            Assert.Contains("data-url=\"/reportjson.aspx?det=web50osoverview&amp;%40OS=Microsoft+Windows+10+Pro\"", html);
+        }
+
+        [Fact]
+        public void MacSoftwareCsvLinkExportsTheAssetsSoftware() {
+            var client = SignedIn();
+            var link = Regex.Match(Get(client, "/softmac.aspx?AssetID=9112"), "href=\"(export\\.aspx\\?export=csv[^\"]*)\"");
+            Assert.True(link.Success);
+            var response = client.GetAsync("/" + WebUtility.HtmlDecode(link.Groups[1].Value)).Result;
+            Assert.Equal("attachment; filename=web50softwaremac.csv", response.Content.Headers.ContentDisposition.ToString());
+            Assert.Equal("\"Software\";\"Version\";\"Publisher\";\"approved\";\"installdate\";\r\n\"Affinity Designer\";\"2.4.1\";\"Serif\";\"0\";\"01/04/2026 10:00:00\"\r\n",
+                System.Text.Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result)); // the code's charset name "utf8" is no .NET encoding name
+        }
+
+        [Fact]
+        public void ExportOfAReportByItsDetWritesItsRowsUnderItsTitle() {
+            var client = SignedIn();
+            // The title comes from tsysreports through the named query web50GetReportTitle.
+            string xml = Get(client, "/export.aspx?export=xml&type=2&det=web50repAssetsByDomain");
+            Assert.Contains("<Assets__by_domain>\n    <AssetName>AP-MAC01</AssetName>\n    <Domain />\n    <IPAddress>192.168.20.13</IPAddress>", xml);
+            // A det that names no query gets the code's own message.
+            var response = client.GetAsync("/export.aspx?export=csv&det=web50nosuchquery").Result;
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+            Assert.Contains("Cannot find query : web50nosuchquery", response.Content.ReadAsStringAsync().Result);
+        }
     }
 }
