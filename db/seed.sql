@@ -599,6 +599,12 @@ FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.A
     INNER JOIN tblOperatingsystem ON tblAssets.AssetID = tblOperatingsystem.AssetID
 WHERE tblAssetCustom.State = 1
 GROUP BY tblOperatingsystem.Caption ORDER BY tblOperatingsystem.Caption');
+-- The active assets with one operating system (the OS overview widget's report link: @OS).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getbyos',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblOperatingsystem.Caption AS OS, tblOperatingsystem.Version
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tblOperatingsystem ON tblAssets.AssetID = tblOperatingsystem.AssetID
+WHERE tblAssetCustom.State = 1 AND tblOperatingsystem.Caption = @OS ORDER BY tblAssets.AssetName');
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50companytotal',
 'SELECT COALESCE(tblADusers.Company, '''') AS company, COUNT(tblADusers.Username) AS total
 FROM tblADusers GROUP BY COALESCE(tblADusers.Company, '''') ORDER BY company');

@@ -334,7 +334,11 @@ namespace Tests {
             Assert.True(link.Success);
             string html = Get(client, "/" + WebUtility.HtmlDecode(link.Groups[1].Value));
             Assert.Contains("<h1 id=\"reporttitle\">Computers with operating system Microsoft Windows 10 Pro</h1>", html);
-            Assert.Contains("data-url=\"/reportjson.aspx?det=web50osoverview&amp;%40OS=Microsoft+Windows+10+Pro\"", html);
+            Assert.Contains("data-url=\"/reportjson.aspx?det=web50getbyos&amp;%40OS=Microsoft+Windows+10+Pro\"", html);
+            // The report lists the assets with that system, not the overview's totals.
+            string rows = Get(client, "/reportjson.aspx?det=web50getbyos&%40OS=Microsoft+Windows+10+Pro");
+            Assert.Contains("ASSETS-PC01", rows);
+            Assert.DoesNotContain("Windows 11", rows);
         }
 
         [Fact]
