@@ -220,5 +220,70 @@ namespace Tests {
             // Another user's ticket: the code sends the user back to the list with its message.
             Assert.Equal("/helpdesk/Tickets.aspx?notAllowed=true", Target(client.GetAsync("/helpdesk/ticket.aspx?tid=7102").Result));
         }
+
+        /// <summary>Clicks the submit button of the given id on the page as a browser does: the fields of its form (the
+        /// first form, up to the first end tag, as the HTML parser keeps it) posted to the button's formaction or the
+        /// form's action, with the given values in place of the fields' own.</summary>
+        string Submit(HttpClient client, string url, string button, params string[] values) {
+            string html = Html(client, url);
+            var form = Regex.Match(html, "(?s)<form\\b([^>]*)>(.*?)</form>");
+            var fields = new List<KeyValuePair<string, string>>();
+            string action = null;
+            foreach (Match m in Regex.Matches(form.Groups[2].Value, "(?s)<input\\b([^>]*)>|<textarea\\b([^>]*)>(.*?)</textarea>")) {
+                string attrs = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
+                string name = Attr(attrs, "name"), value = m.Groups[1].Success ? Attr(attrs, "value") : WebUtility.HtmlDecode(m.Groups[3].Value);
+                if (Attr(attrs, "type") == "submit") {
+                    if (Attr(attrs, "id") != button) continue;
+                    action = Attr(attrs, "formaction") ?? Attr(form.Groups[1].Value, "action");
+                }
+                if (name == null) continue;
+                for (int i = 0; i < values.Length; i += 2)
+                    if (values[i] == name) value = values[i + 1];
+                fields.Add(new KeyValuePair<string, string>(name, value ?? ""));
+            }
+            Assert.NotNull(action);
+            var response = client.PostAsync(new Uri(new Uri(site.Address + url), action), new FormUrlEncodedContent(fields)).Result;
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        static string Attr(string attrs, string name) {
+            var m = Regex.Match(attrs, "\\b" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        // Issue 24: the ticket page's note form, clicked as a browser does, stores the note.
+        [Fact]
+        public void TicketPageAddNoteFormStoresTheNote() {
+            var client = SignedIn();
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.StartsWith("{\"Error\":false,", Submit(client, "/helpdesk/ticket.aspx?tid=7102", "addnote", "txtmail", "The old bulb is in the store room. " + mark));
+            Assert.Equal("1|1", Sql("SELECT userid, notetype FROM htblnotes WHERE ticketid = 7102 AND note = 'The old bulb is in the store room. " + mark + "'"));
+            Assert.Contains("The old bulb is in the store room. " + mark, Html(client, "/helpdesk/ticket.aspx?tid=7102"));
+        }
+
+        // Issue 24: the ticket page's edit form, clicked as a browser does, changes the subject.
+        [Fact]
+        public void TicketPageEditFormChangesTheSubject() {
+            var client = SignedIn();
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.StartsWith("{\"Error\":false,", Submit(client, "/helpdesk/ticket.aspx?tid=7102&edit=1", "saveticket", "subject", "Projector bulb " + mark));
+            Assert.Contains("<h1 id=\"ticketsubject\">#7102: Projector bulb " + mark + "</h1>", Html(client, "/helpdesk/ticket.aspx?tid=7102"));
+        }
+
+        // Issue 24: the helpdesk tab bar links the Calendar and Knowledgebase pages where they are served, and a new
+        // ticket tab (keys below -4) opens the new ticket form.
+        [Fact]
+        public void HelpdeskTabsOpenCalendarKnowledgebaseAndNewTicket() {
+            var client = SignedInAs("RALVORIX\\agent2", "agent2pass");
+            string html = Html(client, "/helpdesk/Tickets.aspx");
+            foreach (string tab in new[] { "Calendar", "Knowledgebase" }) {
+                string href = WebUtility.HtmlDecode(Regex.Match(html, "<a class=\"tab\" href=\"([^\"]*)\">" + tab + "</a>").Groups[1].Value);
+                Assert.Contains("class=\"tab selected\" href=\"" + href + "\">" + tab + "<", Html(client, href));
+            }
+            Html(client, "/helpdesk/NewTicket.aspx?tid=-5");
+            string newticket = WebUtility.HtmlDecode(Regex.Match(Html(client, "/helpdesk/Tickets.aspx?fid=0"), "<a class=\"tab\" href=\"([^\"]*)\">New ticket</a>").Groups[1].Value);
+            Assert.Contains("id=\"newticketfrm\"", Html(client, newticket));
+        }
     }
 }

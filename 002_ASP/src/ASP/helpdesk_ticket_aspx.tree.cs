@@ -38,6 +38,10 @@ namespace ASP {
             }
             DataRow t = ticketdetails.Rows[0];
             bool edit = HasEditRights && Request["edit"] == "1";
+            // The masters' server form (with its __VIEWSTATE) holds this content, and a browser ignores a form inside
+            // a form: the fields post with it, each button to its own action (formaction). The edit form goes to
+            // HelpdeskActions' editdescription (id, text, subject), the note to HelpdeskActions2's sendmessage (tid,
+            // txtmail, notetype, and the counts of inline and template attachments that it reads).
             @__w.Write("\r\n<div id=\"ticket\" data-id=\"" + t["ticketid"] + "\">\r\n    <h1 id=\"ticketsubject\">#" + t["ticketid"] + ": " + HttpUtility.HtmlEncode(t["subject"]) + "</h1>\r\n    <table id=\"ticketdetails\">\r\n");
             Row(@__w, "Ticket state", "ticketstate", "<span style=\"color: " + HttpUtility.HtmlEncode(t["statecolor"]) + ";\">" + HttpUtility.HtmlEncode(t["statename"]) + "</span>");
             Row(@__w, "Ticket type", "tickettype", HttpUtility.HtmlEncode(t["typename"]));
@@ -54,7 +58,7 @@ namespace ASP {
                     Row(@__w, cf.LabelText, "customfield" + cf.HDCustomFieldID, HttpUtility.HtmlEncode(cf.Data));
             @__w.Write("    </table>\r\n");
             if (edit) {
-                @__w.Write("    <form id=\"editticketform\" method=\"post\" action=\"" + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=savefrmticket&amp;tid=" + t["ticketid"] + "\">\r\n        <input type=\"text\" id=\"editsubject\" name=\"subject\" value=\"" + HttpUtility.HtmlEncode(t["subject"]) + "\"/>\r\n        <textarea id=\"editdescription\" name=\"description\">" + HttpUtility.HtmlEncode(t["description"]) + "</textarea>\r\n        <input type=\"submit\" id=\"saveticket\" value=\"" + Tr.Do("Save") + "\"/>\r\n    </form>\r\n");
+                @__w.Write("    <div id=\"editticketform\">\r\n        <input type=\"text\" id=\"editsubject\" name=\"subject\" value=\"" + HttpUtility.HtmlEncode(t["subject"]) + "\"/>\r\n        <textarea id=\"editdescription\" name=\"text\">" + HttpUtility.HtmlEncode(t["description"]) + "</textarea>\r\n        <input type=\"submit\" id=\"saveticket\" formaction=\"" + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=editdescription&amp;id=" + t["ticketid"] + "\" value=\"" + Tr.Do("Save") + "\"/>\r\n    </div>\r\n");
             } else {
                 @__w.Write("    <div id=\"ticketdescription\" class=\"note\">" + t["description"] + "</div>" + descriptionedit + "\r\n");
                 if (HasEditRights)
@@ -75,7 +79,7 @@ namespace ASP {
                 @__w.Write("        <a id=\"morenotes\" href=\"" + General.PathPrefix() + "helpdesk/TicketNotes.aspx?tid=" + t["ticketid"] + "&amp;page=2\">" + Tr.Do("More notes") + "</a>\r\n");
             @__w.Write("    </div>\r\n");
             if (mayaddnote)
-                @__w.Write("    <form id=\"addnoteform\" method=\"post\" action=\"" + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=addnote&amp;tid=" + t["ticketid"] + "\"><textarea id=\"newnote\" name=\"note\"></textarea><input type=\"submit\" id=\"addnote\" value=\"" + Tr.Do("Add note") + "\"/></form>\r\n");
+                @__w.Write("    <div id=\"addnoteform\"><textarea id=\"newnote\" name=\"txtmail\"></textarea><input type=\"hidden\" name=\"notetype\" value=\"1\"/><input type=\"hidden\" name=\"inlineattachments\" value=\"0\"/><input type=\"hidden\" name=\"templateattachments\" value=\"0\"/><input type=\"submit\" id=\"addnote\" formaction=\"" + General.PathPrefix() + "helpdesk/HelpdeskActions2.aspx?action=sendmessage&amp;tid=" + t["ticketid"] + "\" value=\"" + Tr.Do("Add note") + "\"/></div>\r\n");
             @__w.Write("    <a id=\"printticket\" href=\"" + General.PathPrefix() + "helpdesk/PrintPreview.aspx?tid=" + t["ticketid"] + "\">" + Tr.Do("Print") + "</a>\r\n</div>\r\n");
         }
         

@@ -108,11 +108,12 @@ namespace ASP {
         }
         
         private void @__Renderhdmenubar(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
-            // The fixed and ticket tabs of the session, then one tab per filter tab of Tickets.aspx (title "0":
+            // The fixed and ticket tabs of the session (keys below -4: new tickets, as main.master opens
+            // NewTicket.aspx?tid=; above 0: tickets), then one tab per filter tab of Tickets.aspx (title "0":
             // a new tab with no filter chosen yet).
             if (this.opentabs != null)
                 foreach (System.Collections.Generic.KeyValuePair<int, string> tab in this.opentabs)
-                    @__w.Write("<a class=\"tab" + (tab.Key == this.tabid ? " selected" : "") + "\" href=\"" + GARTATRO.General.PathPrefix() + "helpdesk/" + (tab.Key < -4 ? "ticket.aspx?tid=" + tab.Key : tab.Key == -1 ? "Calendar/Default.aspx" : tab.Key == -3 ? "Knowledgebase/Knowledgebase.aspx" : "Default.aspx") + "\">" + System.Web.HttpUtility.HtmlEncode(GARTATRO.Tr.Do(tab.Value)) + "</a>\r\n    ");
+                    @__w.Write("<a class=\"tab" + (tab.Key == this.tabid ? " selected" : "") + "\" href=\"" + GARTATRO.General.PathPrefix() + (tab.Key < -4 ? "helpdesk/NewTicket.aspx?tid=" + tab.Key : tab.Key > 0 ? "helpdesk/ticket.aspx?tid=" + tab.Key : tab.Key == -1 ? "Calendar/Default.aspx" : tab.Key == -3 ? "Knowledgebase/Default.aspx" : "helpdesk/Default.aspx") + "\">" + System.Web.HttpUtility.HtmlEncode(GARTATRO.Tr.Do(tab.Value)) + "</a>\r\n    ");
             if (this.filtertabs != null)
                 foreach (System.Collections.Generic.KeyValuePair<int, System.Data.DataRow> tab in this.filtertabs)
                     @__w.Write("<a class=\"filtertab" + (tab.Key == this.filterid ? " selected" : "") + "\" id=\"filtertab" + tab.Key + "\" href=\"" + GARTATRO.General.PathPrefix() + "helpdesk/Tickets.aspx?fid=" + tab.Key + "\">" + System.Web.HttpUtility.HtmlEncode(GARTATRO.Tr.Do(tab.Value["title"].ToString() == "0" ? "New tab" : tab.Value["title"].ToString())) + "</a>\r\n    ");
