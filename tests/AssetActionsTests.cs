@@ -121,7 +121,10 @@ namespace Tests {
             Assert.Contains("\"AddedRows\":[[\"erik\",\"erik\",\"RALVORIX\"],[\"dana\",\"dana\",\"RALVORIX\"]]", Text(Post(client, "/AssetActions.aspx?action=selectuser&multiple=1", "userSelect", "erik|||RALVORIX|||||,dana|||RALVORIX")));
 
             // rescans, wol, rescanwarranty: queued for the scanning service.
-            Get(client, "/AssetActions.aspx?action=rescans&AssetIDS=" + Uri.EscapeDataString("{\"" + pc2 + "\":\"SCANSERVER\",\"" + prn + "\":\"\"}"));
+            // The asset page's Rescan link, as the page writes it.
+            string rescan = System.Text.RegularExpressions.Regex.Match(Get(client, "/asset.aspx?AssetID=" + pc2), "href=\"(/AssetActions.aspx\\?action=rescans[^\"]*)\"").Groups[1].Value;
+            Assert.Equal(HttpStatusCode.OK, client.GetAsync(WebUtility.HtmlDecode(rescan)).Result.StatusCode);
+            Get(client, "/AssetActions.aspx?action=rescans&AssetIDS=" + Uri.EscapeDataString("{\"" + prn + "\":\"\"}"));
             Get(client, "/AssetActions.aspx?action=wol&AssetIDS=" + Uri.EscapeDataString("{\"" + pc1 + "\":\"SCANSERVER\"}"));
             Assert.Equal("2|5", Sql("SELECT Type FROM tsysscanqueue WHERE Scantarget IN ('" + pc2 + "','" + pc1 + "') ORDER BY Type").Replace("\n", "|"));
             Assert.Contains("\"Error\":false", Get(client, "/AssetActions.aspx?action=rescanwarranty&id=" + srv));

@@ -150,7 +150,8 @@ namespace ASP {
                 __w.Write("</span>\r\n        <div id=\"assetactions\">\r\n            <a id=\"qrcode\" href=\"#\">QR code</a>\r\n            <a class=\"rescan\" href=\"");
                 __w.Write(GARTATRO.General.PathPrefix());
                 __w.Write("AssetActions.aspx?action=rescans&AssetIDS=");
-                __w.Write(System.Web.HttpUtility.HtmlEncode(asset["AssetID"]));
+                // AssetActions.Rescan reads {"asset id":"scan server"}.
+                __w.Write(System.Web.HttpUtility.HtmlEncode(System.Web.HttpUtility.UrlEncode("{\"" + asset["AssetID"] + "\":\"" + asset["Scanserver"] + "\"}")));
                 __w.Write("\">Rescan</a>\r\n            <a class=\"executeNow\" href=\"#\">Deploy</a>\r\n            <a class=\"printlocation\" href=\"");
                 __w.Write(GARTATRO.General.PathPrefix());
                 __w.Write("PrintPreview.aspx?AssetID=");
