@@ -773,13 +773,56 @@ INSERT INTO tsysRemoteDatabases (RemoteID, IPDNS, Port, Description, ScheduleID,
 -- == dashboard ==
 -- Dashboard tabs: a helpdesk tab of two widgets for the admin (the first one Default.aspx shows) and for agent1, and a
 -- reports tab for the admin; the widgets they hold (loaded by script: Preload 0).
+-- The widget catalogue: one row for each widget page the site serves under ~/Widgets/ (CanEdit: the page has a settings
+-- form; NoHelpdesk: the page refuses users without asset management, so the helpdesk list leaves it out).
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, NoHelpdesk) VALUES
- (9400, 'Report dashboard', 'Widgets/DashBoard.aspx', 'images/dashboardsm.gif', 1, 0, 0),
- (9401, 'Unresolved tickets', 'Widgets/Unresolved.aspx', 'images/report.png', 0, 0, 0);
+ (9400, 'Report dashboard', 'Widgets/DashBoard.aspx', 'images/dashboardsm.gif', 1, 0, 1),
+ (9401, 'Unresolved tickets', 'Widgets/Unresolved.aspx', 'images/report.png', 1, 0, 0),
+ (9402, 'OS overview', 'Widgets/OSOverview.aspx', 'images/Windows16.png', 0, 0, 1),
+ (9403, 'Windows OS', 'Widgets/WindowsOS.aspx', 'images/Windows16.png', 0, 0, 1),
+ (9404, 'Domain overview', 'Widgets/DomainOverview.aspx', 'images/domain.gif', 0, 0, 1),
+ (9405, 'IP locations', 'Widgets/IPLocations.aspx', 'images/network16.png', 0, 0, 0),
+ (9406, 'Group overview', 'Widgets/GroupOverview.aspx', 'images/groups.png', 0, 0, 1),
+ (9407, 'Computer OU overview', 'Widgets/CompOUOverview.aspx', 'images/ou.gif', 0, 0, 1),
+ (9408, 'User OU overview', 'Widgets/UserOUOverview.aspx', 'images/ou.gif', 0, 0, 1),
+ (9409, 'User departments', 'Widgets/UserDepartments.aspx', 'images/group.png', 0, 0, 1),
+ (9410, 'Last assets', 'Widgets/LastAssets.aspx', 'images/monitor.png', 0, 0, 1),
+ (9411, 'Last users', 'Widgets/lastusers.aspx', 'images/user.png', 0, 0, 1),
+ (9412, 'Manufacturer overview', 'Widgets/manufactureroverview.aspx', 'images/systemproduct.png', 0, 0, 1),
+ (9413, 'Scan server assets overview', 'Widgets/scanserverassetsoverview.aspx', 'images/scanning.gif', 0, 0, 1),
+ (9414, 'Scan status', 'Widgets/ScanStatus.aspx', 'images/scannow.png', 0, 0, 1),
+ (9415, 'Event filter', 'Widgets/EventFilter.aspx', 'images/event.png', 1, 0, 1),
+ (9416, 'Security advisory', 'Widgets/securityadvisory.aspx', 'images/warning.png', 0, 0, 1),
+ (9417, 'All reports', 'Widgets/AllReports.aspx', 'images/rep.png', 1, 0, 0),
+ (9418, 'Report', 'Widgets/onereport.aspx', 'images/report.png', 1, 0, 0),
+ (9419, 'Chart', 'Widgets/Chart.aspx', 'images/management-reports.png', 1, 0, 0),
+ (9420, 'Time chart', 'Widgets/TimeChart.aspx', 'images/timer.png', 1, 0, 0),
+ (9421, 'My tickets', 'Widgets/tickets.aspx', 'images/tabl.png', 1, 0, 0),
+ (9422, 'New ticket', 'Widgets/NewTicket.aspx', 'images/add.png', 0, 0, 0),
+ (9423, 'Follow ups', 'Widgets/FollowUp.aspx', 'images/history.png', 1, 0, 0),
+ (9424, 'Ticket updates', 'Widgets/TicketUpdates.aspx', 'images/history10.png', 1, 0, 0),
+ (9425, 'State summary', 'Widgets/StateSummary.aspx', 'images/layout.png', 1, 0, 0),
+ (9426, 'Helpdesk report', 'Widgets/HelpdeskReport.aspx', 'images/inventory-reports.png', 1, 0, 0),
+ (9427, 'Tasks', 'Widgets/Tasks.aspx', 'images/tick.png', 1, 0, 0),
+ (9428, 'Agent tracker', 'Widgets/AgentTracker.aspx', 'images/agent.png', 1, 0, 0),
+ (9429, 'Active agents', 'Widgets/activeagents.aspx', 'images/online.png', 0, 0, 0),
+ (9430, 'Active clients', 'Widgets/ActiveClients.aspx', 'images/user--arrow.png', 0, 0, 0),
+ (9431, 'Bookmarks', 'Widgets/bookmarks.aspx', 'images/star.png', 1, 0, 0),
+ (9432, 'Note', 'Widgets/note.aspx', 'images/note.gif', 0, 0, 0),
+ (9433, 'Iframe', 'Widgets/Iframe.aspx', 'images/linkext.png', 1, 0, 0),
+ (9434, 'RSS feed', 'Widgets/RSS.aspx', 'images/document.png', 1, 0, 0),
+ (9435, 'Ralvorix news', 'Widgets/ralvorixnews.aspx', 'images/ralvorix.png', 0, 0, 0);
 INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES
  (9400, 'Helpdesk', 1, 2, 0, 0, 1), (9401, 'Helpdesk', 2, 2, 0, 0, 1), (9402, 'Reports', 1, 1, 2, 0, 0);
 INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID) VALUES
  (9400, 9400, 9400, 1, 1), (9401, 9400, 9401, 1, 2), (9402, 9401, 9401, 1, 1);
+-- The helpdesk home (~/helpdesk/Default.aspx, CF.HelpdeskDefault) opens the first Helpdesk tab of the user's page: one
+-- for agent2 (page 3) with the unresolved tickets, and one for client7's page (7101), whose page shows the client's
+-- fixed content instead.
+INSERT INTO tsysWebUsers (PageID, Username) VALUES (7101, 'RALVORIX\client7');
+INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES
+ (9403, 'Helpdesk', 3, 1, 0, 0, 1), (9404, 'Helpdesk', 7101, 1, 0, 0, 1);
+INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID) VALUES (9403, 9403, 9401, 1, 1);
 -- Reports: their titles (tsysreports) and their SQL (tsysDBObjects, the SQL CE path of DB.GetReportQuery); the third
 -- reads tsysconfig, which DB.CheckIfReportIsAllowed refuses.
 INSERT INTO tsysreports (Reportquery, Reporttitle, Total, Created, CreatedBy, LastChanged, ChangedBy) VALUES

@@ -16,6 +16,8 @@ namespace Tests {
     /// ~/reportdet.aspx), the report editor (~/editreport.aspx with ~/QueryBuilderReport.ascx) and
     /// ~/configuration/Dashboard/Dashboardactions.aspx, on the seed's block "dashboard" (tabs 9400-9402, reports, page 9400).
     /// Each test signs in as the built-in admin (PageID 1) on a client of its own.
+    /// Issue 23: the helpdesk home ~/helpdesk/Default.aspx (the same page class, ViewPage) where client7 and agent2 land, the
+    /// user's tabs on ~/Default.aspx and the widget catalogue (tsysWebControls).
     /// </summary>
     [Collection("site")]
     public class DashboardTests : IClassFixture<SiteFixture> {
@@ -25,6 +27,13 @@ namespace Tests {
         HttpClient SignedIn() {
             var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };
             Assert.Equal("/Default.aspx", Target(client.GetAsync("/login.aspx?admin=1").Result));
+            return client;
+        }
+
+        /// <summary>Signs in through login.aspx's form, as a user without asset management: login.aspx sends them to the helpdesk home.</summary>
+        HttpClient SignedIn(string name, string password) {
+            var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = true, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Address), Timeout = TimeSpan.FromSeconds(120) };
+            Assert.Equal("/helpdesk/Default.aspx", Target(Post(client, "/login.aspx", "NameTextBox", name, "PasswordTextBox", password, "LoginButton", "x")));
             return client;
         }
 
@@ -178,6 +187,53 @@ namespace Tests {
             Assert.Contains("\"Error\":false", Text(Post(client, "/configuration/Dashboard/Dashboardactions.aspx?action=addpage", "pagename", "Servers", "pageimage", "server.png")));
             Assert.Equal("server.png", Sql("SELECT Pageimage FROM tsyspages WHERE Pagename = 'Servers'"));
             Assert.Contains("\"Emsg\":\"This field is required.\"", Text(Post(client, "/configuration/Dashboard/Dashboardactions.aspx?action=addpage", "pagename", "", "pageimage", "x.png")));
+        }
+
+        [Fact]
+        public void ClientLandsOnTheHelpdeskHomeWithTheirTickets() {
+            var page = SignedIn("RALVORIX\\client7", "client7pass").GetAsync("/helpdesk/Default.aspx").Result;
+            Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+            string html = Text(page);
+            Assert.Contains("<a href=\"/helpdesk/ticket.aspx?tid=7101\">#7101: Scanner shows paper jam</a>", html);
+            Assert.Contains("<a href=\"/helpdesk/ticket.aspx?tid=7103\">#7103: Badge reader at the door</a>", html);
+            Assert.DoesNotContain("#7102", html);
+        }
+
+        [Fact]
+        public void AgentWithoutAssetManagementLandsOnTheHelpdeskTab() {
+            var page = SignedIn("RALVORIX\\agent2", "agent2pass").GetAsync("/helpdesk/Default.aspx").Result;
+            Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+            string html = Text(page);
+            Assert.Contains("<li id=\"tab9403\" class=\"selected\"><a href=\"/helpdesk/Default.aspx?tabID=9403\">Helpdesk</a></li>", html);
+            Assert.Contains("<span id='WTitle9403'> Unresolved tickets </span>", html);
+        }
+
+        [Fact]
+        public void TabAddedByAddTabsIsListedAndOpens() {
+            var client = SignedIn();
+            string tab = Get(client, "/WidgetHandler.ashx?MethodName=AddTabs&tabName=Ops%20tab");
+            Assert.Contains("<li id=\"tab" + tab + "\"><a href=\"/Default.aspx?tabID=" + tab + "\">Ops tab</a></li>", Get(client, "/Default.aspx"));
+            var opened = client.GetAsync("/Default.aspx?tabID=" + tab).Result;
+            Assert.Equal(HttpStatusCode.OK, opened.StatusCode);
+            Assert.Contains("<li id=\"tab" + tab + "\" class=\"selected\">", Text(opened));
+            Get(client, "/WidgetHandler.ashx?MethodName=DeleteTabs&tabID=" + tab);
+        }
+
+        [Fact]
+        public void OSOverviewFromTheWidgetListLoadsOnATab() {
+            var client = SignedIn();
+            // The catalogue holds one widget for each widget page the site serves.
+            Assert.Equal(Directory.GetFiles(Path.Combine(SiteFixture.Root, "run-tests", "site", "Widgets"), "*.aspx").Length.ToString(), Sql("SELECT COUNT(*) FROM tsysWebControls WHERE Path LIKE 'Widgets/%'"));
+            string control = Sql("SELECT ControlID FROM tsysWebControls WHERE ControlName = 'OS overview'");
+            string tab = Get(client, "/WidgetHandler.ashx?MethodName=AddTabs&tabName=OS%20tab");
+            string added = Get(client, "/WidgetHandler.ashx?MethodName=GetWidgets&ID=" + control + "&tabID=" + tab + "&column=1");
+            Assert.EndsWith("|OS overview|/images/Windows16.png|false|/Widgets/OSOverview.aspx", added);
+            string box = added.Split('|')[0];
+            string html = Get(client, "/Default.aspx?tabID=" + tab);
+            Assert.Contains("<span id='WTitle" + box + "'> OS overview </span>", html);
+            Assert.Contains("$.get('../Widgets/OSOverview.aspx', { TabControlID : " + box + "}", html);
+            Assert.Contains("Microsoft Windows 11 Pro", Get(client, "/Widgets/OSOverview.aspx?TabControlID=" + box));
+            Get(client, "/WidgetHandler.ashx?MethodName=DeleteTabs&tabID=" + tab);
         }
     }
 }

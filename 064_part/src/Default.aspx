@@ -1,14 +1,14 @@
 <%@ Page Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" Inherits="ViewPage" EnableViewState="false" %>
 <%-- The main page (dashboard) inside main.master. Its markup is lost (its code-behind ViewPage, 064, is all that
-     came): a plain page with the controls that the code-behind declares, the helpdesk tabs, the list of widgets that
-     can be added, the tab's layout (template) and its widgets, and the script that loads the widgets
-     (CF.HelpdeskDefault fills them). --%>
+     came): a plain page with the controls that the code-behind declares, the user's tabs (main.master's dsTabs, from
+     WS.MainMaster.Init), the list of widgets that can be added, the tab's layout (template) and its widgets, and the
+     script that loads the widgets (CF.HelpdeskDefault fills them). --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" Runat="Server">
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="MainContent" Runat="Server">
     <div id="body" runat="server">
         <ul id="tabs">
-        <% if (dsTabs != null) foreach (System.Data.DataRow tab in dsTabs.Rows) { %>
+        <% if (Master.dsTabs != null) foreach (System.Data.DataRow tab in Master.dsTabs.Rows) { %>
             <li id="tab<%= tab["TabID"] %>"<% if (tab["TabID"].ToString() == tabID.ToString()) { %> class="selected"<% } %>><a href="<%= GARTATRO.General.PathPrefix() %>Default.aspx?tabID=<%= tab["TabID"] %>"><%= HttpUtility.HtmlEncode(tab["TabName"]) %></a></li>
         <% } %>
         </ul>
