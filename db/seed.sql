@@ -823,11 +823,9 @@ INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTa
 INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID) VALUES
  (9400, 9400, 9400, 1, 1), (9401, 9400, 9401, 1, 2), (9402, 9401, 9401, 1, 1);
 -- The helpdesk home (~/helpdesk/Default.aspx, CF.HelpdeskDefault) opens the first Helpdesk tab of the user's page: one
--- for agent2 (page 3) with the unresolved tickets, and one for client7's page (7101), whose page shows the client's
--- fixed content instead.
-INSERT INTO tsysWebUsers (PageID, Username) VALUES (7101, 'RALVORIX\client7');
+-- for agent2 (page 3) with the unresolved tickets (a page made at a user's first sign-in gets one of its own).
 INSERT INTO tsysWebTabs (TabID, TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES
- (9403, 'Helpdesk', 3, 1, 0, 0, 1), (9404, 'Helpdesk', 7101, 1, 0, 0, 1);
+ (9403, 'Helpdesk', 3, 1, 0, 0, 1);
 INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID) VALUES (9403, 9403, 9401, 1, 1);
 -- Reports: their titles (tsysreports) and their SQL (tsysDBObjects, the SQL CE path of DB.GetReportQuery); the third
 -- reads tsysconfig, which DB.CheckIfReportIsAllowed refuses.

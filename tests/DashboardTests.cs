@@ -189,6 +189,7 @@ namespace Tests {
             Assert.Contains("\"Emsg\":\"This field is required.\"", Text(Post(client, "/configuration/Dashboard/Dashboardactions.aspx?action=addpage", "pagename", "", "pageimage", "x.png")));
         }
 
+        // client7 has no page before the first sign-in: the page is made with its helpdesk tab.
         [Fact]
         public void ClientLandsOnTheHelpdeskHomeWithTheirTickets() {
             var page = SignedIn("RALVORIX\\client7", "client7pass").GetAsync("/helpdesk/Default.aspx").Result;

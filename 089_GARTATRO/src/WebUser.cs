@@ -114,7 +114,7 @@ namespace GARTATRO
         }
 
         /// <summary>
-        /// (Re)loads the user's rows: the web page (made when the user has none yet), the user and
+        /// (Re)loads the user's rows: the web page (made with a helpdesk tab when the user has none yet), the user and
         /// agent rows and the web roles. A user without an htblusers row keeps UserID 0.
         /// </summary>
         public void SetUserData()
@@ -125,6 +125,8 @@ namespace GARTATRO
             {
                 int pageid;
                 DB.ExecuteInsert("INSERT INTO tsysWebUsers (Username) VALUES (@p1)", out pageid, DB.NewDBParameter("@p1", webusername));
+                // The helpdesk home (CF.HelpdeskDefault.Load) opens the first helpdesk tab of the page.
+                DB.ExecuteNonQuery("INSERT INTO tsysWebTabs (TabName, PageID, TemplateID, Sortorder, GlobalTabs, Helpdesk) VALUES ('Helpdesk', @p1, 6, 0, 0, 1)", DB.NewDBParameter("@p1", pageid));
                 page = DB.ExecuteDataset("SELECT PageID, sortascending FROM tsysWebUsers WHERE PageID = @p1", DB.NewDBParameter("@p1", pageid));
             }
             PageID = Utils.FixDbNull<int>(page.Rows[0]["PageID"]);
