@@ -1144,3 +1144,14 @@ INSERT INTO tblSNMPAssetMac (ID, AssetID, IfIndex, AssetMacAddress, LastSeen, On
 -- == export ==
 -- The title of a report by its query name (General.Export, ~/export.aspx).
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SELECT Reporttitle FROM tsysreports WHERE Reportquery = @p1');
+-- == report links: widgets (issue 28) ==
+-- The named queries that the report links of the asset widgets run (report.aspx?det=...).
+
+-- == report links: users and OUs (issue 28) ==
+-- The named queries that the report links of the user widgets and the OU tree run.
+
+-- == report links: software (issue 28) ==
+-- The named queries that the software pages and the search link to.
+
+-- == report links: asset groups (issue 28) ==
+-- The named queries that an asset group's report columns link to.
