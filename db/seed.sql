@@ -1146,6 +1146,49 @@ INSERT INTO tblSNMPAssetMac (ID, AssetID, IfIndex, AssetMacAddress, LastSeen, On
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SELECT Reporttitle FROM tsysreports WHERE Reportquery = @p1');
 -- == report links: widgets (issue 28) ==
 -- The named queries that the report links of the asset widgets run (report.aspx?det=...).
+-- The Manufacturer overview (@manufacturer, the vendor as web50manufactureroverview groups it: '' for "Unknown"),
+-- Windows OS (@OS the tsysOS name, @SP the service pack, 0 where none), Group overview (@assetgroupid, a static group's
+-- members), Scan server assets (@scanserver) and IP locations (@iplocation) widgets: the active assets that each count
+-- holds (a group's members, active or not, as its count). Values arrive decoded (the link URL-encodes them once).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getbymanufacturer',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tsysAssetTypes.AssetTypename
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND COALESCE(tblAssetCustom.Manufacturer, '''') = @manufacturer ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50GetOSSP',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysOS.OSname AS OS, COALESCE(tblAssets.SP, 0) AS SP, tblAssets.OScode AS Version
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1 AND tsysOS.OSname = @OS AND COALESCE(tblAssets.SP, 0) = CAST(@SP AS int)
+ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50getassetgroups',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetGroups.AssetGroup, tsysAssetTypes.AssetTypename, tblAssets.IPAddress
+FROM tblAssetGroupLink INNER JOIN tblAssets ON tblAssets.AssetID = tblAssetGroupLink.AssetID
+    INNER JOIN tblAssetGroups ON tblAssetGroups.AssetGroupID = tblAssetGroupLink.AssetGroupID
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetGroupLink.AssetGroupID = @assetgroupid ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50serverassets',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Scanserver, tsysAssetTypes.AssetTypename, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND tblAssets.Scanserver = @scanserver ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50iplocation',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysIPLocations.IPLocation, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tsysIPLocations ON tblAssets.LocationID = tsysIPLocations.LocationID
+WHERE tblAssetCustom.State = 1 AND tblAssets.IPAddress <> '''' AND tsysIPLocations.IPLocation = @iplocation
+ORDER BY tblAssets.AssetName');
+-- An asset type's scanning target writes "All <type> assets" (Web50getdevicebytype, @devicetype the tsysAssetTypes
+-- number) and an asset group's writes its group (web50getassetgroups) when they are saved (ScanningServerActions
+-- actEditScanTarget): the assets of that type. Two such targets on SCANSERVER: the Apple Macs and the group Workstations.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50getdevicebytype',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.IPAddress, tblAssets.Scanserver
+FROM tblAssets LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName');
+INSERT INTO tsysAssetGroupScan (AssetGroupScanID, Servername, Type, AssetGroupID, AssetType, Description, Enabled, Day1,
+    Day1time, Day2time, Day3time, Day4time, Day5time, Day6time, Day7time) VALUES
+ (9381, 'SCANSERVER', 2, NULL, 13, 'Apple Macs each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00'),
+ (9382, 'SCANSERVER', 1, 9200, NULL, 'Workstations each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00');
 
 -- == report links: users and OUs (issue 28) ==
 -- The named queries that the report links of the user widgets and the OU tree run.

@@ -48,6 +48,80 @@ namespace Tests {
 
         // == widgets ==
 
+        [Fact]
+        public void WidgetReportLinksListTheirAssets() {
+            var client = SignedIn();
+            // The widgets' hrefs as a browser takes them: quoted with ' or ", a space in a title sent as %20.
+            string Hrefs(string html) => Regex.Replace(html, "href=(['\"])(.*?)\\1", m => "href=\"" + m.Groups[2].Value.Replace(" ", "%20") + "\"");
+            // Each link of a widget, as the dashboard (/Default.aspx) shows it; its rows by the link's last parameter's value.
+            string[] Widget(string widget, string det, int least) {
+                string[] links = Links("/Default.aspx", Hrefs(Get(client, "/Widgets/" + widget + "?TabControlID=9320")), det);
+                Assert.True(links.Length >= least, widget + ": " + string.Join(" ", links));
+                return links;
+            }
+            string Of(string[] links, string end) => Rows(client, links.Single(l => l.EndsWith(end)));
+
+            // Manufacturer overview: a vendor's active assets; "Unknown" (an empty @manufacturer) those without one.
+            string[] vendors = Widget("manufactureroverview.aspx", "web50getbymanufacturer", 4);
+            string dell = Of(vendors, "@manufacturer=Dell+Inc.");
+            Assert.Contains("[\"9103\",\"ASSETS-PC01\",\"Dell Inc.\"", dell);
+            Assert.Contains("[\"9110\",\"AP-WIN01\",\"Dell Inc.\"", dell);
+            Assert.DoesNotContain("AP-MAC01", dell);
+            Assert.Contains("[\"9112\",\"AP-MAC01\",\"Apple Inc.\"", Of(vendors, "@manufacturer=Apple+Inc."));
+            Assert.Contains("[\"9106\",\"ASSETS-PRN01\",\"HP\"", Of(vendors, "@manufacturer=HP"));
+            string unknown = Of(vendors, "@manufacturer=");
+            Assert.Contains("[\"9105\",\"assets-srv01\",", unknown);
+            Assert.Contains("[\"9802\",\"SW-SQL01\",", unknown);
+            Assert.DoesNotContain("Dell Inc.", unknown);
+
+            // Windows OS: the active Windows computers of an OS name and service pack (@OS, @SP).
+            string[] systems = Widget("WindowsOS.aspx", "Web50GetOSSP", 2);
+            string win10 = Of(systems, "@OS=Win+10&@SP=0");
+            Assert.Contains("[\"9103\",\"ASSETS-PC01\",\"Win 10\",\"0\"", win10);
+            Assert.Contains("[\"9104\",\"ASSETS-PC02\",\"Win 10\",\"0\"", win10);
+            Assert.DoesNotContain("SW-OLD01", win10);
+            Assert.Contains("[\"9802\",\"SW-SQL01\",\"Win 2019\",\"0\"", Of(systems, "@OS=Win+2019&@SP=0"));
+
+            // Group overview: a static group's members (@assetgroupid).
+            string[] groups = Widget("GroupOverview.aspx", "web50getassetgroups", 2);
+            Assert.Contains("[\"9103\",\"ASSETS-PC01\",\"Seed desktops\"", Rows(client, groups.Single(l => l.Contains("@assetgroupid=9502&"))));
+            Assert.Contains("[\"9110\",\"AP-WIN01\",\"Workstations\"", Rows(client, groups.Single(l => l.Contains("@assetgroupid=9200&"))));
+
+            // Scan server assets: the active assets of a scanning server (@scanserver).
+            string server = Of(Widget("scanserverassetsoverview.aspx", "web50serverassets", 1), "@scanserver=SCANSERVER");
+            Assert.Contains("[\"9103\",\"ASSETS-PC01\",\"SCANSERVER\"", server);
+            Assert.Contains("[\"9112\",\"AP-MAC01\",\"SCANSERVER\"", server);
+            Assert.DoesNotContain("PC-ADMIN01", server);
+
+            // IP locations: the active assets with an address in a location (@iplocation).
+            string[] locations = Widget("IPLocations.aspx", "web50iplocation", 2);
+            string office = Of(locations, "@iplocation=Head+office");
+            Assert.Contains("[\"9103\",\"ASSETS-PC01\",\"Head office\"", office);
+            Assert.Contains("[\"9104\",\"ASSETS-PC02\",\"Head office\"", office);
+            Assert.Contains("[\"9105\",\"assets-srv01\",\"Server room\"", Of(locations, "@iplocation=Server+room"));
+
+            // A scanning target of an asset type and one of an asset group, saved (as they are) on SCANSERVER: the answer
+            // links the type's assets (Web50getdevicebytype, @devicetype) and the group's (web50getassetgroups).
+            const string actions = "/Scanning/ScanningMethods/ScanningServerActions.aspx";
+            string Save(params string[] fields) {
+                var form = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+                string[] common = { "__VIEWSTATE", "", "Servername", "SCANSERVER", "chkDay1", "on", "txtMon", "08:00", "txtTue", "08:00", "txtWed", "08:00",
+                    "txtThu", "08:00", "txtFri", "08:00", "txtSat", "08:00", "txtSun", "08:00", "minhourip", "Hour", "enabled", "on" };
+                foreach (var list in new[] { common, fields })
+                    for (int i = 0; i < list.Length; i += 2) form.Add(new System.Collections.Generic.KeyValuePair<string, string>(list[i], list[i + 1]));
+                string answer = client.PostAsync(actions + "?action=actEditScanTarget", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Assert.StartsWith("{\"Error\":false", answer);
+                return Hrefs(answer);
+            }
+            string[] types = Links(actions, Save("ScanningTarget", "5", "UniqueInformation", "9381", "assetType", "13", "Description", "Apple Macs each Monday"), "Web50getdevicebytype");
+            Assert.Contains("[\"9112\",\"AP-MAC01\",\"Apple Mac\"", Rows(client, types.Single(l => l.EndsWith("@devicetype=13"))));
+            string[] group = Links(actions, Save("ScanningTarget", "4", "UniqueInformation", "9382", "assetGroupSelect", "9200", "Description", "Workstations each Monday"), "web50getassetgroups");
+            Assert.Contains("[\"9110\",\"AP-WIN01\",\"Workstations\"", Rows(client, group.Single()));
+
+            // A value that matches nothing: an empty table.
+            Assert.Contains("\"AddedRows\":[]", Rows(client, vendors.Single(l => l.EndsWith("@manufacturer=HP")).Replace("@manufacturer=HP", "@manufacturer=Nobody+Inc.")));
+        }
+
         // == users and OUs ==
 
         // == software ==
