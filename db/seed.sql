@@ -1149,6 +1149,44 @@ INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SEL
 
 -- == report links: users and OUs (issue 28) ==
 -- The named queries that the report links of the user widgets and the OU tree run.
+-- Users (tblADusers): web50findbycompany (@company) and web50findbycompanyanddepartment (@company, @department) of the
+-- user departments widget, web50findusersbydomain (@domain) of the user OU overview widget, web50findusersbyOU (@OU) of
+-- its OU tree (which also passes @domain) and of the search (goto.aspx?t=11, @OU only). A blank company, department or
+-- domain is listed by the widgets from NULL as well as '' and linked with an empty value, so both match it.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50findbycompany',
+'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Company, tblADusers.Department, tblADusers.Email
+FROM tblADusers WHERE COALESCE(tblADusers.Company, '''') = @company
+ORDER BY tblADusers.Userdomain, tblADusers.Username');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50findbycompanyanddepartment',
+'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Company, tblADusers.Department, tblADusers.Email
+FROM tblADusers WHERE COALESCE(tblADusers.Company, '''') = @company AND COALESCE(tblADusers.Department, '''') = @department
+ORDER BY tblADusers.Userdomain, tblADusers.Username');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50findusersbydomain',
+'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.OU, tblADusers.Email
+FROM tblADusers WHERE COALESCE(tblADusers.Userdomain, '''') = @domain
+ORDER BY tblADusers.Username');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50findusersbyOU',
+'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.OU, tblADusers.Email
+FROM tblADusers WHERE tblADusers.OU = @OU
+ORDER BY tblADusers.Userdomain, tblADusers.Username');
+-- Assets: Web50getdomain (@domain) of the computer OU overview widget, an asset group's domain column and the search
+-- (goto.aspx?t=2): the active assets of that domain; web50FindbyDomainandOU (@domain, @ou) of the computer OU tree and
+-- web50FindComputersByOU (@OU) of the search (goto.aspx?t=10): the active assets in that directory OU (tblADComputers).
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50getdomain',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type, tblAssets.Domain, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssetCustom.State = 1 AND COALESCE(tblAssets.Domain, '''') = @domain ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50FindbyDomainandOU',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblADComputers.OU, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tblADComputers ON tblAssets.AssetID = tblADComputers.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Domain = @domain AND tblADComputers.OU = @ou ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50FindComputersByOU',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblADComputers.OU, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tblADComputers ON tblAssets.AssetID = tblADComputers.AssetID
+WHERE tblAssetCustom.State = 1 AND tblADComputers.OU = @OU ORDER BY tblAssets.AssetName');
 
 -- == report links: software (issue 28) ==
 -- The named queries that the software pages and the search link to.

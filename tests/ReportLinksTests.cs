@@ -50,6 +50,83 @@ namespace Tests {
 
         // == users and OUs ==
 
+        [Fact]
+        public void UserAndOUReportLinksListTheirRows() {
+            var client = SignedIn();
+            // The widgets' HTML is placed in the dashboard at the site's root, so their relative links are read from there. Their
+            // quoted hrefs hold spaces (the title), which Links stops at: those are read here up to the closing quote.
+            Func<string, string, string[]> quoted = (html, det) => Regex.Matches(html, "href=\"([^\"]*report\\.aspx\\?det=" + det + "&[^\"]*)\"")
+                .Cast<Match>().Select(m => new Uri(new Uri("http://x/"), HttpUtility.HtmlDecode(m.Groups[1].Value)).PathAndQuery).ToArray();
+            Func<string[], string, string> with = (links, end) => links.Single(l => HttpUtility.UrlDecode(l).EndsWith(end));
+            // The directory users: RALVORIX\dana and RALVORIX\erik (no company, department or OU), EXAMPLE\gina (Ralvorix, Sales)
+            // and EXAMPLE\hugo (Ralvorix, Support), each in an OU of EXAMPLE's Staff.
+            string dana = "[\"dana\",\"RALVORIX\",\"Dana Example\",\"\",\"\",\"dana@example.local\"]";
+            string erik = "[\"erik\",\"RALVORIX\",\"Erik North\",\"\",\"\",\"erik@example.local\"]";
+            string gina = "[\"gina\",\"EXAMPLE\",\"Gina Green\",\"Ralvorix\",\"Sales\",\"gina@example.local\"]";
+            string hugo = "[\"hugo\",\"EXAMPLE\",\"Hugo Hill\",\"Ralvorix\",\"Support\",\"hugo@example.local\"]";
+            string ginaOU = "[\"gina\",\"EXAMPLE\",\"Gina Green\",\"OU=Sales,OU=Staff,DC=example,DC=local\",\"gina@example.local\"]";
+            string hugoOU = "[\"hugo\",\"EXAMPLE\",\"Hugo Hill\",\"OU=Support,OU=Staff,DC=example,DC=local\",\"hugo@example.local\"]";
+
+            // User departments: a company (blank: the users with none) and a company's department.
+            string deps = Get(client, "/Widgets/UserDepartments.aspx?TabControlID=9320");
+            string[] company = quoted(deps, "web50findbycompany"), department = quoted(deps, "web50findbycompanyanddepartment");
+            string rows = Rows(client, with(company, "@company="));
+            Assert.Contains(dana, rows); Assert.Contains(erik, rows); Assert.DoesNotContain("\"gina\"", rows);
+            rows = Rows(client, with(company, "@company=Ralvorix"));
+            Assert.Contains(gina, rows); Assert.Contains(hugo, rows); Assert.DoesNotContain("\"dana\"", rows);
+            rows = Rows(client, with(department, "@company=&@department="));
+            Assert.Contains(dana, rows); Assert.Contains(erik, rows); Assert.DoesNotContain("\"hugo\"", rows);
+            rows = Rows(client, with(department, "@company=Ralvorix&@department=Sales"));
+            Assert.Contains(gina, rows); Assert.DoesNotContain("\"hugo\"", rows);
+            rows = Rows(client, with(department, "@company=Ralvorix&@department=Support"));
+            Assert.Contains(hugo, rows); Assert.DoesNotContain("\"gina\"", rows);
+
+            // User OU overview: a domain's users, and an OU of its tree (which passes @domain and @OU).
+            string userOUs = Get(client, "/Widgets/UserOUOverview.aspx?TabControlID=9320");
+            string[] userDomain = quoted(userOUs, "web50findusersbydomain");
+            rows = Rows(client, with(userDomain, "@domain=EXAMPLE"));
+            Assert.Contains(ginaOU, rows); Assert.Contains(hugoOU, rows); Assert.DoesNotContain("\"dana\"", rows);
+            rows = Rows(client, with(userDomain, "@domain=RALVORIX"));
+            Assert.Contains("[\"dana\",\"RALVORIX\",\"Dana Example\",\"\",\"dana@example.local\"]", rows); Assert.Contains("\"erik\"", rows); Assert.DoesNotContain("\"gina\"", rows);
+            string[] userOU = Links("/", userOUs, "web50findusersbyOU");
+            rows = Rows(client, with(userOU, "@domain=EXAMPLE&@OU=OU=Sales,OU=Staff,DC=example,DC=local"));
+            Assert.Contains(ginaOU, rows); Assert.DoesNotContain("\"hugo\"", rows);
+            rows = Rows(client, with(userOU, "@OU=OU=Support,OU=Staff,DC=example,DC=local"));
+            Assert.Contains(hugoOU, rows); Assert.DoesNotContain("\"gina\"", rows);
+
+            // Computer OU overview: the domain's active assets, and the OU of its tree (@domain and @ou).
+            string compOUs = Get(client, "/Widgets/CompOUOverview.aspx?TabControlID=9320");
+            rows = Rows(client, with(quoted(compOUs, "Web50getdomain"), "@domain=RALVORIX"));
+            Assert.Contains("\"ASSETS-PC01\",\"Windows\",\"RALVORIX\",\"192.168.10.11\"]", rows);
+            Assert.Contains("\"assets-srv01\",\"Linux\",\"RALVORIX\",\"192.168.10.20\"]", rows);
+            Assert.DoesNotContain("ASSETS-OLD01", rows); Assert.DoesNotContain("ASSETS-PRN01", rows);
+            rows = Rows(client, with(Links("/", compOUs, "web50FindbyDomainandOU"), "@domain=RALVORIX&@ou=OU=Workstations,DC=ralvorix,DC=local"));
+            Assert.Contains("\"ASSETS-PC01\",\"RALVORIX\",\"OU=Workstations,DC=ralvorix,DC=local\",\"192.168.10.11\"]", rows);
+            Assert.Contains("\"ASSETS-PC02\",\"RALVORIX\",\"OU=Workstations,DC=ralvorix,DC=local\",\"192.168.10.12\"]", rows);
+            Assert.DoesNotContain("assets-srv01", rows);
+
+            // An asset group's domain column: the blank domain lists the active assets with none.
+            string group = "/configuration/Assetgroups/GetGroupCurrent.aspx";
+            rows = Rows(client, with(Links(group, Get(client, group + "?GID=9200&free=1"), "Web50getdomain").Distinct().ToArray(), "@domain="));
+            Assert.Contains("\"ASSETS-PRN01\",\"Printer\",\"\",\"192.168.10.30\"]", rows); Assert.DoesNotContain("ASSETS-PC01", rows);
+
+            // The search's domain and OU hits (goto.aspx, types 2, 10 and 11) redirect to their reports.
+            Func<string, string> go = q => {
+                var location = client.GetAsync("/goto.aspx?" + q).Result.Headers.Location;
+                return location.IsAbsoluteUri ? location.PathAndQuery : location.OriginalString;
+            };
+            rows = Rows(client, go("t=2&s=RALVORIX"));
+            Assert.Contains("\"ASSETS-PC02\",\"Windows\",\"RALVORIX\",\"192.168.10.12\"]", rows); Assert.DoesNotContain("ASSETS-PRN01", rows);
+            rows = Rows(client, go("t=10&s=" + HttpUtility.UrlEncode("OU=Workstations,DC=ralvorix,DC=local")));
+            Assert.Contains("\"ASSETS-PC01\",\"RALVORIX\",\"OU=Workstations,DC=ralvorix,DC=local\",\"192.168.10.11\"]", rows);
+            rows = Rows(client, go("t=11&s=" + HttpUtility.UrlEncode("OU=Support,OU=Staff,DC=example,DC=local")));
+            Assert.Contains(hugoOU, rows); Assert.DoesNotContain("\"gina\"", rows);
+
+            // Values that match nothing: an empty table.
+            Assert.Contains("\"AddedRows\":[]", Rows(client, go("t=10&s=" + HttpUtility.UrlEncode("OU=Nowhere,DC=ralvorix,DC=local"))));
+            Assert.Contains("\"AddedRows\":[]", Rows(client, "/report.aspx?det=web50findbycompanyanddepartment&title=Users&@company=Ralvorix&@department=Nowhere"));
+        }
+
         // == software ==
 
         // == asset groups ==
