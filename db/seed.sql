@@ -1152,6 +1152,58 @@ INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SEL
 
 -- == report links: software (issue 28) ==
 -- The named queries that the software pages and the search link to.
+-- The active assets on which a software title is installed, with the installation's version:
+--   web50findsoftware (a Windows asset's software tab, ~/softcomp.aspx): @soft is the title's SoftID;
+--   Web50FindsoftwareFull (the search's software hits, goto.aspx?t=3, and the software authorization list, which
+--   links every title whatever its OS): @soft is the title's name, on any asset;
+--   Web50FindsoftwareFullMac / Web50FindsoftwareFullLinux (a Mac asset's software tab ~/softmac.aspx, and the search's
+--   hits of types 32 and 33): @soft is the name, on Mac (type 13) or Linux (type 11) assets;
+--   Web50FindsoftwareFullMacVersion (the version column of ~/softmac.aspx): @soft the name and @v the version, on Macs.
+-- The links URL-encode the name once and the report passes it on decoded, so the name is compared as it is stored.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50findsoftware',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblSoftwareUni.softwareName AS Software,
+    tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblSoftware.softID = @soft
+ORDER BY tblAssets.AssetName, tblSoftware.softwareVersion'),
+('Web50FindsoftwareFull',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblSoftwareUni.softwareName AS Software,
+    tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblSoftwareUni.softwareName = @soft
+ORDER BY tblAssets.AssetName, tblSoftware.softwareVersion'),
+('Web50FindsoftwareFullMac',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblSoftwareUni.softwareName AS Software,
+    tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = 13 AND tblSoftwareUni.softwareName = @soft
+ORDER BY tblAssets.AssetName, tblSoftware.softwareVersion'),
+('Web50FindsoftwareFullMacVersion',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblSoftwareUni.softwareName AS Software,
+    tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = 13 AND tblSoftwareUni.softwareName = @soft AND tblSoftware.softwareVersion = @v
+ORDER BY tblAssets.AssetName'),
+('Web50FindsoftwareFullLinux',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblSoftwareUni.softwareName AS Software,
+    tblSoftware.softwareVersion AS Version, tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = 11 AND tblSoftwareUni.softwareName = @soft
+ORDER BY tblAssets.AssetName, tblSoftware.softwareVersion');
+-- The Linux asset ap-lnx01 had no software: one package, for the search's Linux hits (goto.aspx?t=33).
+INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved, OSType, Added) VALUES
+ (9780, 'nginx', 'Ubuntu Developers', 0, 3, '2026-02-01 08:00:00');
+INSERT INTO tblSoftware (SoftwareID, AssetID, softID, softwareVersion, Installdate) VALUES (9780, 9111, 9780, '1.18.0-6ubuntu14.4', '2026-02-01 08:00:00');
 
 -- == report links: asset groups (issue 28) ==
 -- The named queries that an asset group's report columns link to.
