@@ -1155,3 +1155,29 @@ INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SEL
 
 -- == report links: asset groups (issue 28) ==
 -- The named queries that an asset group's report columns link to.
+-- GetGroupCurrent.aspx (022 FormatCell) writes them for a result column vendor or model (with the Manufacturer column:
+-- @vendor, @model), iplocation (@iplocation: the IP location's name, tsysIPLocations.IPLocation) and publisher
+-- (@publisher: tblSoftwareUni.SoftwarePublisher); the seed's Dell, HP and Apple assets, its two IP locations and its
+-- publishers are the rows they list. The active assets (State 1), asset's ID and name first.
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50findbyvendor',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssets.Domain, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssetCustom.Manufacturer = @vendor ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50findbyvendorandmodel',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssets.Domain, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+WHERE tblAssetCustom.State = 1 AND tblAssetCustom.Manufacturer = @vendor AND tblAssetCustom.Model = @model
+ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50get1iplocation',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysIPLocations.IPLocation, tblAssets.Domain, tblAssets.IPAddress
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tsysIPLocations ON tsysIPLocations.LocationID = tblAssets.LocationID
+WHERE tblAssetCustom.State = 1 AND tsysIPLocations.IPLocation = @iplocation ORDER BY tblAssets.AssetName');
+INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50FindSoftwareByPublisher',
+'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSoftwareUni.softwareName AS Software, tblSoftware.softwareVersion AS Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher
+FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
+    INNER JOIN tblSoftware ON tblSoftware.AssetID = tblAssets.AssetID
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+WHERE tblAssetCustom.State = 1 AND tblSoftwareUni.SoftwarePublisher = @publisher
+ORDER BY tblAssets.AssetName, tblSoftwareUni.softwareName');
