@@ -561,7 +561,8 @@ INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, Fir
  ('ASSETS-PRN01', 'ASSETS-PRN01', 6, '', '192.168.10.30', '2026-01-05 09:00:00', '2026-12-01 09:00:00', '2026-12-01 09:00:00', 'SCANSERVER');
 INSERT INTO tblAssetCustom (AssetID, State, Lastchanged) SELECT AssetID, 1, '2026-12-01 09:00:00' FROM tblAssets WHERE AssetUnique IN ('ASSETS-PC01', 'ASSETS-PC02', 'assets-srv01', 'ASSETS-PRN01');
 -- The quick search of ~/quicksearch.aspx (@q: starts with, @qf: contains): active assets (type 1, to asset.aspx) and
--- directory users (type 4, to user.aspx; the thumbnail is domain\username for the user picture).
+-- directory users (type 4, to user.aspx; the thumbnail is domain\username for the user picture), and software titles
+-- (types 3, 32 and 33 by the OS of the assets that have them, to their reports of goto.aspx).
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50fullsearch',
 'SELECT CAST(tblAssets.AssetID AS NVARCHAR(20)) AS searchfield, 1 AS type, tblAssets.AssetName AS line1, tblAssets.IPAddress AS line2, tsysAssetTypes.AssetTypeIcon10 AS thumbnail
 FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
@@ -571,6 +572,12 @@ UNION ALL
 SELECT tblADusers.Userdomain + ''\'' + tblADusers.Username AS searchfield, 4 AS type, COALESCE(tblADusers.Displayname, tblADusers.Username) AS line1, tblADusers.Email AS line2, tblADusers.Userdomain + ''\'' + tblADusers.Username AS thumbnail
 FROM tblADusers
 WHERE tblADusers.Username LIKE @qf OR tblADusers.Displayname LIKE @qf
+UNION ALL
+SELECT DISTINCT tblSoftwareUni.softwareName AS searchfield, CASE tblAssets.Assettype WHEN 13 THEN 32 WHEN 11 THEN 33 ELSE 3 END AS type,
+    tblSoftwareUni.softwareName AS line1, tblSoftwareUni.SoftwarePublisher AS line2, ''software.png'' AS thumbnail
+FROM tblSoftwareUni INNER JOIN tblSoftware ON tblSoftware.softID = tblSoftwareUni.SoftID
+    INNER JOIN tblAssets ON tblAssets.AssetID = tblSoftware.AssetID
+WHERE tblSoftwareUni.softwareName LIKE @qf
 ORDER BY type, line1');
 -- == assets == (continued)
 INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, Firstseen, Lastseen, Lasttried, Scanserver) VALUES
@@ -1180,15 +1187,14 @@ WHERE tblAssetCustom.State = 1 AND tblAssets.IPAddress <> '''' AND tsysIPLocatio
 ORDER BY tblAssets.AssetName');
 -- An asset type's scanning target writes "All <type> assets" (Web50getdevicebytype, @devicetype the tsysAssetTypes
 -- number) and an asset group's writes its group (web50getassetgroups) when they are saved (ScanningServerActions
--- actEditScanTarget): the assets of that type. Two such targets on SCANSERVER: the Apple Macs and the group Workstations.
+-- actEditScanTarget): the assets of that type. One such target on SCANSERVER: the Apple Macs.
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50getdevicebytype',
 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.IPAddress, tblAssets.Scanserver
 FROM tblAssets LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
 WHERE tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName');
 INSERT INTO tsysAssetGroupScan (AssetGroupScanID, Servername, Type, AssetGroupID, AssetType, Description, Enabled, Day1,
     Day1time, Day2time, Day3time, Day4time, Day5time, Day6time, Day7time) VALUES
- (9381, 'SCANSERVER', 2, NULL, 13, 'Apple Macs each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00'),
- (9382, 'SCANSERVER', 1, 9200, NULL, 'Workstations each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00');
+ (9381, 'SCANSERVER', 2, NULL, 13, 'Apple Macs each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00');
 
 -- == report links: users and OUs (issue 28) ==
 -- The named queries that the report links of the user widgets and the OU tree run.
