@@ -37,7 +37,7 @@ namespace Tests {
         static string[] Links(string page, string html, string det) {
             return Regex.Matches(html, "href=(?:\"([^\"]*)\"|'([^']*)'|([^\\s>]*))").Cast<Match>()
                 .Select(m => HttpUtility.HtmlDecode(m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value).Replace(" ", "%20"))
-                .Where(href => Regex.IsMatch(href, "report\\.aspx\\?det=" + det + "&", RegexOptions.IgnoreCase))
+                .Where(href => Regex.IsMatch(href, "report\\.aspx\\?&?det=" + det + "&", RegexOptions.IgnoreCase))
                 .Select(href => new Uri(new Uri("http://x" + page), href).PathAndQuery).ToArray();
         }
 
@@ -61,7 +61,7 @@ namespace Tests {
 
         /// <summary>
         /// The asset widgets (placed in the dashboard at /Default.aspx, against which their links resolve): Manufacturer
-        /// overview (a blank vendor is "Unknown"), Windows OS, Group overview, Scan server assets and IP locations; and the
+        /// overview (a blank vendor is "Unknown"), Windows OS, Group overview (static and dynamic groups), Scan server assets and IP locations; and the
         /// answer to saving a scanning target of an asset type, which links the type's assets.
         /// </summary>
         [Fact]
@@ -81,6 +81,9 @@ namespace Tests {
 
             rows = Rows(client, widget("GroupOverview.aspx", "web50getassetgroups").Single(l => l.Contains("@assetgroupid=9200&")));
             Assert.Contains("[\"9110\",\"AP-WIN01\",\"Workstations\"", rows); Assert.DoesNotContain("AP-MAC01", rows);
+            // A dynamic group's link: its members, as the group's export lists them.
+            rows = Rows(client, widget("GroupOverview.aspx", "dynamicGroup").Single(l => l.Contains("@assetgroupid=9301&")));
+            Assert.Contains("[\"9104\",\"ASSETS-PC02\",\"Windows\"", rows); Assert.DoesNotContain("AP-WIN01", rows);
 
             rows = Rows(client, LinkWith(widget("scanserverassetsoverview.aspx", "web50serverassets"), "@scanserver=SCANSERVER"));
             Assert.Contains("[\"9112\",\"AP-MAC01\",\"SCANSERVER\"", rows); Assert.DoesNotContain("ASSETS-OLD01", rows);

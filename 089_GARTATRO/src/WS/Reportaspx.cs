@@ -11,7 +11,8 @@ namespace GARTATRO.WS
     /// The report viewer: ~/reporttest.aspx?det=REPORT[&amp;@param=value...] (Report_Load fills the page's fields: the
     /// report's title, the address its rows are read from, ...) and ~/reportjson.aspx?det=... (JSON_Load writes the
     /// rows as JSON). det is a report (web50rep..., SQL in tsysDBObjects, title in tsysreports), "all" (the list of
-    /// reports), "changes" (the recent changes of &amp;page, web50hist...) or another named query; parameters of the
+    /// reports), "changes" (the recent changes of &amp;page, web50hist...), "dynamicGroup" (the members of the dynamic group
+    /// &amp;@assetgroupid, as the export reads them) or another named query; parameters of the
     /// report are the query string's keys that start with @.
     /// </summary>
     public static class Reportaspx
@@ -65,6 +66,8 @@ namespace GARTATRO.WS
                 table = DB.ExecuteDataset("SELECT Reportquery, Reporttitle, Total, Created, CreatedBy, LastChanged, ChangedBy FROM tsysreports ORDER BY Reporttitle", true);
             else if (det == "changes")
                 table = DB.ExecuteObject("web50hist" + (context.Request["page"] ?? "Software"), out error, true, detparams.ToArray());
+            else if (det.ToLower() == "dynamicgroup")
+                table = DynamicGroup.Querybuilder(context.Request["@assetgroupID"]);
             else if (General.IsReport(det))
                 table = DB.ExecuteReport(det, out error, true, detparams.ToArray());
             else
