@@ -1296,8 +1296,8 @@ INSERT INTO tblSoftware (SoftwareID, AssetID, softID, softwareVersion, Installda
 -- The named queries that an asset group's report columns link to.
 -- GetGroupCurrent.aspx (022 FormatCell) writes them for a result column vendor or model (with the Manufacturer column:
 -- @vendor, @model), iplocation (@iplocation: the IP location's name, tsysIPLocations.IPLocation) and publisher
--- (@publisher: tblSoftwareUni.SoftwarePublisher); the seed's Dell, HP and Apple assets, its two IP locations and its
--- publishers are the rows they list. The active assets (State 1), asset's ID and name first.
+-- (@publisher: tblSoftwareUni.SoftwarePublisher). The group loader (CF.GetGroup) selects none of these columns, so the
+-- page writes no such link today. The active assets (State 1), asset's ID and name first.
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50findbyvendor',
 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetCustom.Manufacturer, tblAssetCustom.Model, tblAssets.Domain, tblAssets.IPAddress
 FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.AssetID
