@@ -1726,7 +1726,7 @@ __PageInspector_BeginRenderTracing(new object[]{__w,"/helpdesk/NewTicket.aspx",4
                                                 // ExecuteScalar returns the first column of the
                                                 // first row. The result is written unencoded into
                                                 // the rel attribute below.
-                                                string userid = GARTATRO.DB.ExecuteScalar(sql, para).ToString();
+                                                string userid = Convert.ToString(GARTATRO.DB.ExecuteScalar(sql, para));
 
 #line default
 #line hidden
