@@ -241,7 +241,7 @@ namespace ASP
                 else
                 {
                     __w.Write("\r\n            $('#selectclient').prev().find('tbody').append('<tr><td><span class=\"popup clientname\" rel=\"hdu||");
-                    __w.Write(HttpUtility.HtmlEncode(client.ClientID));
+                    __w.Write(HttpUtility.HtmlEncode(client == null ? (object)GARTATRO.User.Current().UserID : client.ClientID));
                     __w.Write("\" href=\"#\">");
                     __w.Write(HttpUtility.HtmlEncode(displayName));
                     __w.Write("</span></td></tr>');\r\n        ");
@@ -336,20 +336,23 @@ namespace ASP
                 __w.Write(GARTATRO.User.Current().AgentID);
                 __w.Write("');\r\n        $('#agentselectdiv').hide();\r\n        ");
                 Client ownClient = ClientController.GetCachedClient(GARTATRO.User.Current().UserID);
+                string ownDomain = ownClient == null ? GARTATRO.User.Current().UserDomain : ownClient.Userdomain;
+                string ownUserName = ownClient == null ? GARTATRO.User.Current().UserName : ownClient.Username;
+                string ownName = (ownClient == null ? GARTATRO.User.Current().Displayname : ownClient.Name).Replace("\\", "\\\\");
                 if (GARTATRO.User.Current().IsInRole(Permission.WebsiteAccess))
                 {
                     __w.Write("\r\n            $('#agentselecteddiv').html('<a class=\"delassigned\" href=\"#\">x</a><img alt=\"\" src=\"");
                     __w.Write(General.PathPrefix());
                     __w.Write("images/agent.png\" width=\"16\" height=\"16\" align=\"absbottom\" style=\"margin-left: 10px;\"/>&nbsp;<a class=\"popup\" rel=\"u||");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Userdomain));
+                    __w.Write(HttpUtility.HtmlEncode(ownDomain));
                     __w.Write("||");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Username));
+                    __w.Write(HttpUtility.HtmlEncode(ownUserName));
                     __w.Write("\" href=\"/user.aspx?username=");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Username));
+                    __w.Write(HttpUtility.HtmlEncode(ownUserName));
                     __w.Write("&userdomain=");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Userdomain));
+                    __w.Write(HttpUtility.HtmlEncode(ownDomain));
                     __w.Write("\" style=\"font-weight: bold;\">");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Name.Replace("\\", "\\\\")));
+                    __w.Write(HttpUtility.HtmlEncode(ownName));
                     __w.Write("</a>');\r\n        ");
                 }
                 else
@@ -357,9 +360,9 @@ namespace ASP
                     __w.Write("\r\n            $('#agentselecteddiv').html('<a class=\"delassigned\" href=\"#\">x</a><img alt=\"\" src=\"");
                     __w.Write(General.PathPrefix());
                     __w.Write("images/user--arrow.png\" width=\"16\" height=\"16\" align=\"absbottom\" style=\"margin-left: 10px;\"/>&nbsp;<span class=\"popup clientname\" rel=\"hdu||");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.ClientID));
+                    __w.Write(HttpUtility.HtmlEncode(ownClient == null ? (object)GARTATRO.User.Current().UserID : ownClient.ClientID));
                     __w.Write("\" href=\"#\">");
-                    __w.Write(HttpUtility.HtmlEncode(ownClient.Name.Replace("\\", "\\\\")));
+                    __w.Write(HttpUtility.HtmlEncode(ownName));
                     __w.Write("');\r\n        ");
                 }
                 __w.Write("\r\n    });\r\n\r\n    ");
