@@ -28,10 +28,10 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         {
             try
             {
-                Regex scanregex = new Regex(@"((^\D{1,})|(,\D{1,}))+");
+                Regex scanregex = new Regex(@"((^[^,]{1,})|(,[^,]{1,}))+");
 
                 // Accepted only when the whole value is one or more comma-separated runs of
-                // non-digit characters, so any digit anywhere in the value rejects it.
+                // non-comma characters, so letters and digits are both allowed.
                 if (scanregex.Match(Request["exclude"]).Value == Request["exclude"])
                 {
                     SqlConnection objConnection = new SqlConnection(objApplication.GetDBConnection());
