@@ -238,7 +238,7 @@ public class hardwarelinux_aspx : GARTATRO.NoViewStatePage, System.Web.SessionSt
 
 		foreach (DataRow therow in thedt.Rows)
 		{
-			if (GARTATRO.Strings.LCase(lastcaption) == "notscanned")
+			if (GARTATRO.Strings.LCase(lastcaption) == "notscanned" && (therow[lastcaption].ToString() == "1" || therow[lastcaption].ToString().ToLower() == "true"))
 				continue;
 
 			writer.Write("\r\n                <tr ");
