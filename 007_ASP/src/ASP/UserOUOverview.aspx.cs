@@ -344,6 +344,7 @@ namespace ASP {
                     {
                         // Only rows whose path starts with a DC, CN or OU component (in any case)
                         // go into the tree. Every other row is skipped.
+                        if (row["myOU"].ToString().Length < 2) continue;
                         if (row["myOU"].ToString().Substring(0,2).ToLower() != "dc" && row["myOU"].ToString().Substring(0,2).ToLower() != "cn" && row["myOU"].ToString().Substring(0,2).ToLower() != "ou")  continue;
                         Strings.Replace(row["myOU"].ToString(), "\\,", ",");                        
                         if (row["myOU"].ToString() == "") continue;
