@@ -83,7 +83,7 @@ namespace ASP
             // The title is written into the host page's element through window.top, so this only
             // works while the widget and its host share an origin.
             __w.Write("', window.top.document).text(\"");
-            __w.Write(System.Web.HttpUtility.HtmlEncode(title));
+            __w.Write(System.Web.HttpUtility.JavaScriptStringEncode(title));
             // A delegated handler on document also covers a checkbox rendered after this script,
             // so checking or unchecking Daily URL shows or hides the week table.
             __w.Write("\");\r\n\r\n        $(document).on('change', '#dailyURL");
