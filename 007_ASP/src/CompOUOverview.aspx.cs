@@ -63,11 +63,11 @@ public class widgets_compouoverview_aspx : GARTATRO.BaseControl
          writer.Write(TabControlID);
          writer.Write(" .ouexpander').each(function () {\r\n                    if ($(this).attr('data-collapsed') != '0') $(this).trigger('click');\r\n                });\r\n                $('#compouoverviewwidget");
          writer.Write(TabControlID);
-         // Domain rows are clicked only when they are expanded and the show-all branch is used,
-         // which collapses them. This is the reverse of the unit expanders above.
+         // Domain rows are clicked only when they are collapsed and the show-all branch is used,
+         // which expands them. This matches the unit expanders above.
          writer.Write(" tr td:nth-child(1) img:first-child')\r\n" +
                       "                    .each(function () {\r\n" +
-                      "                        if ($(this).parent().attr('data-collapsed') == '0')\r\n" +
+                      "                        if ($(this).parent().attr('data-collapsed') != '0')\r\n" +
                       "                            $(this).trigger('click');\r\n" +
                       "                    });\r\n" +
                       "                $(this).html('Hide all');\r\n" +
@@ -79,7 +79,7 @@ public class widgets_compouoverview_aspx : GARTATRO.BaseControl
          writer.Write(TabControlID);
          writer.Write(" tr td:nth-child(1) img:first-child')\r\n" +
                       "                    .each(function () {\r\n" +
-                      "                        if ($(this).parent().attr('data-collapsed') != '0') \r\n" +
+                      "                        if ($(this).parent().attr('data-collapsed') == '0') \r\n" +
                       "                            $(this).trigger('click');\r\n" +
                       "                    });\r\n" +
                       "                $(this).html('Show all');\r\n" +
