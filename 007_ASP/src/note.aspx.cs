@@ -73,8 +73,9 @@ public partial class Controls_note : GARTATRO.BaseControl
         writer.Write(TabControlID);
         writer.Write("() {\r\n        \r\n        var form = $(\"#note");
         writer.Write(TabControlID);
-        // Controls[0] is WidgetForm, added as the page's only parsed child, so the form renders at
-        // this point in the script output.
+        writer.Write("\").closest(\"form\");\r\n        form.submit();\r\n    }\r\n</script>\r\n");
+        // Controls[0] is WidgetForm, added as the page's only parsed child, so the form renders
+        // right after the script.
         container.Controls[0].RenderControl(writer);
         writer.Write("\r\n");
     }
@@ -86,6 +87,8 @@ public partial class Controls_note : GARTATRO.BaseControl
         writer.Write("\" style=\"background-color: #FFFFCC;\">\r\n  \r\n    <div id=\"note");
         writer.Write(TabControlID);
         writer.Write("\" class=\"note\" style=\"height: 200px;\">\r\n   \r\n    \r\n    \r\n    ");
+        // SaveNote posts this form; the loader saves only a post that carries "save".
+        writer.Write("<input type=\"hidden\" name=\"save\" value=\"save\" />");
         // Controls[0] is txtnote, the only child added to WidgetForm.
         container.Controls[0].RenderControl(writer);
         writer.Write("\r\n    </div>\r\n</div>\r\n\r\n\r\n\r\n\r\n\r\n");
