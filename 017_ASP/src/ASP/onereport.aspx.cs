@@ -144,7 +144,7 @@ namespace ASP
                 writer.Write("\r\n\r\n<script type=\"text/javascript\">\r\n    $(document).ready(function() {\r\n        $('#WTitle");
                 writer.Write(TabControlID);
                 writer.Write("', window.top.document).text(\"");
-                writer.Write(HttpUtility.HtmlEncode(title));
+                writer.Write(HttpUtility.JavaScriptStringEncode(Convert.ToString(title)));
                 writer.Write("\");\r\n\r\n\r\n        //scroll ??\r\n        ");
 
                 int heightValue;
@@ -251,13 +251,13 @@ namespace ASP
                 writer.Write("\") < data.Emsg) $('#WTitle");
                 writer.Write(TabControlID);
                 writer.Write("', window.top.document).text(\"");
-                writer.Write(HttpUtility.HtmlEncode(title));
+                writer.Write(HttpUtility.JavaScriptStringEncode(title));
                 writer.Write(" (");
                 writer.Write(HttpUtility.HtmlEncode(top));
                 writer.Write("/\" + data.Emsg + \")\");\r\n                else $('#WTitle");
                 writer.Write(TabControlID);
                 writer.Write("', window.top.document).text(\"");
-                writer.Write(HttpUtility.HtmlEncode(title));
+                writer.Write(HttpUtility.JavaScriptStringEncode(title));
                 WriteUTF8ResourceString(writer, 9826, 2456, true);
                 writer.Write(TabControlID);
                 writer.Write("\").remove();\r\n                $(\"#reptablewrapper");
