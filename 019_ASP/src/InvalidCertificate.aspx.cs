@@ -1,7 +1,7 @@
 using System;
 using GARTATRO;
 
-public class InvalidCertificate : System.Web.UI.Page
+public partial class InvalidCertificate : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
