@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARTATRO;
 
-public class ping : GARTATRO.NoViewStatePage
+public partial class ping : GARTATRO.NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
