@@ -101,7 +101,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters19);
             
 #line 3517 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("Nothing selected"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("Nothing selected")));
 
             object[] @__tracingParameters20 = new object[] {
                 @__w};
@@ -127,7 +127,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters21);
             
 #line 3579 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("No results match"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("No results match")));
 
             object[] @__tracingParameters22 = new object[] {
                 @__w};
@@ -154,7 +154,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters23);
             
 #line 3717 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("item selected"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("item selected")));
 
             object[] @__tracingParameters24 = new object[] {
                 @__w};
@@ -180,7 +180,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters25);
             
 #line 3759 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("items selected"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("items selected")));
 
             object[] @__tracingParameters26 = new object[] {
                 @__w};
@@ -206,7 +206,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters27);
             
 #line 4138 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("Select All"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("Select All")));
 
             object[] @__tracingParameters28 = new object[] {
                 @__w};
@@ -232,7 +232,7 @@ Response.Expires = 7*1440;
             __PageInspector_BeginRenderTracing(@__tracingParameters29);
             
 #line 4194 "..\..\js\bootstrap-select.js.aspx"
-    __w.Write(GARTATRO.Tr.Do("Deselect All"));
+    __w.Write(HttpUtility.JavaScriptStringEncode(GARTATRO.Tr.Do("Deselect All")));
 
             object[] @__tracingParameters30 = new object[] {
                 @__w};
