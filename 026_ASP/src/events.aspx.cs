@@ -59,8 +59,8 @@ public class events : NoViewStatePage, System.Web.SessionState.IReadOnlySessionS
 
         rstsource = DB.ExecuteObject("web50getsources", true, DB.NewDBParameter("@comp", Request["AssetID"]));
 
-        // "All sources" goes in at index 0 with no value set beforehand; its text is the same for
-        // display and for value.
+        // "All sources" goes in at index 0 with no value set beforehand; after binding its value
+        // is set to "%".
         DataRow R = rstsource.NewRow();
         R["sourcename"] = "All sources";
         rstsource.Rows.InsertAt(R, 0);
@@ -69,7 +69,8 @@ public class events : NoViewStatePage, System.Web.SessionState.IReadOnlySessionS
         source.DataTextField = rstsource.Columns["Sourcename"].ColumnName;
         source.DataValueField = rstsource.Columns["Sourcename"].ColumnName;
         source.DataBind();
-        // If recsource is not among the bound values, such as the default "%", setting
+        source.Items[0].Value = "%";
+        // If recsource is not among the bound values, setting
         // SelectedValue can throw.
         source.SelectedValue = recsource;
     }
