@@ -257,7 +257,7 @@ namespace ASP
                                 hd = row[col.Caption].ToString();
                                 float temp = 0;
                                 //convert the partition sizes to a readable value
-                                if (Request["subdet"].ToLower() == "diskpartition" && (col.Caption.ToLower() == "size" || col.Caption.ToLower() == "used" || col.Caption.ToLower() == "available"))
+                                if ((Request["subdet"] ?? "").ToLower() == "diskpartition" && (col.Caption.ToLower() == "size" || col.Caption.ToLower() == "used" || col.Caption.ToLower() == "available"))
                                 {
                                     // Values that do not parse as numbers are shown encoded as
                                     // they are instead of being converted.
