@@ -245,7 +245,7 @@ public class Widgets_TimeChart : TimeChart
             }
         }
         jsCode += @"
-        $(""#customRange" + TabControlID + @", #standardRange" + TabControlID + @""", function(parameters) {
+        $(""#customRange" + TabControlID + @", #standardRange" + TabControlID + @""").on(""change"", function(parameters) {
             $(""#startdate" + TabControlID + @""").prop(""disabled"",true);
             $(""#enddate" + TabControlID + @""").prop(""disabled"",true);
             $(""#standardRangeSelect" + TabControlID + @""").prop(""disabled"",true);
@@ -373,7 +373,8 @@ public class Widgets_TimeChart : TimeChart
                     return null;
                 }
                 return " + Chartoptions + @"
-            },
+            }
+        },
             axes: {
             // Use a category axis on the x axis and use our custom ticks.
                 xaxis: {
@@ -454,7 +455,7 @@ public class Widgets_TimeChart : TimeChart
                 var hours = s[2];
                 var timestring = hours + "":"" + minutes + "":"" + seconds;
                 var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + """
-        + GARTATRO.Tr.Do("Average") + @"""+ "": '+ timestring + ' """ + GARTATRO.Tr.Do("Hrs") + @"""+')';
+        + GARTATRO.Tr.Do("Average") + @"""+ "": "" + timestring + "" " + GARTATRO.Tr.Do("Hrs") + @"""+')';
             } else if (typeof"
         + footer.Replace('"', '\'')
         + @" === 'undefined') {
@@ -465,12 +466,12 @@ public class Widgets_TimeChart : TimeChart
                 var hours = s[2];
                 var timestring = hours + "":"" + minutes + "":"" + seconds;
                 var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + """
-        + GARTATRO.Tr.Do("Total") + @"""+ "": '+ timestring + ' """ + GARTATRO.Tr.Do("Hrs") + @"""+')';
+        + GARTATRO.Tr.Do("Total") + @"""+ "": "" + timestring + "" " + GARTATRO.Tr.Do("Hrs") + @"""+')';
             } else {
                 if (" + CurSelect + @" > 8){
                     var comparison1 = """ + GARTATRO.Tr.Do("Average") + @""";
                     var comparison2 = """ + GARTATRO.Tr.Do("Total") + @""";
-                    var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + comparison1 + "": '+ data[1]+' """ + GARTATRO.Tr.Do("Hrs") + @"""+ and ' + comparison2 + "": '+ data[2]+' """ + GARTATRO.Tr.Do("Hrs") + @"""+')';
+                    var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + comparison1 + "": "" + data[1] + "" " + GARTATRO.Tr.Do("Hrs") + @" and "" + comparison2 + "": "" + data[2] + "" " + GARTATRO.Tr.Do("Hrs") + @"""+')';
                 }else{
                     var displayhours = Math.floor(data[1]);
                     var displayminutes = Math.round((data[1] % 1) * 60);
@@ -481,7 +482,7 @@ public class Widgets_TimeChart : TimeChart
                     var comparison1 = ticks" + TabControlID + @"[0];
                     var comparison2 = ticks" + TabControlID + @"[1];
                     
-                    var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + comparison1 + "": '+ timestring1+' """ + GARTATRO.Tr.Do("Hrs") + @"""+ and ' + comparison2 + "": '+ timestring2+' """ + GARTATRO.Tr.Do("Hrs") + @"""+')';
+                    var newtitle = defaultWidgetTitle" + TabControlID + @" + '(' + comparison1 + "": "" + timestring1 + "" " + GARTATRO.Tr.Do("Hrs") + @" and "" + comparison2 + "": "" + timestring2 + "" " + GARTATRO.Tr.Do("Hrs") + @"""+')';
                 }
             }
             $('#WTitle" + TabControlID + @"', window.top.document).text(newtitle);
@@ -495,7 +496,7 @@ public class Widgets_TimeChart : TimeChart
     });
 
     function SelectClick(e){
-        var title = e.serieIndex + "": "" + e.data[3] + "": "" + e.data[2] + '""" + GARTATRO.Tr.Do("Hrs") + @"""+ "" ("" + ticks" + TabControlID + @"[0] + "": "" + e.data[1] + '""" + GARTATRO.Tr.Do("Hrs") + @"""+"")"";
+        var title = e.serieIndex + "": "" + e.data[3] + "": "" + e.data[2] + """ + GARTATRO.Tr.Do("Hrs") + @"""+ "" ("" + ticks" + TabControlID + @"[0] + "": "" + e.data[1] + """ + GARTATRO.Tr.Do("Hrs") + @"""+"")"";
         $('#WTitle" + TabControlID + @"', window.top.document).text(title);
     }
 
