@@ -66,11 +66,11 @@ public partial class widgets_compouoverview : GARTATRO.BaseControl
         Response.Write(TabControlID);
         // toggle() hides and then re-shows the table, which is intended to make the browser redraw
         // after the expanders change.
-        Response.Write("').toggle();\r\n                $(this).html('Show top level');\r\n            }\r\n            else {\r\n                $('#compouoverviewwidget");
+        Response.Write("').toggle().toggle();\r\n                $(this).html('Show top level');\r\n            }\r\n            else {\r\n                $('#compouoverviewwidget");
         Response.Write(TabControlID);
         Response.Write(" .ouexpander').each(function () {\r\n                    if ($(this).attr('data-collapsed') == '0') $(this).trigger('click');\r\n                });\r\n                $('#compouoverviewwidget");
         Response.Write(TabControlID);
-        Response.Write("').toggle();\r\n                $(this).html('Show all');\r\n            }\r\n        });\r\n    });\r\n</script>\r\n<div>\r\n    <a href=\"#\" id=\"compouoverviewshow");
+        Response.Write("').toggle().toggle();\r\n                $(this).html('Show all');\r\n            }\r\n        });\r\n    });\r\n</script>\r\n<div>\r\n    <a href=\"#\" id=\"compouoverviewshow");
         Response.Write(TabControlID);
         Response.Write("\" style=\"float: right; margin-right: 5px;\">Show all</a>\r\n    <table width=\"100%\" border=\"0\" cellpadding=\"1\" cellspacing=\"1\" id=\"compouoverviewwidget");
         Response.Write(TabControlID);
