@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using GARTATRO;
 
-public class hoverasset : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState
+public partial class hoverasset : GARTATRO.NoViewStatePage, System.Web.SessionState.IReadOnlySessionState
 {
     public DataTable DsAsset = new DataTable();
     public int children;
