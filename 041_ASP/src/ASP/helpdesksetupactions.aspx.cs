@@ -44,8 +44,8 @@ __PageInspector_BeginRenderTracing(new object[] {
                 // cultures always leave the array fully ordered. The cost grows with the square of
                 // the culture count, and two RegionInfo objects are built for every comparison.
                 var tzcollection = System.TimeZoneInfo.GetSystemTimeZones();
-                // Only specific cultures are requested because RegionInfo is built from each LCID
-                // below, and a neutral culture has no region to build it from.
+                // Only specific cultures are requested because RegionInfo is built from each culture
+                // name below, and a neutral culture has no region to build it from.
                 var cultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures);
                 for (int i = 0; i < cultures.Length; i++)
                 {
@@ -58,7 +58,7 @@ __PageInspector_BeginRenderTracing(new object[] {
                         // settings. Cultures sharing a region, such as two languages of one
                         // country, compare equal here and keep their relative order, because the
                         // swap happens only on a strictly greater result.
-                        if (new System.Globalization.RegionInfo(cultures[j].LCID).NativeName.CompareTo(new System.Globalization.RegionInfo(cultures[j + 1].LCID).NativeName) > 0) //Check Alphabets
+                        if (new System.Globalization.RegionInfo(cultures[j].Name).NativeName.CompareTo(new System.Globalization.RegionInfo(cultures[j + 1].Name).NativeName) > 0) //Check Alphabets
                         {
                             var c = cultures[j + 1];
                             cultures[j + 1] = cultures[j];
@@ -251,10 +251,10 @@ __w.Write("\">");
                 false});
             #line 147 "/configuration/HelpdeskSetup/HelpdeskSetupActions.aspx"
                                                                    // The label has the form "region - language".
-                                                                   // RegionInfo needs a specific culture's LCID, which
+                                                                   // RegionInfo needs a specific culture's name, which
                                                                    // is why the list above is restricted to specific
                                                                    // cultures.
-                                                                   __w.Write(HttpUtility.HtmlEncode(new System.Globalization.RegionInfo(ci.LCID).NativeName));
+                                                                   __w.Write(HttpUtility.HtmlEncode(new System.Globalization.RegionInfo(ci.Name).NativeName));
             
             __PageInspector_EndRenderTracing(new object[] {
                     __w});

@@ -449,9 +449,9 @@ namespace GARTATRO.CF
             {
                 for (int i = 0; i < cultures.Length - 1; i++)
                 {
-                    // RegionInfo is built from the LCID of each specific culture. Neutral cultures
+                    // RegionInfo is built from the name of each specific culture. Neutral cultures
                     // are excluded by the GetCultures filter.
-                    if (new RegionInfo(cultures[i].LCID).NativeName.CompareTo(new RegionInfo(cultures[i + 1].LCID).NativeName) > 0)
+                    if (new RegionInfo(cultures[i].Name).NativeName.CompareTo(new RegionInfo(cultures[i + 1].Name).NativeName) > 0)
                     {
                         CultureInfo temp = cultures[i + 1];
                         cultures[i + 1] = cultures[i];
@@ -555,7 +555,7 @@ namespace GARTATRO.CF
                     // Countries are stored as the culture LCID in text form. The part of the
                     // native culture name before "(" is shown, dropping the parenthesised region.
                     countries += "<option value=\"" + (culture.LCID) + "\" " + (culture.LCID.ToString() == country ? "selected=\"selected\"" : "") + ">" +
-                                 (new RegionInfo(culture.LCID).NativeName + " - " + culture.NativeName.Split('(')[0]) + "</option>";
+                                 (new RegionInfo(culture.Name).NativeName + " - " + culture.NativeName.Split('(')[0]) + "</option>";
                 }
 
                 countries += "</select>";
