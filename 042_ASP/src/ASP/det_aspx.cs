@@ -341,10 +341,10 @@ switch (c.Caption.ToLowerInvariant()) {
               case "last changed":
               case "lastscanned":
               case "last seen":
-                // Date columns are cast straight to DateTime and printed in the current user's
+                // Non-null date values are cast straight to DateTime and printed in the current user's
                 // format. They are not HTML-encoded and get no trailing &nbsp;, unlike other
                 // cells.
-                @__w.Write(((DateTime) r[c.Caption]).ToString(GARTATRO.User.Current().DateFormat.ToString()) );
+                if (r[c.Caption] != DBNull.Value) @__w.Write(((DateTime) r[c.Caption]).ToString(GARTATRO.User.Current().DateFormat.ToString()) );
                 @__w.Write("\r\n            ");
                 break;
               default:
