@@ -34,7 +34,8 @@ public partial class EditTab : GARTATRO.NoViewStatePage
             if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs) || ! (bool)DT.Rows[0]["GlobalTabs"])
             {
                 UpdateTab(Request.Form["txtTabs"]);
-                makeTabGlobal(GARTATRO.Utils.FixDbNull<bool>(DT.Rows[0]["Helpdesk"]) ? false : isGlobal.Checked); 
+                if (GARTATRO.User.Current().IsInRole(GARTATRO.Enums.Permission.GlobalTabs))
+                    makeTabGlobal(GARTATRO.Utils.FixDbNull<bool>(DT.Rows[0]["Helpdesk"]) ? false : isGlobal.Checked); 
             }
         }
         else if (Request.QueryString["tabID"] != null)

@@ -27,7 +27,8 @@ public partial class EditTab : GARTATRO.NoViewStatePage
             if (GARTATRO.User.Current().IsInRole(Permission.EditConfiguration) || (bool) _dt.Rows[0]["GlobalTabs"] == false)
             {
                 UpdateTab(Request.Form["txtTabs"]);
-                makeTabGlobal(!GARTATRO.Utils.FixDbNull<bool>(_dt.Rows[0]["Helpdesk"]) ? isGlobal.Checked: false);
+                if (GARTATRO.User.Current().IsInRole(Permission.EditConfiguration))
+                    makeTabGlobal(!GARTATRO.Utils.FixDbNull<bool>(_dt.Rows[0]["Helpdesk"]) ? isGlobal.Checked: false);
             }
         }
         else if (Request.QueryString["tabID"] != null)
