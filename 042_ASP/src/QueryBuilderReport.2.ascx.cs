@@ -115,6 +115,8 @@ public partial class QueryBuilderReport : AMS.PageBase
 
 		catch (Exception e)
 		{
+			errorDescription.InnerHtml = HttpUtility.HtmlEncode(e.Message);
+			pnlError.Visible = true;
 		}
 	}
 
@@ -287,11 +289,11 @@ public partial class QueryBuilderReport : AMS.PageBase
 								{
 									if (itemlistwhere.Condition == "")
 									{
-										saveddetailWHERE = saveddetailWHERE + "AND" + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Expression;
+										saveddetailWHERE = saveddetailWHERE + " AND " + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Expression;
 									}
 									else
 									{
-										saveddetailWHERE = saveddetailWHERE + "AND" + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+										saveddetailWHERE = saveddetailWHERE + " AND " + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 
 									}
 								}
@@ -333,7 +335,7 @@ public partial class QueryBuilderReport : AMS.PageBase
 										}
 										else
 										{
-											saveddetailWHERE = saveddetailWHERE + "AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+											saveddetailWHERE = saveddetailWHERE + " AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 										}
 									}
 									else
@@ -345,7 +347,7 @@ public partial class QueryBuilderReport : AMS.PageBase
 										else
 										{
 
-											saveddetailWHERE = saveddetailWHERE + "AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+											saveddetailWHERE = saveddetailWHERE + " AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 										}
 									}
 								}
@@ -542,6 +544,8 @@ public partial class QueryBuilderReport : AMS.PageBase
 
 		catch (Exception f)
 		{
+			errorDescription.InnerHtml = HttpUtility.HtmlEncode(f.Message);
+			pnlError.Visible = true;
 		}
 
 	}
@@ -737,11 +741,11 @@ public partial class QueryBuilderReport : AMS.PageBase
 								{
 									if (itemlistwhere.Condition == "")
 									{
-										saveddetailWHERE = saveddetailWHERE + "AND" + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Expression;
+										saveddetailWHERE = saveddetailWHERE + " AND " + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Expression;
 									}
 									else
 									{
-										saveddetailWHERE = saveddetailWHERE + "AND" + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+										saveddetailWHERE = saveddetailWHERE + " AND " + QueryBuilderUserControlCtrl.QueryBuilder.SQLContext.GetDataField(itemlistwhere.Expression.ToString(), true) + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 
 									}
 								}
@@ -783,7 +787,7 @@ public partial class QueryBuilderReport : AMS.PageBase
 										}
 										else
 										{
-											saveddetailWHERE = saveddetailWHERE + "AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+											saveddetailWHERE = saveddetailWHERE + " AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 										}
 									}
 									else
@@ -795,7 +799,7 @@ public partial class QueryBuilderReport : AMS.PageBase
 										else
 										{
 
-											saveddetailWHERE = saveddetailWHERE + "AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
+											saveddetailWHERE = saveddetailWHERE + " AND" + " " + itemlistwhere.Column + " " + itemlistwhere.Operator + " " + itemlistwhere.Condition;
 										}
 									}
 								}
@@ -1000,6 +1004,8 @@ public partial class QueryBuilderReport : AMS.PageBase
 		}
 		catch (Exception f)
 		{
+			errorDescription.InnerHtml = HttpUtility.HtmlEncode(f.Message);
+			pnlError.Visible = true;
 		}
 	}
 
