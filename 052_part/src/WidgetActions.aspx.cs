@@ -9,7 +9,7 @@ public partial class configuration_Widgets_WidgetActions : System.Web.UI.Page
     /// icon list, so any markup appears as literal text; array order sets display order.
     /// </summary>
     public static string[] Icons = new string[] {
-      "toolbox",          "<i class=\"fa fa-trash fa-fw\" :style=\"{ 'display': fa($helpers.icon) == 'hs__trash' ? '' : 'none' }\"></i>",                "check-hardware.png",       "check-network.png",                    
+      "toolbox.png",          "check-hardware.png",       "check-network.png",                    
         "check-port-audit.png", "check-security.png",       "check-software.png",       "check-updates.png",                        
         "document.png",         "folder-open.png",          "folder.png",  "inventory-reports.png",   "management-reports.png",            
         "page-code.png",        "reporting-management.png", "table-import.png", "timer.png"
