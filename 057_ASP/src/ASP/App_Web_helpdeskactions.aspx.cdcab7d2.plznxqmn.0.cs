@@ -328,7 +328,7 @@ __w.Write("</b>\r\n                </span>\r\n            </dd>\r\n            "
             
             #line default
             #line hidden
-__w.Write("\r\n        </dl>\r\n    </div>\r\n");
+if (dt.Rows.Count < activeagents.Rows.Count) __w.Write("\r\n        </dl>\r\n    </div>\r\n");
 
             
             #line 327 "/helpdesk/HelpdeskActions.aspx"
