@@ -100,7 +100,7 @@ namespace ASP {
                     __w.Write(";'>");
                     __w.Write(System.Web.HttpUtility.HtmlEncode(System.Web.HttpUtility.HtmlEncode(team.GetNameTranslation(GARTATRO.User.Current().Lang))));
                     __w.Write("</div>\"\r\n                                ");
-                    if (team.TeamID == (int)d["teamid"]) { 
+                    if (d["teamid"] != DBNull.Value && team.TeamID == (int)d["teamid"]) { 
                         __w.Write(" selected=\"selected\"\r\n                                ");
                     } 
                     __w.Write(" value=\"");
