@@ -60,7 +60,7 @@ if (Request["one"] != null && Request["one"]=="1") {
                 // An empty string here means slatime came back as DBNull, which happens when the
                 // chosen SLA datetime column is null. The ticket then has no running agreement and
                 // "None" is shown instead.
-                if (slas.Rows[0]["slatime"].ToString() != "") {
+                if (slas.Rows.Count > 0 && slas.Rows[0]["slatime"].ToString() != "") {
                     // slatime is a SQL datetime difference, so it comes back as an offset from the
                     // 1900-01-01 base date; subtracting that base turns it into a signed TimeSpan.
                     // For example, 2 days left arrives as 1900-01-03 and becomes +2d; an overdue
