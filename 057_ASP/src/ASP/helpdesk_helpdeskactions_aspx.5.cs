@@ -143,7 +143,7 @@ namespace ASP {
             #line 32 "..\..\helpdesk\HelpdeskActions.aspx"
             // The display name is written right after the welcome word and before the closing
             // period, so its position depends on this order of writes.
-            __w.Write(GARTATRO.User.Current().Displayname);
+            __w.Write(System.Web.HttpUtility.HtmlEncode(GARTATRO.User.Current().Displayname));
             
             #line default
             #line hidden
