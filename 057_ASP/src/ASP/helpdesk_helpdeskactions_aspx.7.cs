@@ -164,9 +164,9 @@ namespace ASP {
             __PageInspector_EndRenderTracing(new object[1] { __w });
             __PageInspector_BeginRenderTracing(new object[5] { __w, "/helpdesk/HelpdeskActions.aspx", 326164, 16, false });
             
-            // The option text is the raw "name" column, written through Write(object). A DBNull
+            // The option text is the "name" column, HTML-encoded before it is written. A DBNull
             // gives an empty option label.
-            __w.Write(row["name"]);
+            __w.Write(System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(row["name"])));
             
             __PageInspector_EndRenderTracing(new object[1] { __w });
             __PageInspector_BeginRenderTracing(new object[5] { __w, "/helpdesk/HelpdeskActions.aspx", 326180, 27, true });
