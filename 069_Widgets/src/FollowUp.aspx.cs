@@ -48,7 +48,6 @@ public partial class Widgets_FollowUp : Ralvorix.LSPage
             DataTable widgetoptions = cn.GetDataTable("SELECT Option2, Option3, Option4, Option5 FROM tWidgetOptions WHERE Widget = 'Followup' AND WidgetWatchID = " + WdgID);
             if (widgetoptions.Rows.Count == 0)
             {
-                cn.Execute("INSERT INTO tWidgetOptions (Widget, WidgetWatchID, Option2,Option3,Option4,Option5) VALUES ('Followup','" + WdgID + "','','" + report + "','110','320')");
                 if (report == 2)
                 {
                     options = "111";
@@ -59,6 +58,7 @@ public partial class Widgets_FollowUp : Ralvorix.LSPage
                     options = "101";
                     height = "110";
                 }
+                cn.Execute("INSERT INTO tWidgetOptions (Widget, WidgetWatchID, Option2,Option3,Option4,Option5) VALUES ('Followup','" + WdgID + "','','" + report + "','" + options + "','" + height + "')");
             }
             else
             {
