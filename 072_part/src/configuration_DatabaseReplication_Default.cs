@@ -16,7 +16,7 @@ public partial class configuration_DatabaseReplication_Default : GARTATRO.NoView
     protected void Page_Load(Object sender, EventArgs e)
     {
        // Runs before loading so the tables are filled only after the access check returns.
-       User.Current().CheckUserWebsiteAccess();
+       GARTATRO.User.Current().CheckUserWebsiteAccess();
        CF.DatabaseReplication.Load(ref RemoteServers, ref Schedules);
     }
 
