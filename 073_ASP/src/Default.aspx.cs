@@ -184,10 +184,10 @@ namespace ASP
             // The query values are HTML encoded before they go into the script. Blank values
             // compare equal to the empty string in the generated if, which keeps the date and view
             // already chosen above.
-            string day = HttpUtility.HtmlEncode(Request["day"]);
-            string month = HttpUtility.HtmlEncode(Request["month"]);
-            string year = HttpUtility.HtmlEncode(Request["year"]);
-            string view = HttpUtility.HtmlEncode(Request["view"]);
+            string day = HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["day"]));
+            string month = HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["month"]));
+            string year = HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["year"]));
+            string view = HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["view"]));
 
             // The day, month and year from the query string are passed to Date unchanged, so a
             // month given in the query is already taken as zero based.
