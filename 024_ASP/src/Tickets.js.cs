@@ -132,7 +132,7 @@ namespace ASP
                 }
                 else
                 {
-                    writer.Write("\r\n\t\t\t    row += '<span class=\"popup\" href=\"#\" rel=\"hdu||' + val[49] + '\" style=\"font-weight: bold; cursor: pointer; white-space: nowrap;\">' + subdivdec5 + '</span>';\r\n\t\t\t");
+                    writer.Write("\r\n\t\t\t    row += '<span class=\"popup\" href=\"#\" rel=\"hdu||' + val[18] + '\" style=\"font-weight: bold; cursor: pointer; white-space: nowrap;\">' + subdivdec5 + '</span>';\r\n\t\t\t");
                 }
                 WriteResource(writer, 8257, 1161);
                 writer.Write(GARTATRO.General.PathPrefix());

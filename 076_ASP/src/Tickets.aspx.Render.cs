@@ -334,7 +334,7 @@ namespace ASP
                                     else
                                     {
                                         __w.Write("\r\n                                                <span class=\"popup\" href=\"#\" rel=\"hdu||");
-                                        __w.Write(HttpUtility.HtmlEncode(row[49]));
+                                        __w.Write(HttpUtility.HtmlEncode(row[18]));
                                         __w.Write("\" style=\"font-weight: bold; cursor: pointer; white-space: nowrap;\">");
                                         __w.Write(HttpUtility.HtmlEncode(row[20]));
                                         __w.Write("</span>\r\n                                            ");
