@@ -343,7 +343,7 @@ namespace ASP {
             __w.Write("\');\r\n            document.title = $(\"<div/>\").html($(\'.selectedtab\').html()).text();/*\'");
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 5268, 98, false });
-            __w.Write(System.Web.HttpUtility.HtmlEncode(startfilter["title"].ToString() == "0" ? GARTATRO.Tr.Do("New tab") : startfilter["title"].ToString()));
+            __w.Write(System.Web.HttpUtility.HtmlEncode(startfilter["title"].ToString() == "0" ? GARTATRO.Tr.Do("New tab") : startfilter["title"].ToString()).Replace("*/", "* /"));
             __PageInspector_EndRenderTracing(new object[] { __w });
             __PageInspector_BeginRenderTracing(new object[] { __w, "/helpdesk/Tickets.aspx", 5366, 53, true });
             __w.Write("\').text();*/\r\n            $(\'#sortbtncurrent\').html(\'");
