@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 
-public partial class Configuration_Credentials_SelectCredential : Page
+public partial class Configuration_Credentials_SelectCredential
 {
     /// <summary>
     /// Static, so one copy is shared by every request the page serves.
