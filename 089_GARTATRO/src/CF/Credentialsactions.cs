@@ -588,8 +588,8 @@ namespace GARTATRO.CF
             // "*****" means the stored password is kept. Any other value, including empty,
             // replaces it.
             if (password != "*****") { sqlcommand += ", Password=@password "; }
-            // Blank is only ever set here, never cleared, when a password is edited.
-            if (password == "") { sqlcommand += ", Blank=1 "; }
+            // Blank is set when the password is emptied and cleared when a new password is given.
+            if (password == "") { sqlcommand += ", Blank=1 "; } else if (password != "*****") { sqlcommand += ", Blank=0 "; }
             if (password != "*****") { chngp = true; }
 
             if (credtype == "6")
@@ -1229,12 +1229,13 @@ namespace GARTATRO.CF
                                         if (l.Length < 1 || l[0].Trim() == "") { errors.Add("Missing credential name."); }
                                         if (l.Length < 2 || l[1].Trim() == "") { errors.Add("Missing username."); }
                                         if (l.Length < 3 || l[2].Trim() == "") { errors.Add("Missing password."); }
+                                        if (l.Length < 4) { errors.Add("Missing credential type."); }
                                     }
 
                                     // Rows with four cells or fewer skip type validation entirely.
                                     // Rows that already have an error skip it too, so only the
                                     // first group of problems is reported for them.
-                                    if (errors.Count == 0 && l.Length > 3)
+                                    if (errors.Count == 0 && l.Length > 3 && !string.IsNullOrEmpty(checkstring))
                                     {
                                         try
                                         {
