@@ -28,6 +28,17 @@ namespace GARTATRO.CF
             return fullpath;
         }
 
+        private static string TemplateFilePath(string filename)
+        {
+            string folder = Path.GetFullPath(HttpContext.Current.Server.MapPath("~/helpdesk/templatefiles/")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string fullpath = Path.GetFullPath(folder + filename);
+            if (!fullpath.StartsWith(folder, StringComparison.OrdinalIgnoreCase) || fullpath.Length == folder.Length)
+            {
+                throw new Exception("Invalid image file name");
+            }
+            return fullpath;
+        }
+
         public static void Load(Object sender, EventArgs e, ref Dictionary<int, string[]> langdata, ref List<string> cols)
         {
             if (!((Page)HttpContext.Current.Handler).IsPostBack)
@@ -344,7 +355,7 @@ namespace GARTATRO.CF
                                 first += start;
                                 var second = ktx.Substring(first + 15).IndexOf('"') + first + 15;
                                 var third = ktx.Substring(first + 15).IndexOf(">") + first + 15;
-                                repl += ktx.Substring(start, first + 5 - start) + "cid:" + ktx.Substring(first + 28, @third - 1 - (first + 28)) + "\"";
+                                repl += ktx.Substring(start, first + 5 - start) + "cid:" + ktx.Substring(first + 33, second - (first + 33)) + "\"";
                                 start = second + 1;
                             }
                             repl += ktx.Substring(start, ktx.Length - start);
@@ -422,7 +433,7 @@ namespace GARTATRO.CF
                                     try
                                     {
                                         var ims = System.Drawing.Image.FromStream(image);
-                                        ims.Save(KbFilePath(int.Parse(HttpContext.Current.Request["id"]) + "_" + alttxt));
+                                        ims.Save(TemplateFilePath("_" + int.Parse(HttpContext.Current.Request["id"]) + "_" + alttxt));
                                     }
                                     finally
                                     {
@@ -446,7 +457,9 @@ namespace GARTATRO.CF
                                 var second = repl.Substring(first + 15).IndexOf('"') + first + 15;
                                 var third = repl.Substring(first + 15).IndexOf(">") + first + 15;
                                 var ialtin = repl.Substring(0, third).LastIndexOf("alt=\"");
-                                string alttxt = ialtin == -1 ? "" : (repl.Substring(ialtin + 5, repl.Substring(ialtin + 5).IndexOf('"')));
+                                var fsrc = repl.Substring(first + 5, second - (first + 5));
+                                var fpre = General.PathPrefix() + "helpdesk/templatefiles/_" + HttpContext.Current.Request["id"] + "_";
+                                string alttxt = fsrc.StartsWith(fpre, StringComparison.Ordinal) ? fsrc.Substring(fpre.Length) : (ialtin == -1 ? "" : (repl.Substring(ialtin + 5, repl.Substring(ialtin + 5).IndexOf('"'))));
                                 repl2 += repl.Substring(start, first + 5 - start) + "cid:[draggedimg]@" + alttxt + "\"";
                                 start = second + 1;
                             }

@@ -188,7 +188,7 @@ namespace GARTATRO.WS {
                             }
                             int dataStart = (templateText.Substring(found).IndexOf(';') + found) + 8;
                             byte[] imageData = Convert.FromBase64String(templateText.Substring(dataStart, quoteEnd - dataStart));
-                            string imagePath = current.Server.MapPath("~/helpdesk/") + General.CombinePath("helpdesk", new string[] { "templatefiles_" + id + "_" + filename });
+                            string imagePath = current.Server.MapPath("~/helpdesk/") + General.CombinePath("templatefiles", new string[] { "_" + id + "_" + filename });
                             if (!IsInsideFolder(current.Server.MapPath("~/helpdesk/"), imagePath)) {
                                 throw new Exception("Invalid image file name");
                             }
@@ -224,7 +224,9 @@ namespace GARTATRO.WS {
                         int linkQuoteEnd = (processedText.Substring(found + 15).IndexOf('"') + found) + 15;
                         int linkTagEnd = (processedText.Substring(found + 15).IndexOf(">") + found) + 15;
                         int linkAltIndex = processedText.Substring(0, linkTagEnd).LastIndexOf("alt=\"");
-                        string altText = (linkAltIndex == -1) ? "" : processedText.Substring(linkAltIndex + 5, processedText.Substring(linkAltIndex + 5).IndexOf('"'));
+                        string linkSrc = processedText.Substring(found + 5, linkQuoteEnd - (found + 5));
+                        string linkPrefix = General.PathPrefix() + "helpdesk/templatefiles/_" + id + "_";
+                        string altText = linkSrc.StartsWith(linkPrefix, StringComparison.Ordinal) ? linkSrc.Substring(linkPrefix.Length) : ((linkAltIndex == -1) ? "" : processedText.Substring(linkAltIndex + 5, processedText.Substring(linkAltIndex + 5).IndexOf('"')));
                         result = result + processedText.Substring(position, (found + 5) - position) + "cid:[draggedimg]@" + altText + "\"";
                         position = linkQuoteEnd + 1;
                     }
