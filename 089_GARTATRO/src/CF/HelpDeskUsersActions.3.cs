@@ -27,7 +27,7 @@ namespace GARTATRO.CF
                 DataTable existingReFras = DB.ExecuteDataset(@"SELECT htblagentteam.teamid, htblagentteam.webroleid
                                                     FROM htblagentteam INNER JOIN htblteams ON htblagentteam.teamid = htblteams.teamid
                                                     WHERE (htblagentteam.agentid = @p1)", new IDbDataParameter[1] { DB.NewDBParameter("@p1", agentid) });
-                DataTable agentUser = DB.ExecuteDataset("SELECT htblusers.userid, htblagents.active, htblusers.ticketssort FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblagents.agentid = @p1", new IDbDataParameter[1]
+                DataTable agentUser = DB.ExecuteDataset("SELECT htblusers.userid, htblagents.active, htblusers.ticketssort, htblusers.roleid AS permissionid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblagents.agentid = @p1", new IDbDataParameter[1]
                 {
                     DB.NewDBParameter("@p1", agentid)
                 });
@@ -446,7 +446,7 @@ namespace GARTATRO.CF
               DB.NewDBParameter("@userid",  (User.Current().UserID)),
               DB.NewDBParameter("@ticketid", ticket["ticketid"]),
               DB.NewDBParameter("@typeid", 36),
-              DB.NewDBParameter("@ticketstate", num2),
+              DB.NewDBParameter("@ticketstate", dataRow["ticketstateid"]),
               DB.NewDBParameter("@tickettypeid", dataRow["tickettypeid"]),
               DB.NewDBParameter("@priority", dataRow["priority"]),
               DB.NewDBParameter("@teamid", dataRow["teamid"]),
@@ -473,7 +473,7 @@ namespace GARTATRO.CF
               DB.NewDBParameter("@userid",  (User.Current().UserID)),
               DB.NewDBParameter("@ticketid", ticket["ticketid"]),
               DB.NewDBParameter("@typeid", 37),
-              DB.NewDBParameter("@ticketstate", num2),
+              DB.NewDBParameter("@ticketstate", dataRow["ticketstateid"]),
               DB.NewDBParameter("@tickettypeid", dataRow["tickettypeid"]),
               DB.NewDBParameter("@priority", dataRow["priority"]),
               DB.NewDBParameter("@teamid", dataRow["teamid"]),
