@@ -33,21 +33,21 @@ namespace GARTATRO.CF
             {
                 foreach (string t in arr2)
                 {
-                    if (DB.ExecuteDataset("SELECT tickettypeid FROM htbltickettypes WHERE tickettypeid = @p1", DB.NewDBParameter("@p1", t)).Rows.Count == 0)
+                    if (t != "" && DB.ExecuteDataset("SELECT tickettypeid FROM htbltickettypes WHERE tickettypeid = @p1", DB.NewDBParameter("@p1", t)).Rows.Count == 0)
                     {
                         throw new Exception("One or more tickete types have been removed.");
                     }
                 }
                 foreach (string s in arr)
                 {
-                    if (DB.ExecuteDataset("SELECT ticketstateid FROM htblticketstates WHERE ticketstateid = @p1", DB.NewDBParameter("@p1", s)).Rows.Count == 0)
+                    if (s != "" && DB.ExecuteDataset("SELECT ticketstateid FROM htblticketstates WHERE ticketstateid = @p1", DB.NewDBParameter("@p1", s)).Rows.Count == 0)
                     {
                         throw new Exception("One or more ticket states have been removed.");
                     }
                 }
                 foreach (string t in arr3)
                 {
-                    if (DB.ExecuteDataset("SELECT priority FROM htblpriorities WHERE priority = @p1", DB.NewDBParameter("@p1", t)).Rows.Count == 0)
+                    if (t != "" && DB.ExecuteDataset("SELECT priority FROM htblpriorities WHERE priority = @p1", DB.NewDBParameter("@p1", t)).Rows.Count == 0)
                     {
                         throw new Exception("One or more ticket priorities have been removed.");
                     }
