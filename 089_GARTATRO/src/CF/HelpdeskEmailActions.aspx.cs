@@ -44,7 +44,7 @@ public partial class HelpdeskEmailActions {
             foreach (string t in types) {
                 string query = "SELECT tickettypeid FROM htbltickettypes WHERE tickettypeid = @p1"; 
                 IDbDataParameter[] param = { DB.NewDBParameter("@p1", t) };
-                if (DB.ExecuteDataset(query, param).Rows.Count == 0) {
+                if (t != "" && DB.ExecuteDataset(query, param).Rows.Count == 0) {
                     throw new Exception("One or more tickete types have been removed.");
                 }
             }
@@ -53,7 +53,7 @@ public partial class HelpdeskEmailActions {
             foreach (string state in states) {
                 string query = "SELECT ticketstateid FROM htblticketstates WHERE ticketstateid = @p1";
                 IDbDataParameter[] param = { DB.NewDBParameter("@p1", state) };
-                if (DB.ExecuteDataset(query, param).Rows.Count == 0) {
+                if (state != "" && DB.ExecuteDataset(query, param).Rows.Count == 0) {
                     throw new Exception("One or more tickete states have been removed.");
                 }
             }
@@ -62,7 +62,7 @@ public partial class HelpdeskEmailActions {
             foreach (string prio in priorities) {
                 string query = "SELECT priority FROM htblpriorities WHERE priority = @p1";
                 IDbDataParameter[] param = { DB.NewDBParameter("@p1", prio) };
-                if (DB.ExecuteDataset(query, param).Rows.Count == 0) {
+                if (prio != "" && DB.ExecuteDataset(query, param).Rows.Count == 0) {
                     throw new Exception("One or more tickete priorities have been removed.");
                 }
             }
@@ -112,9 +112,8 @@ public partial class HelpdeskEmailActions {
                 query = "DELETE FROM htblemailtemplatespriorities WHERE templateid=@p1";
                 IDbDataParameter[] param8 = { DB.NewDBParameter("@p1", id) };
                 DB.ExecuteNonQuery(query, param8);
-                // Whether priorities are inserted is decided by the states list, not the
-                // priorities list.
-                if (states[0] != "") {
+                // Whether priorities are inserted is decided by the priorities list.
+                if (priorities[0] != "") {
                     for (i = 0; i < priorities.Length; i++) {
                         query = "INSERT htblemailtemplatespriorities (templateid,priority) VALUES (@p1,@p2)";
                         IDbDataParameter[] param9 = { DB.NewDBParameter("@p1", id), DB.NewDBParameter("@p2", priorities[i]) };
