@@ -426,10 +426,9 @@ namespace GARTATRO.CF
 
 				if (incoming == 0)
 				{
-					// Unlike addemailaccount, the port check here does not depend on protocol, so
-					// serverport 0 is rejected for every incoming protocol. SMTPport 0 is likewise
-					// rejected for every outgoing protocol.
-					if (incomingmailserver == "" || (serverport == 0) || inboxfolders == "" || archivefolder == "" || ignoreemailfolders == "")
+					// As in addemailaccount, serverport 0 is accepted only for protocol 3. Unlike
+					// there, SMTPport 0 is rejected for every outgoing protocol.
+					if (incomingmailserver == "" || (protocol != 3 && serverport == 0) || inboxfolders == "" || archivefolder == "" || ignoreemailfolders == "")
 						throw new CustomException("Not all <u>incoming</u> mail fields are filled in.");
 
 				}
@@ -440,7 +439,7 @@ namespace GARTATRO.CF
 				}
 				if (incomingmailserver == "" && smtpserver == "" || (incoming == 1 && outgoing == 1))
 					throw new CustomException("Incoming <u>or</u> outgoing E-mail settings need to be filled in.");
-				if (DB.ExecuteDataset("SELECT accountid FROM htblemailaccounts WHERE [default] = 1").Rows.Count == 0)
+				if (DB.ExecuteDataset("SELECT accountid FROM htblemailaccounts WHERE [default] = 1 AND accountid <> @p1", new[]{DB.NewDBParameter("@p1", id)}).Rows.Count == 0)
 					default1 = 1;
 
 				// The query is built from pieces so a password column is only written when the
