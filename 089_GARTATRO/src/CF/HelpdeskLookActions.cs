@@ -93,7 +93,7 @@ namespace GARTATRO.CF
                         FileLogo.PostedFile.SaveAs(physicalLocation);
 
                         at.me(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
-                        jro.AddedRows.Add(new string[] { ranNo + "_" + fileName + Path.GetExtension(FileLogo.FileName) });
+                        jro.AddedRows.Add(new string[] { ranNo + "_" + fileName });
 
                         // Close overlayframe
                         page.Response.Clear();
