@@ -31,7 +31,7 @@ namespace GARTATRO.CF
             string getOriginalUserQuery = "SELECT * FROM htblusers WHERE email = @email";
             DataTable Users= DB.ExecuteDataset(getOriginalUserQuery, DB.NewDBParameter("@email", newEmail));
             
-            if (Users.Rows.Count != 0 || Users.Rows.Count < 1)
+            if (Users.Rows.Count != 0)
             {
                 selectedEmailUser = Users.Rows[0];
 
@@ -64,6 +64,14 @@ namespace GARTATRO.CF
 
                 string reIndexQuery = "UPDATE htblhistory SET luceneadded = 0 WHERE htblhistory.ticketid in (SELECT ticketid FROM htblticket WHERE fromuserid = @p1) OR \r\n                                    htblhistory.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @p1) OR \r\n                                    htblhistory.ticketid IN (SELECT ticketid FROM htblnotes WHERE userid = @p1)";
                 DB.ExecuteNonQuery(reIndexQuery, DB.NewDBParameter("@p1", userid));
+            }
+            else
+            {
+                string updateUserQuery = "UPDATE htblusers SET email = @email WHERE userid = @userid";
+                DB.ExecuteNonQuery(updateUserQuery, DB.NewDBParameter("@email", newEmail), DB.NewDBParameter("@userid", userid));
+
+                string deleteVerificationQuery = "DELETE htblemailverification WHERE userid = @userid";
+                DB.ExecuteNonQuery(deleteVerificationQuery, DB.NewDBParameter("@userid", userid));
             }
         }
 
