@@ -249,8 +249,6 @@ namespace GARTATRO.CF
                     {
                         throw new GARTATRO.Exceptions.CustomException("This agent is set as a default agent for a tickettype. Alter the default agent first.");
                     }
-
-                    AgentController.DeleteAgent(agentId);
                 }
 
                 // anyway, delete user
@@ -262,6 +260,11 @@ namespace GARTATRO.CF
                 if (table.Rows.Count > 0)
                 {
                     throw new GARTATRO.Exceptions.CustomException("Transfer this user's data to a different user first.");
+                }
+
+                if (agents.Rows.Count > 0)
+                {
+                    AgentController.DeleteAgent((int)agents.Rows[0][0]);
                 }
 
                 // Must run before the user row is deleted, so no history row still names this user
