@@ -36,14 +36,28 @@ namespace GARTATRO.CF
                 // Empty entries are dropped, so an empty list leaves the role with no members; a
                 // missing field makes Split throw, which the catch below reports.
                 var memberList = members.Split(new[] { "|||" }, StringSplitOptions.RemoveEmptyEntries);
+                // One connection with a local transaction: SQL CE has no distributed transactions,
+                // and a TransactionScope over DB's connection-per-call would need one.
+                using (var conn = DB.NewDbConnection((string)CacheController.GetFromCache(Enums.CacheItem.ConnectionString)))
+                {
+                conn.Open();
+                using (var tran = conn.BeginTransaction())
+                {
                 string sql = "DELETE FROM tsysRoleMembers WHERE RoleID = @roleid";
-                DB.ExecuteNonQuery(sql, DB.NewDBParameter("@roleid", role_id));
+                var cmd = (System.Data.Common.DbCommand)DB.NewDbCommand(sql, conn);
+                cmd.Transaction = (System.Data.Common.DbTransaction)tran;
+                DB.AddParameterWithValue(cmd, "@roleid", role_id);
+                cmd.ExecuteNonQuery();
                 count = 0;
                 returnMsg = "";
                 foreach (string member in memberList)
                 {
                     sql = "INSERT tsysRoleMembers (RoleID, Member) VALUES (@roleid, @member)";
-                    DB.ExecuteNonQuery(sql, DB.NewDBParameter("@roleid", role_id), DB.NewDBParameter("@member", member));
+                    cmd = (System.Data.Common.DbCommand)DB.NewDbCommand(sql, conn);
+                    cmd.Transaction = (System.Data.Common.DbTransaction)tran;
+                    DB.AddParameterWithValue(cmd, "@roleid", role_id);
+                    DB.AddParameterWithValue(cmd, "@member", member);
+                    cmd.ExecuteNonQuery();
                     // Builds a summary of the first three members plus "..." once: members
                     // a,b,c,d,e give "a, b, c, ...". Later members are still inserted.
                     if (count >= 4)
@@ -55,6 +69,9 @@ namespace GARTATRO.CF
                     if (count < 3)
                         returnMsg += member;
                     count++;
+                }
+                tran.Commit();
+                }
                 }
 
                 // Must run before the cache is read below, or the check would see the old members.
