@@ -708,7 +708,7 @@ namespace GARTATRO.CF
 
 
 
-            foreach (DataRow dr in dv1.AsEnumerable().Skip(iDisplayStart - 1).Take(iDisplayLength))
+            foreach (DataRow dr in dv1.AsEnumerable().Skip(iDisplayStart).Take(iDisplayLength))
             {
                 sb.Append('{');
                 sb.Append(string.Format("\"DT_RowId\":{0},", 0));
@@ -1937,7 +1937,7 @@ namespace GARTATRO.CF
             int AffectedRecords = totalrecords;
             int recordsTotal1 = totalrecords;
 
-            foreach (DataRow dr in dv1.AsEnumerable().Skip(iDisplayStart - 1).Take(iDisplayLength))
+            foreach (DataRow dr in dv1.AsEnumerable().Skip(iDisplayStart).Take(iDisplayLength))
             {
                 sb.Append('{');
                 sb.Append(string.Format("\"DT_RowId\":{0},", JSONHelper.ToJSON(HttpUtility.HtmlEncode(dr["softwareName"] + dr["softwareVersion"].ToString()))));
