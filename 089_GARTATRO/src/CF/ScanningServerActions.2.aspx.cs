@@ -38,7 +38,7 @@ namespace GARTATRO.CF
                 DB.ExecuteNonQuery(sql, param);
                 // The controller is told only after the update succeeds; if the UPDATE throws, the
                 // catch skips this notification.
-                UpdateController.Update(new[] {UpdateItem.EventsIgnore});
+                UpdateController.Update(new[] {UpdateItem.AsDomains});
             } catch {
                 t.Error = true;
                 t.Emsg = "Could not process this file. The file might not have the correct format or have no correct entries";
