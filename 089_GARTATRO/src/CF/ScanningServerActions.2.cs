@@ -216,12 +216,12 @@ namespace GARTATRO.CF
                 string oldNetbios = context.Request["UniqueInformation"].Split(new char[] { '(' })[1].Split(new char[] { ')' })[0];
                 // Old OU rows are removed before the new ones go in, so re-saving an unchanged OU
                 // does not insert it a second time.
-                string deleteOUs = "DELETE FROM tsysASOU WHERE OU like @p1 AND Servername=@p2";
-                // Only the first two labels of the old DNS name make up the pattern:
-                // "corp.example.com" gives "%dc=corp,dc=example%". A single-label name has no
-                // second part and throws, which lands in the general catch.
-                string ouPattern = "%dc=" + oldDomain.Split(new char[] { '.' })[0] + ",dc=" + oldDomain.Split(new char[] { '.' })[1] + "%";
-                IDbDataParameter[] deleteOUParams = new IDbDataParameter[] { DB.NewDBParameter("@p1", ouPattern), DB.NewDBParameter("@p2", serverName) };
+                string deleteOUs = "DELETE FROM tsysASOU WHERE OU like @p1 AND OU NOT LIKE @p3 AND Servername=@p2";
+                // The whole old DNS name makes up the pattern as a suffix:
+                // "corp.example.com" gives "%,dc=corp,dc=example,dc=com". OUs of child domains,
+                // which have another dc= part before it, are kept.
+                string ouPattern = "%,dc=" + oldDomain.Trim().ToLower().Replace(".", ",dc=");
+                IDbDataParameter[] deleteOUParams = new IDbDataParameter[] { DB.NewDBParameter("@p1", ouPattern), DB.NewDBParameter("@p2", serverName), DB.NewDBParameter("@p3", "%dc=%" + ouPattern.Substring(1)) };
                 DB.ExecuteNonQuery(deleteOUs, deleteOUParams);
                 foreach (string ou in newOUs)
                 {
