@@ -432,7 +432,7 @@ namespace GARTATRO.CF
                             {
                                 // Rows starting with the "Start IP" / "End IP" header are skipped,
                                 // and so are rows with ten or fewer fields.
-                                if (column[0].ToLower() != "start ip" && column[1].ToLower() != "end ip" && column.Length > 9)
+                                if (column.Length > 9 && column[0].ToLower() != "start ip" && column[1].ToLower() != "end ip")
                                 {
                                     // The server name arrives URL-encoded and is decoded for every
                                     // row.
