@@ -203,7 +203,7 @@ using System.Web.UI;
                 case "Active Directory Domain":
                     // Only the domain part before "|||" identifies the domain row.
                     DB.ExecuteNonQuery("UPDATE tsysASDomains SET Enabled=@p1 WHERE Domainname=@p2 AND servername=@p3", new IDbDataParameter[] { DB.NewDBParameter("@p1", enabled), DB.NewDBParameter("@p2", context.Request["UniqueInfo"].Split(new string[] { "|||" }, StringSplitOptions.None)[0]), DB.NewDBParameter("@p3", scanServer) });
-                    GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.EventsIgnore });
+                    GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.AsDomains });
                     break;
 
                 // Both names map to tsysAdsischedule, the same table used by types 7 and 8.
