@@ -47,7 +47,7 @@ namespace GARTATRO.CF
                 }
                 else if (m_Page.Request["action"] == "EditPreferredDomainController")
                 {
-                    DB.ExecuteNonQuery("UPDATE tsysDomainControllers SET DomainControllerDns = @dns, DomainNetbios = @netbios WHERE DomainControllerID = @id",  DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@id", id));
+                    DB.ExecuteNonQuery("UPDATE tsysDomainControllers SET DomainControllerDns = @dns, DomainNetbios = @netbios, ServerName = @servername WHERE DomainControllerID = @id",  DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@servername", servername), DB.NewDBParameter("@id", id));
                     at.me(1, "Altered preferred domain controller. (Active Directory Preferred Domain Controller)", User.Current());
                 }
                 // Returned for both add and edit. dns and netbios are HTML-encoded because the
