@@ -50,7 +50,7 @@ namespace GARTATRO.CF
                 // change only when the table really changed.
                 UpdateController.Update(new UpdateItem[] { UpdateItem.DomainExclusions });
 
-                ReturnList.AddedRows.Add(new string[] { context.Request["value"] });
+                ReturnList.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["value"]) });
             }
             catch (Exception ex)
             {
@@ -112,11 +112,12 @@ namespace GARTATRO.CF
             DB.ExecuteNonQuery(query,parameters);
 
             // The pattern has % on both sides, so any OU path that contains this dc= sequence is
-            // deleted. That includes OUs of child domains whose path ends with it.
-            query = "DELETE FROM tsysASOU WHERE OU like @p1 AND Servername=@p2";
+            // deleted. OUs of child domains, which have another dc= part before it, are kept.
+            query = "DELETE FROM tsysASOU WHERE OU like @p1 AND OU NOT LIKE @p3 AND Servername=@p2";
             parameters = new IDbDataParameter[]{
                 DB.NewDBParameter("@p1","%" + domainString + "%"),
-                    DB.NewDBParameter("@p2",ServerName)};
+                    DB.NewDBParameter("@p2",ServerName),
+                    DB.NewDBParameter("@p3","%dc=%," + domainString + "%")};
 
             DB.ExecuteNonQuery(query,parameters);
 
