@@ -141,7 +141,7 @@ namespace GARTATRO.CF
                     // for a saved row.
                     string[] scanningTarget = 
                         new string[] {
-                        "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=11&amp;UniqueInfo=" + insertId + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' " +
+                        "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=" + tNumber + "&amp;UniqueInfo=" + insertId + "&amp;Servername=" + HttpUtility.UrlEncode(servername) + "' " +
                                ((enabled == 0) ? "disabled='disabled'" : "") +
                                " class='btn scannow scanbtn'>" +
                                "<img alt='' src='" + General.PathPrefix() + "images/scannow.png' " +
