@@ -124,9 +124,9 @@ namespace GARTATRO.CF
             // netbios windows computer: tsysADSischedule
             sql[6] = "SELECT 6 AS Targettype, [Enabled], ScanNow, '' AS Domainname, Netbiosdomain AS Netbiosname, Description, LastScanned, ErrorText, '' AS Workgroup, \r\n" +
                          "                        '' AS Ipstart, '' AS Ipend, '' AS IprangeID, '' AS AssetGroupScanID, '' AS AssetGroup, '' AS Dynamic, Scantype, ScheduleID, '' AS AssetGroupID, Scantarget, \r\n" +
-                         "                        '' AS AssetType, '' AS AssetTypename, '' AS Icon, '' AS Report, '' AS ReportTitle, 'Windows Computer' AS stnm, Netbiosdomain + ' (' +Netbiosdomain + ')' AS Target\r\n" +
+                         "                        '' AS AssetType, '' AS AssetTypename, '' AS Icon, '' AS Report, '' AS ReportTitle, 'Windows Computer' AS stnm, Scantarget + ' (' +Netbiosdomain + ')' AS Target\r\n" +
                          "                        FROM tsysAdsischedule WHERE Scantype = 1 AND Servername=@p1" +
-                        (target == "" ? "" : " AND Netbiosdomain + ' (' +Netbiosdomain + ')' LIKE @target");
+                        (target == "" ? "" : " AND Scantarget + ' (' +Netbiosdomain + ')' LIKE @target");
 
             // netbios ad computer: tsysADSischedule
             sql[7] = "SELECT  7 AS Targettype, [Enabled], ScanNow, '' AS Domainname, Netbiosdomain AS Netbiosname, Description, LastScanned, ErrorText, '' AS Workgroup, \r\n" +
