@@ -1584,7 +1584,7 @@ namespace GARTATRO.CF
                 }
                 else
                 {
-                    const string update = "UPDATE htblcustomfieldvaluelinks SET sortorder = @p1 WHERE sortorder = @p2";
+                    const string update = "UPDATE htblcustomfieldvaluelinks SET sortorder = @p1 WHERE linkid = @p2";
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", sort),
                                              DB.NewDBParameter("@p2", oid));
@@ -3189,7 +3189,9 @@ namespace GARTATRO.CF
                         int endlocbase2 = newbody.Substring(s4 + 15).IndexOf('"') + s4 + 15;
                         int s5 = newbody.Substring(s4 + 15).IndexOf(">") + s4 + 15;
                         int altstart2 = newbody.Substring(0, s5).LastIndexOf("alt=\"");
-                        string attachmentname2 = (altstart2 == -1 ? "" : newbody.Substring(altstart2 + 5, newbody.Substring(altstart2 + 5).IndexOf('"')));
+                        string src2 = newbody.Substring(s4 + 5, endlocbase2 - (s4 + 5));
+                        string pre2 = General.PathPrefix() + "helpdesk/templatefiles/_" + id + "_";
+                        string attachmentname2 = src2.StartsWith(pre2, StringComparison.Ordinal) ? src2.Substring(pre2.Length) : (altstart2 == -1 ? "" : newbody.Substring(altstart2 + 5, newbody.Substring(altstart2 + 5).IndexOf('"')));
 
                         newbody2 += newbody.Substring(start2, s4 + 5 - start2) + "cid:[draggedimg]@" + attachmentname2 + "\"";
                         start2 = endlocbase2 + 1;
