@@ -65,7 +65,7 @@ internal sealed class CharValue : VmValue
                 SetValue((char)((Int16Value)other).GetValue());
                 break;
             case 12:
-                SetValue(Convert.ToChar(((BooleanValue)other).GetValue()));
+                SetValue((char)Convert.ToInt32(((BooleanValue)other).GetValue()));
                 break;
             case 13:
                 SetValue((char)((UInt16Value)other).GetValue());
