@@ -18,7 +18,7 @@ namespace GARTATRO.Controllers
             // fields (email, name, company, department, upn) fall back to the matching directory
             // user, and a null active flag is read as false. Rows are sorted by that resolved
             // name.
-            DataTable tbl = DB.ExecuteDataset(@"SELECT TOP 10000 htblagents.agentid, htblagents.userid, CASE WHEN htblagents.active IS NULL THEN CAST(0 AS BIT) ELSE htblagents.active END AS active, htblusers.upn, htblusers.username, htblusers.userdomain, 
+            DataTable tbl = DB.ExecuteDataset(@"SELECT TOP 10000 htblagents.agentid, htblagents.userid, CASE WHEN htblagents.active IS NULL THEN CAST(0 AS BIT) ELSE htblagents.active END AS active, htblusers.username, htblusers.userdomain, 
                                                                     CASE WHEN htblusers.email = '' OR htblusers.email IS NULL THEN tblADusers.Email ELSE htblusers.email END AS email, htblusers.img, 
                                                                     CASE WHEN htblusers.name = '' OR htblusers.name IS NULL THEN tblADusers.Displayname ELSE htblusers.name END AS name,
                                                                     CASE WHEN htblusers.company = '' OR htblusers.company IS NULL THEN tblADusers.Company ELSE htblusers.company END AS company, 
@@ -178,7 +178,7 @@ namespace GARTATRO.Controllers
             Dictionary<int, Agent> myAgents = GetCachedAgents();
             // Uses the same column list and directory fallbacks as LoadAgents, so the refreshed
             // entry is shaped like the ones loaded in bulk.
-            DataTable ctbl = DB.ExecuteDataset(@"SELECT TOP 10000 htblagents.agentid, htblagents.userid, CASE WHEN htblagents.active IS NULL THEN CAST(0 AS BIT) ELSE htblagents.active END AS active, htblusers.upn, htblusers.username, htblusers.userdomain, 
+            DataTable ctbl = DB.ExecuteDataset(@"SELECT TOP 10000 htblagents.agentid, htblagents.userid, CASE WHEN htblagents.active IS NULL THEN CAST(0 AS BIT) ELSE htblagents.active END AS active, htblusers.username, htblusers.userdomain, 
                                                 CASE WHEN htblusers.email = '' OR htblusers.email IS NULL THEN tblADusers.Email ELSE htblusers.email END AS email, htblusers.img, 
                                                 CASE WHEN htblusers.name = '' OR htblusers.name IS NULL THEN tblADusers.Displayname ELSE htblusers.name END AS name,
                                                 CASE WHEN htblusers.company = '' OR htblusers.company IS NULL THEN tblADusers.Company ELSE htblusers.company END AS company, 
@@ -203,8 +203,8 @@ namespace GARTATRO.Controllers
 
         public static Dictionary<int, Agent> DeleteAgent(int id)
         {
-            // The cache item is read with no null fallback, unlike GetCachedAgents.
-            Dictionary<int, Agent> myAgents = (Dictionary<int, Agent>)CacheController.GetFromCache(CacheItem.Agent);
+            // An absent cache item is loaded from the database, so the stored result is complete.
+            Dictionary<int, Agent> myAgents = (Dictionary<int, Agent>)CacheController.GetFromCache(CacheItem.Agent) ?? LoadAgentsWithTeams(true);
             if (myAgents.ContainsKey(id))
             {
                 myAgents.Remove(id);
