@@ -529,7 +529,7 @@ namespace GARTATRO.Controllers
 									// replacement id is then looked up in the same dictionary. If
 									// that id is missing, the lookup throws and the result becomes
 									// "%%%".
-									if (!workingUser.IsAgent() && States[iid].ReplacementID != 0)
+									if ((workingUser == null || !workingUser.IsAgent()) && States[iid].ReplacementID != 0)
 										iid = States[iid].ReplacementID;
 									val = States[iid].Color;
 									break;
@@ -543,7 +543,7 @@ namespace GARTATRO.Controllers
 									// The replacement is applied before translating, so users who
 									// are not agents get the name of the replacement state in
 									// their own language.
-									if (!workingUser.IsAgent() && States[iid].ReplacementID != 0)
+									if ((workingUser == null || !workingUser.IsAgent()) && States[iid].ReplacementID != 0)
 										iid = States[iid].ReplacementID;
 									if (workingUser != null)
 										val = States[iid].GetNameTranslation(workingUser.Lang);
@@ -574,12 +574,12 @@ namespace GARTATRO.Controllers
                                     // Color, Icon and Name all follow the same rule: users who are
                                     // not agents see the replacement ticket type when
                                     // ReplacementID is not 0.
-                                    if (!workingUser.IsAgent() && TicketTypes[iid].ReplacementID != 0)
+                                    if ((workingUser == null || !workingUser.IsAgent()) && TicketTypes[iid].ReplacementID != 0)
                                         iid = TicketTypes[iid].ReplacementID;
                                     val = TicketTypes[iid].Color;
                                     break;
                                 case TranslationAttribute.Icon:
-                                    if (!workingUser.IsAgent() && TicketTypes[iid].ReplacementID != 0)
+                                    if ((workingUser == null || !workingUser.IsAgent()) && TicketTypes[iid].ReplacementID != 0)
                                         iid = TicketTypes[iid].ReplacementID;
                                     val = TicketTypes[iid].Icon;
                                     break;
@@ -587,7 +587,7 @@ namespace GARTATRO.Controllers
                                     val = TicketTypes[iid].ReplacementID.ToString();
                                     break;
                                 case TranslationAttribute.Name:
-                                    if (!workingUser.IsAgent() && TicketTypes[iid].ReplacementID != 0)
+                                    if ((workingUser == null || !workingUser.IsAgent()) && TicketTypes[iid].ReplacementID != 0)
                                         iid = TicketTypes[iid].ReplacementID;
                                     if (workingUser != null)
                                         val = TicketTypes[iid].GetNameTranslation(workingUser.Lang);
