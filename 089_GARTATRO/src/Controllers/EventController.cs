@@ -3,6 +3,7 @@ using GARTATRO.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 
 namespace GARTATRO.Controllers
@@ -185,18 +186,23 @@ namespace GARTATRO.Controllers
         {
             var events = GetCachedEvents();
 
-            if (events.ContainsKey(id))
-                return events[id];
-            else
+            lock (CacheController.GetFromCache(CacheItem.Events_lock))
+            {
+                if (events.ContainsKey(id))
+                    return events[id];
+            }
             {
                 // On a cache miss, only rows still marked unprocessed are pulled in, so an id that
                 // is already processed but not cached stays null.
                 LoadCachedEvents();
                 events = GetCachedEvents();
-                if (events.ContainsKey(id))
-                    return events[id];
-                else
-                    return null;
+                lock (CacheController.GetFromCache(CacheItem.Events_lock))
+                {
+                    if (events.ContainsKey(id))
+                        return events[id];
+                    else
+                        return null;
+                }
             }
         }
         #endregion
@@ -830,9 +836,9 @@ namespace GARTATRO.Controllers
             // already passed, the first occurrence is Amount months on.
             if (cloneEvent.Start.Day < cloneEvent.DayOfMonth)
             {
-                // This throws when the start month is shorter than DayOfMonth, for example day 31
-                // in April.
-                eventStart = new DateTime(cloneEvent.Start.Year, cloneEvent.Start.Month, cloneEvent.DayOfMonth, cloneEvent.Start.Hour, cloneEvent.Start.Minute, cloneEvent.Start.Second);
+                // When the start month is shorter than DayOfMonth, its last day is used, for
+                // example the 30th for day 31 in April.
+                eventStart = new DateTime(cloneEvent.Start.Year, cloneEvent.Start.Month, Math.Min(cloneEvent.DayOfMonth, DateTime.DaysInMonth(cloneEvent.Start.Year, cloneEvent.Start.Month)), cloneEvent.Start.Hour, cloneEvent.Start.Minute, cloneEvent.Start.Second);
                 eventEnd = eventStart.Add(eventLength);
             }
             else if (cloneEvent.Start.Day > cloneEvent.DayOfMonth)
@@ -999,9 +1005,9 @@ namespace GARTATRO.Controllers
         {
             DateTime? cached = null;
             // Scanning starts from the Sunday of the start week. A weekly event with no weekdays
-            // set and no end never finishes this loop.
+            // set has no next occurrence.
             DateTime eventStart = GetFirstDayOfWeek(e.Start);
-            while ((e.EndType == 1 && cached == null) || (e.EndType != 1 && (eventStart <= e.RepeatEndDate && cached == null)))
+            while (e.WeekDays.Any() && ((e.EndType == 1 && cached == null) || (e.EndType != 1 && (eventStart <= e.RepeatEndDate && cached == null))))
             {
                 DateTime startOfWeek = eventStart;
                 for (int i = 0; i < 7; i++)
@@ -1252,9 +1258,9 @@ namespace GARTATRO.Controllers
                     break;
                 case Period.Weekly:
                     DateTime eventStart = GetFirstDayOfWeek(e.Start);
-                    // Finds the first selected weekday on or after the start. Without an end date
-                    // and with no weekdays set, this loop never ends.
-                    while (cachedvalue == DateTime.MinValue && (e.EndType == 1 || (e.EndType != 1 && eventStart <= e.RepeatEndDate)))
+                    // Finds the first selected weekday on or after the start. With no weekdays
+                    // set, no date is found.
+                    while (cachedvalue == DateTime.MinValue && e.WeekDays.Any() && (e.EndType == 1 || (e.EndType != 1 && eventStart <= e.RepeatEndDate)))
                     {
                         for (int i = 0; i < 7; i++)
                         {
@@ -1275,7 +1281,7 @@ namespace GARTATRO.Controllers
                         DateTime temp2;
                         DateTime start = e.Start;
                         if (start.Day < e.DayOfMonth)
-                            cachedvalue = new DateTime(e.Start.Year, e.Start.Month, e.DayOfMonth, e.Start.Hour, e.Start.Minute, e.Start.Second);
+                            cachedvalue = new DateTime(e.Start.Year, e.Start.Month, Math.Min(e.DayOfMonth, DateTime.DaysInMonth(e.Start.Year, e.Start.Month)), e.Start.Hour, e.Start.Minute, e.Start.Second);
                         else if (start.Day > e.DayOfMonth)
                         {
                             temp2 = e.Start.AddMonths(e.Amount);
@@ -1731,6 +1737,7 @@ namespace GARTATRO.Controllers
             // yet, GetCachedEvents returns a new one and these rows do not end up in the cache.
             var events = GetCachedEvents();
 
+            var loadedIds = new List<int>();
             DataTable regularEvents = LoadUnprocessedRegularEvents();
             foreach (DataRow row in regularEvents.Rows)
             {
@@ -1741,6 +1748,7 @@ namespace GARTATRO.Controllers
                     var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
                     var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                     events[(int)row["scheduleid"]] = ConvertDataRowToRegularEvent(row, eventreminders, eventinfo);
+                    loadedIds.Add((int)row["scheduleid"]);
                 }
             }
 
@@ -1752,12 +1760,20 @@ namespace GARTATRO.Controllers
                     var eventreminders = EventReminderController.GetRemindersOfEvent((int)row["scheduleid"]);
                     var eventinfo = EventReminderController.GetEventInfosOfEvent((int)row["scheduleid"]);
                     events[(int)row["scheduleid"]] = ConvertDataRowToRepeatingEvent(row, eventreminders, eventinfo);
+                    loadedIds.Add((int)row["scheduleid"]);
                 }
             }
 
-            // This marks every schedule row as processed, including rows added after the two reads
-            // above. Such rows are not loaded by this call.
-            MarkEventsProcessed();
+            // Only the schedule rows loaded above are marked as processed. Rows added after the
+            // two reads stay unprocessed and are loaded by a later call.
+            MarkLoadedEventsProcessed(loadedIds);
+        }
+
+        private static void MarkLoadedEventsProcessed(List<int> ids)
+        {
+            if (ids.Count == 0)
+                return;
+            DB.ExecuteNonQuery("UPDATE htblschedule SET processed = 1 WHERE scheduleid IN (" + string.Join(",", ids) + ")");
         }
         #endregion
     }
