@@ -214,8 +214,7 @@ namespace GARTATRO.Controllers
 			});
             bool existing = datatable.Rows.Count > 0;
 
-            // ev is used without a null check, so an uncached event id throws when the reminder
-            // dictionary is touched.
+            // ev is null for an uncached event id; the reminder dictionary is then left alone.
             Event ev = EventController.GetCachedEvent(id);
             DateTime nextreminder = DateTime.MinValue;
 
@@ -245,7 +244,7 @@ namespace GARTATRO.Controllers
                         DB.NewDBParameter("@agentid",  agentid),
                         DB.NewDBParameter("@nextReminder", nextreminder)
                     });
-                    if (ev.ReminderPerAgent.ContainsKey(agentid) && ev.ReminderPerAgent[agentid] != null)
+                    if (ev != null && ev.ReminderPerAgent.ContainsKey(agentid) && ev.ReminderPerAgent[agentid] != null)
                     {
                         ev.ReminderPerAgent[agentid].NextReminder = nextreminder;
                     }
@@ -263,7 +262,10 @@ namespace GARTATRO.Controllers
 
                     var agent = AgentController.GetCachedAgent(agentid);
                     var reminder = new EventReminder(newid, agent, nextreminder, false);
-                    ev.ReminderPerAgent[agentid] = reminder;
+                    if (ev != null)
+                    {
+                        ev.ReminderPerAgent[agentid] = reminder;
+                    }
                 }
             }
 
