@@ -368,7 +368,8 @@ namespace GARTATRO.Controllers
                 var val = CustomFieldValueController.LoadCustomFieldValuesFromDb(fieldID);
                 var translationsDt = GetCustomFieldTranslationsFromDb(fieldID);
                 var field = CreateCustomFieldFromRow(table.Rows[0], val, translationsDt, 0);
-                cachedCustomFields[fieldID] = field;
+                lock (CacheController.GetFromCache(CacheItem.HDCustomfields_lock))
+                    cachedCustomFields[fieldID] = field;
             }
         }
 
