@@ -231,7 +231,7 @@ namespace GARTATRO.Controllers
         /// <param name="id"></param>
         public static Dictionary<int, KBArticle> UpdateKBArticle(int id)
         {
-            var kBArticleList = (Dictionary<int, KBArticle>)CacheController.GetFromCache(CacheItem.KBArticle);
+            var kBArticleList = (Dictionary<int, KBArticle>)CacheController.GetFromCache(CacheItem.KBArticle) ?? ReloadAllKBArticles();
             var q = @"SELECT htblknowledgebase.kbid, htblknowledgebase.attachementid, htblknowledgebase.type, htblknowledgebase.categoryid, htblknowledgebase.sortorder, 
                                                 htblknowledgebase.added, htblknowledgebase.message, htblknowledgebase.name, htblknowledgebase.altered, htblknowledgebase.createdby, htblknowledgebase.alteredby
                                                 FROM htblknowledgebase JOIN htblknowledgebasecategories ON htblknowledgebase.categoryid = htblknowledgebasecategories.categoryid  
