@@ -36,12 +36,12 @@ namespace GARTATRO.Controllers
             return DB.ExecuteDataset(sql, cache, DB.NewDBParameter("@id", id));
         }
         /// <summary>
-        /// Unlike the list query, this one does not select the name column, so building a Priority
-        /// from its row needs that column.
+        /// Like the list query, this one selects the name column, which building a Priority
+        /// from its row needs.
         /// </summary>
         internal static DataTable GetPriorityTable(int priorityID)
         {
-            string sql = @"SELECT htblpriorities.priority, htblpriorities.color, htblpriorities.sortorder
+            string sql = @"SELECT htblpriorities.priority, htblpriorities.color, htblpriorities.sortorder, htblpriorities.name
                         FROM htblpriorities 
                         WHERE htblpriorities.priority = @priorityID
                         ORDER BY sortorder";
@@ -85,8 +85,8 @@ namespace GARTATRO.Controllers
             if (dt.Rows.Count > 0)
             {
                 DataTable langRecords = GetPriorityLanguageTable(id);
-                // The row comes from GetPriorityTable, which has no name column, so reading
-                // row["name"] in CreatePriority fails here.
+                // The row comes from GetPriorityTable, which selects the name column that
+                // CreatePriority reads.
                 thisPriority = CreatePriority(dt.Rows[0], langRecords);
             }
 
