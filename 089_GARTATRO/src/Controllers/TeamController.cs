@@ -128,9 +128,8 @@ namespace GARTATRO.Controllers
                     {
                         allAgents.Add((int)row["agentid"], AgentController.GetCachedAgent((int)row["agentid"]));
                     }
-                    // Agents with webroleid 2 are also listed as supervisors. This uses Add
-                    // without a key check, so a repeated supervisor row for the same agent throws.
-                    if ((int)row["webroleid"] == 2)
+                    // Agents with webroleid 2 are also listed as supervisors, once per agent.
+                    if ((int)row["webroleid"] == 2 && !teamSupervisors.ContainsKey((int)row["agentid"]))
                     {
                         teamSupervisors.Add((int)row["agentid"], AgentController.GetCachedAgent((int)row["agentid"]));
                     }
@@ -225,10 +224,15 @@ namespace GARTATRO.Controllers
             DataTable dtxTypes = DB.ExecuteDataset(sql, true, DB.NewDBParameter("@id", teamID));
 
             List<TicketType> ticketTypes = new List<TicketType>();
+            HashSet<int> seenTypeIds = new HashSet<int>();
             TicketType ticType;
 
             foreach (DataRow dr in dtxTypes.Rows)
             {
+                if (!seenTypeIds.Add((int)dr["tickettypeid"]))
+                {
+                    continue;
+                }
                 // A cached ticket type is used as is. Custom fields and translations are loaded
                 // only on a cache miss.
                 ticType = TicketTypeController.GetCachedTicketType((int)dr["tickettypeid"]);
@@ -243,8 +247,8 @@ namespace GARTATRO.Controllers
                     ticType = TicketTypeController.GetTicketType(dr, ctx, dtxLang);
                 }
 
-                // One entry is added per result row. The join to htbltickettypesLang can return
-                // several rows for the same type, one per language.
+                // One entry is added per ticket type. The join to htbltickettypesLang can return
+                // several rows for the same type, one per language; only the first is used.
                 ticketTypes.Add(ticType);
             }
 
@@ -333,9 +337,10 @@ namespace GARTATRO.Controllers
                 List<TicketType> ticketTypes = TeamController.GetTeamTicketTypes(Utils.FixDbNull<int>(id));
 
                 DataTable dtxLang = GetTeamLang(id);
-                // The indexer either replaces the existing entry or adds a new one. No agent table
-                // is passed, so the rebuilt team has empty agent and supervisor dictionaries.
-                obs[id] = TeamController.GetTeam(dtCurrent.Rows[0], ticketTypes, dtxLang, null);
+                // The indexer either replaces the existing entry or adds a new one. The agent table
+                // is loaded so the rebuilt team keeps its agents and supervisors.
+                DataTable dtxAgents = GetTeamAgents(id);
+                obs[id] = TeamController.GetTeam(dtCurrent.Rows[0], ticketTypes, dtxLang, dtxAgents);
             }
 
             return obs;
