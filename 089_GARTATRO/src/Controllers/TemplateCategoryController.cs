@@ -164,7 +164,10 @@ namespace GARTATRO.Controllers
             // was.
             if (dr != null)
             {
-                obs[id] = TemplateCategoryController.GetTemplateCategory(dr);
+                lock (CacheController.GetFromCache(CacheItem.TemplateCategories_lock))
+                {
+                    obs[id] = TemplateCategoryController.GetTemplateCategory(dr);
+                }
             }
 
             return obs;
@@ -180,9 +183,12 @@ namespace GARTATRO.Controllers
             Dictionary<Int32, TemplateCategory> obs = (Dictionary<Int32, TemplateCategory>)CacheController.GetFromCache(CacheItem.TemplateCategory);
             // Deleting an id that is not present does nothing. The cache entry itself must be
             // non-null.
-            if (obs.ContainsKey(id))
+            lock (CacheController.GetFromCache(CacheItem.TemplateCategories_lock))
             {
-                obs.Remove(id);
+                if (obs.ContainsKey(id))
+                {
+                    obs.Remove(id);
+                }
             }
 
             return obs;
