@@ -125,9 +125,8 @@ namespace GARTATRO.Controllers
         /// <returns>Dictionary&lt;System.Int32, LS.Models.Template&gt;.</returns>
         public static Dictionary<Int32, Template> UpdateTemplate(int id)
         {
-            // The cache entry must already exist. If it is null, the indexer assignment throws
-            // NullReferenceException.
-            Dictionary<Int32, Template> obs = (Dictionary<Int32, Template>)CacheController.GetFromCache(CacheItem.Template);
+            // If the cache entry is absent, the templates are loaded from the database.
+            Dictionary<Int32, Template> obs = (Dictionary<Int32, Template>)CacheController.GetFromCache(CacheItem.Template) ?? TemplateController.GetTemplates();
 
             String sql = "SELECT templateid, name, text, categoryid FROM htbltemplates WHERE templateid = @templateid";
 
@@ -150,9 +149,9 @@ namespace GARTATRO.Controllers
         /// <returns>Dictionary&lt;System.Int32, LS.Models.Template&gt;.</returns>
         public static Dictionary<Int32, Template> DeleteTemplate(int id)
         {
-            Dictionary<Int32, Template> obs = (Dictionary<Int32, Template>)CacheController.GetFromCache(CacheItem.Template);
+            Dictionary<Int32, Template> obs = (Dictionary<Int32, Template>)CacheController.GetFromCache(CacheItem.Template) ?? TemplateController.GetTemplates();
 
-            // Removing an id that is not cached does nothing. The cache entry must be non-null.
+            // Removing an id that is not cached does nothing. An absent cache entry is loaded from the database.
             if (obs.ContainsKey(id))
             {
                 obs.Remove(id);
