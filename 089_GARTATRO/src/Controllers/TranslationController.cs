@@ -353,7 +353,7 @@ namespace GARTATRO.Controllers
             // At most 1000 rows are returned, oldest first. State 1 and spam tickets are left out.
             // The @teamrestriction parameter does not appear in the SQL.
             DataTable dt = DB.ExecuteDataset(@"SELECT DISTINCT TOP 1000 htblticket.ticketid, htblticket.subject, htblticket.date, htbltickettypes.icon,
-                                                        htblpriorities.priority, htblticket.tickettypeid FROM htblticket INNER JOIN
+                                                        htblpriorities.priority, htblticket.tickettypeid FROM htblticket LEFT OUTER JOIN
                                                         htblticketteam ON htblticketteam.ticketid = htblticket.ticketid INNER JOIN
                                                         htblpriorities ON htblticket.priority = htblpriorities.priority INNER JOIN
                                                         htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid 
