@@ -79,15 +79,18 @@ namespace GARTATRO.Controllers
         /// <returns>A dictionary, key is webrole id, value is a webrole object.</returns>
         public static Dictionary<int, WebRole> GetCachedWebRoles()
         {
-            // This makes a fresh dictionary of clones, so callers may change what they get. Unlike
-            // the ticket types, this copy is taken without a lock.
+            // This makes a fresh dictionary of clones, so callers may change what they get. Like
+            // the ticket types, this copy is taken under a lock.
             Dictionary<int, WebRole> WebRoles = ((Dictionary<int, WebRole>)CacheController.GetFromCache(CacheItem.WebRoles));
             Dictionary<int, WebRole> retDict = new Dictionary<int, WebRole>();
             if (WebRoles != null)
             {
-                foreach (WebRole type in WebRoles.Values)
+                lock (WebRoles)
                 {
-                    retDict.Add(type.RoleID, type.Clone());
+                    foreach (WebRole type in WebRoles.Values)
+                    {
+                        retDict.Add(type.RoleID, type.Clone());
+                    }
                 }
             }
             return retDict;
@@ -125,7 +128,11 @@ namespace GARTATRO.Controllers
             {
                 List<Permission> permissions = GetAllPermissions((int)dt.Rows[0]["RoleID"]);
                 List<string> members = GetAllMembers((int)dt.Rows[0]["RoleID"]);
-                Roles[RoleID] = GetWebRole(dt.Rows[0], permissions, members);
+                WebRole role = GetWebRole(dt.Rows[0], permissions, members);
+                lock (Roles)
+                {
+                    Roles[RoleID] = role;
+                }
             }
 
             return Roles;
@@ -139,7 +146,10 @@ namespace GARTATRO.Controllers
             Dictionary<int, WebRole> Roles = ((Dictionary<int, WebRole>)CacheController.GetFromCache(CacheItem.WebRoles));
             // This removes the entry from the shared cached dictionary. It throws if the cache
             // entry is missing.
-            if (Roles.ContainsKey(id)) Roles.Remove(id);
+            lock (Roles)
+            {
+                if (Roles.ContainsKey(id)) Roles.Remove(id);
+            }
             return Roles;
         }
 
