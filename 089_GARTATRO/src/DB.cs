@@ -45,11 +45,13 @@ namespace GARTATRO {
 			if ((bool)Controllers.CacheController.GetFromCache(Enums.CacheItem.IsSqlServer)) {
 				var comm = new SqlCommand(strCommandText, (SqlConnection)theConnection);
 				comm.CommandTimeout = 6000;
+				comm.CommandType = commandType;
 				return comm;
 			}
 			else {
 				var comm = new System.Data.SqlServerCe.SqlCeCommand(strCommandText, (System.Data.SqlServerCe.SqlCeConnection)theConnection);
 				comm.CommandTimeout = 0;
+				comm.CommandType = commandType;
 				return comm;
 			}
 		}
@@ -184,11 +186,11 @@ namespace GARTATRO {
 		public static void DeleteParameterWithValue(DbCommand command, string parameterName, object parameterValue) {
 			if ((bool)Controllers.CacheController.GetFromCache(Enums.CacheItem.IsSqlServer)) {
 				var param = new SqlParameter(parameterName, parameterValue);
-                ((SqlCommand)command).Parameters.Remove(param);
+                ((SqlCommand)command).Parameters.RemoveAt(parameterName);
 			}
 			else {
 				var param = new System.Data.SqlServerCe.SqlCeParameter(parameterName, parameterValue);
-                ((System.Data.SqlServerCe.SqlCeCommand)command).Parameters.Remove(param);
+                ((System.Data.SqlServerCe.SqlCeCommand)command).Parameters.RemoveAt(parameterName);
 			}
 		}
 
@@ -1176,8 +1178,11 @@ namespace GARTATRO {
 			}
 			catch (Exception ex) {
 				ErrorLogging.LogToFile(ex, "");
+				throw;
 			}
-			sqlCmd.Dispose();
+			finally {
+				sqlCmd.Dispose();
+			}
 			sqlCmd = null;
 		}
 
