@@ -429,7 +429,7 @@ namespace GARTATRO
 				{
 					if (item.Substring(0, 1) == "@")
 					{
-						detparams.Add(DB.NewDBParameter(item, HttpUtility.UrlEncode(context.Request.QueryString[item])));
+						detparams.Add(DB.NewDBParameter(item, context.Request.QueryString[item]));
 					}
 				}
 				catch
@@ -775,7 +775,7 @@ namespace GARTATRO
 						break;
 
 					default:
-						sql += "Custom" + (int.Parse(orderby) - 29);
+						sql += "Custom" + (int.Parse(orderby) - 30);
 						break;
 				}
 				switch (direction)
@@ -989,6 +989,10 @@ namespace GARTATRO
 				if (resultArray.Count() != 0)
 				{
 					tabel = resultArray.CopyToDataTable<DataRow>();
+				}
+				else
+				{
+					tabel = tabel.Clone();
 				}
 
 			}
@@ -1500,7 +1504,7 @@ namespace GARTATRO
 						break;
 
 					case "yy":
-						thedate = thedate.Replace("-", "/");
+						thedate = thedate.Replace("/", "-");
 						mydate = DateTime.ParseExact(thedate, "yyyy-MM-dd", CultureInfo.InvariantCulture);
 						break;
 				}
@@ -3122,7 +3126,8 @@ namespace GARTATRO
 			{
 				path = Path.Combine(path, appendage);
 			}
-			if (!path.StartsWith(basePath))
+			string fullBase = Path.GetFullPath(basePath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+			if (!Path.GetFullPath(path).StartsWith(fullBase))
 			{
 				throw new FileNotFoundException("Path not valid: " + path);
 			}
