@@ -51,10 +51,16 @@ namespace GARTATRO
         }
 
         /// <summary>
-        /// Emits only public instance fields; properties are left out.
+        /// Emits the entries of a string-keyed dictionary; for other objects, emits only public
+        /// instance fields and leaves properties out.
         /// </summary>
         public override IDictionary<string, object> Serialize(object objectToSerialize, JavaScriptSerializer javaScriptSerializer)
         {
+            var sourceDictionary = objectToSerialize as IDictionary<string, object>;
+            if (sourceDictionary != null)
+            {
+                return new Dictionary<string, object>(sourceDictionary);
+            }
             IDictionary<string,object> jsonDictionary = new Dictionary<string, object>();
             var properties = objectToSerialize.GetType().GetFields(
                 BindingFlags.Public | BindingFlags.Instance);
