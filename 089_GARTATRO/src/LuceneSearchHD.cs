@@ -341,7 +341,7 @@ namespace GARTATRO
 
             // Searches the RAM copy when it is ready. Otherwise it opens a read-only reader on
             // disk.
-            var searcher = (int)HttpContext.Current.Application["HdLuceneRamReady"] == 1 ? new IndexSearcher(GetRamDirectory()) : new IndexSearcher(IndexReader.Open(GetLuceneDirectory(), true));
+            var searcher = (int)HttpContext.Current.Application["HdLuceneRamReady"] == 1 ? new IndexSearcher(GetRamDirectory()) : new IndexSearcher(GetLuceneDirectory(), true);
 
             var docs = new List<Document>();
 
@@ -622,7 +622,7 @@ namespace GARTATRO
             {
                 // * becomes the inline (?i) option and quotes are removed. The elements are OR'd
                 // into one regex, so the first hit on any element is highlighted.
-                searchElements[i] = searchElements[i].Replace("*", "(?i)").Replace("\"", "");
+                searchElements[i] = Regex.Escape(Regex.Replace(searchElements[i], @"\\(.)", "$1").Replace("\"", "")).Replace(@"\*", "(?i)");
             }
             string regexPattern = string.Join("|", searchElements);
 
@@ -664,7 +664,7 @@ namespace GARTATRO
                              (indexOf + matches[0].Value.Length + 1 > input.Length ? "" : input.Substring(indexOf + matches[0].Value.Length, (endEnd + 1 > input.Length ? input.Length : endEnd) - (indexOf + matches[0].Value.Length)));
                     }
                 }
-                else
+                else if (!highlightOnly)
                     input = "";
             }
             catch (Exception ex)
