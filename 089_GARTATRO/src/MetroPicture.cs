@@ -205,6 +205,12 @@ static class MetroPicture {
                 // Entries are replaced under the lock. The old bitmap is disposed because the
                 // cache owns it. The new bitmap now belongs to the cache, so it is never disposed
                 // in this method.
+                using (MemoryStream ms = new MemoryStream()) {
+                    qrcodeImage.Save(ms, jpegCodec, encoderParams);
+                    System.Web.HttpContext.Current.Response.AddHeader("Content-Length", ms.Length.ToString(CultureInfo.InvariantCulture));
+                    ms.WriteTo(System.Web.HttpContext.Current.Response.OutputStream);
+                }
+
                 lock (System.Web.HttpContext.Current.Application["lock_metropictures"]) {
                     if (((Hashtable)System.Web.HttpContext.Current.Application["metropictures"]).ContainsKey(cachekey)) {
                         ((Bitmap)((Hashtable)System.Web.HttpContext.Current.Application["metropictures"])[cachekey]).Dispose();
@@ -212,12 +218,6 @@ static class MetroPicture {
                     }
                     ((Hashtable)System.Web.HttpContext.Current.Application["metropictures"]).Add(cachekey, qrcodeImage);
                 };
-
-                using (MemoryStream ms = new MemoryStream()) {
-                    qrcodeImage.Save(ms, jpegCodec, encoderParams);
-                    System.Web.HttpContext.Current.Response.AddHeader("Content-Length", ms.Length.ToString(CultureInfo.InvariantCulture));
-                    ms.WriteTo(System.Web.HttpContext.Current.Response.OutputStream);
-                }
 
                 g.Dispose();
                 mid_font.Dispose();
@@ -276,7 +276,9 @@ static class MetroPicture {
 
             if (boolDeleteFile) {
                 using (System.IO.MemoryStream tempstream = new System.IO.MemoryStream(bytFileContent)) {
-                    originalImage = Image.FromStream(tempstream);
+                    using (Image streamImage = Image.FromStream(tempstream)) {
+                        originalImage = new Bitmap(streamImage);
+                    }
                 };
             }
             else {
