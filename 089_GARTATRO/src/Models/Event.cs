@@ -218,9 +218,9 @@ namespace GARTATRO.Models{
         {
             get
             {
-                // This is true while End is still in the future, measured against local
+                // This is true once End lies in the past, measured against local
                 // DateTime.Now.
-                return (End > DateTime.Now);
+                return (End < DateTime.Now);
             }
         }
         public bool IsTicketEvent
