@@ -35,7 +35,11 @@ namespace GARTATRO
             {
                 WebUser user = new WebUser();
                 HttpContext.Current.Session["Webuser"] = user;
-                ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[HttpContext.Current.Session.SessionID] = user;
+                Dictionary<string, WebUser> webUsers = (Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+                lock (HttpContext.Current.Application["lock_runningSessions"])
+                {
+                    webUsers[HttpContext.Current.Session.SessionID] = user;
+                }
             }
         }
     }

@@ -121,8 +121,11 @@ namespace GARTATRO.WS
                             User.Current().TicketsSort = context.Request["ticketssort"];
                         }
                         context.Session["Webuser"] = currentUser;
-                        ((Dictionary<string, WebUser>) CacheController.GetFromCache(CacheItem.WebUsers))[
-                            context.Session.SessionID] = currentUser;
+                        lock (context.Application["lock_runningSessions"])
+                        {
+                            ((Dictionary<string, WebUser>) CacheController.GetFromCache(CacheItem.WebUsers))[
+                                context.Session.SessionID] = currentUser;
+                        }
                         break;
                 }
                 if (User.Current().IsAgent())
