@@ -721,7 +721,7 @@ namespace GARTATRO.WS {
                                         parameters[0] = DB.NewDBParameter("@ticketID", ticketID);
 										bool hasTeam = (DB.ExecuteScalar(sql, parameters) != null);
 
-										if (dr["teamid"] != DBNull.Value && (int)dr["teamid"] != teamID)
+										if (dr["teamid"] == DBNull.Value || (int)dr["teamid"] != teamID)
 										{
 											if(hasTeam)
 											{
@@ -1174,7 +1174,8 @@ namespace GARTATRO.WS {
 								if (dr["agentid"] != DBNull.Value)
 								{
 									int agentID = (int)dr["agentid"];
-                                    agentid = (int) dr["fromuserid"];
+                                    object agentUserID = DB.ExecuteScalar("SELECT userid FROM htblagents WHERE agentid = @agentID", new IDbDataParameter[] { DB.NewDBParameter("@agentID", agentID) });
+                                    agentid = (agentUserID != null && agentUserID != DBNull.Value) ? (int)agentUserID : 0;
 									agent = "No agent assigned";
 									sql = "SELECT u.name, ad.username FROM htblusers u \r\n                                                                        JOIN htblagents a ON a.userid = u.userid \r\n                                                                        LEFT OUTER JOIN tblADusers ad ON ad.Userdomain = u.userdomain AND ad.Username = u.username \r\n                                                                        WHERE a.agentid = @agentID";
 									IDbDataParameter[] parameters_9 = { DB.NewDBParameter("@agentID", agentID)};
@@ -1667,6 +1668,7 @@ namespace GARTATRO.WS {
                                     context.Request["displayname"], ref userID, ref foundUserName, ref userEmail,
                                     ref userName,
                                     ref detailValue, ref errors, ref success);
+                                username = foundUserName;
                                     
 
 								if (success)
@@ -3309,12 +3311,15 @@ namespace GARTATRO.WS {
                         if (!string.IsNullOrWhiteSpace(content) &&
                             content.ToLower().Contains(fileName.ToLower()))
                         {
-                            int index = content.IndexOf("\"", content.IndexOf(fileName, StringComparison.Ordinal), StringComparison.Ordinal)
-                                        - content.IndexOf(fileName, StringComparison.Ordinal);
-                            contentLocationTest = content.Substring(content.IndexOf(fileName, StringComparison.Ordinal), index);
-                            if (Regex.IsMatch(contentLocationTest, @".*@\w{8}.\w{8}"))
+                            int start = content.IndexOf(fileName, StringComparison.OrdinalIgnoreCase);
+                            int index = start < 0 ? -1 : content.IndexOf("\"", start, StringComparison.Ordinal) - start;
+                            if (index >= 0)
                             {
-                                trimmedContentLocation = true;
+                                contentLocationTest = content.Substring(start, index);
+                                if (Regex.IsMatch(contentLocationTest, @".*@\w{8}.\w{8}"))
+                                {
+                                    trimmedContentLocation = true;
+                                }
                             }
 
                         }
