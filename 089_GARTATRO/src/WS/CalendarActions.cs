@@ -181,11 +181,11 @@ namespace GARTATRO.WS
                                     case Enums.Period.Monthly:
                                         if (c.Request["mode"] == "agendaDay")
                                             if (ev.ByDayOfMonth)
-                                                if (start.Day != ev.DayOfMonth)
+                                                if (start.Day == ev.DayOfMonth)
                                                     rEvents = EventController.GetMonthlyRepeatingEventsByDayOfMonth(start, end, ev);
                                                 else { }
                                             else
-                                                if (ev.Weekday == start.DayOfWeek && start.Day >= (ev.WeekNumber - 1) * 7 && start.Day <= ev.WeekNumber * 7)
+                                                if (ev.Weekday == start.DayOfWeek && (ev.WeekNumber < 5 ? start.Day >= (ev.WeekNumber - 1) * 7 && start.Day <= ev.WeekNumber * 7 : start.Day > DateTime.DaysInMonth(start.Year, start.Month) - 7))
                                                     rEvents = EventController.GetMonthlyRepeatingEvents(start, end, ev);
                                                 else { }
                                         else
@@ -255,7 +255,7 @@ namespace GARTATRO.WS
             if (filteredTypes.Count != 0 && filteredTypes.Contains(ev.EventType.EventTypeID))
                 show = false;
 
-            if (!string.IsNullOrWhiteSpace(search) && !ev.Title.ToLowerInvariant().Contains(search))
+            if (!string.IsNullOrWhiteSpace(search) && !ev.Title.ToLowerInvariant().Contains(search.ToLowerInvariant()))
                 show = false;
 
             bool hasTeam = false;
@@ -319,6 +319,7 @@ namespace GARTATRO.WS
 
             int eventId = 0;
             bool isUpdate = int.TryParse(c.Request["id"], out eventId);
+            bool eventInserted = false;
             Dictionary<int, Event> eventList = EventController.GetCachedEvents();
 
             try
@@ -778,6 +779,7 @@ namespace GARTATRO.WS
                         DB.NewDBParameter("@public", isPublic)
                     );
 
+                    eventInserted = true;
                     EventInfo info = EventReminderController.CreateEventInfo(EventInfoType.Created, eventId, User.Current().UserID, null);
                     lEventInfo.Add(info);
 
@@ -1144,7 +1146,7 @@ namespace GARTATRO.WS
             if (Jso.Error)
             {
                 // If it's a new event or clone that was cancelled, remove it from DB.
-                if (clone || !isUpdate)
+                if ((clone || !isUpdate) && eventInserted)
                 {
                     // Should be an event and a repeat event
                     DB.ExecuteNonQuery("DELETE FROM htblschedule WHERE scheduleid = @p1", DB.NewDBParameter("@p1", eventId));
