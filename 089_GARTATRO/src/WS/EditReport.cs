@@ -32,7 +32,7 @@ namespace GARTATRO.WS
             }
             else
             {
-                DB.GetReportSQL(context.Request["det"], out reporttitle);
+                SQL = DB.GetReportSQL(context.Request["det"], out reporttitle);
             }
 
             // LAST SAVED:
