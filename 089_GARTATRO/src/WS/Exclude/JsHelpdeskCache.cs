@@ -167,12 +167,15 @@ namespace GARTATRO.WS.Exclude
         }
 
         /// <summary>
-        /// Reads without NotificationLock. On no match it returns the default pair's Value, which
+        /// Reads under NotificationLock. On no match it returns the default pair's Value, which
         /// is null.
         /// </summary>
         public Notification GetNotificationByTicketid(int ticketid)
         {
-            return Notifications.AsEnumerable().FirstOrDefault(noti => noti.Value.TicketID == ticketid).Value;
+            lock (NotificationLock)
+            {
+                return Notifications.AsEnumerable().FirstOrDefault(noti => noti.Value.TicketID == ticketid).Value;
+            }
         }
 
         /// <summary>
