@@ -420,13 +420,17 @@ namespace GARTATRO.WS {
                 try {
                     if (ConfigurationManager.AppSettings["RequiresCertificate"] == "1") {
                         // The certificate chain is built with the machine store and only offline
-                        // revocation data, and the result of Build is ignored. ChainElements[1] is
+                        // revocation data, and a chain that fails to build is rejected. ChainElements[1] is
                         // the issuer directly above the client certificate; a chain with only one
                         // element throws, and the catch below turns that into a redirect.
                         var cert = new X509Certificate2(context.Request.ClientCertificate.Certificate);
                         X509Chain ch = new X509Chain(true /* use machine Certificate Store */);
                         ch.ChainPolicy.RevocationMode = X509RevocationMode.Offline;
-                        ch.Build(cert);
+                        ch.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreEndRevocationUnknown | X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown;
+                        if (!ch.Build(cert)) {
+                            context.Response.Redirect(General.PathPrefix() + "invalidcertificate.aspx?main", true);
+                            return;
+                        }
 
                         // Thumbprints are read from a list separated by commas or semicolons, with
                         // spaces removed, and are compared without regard to case. Thumbprints are
@@ -544,7 +548,9 @@ namespace GARTATRO.WS {
                     web.License = license;
                     try {
                         context.Session["Webuser"] = web;
-                        ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = web;
+                        lock (context.Application["lock_runningSessions"]) {
+                            ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = web;
+                        }
 
                         HttpCookie langCookie = new HttpCookie("UserSettings");
                         langCookie["language"] = ((int) web.Lang).ToString(CultureInfo.InvariantCulture);
@@ -773,10 +779,8 @@ namespace GARTATRO.WS {
                                        DB.NewDBParameter("@p1",User.Current().AgentID)
                                    };
                         DataTable config = DB.ExecuteDataset(q, p1);
-                        // A new agent gets a database row with every email option set to 0, but
-                        // the DataTable kept in the session is filled with 1 in every column,
-                        // agentid included. Until the next session the session copy does not match
-                        // the database.
+                        // A new agent gets a database row with every email option set to 0, and
+                        // the DataTable kept in the session is that row, read back.
                         if (config.Rows.Count == 0) {//for new agents
                             q =
                                 "INSERT htblagentconfig ([agentid],[emailonassigned],[emailonagentupdate],[emailonclientupdate],[emailonstatechange],[emailonmyupdate],[emailoncreation]) " +
@@ -785,10 +789,7 @@ namespace GARTATRO.WS {
                                           DB.NewDBParameter("@p1",User.Current().AgentID)
                                       };
                             DB.ExecuteNonQuery(q, p2);
-                            config.Rows.Add(config.NewRow());
-                            foreach (DataColumn col in config.Columns) {
-                                config.Rows[0][col.ColumnName] = 1;
-                            }
+                            config = DB.ExecuteDataset("SELECT * FROM htblagentconfig WHERE agentid = @p1", p1);
                         }
                         context.Session["agentconfig"] = config;
                     }
