@@ -60,11 +60,11 @@ public partial class HelpdeskActions
             //fil_From_Date_To_Grey_Block
             filters.Add(@"<hr(\n|.)*?>");                           
             //introduced_by_Outlook_incl_CC
-            filters.Add(@"From:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}(\n|.)*Date:\s\w\w\w, \d\d? \w\w\w \d\d\d\d \d\d?\:\d\d\:\d\d \+\d\d\d\d(\n|.)*?");
+            filters.Add(@"From:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}[\s\S]*Date:\s\w\w\w, \d\d? \w\w\w \d\d\d\d \d\d?\:\d\d\:\d\d \+\d\d\d\d[\s\S]*?");
             //introduced_by_Apple_incl_CC
-            filters.Add(@"Date:\s\w\w\w, \d\d? \w\w\w \d\d\d\d \d\d?\:\d\d\:\d\d \+\d\d\d\d(\n|.)*?From:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}(\n|.)*?To:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}(\n|.)*?Subject:\s.*?\[\[" + emailprefix + @" Ticket #([0-9]+)\]\](\n|.)*?");
+            filters.Add(@"Date:\s\w\w\w, \d\d? \w\w\w \d\d\d\d \d\d?\:\d\d\:\d\d \+\d\d\d\d[\s\S]*?From:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}[\s\S]*?To:\s[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}[\s\S]*?Subject:\s.*?\[\[" + Regex.Escape(emailprefix) + @" Ticket #([0-9]+)\]\][\s\S]*?");
             //introduced_by_Thunderbird_excl_cc
-            filters.Add(@"On\s...,(?:.|\r|\n)*?<[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}>\swrote:(\n|.)*");
+            filters.Add(@"On\s...,[\s\S]*?<[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}>\swrote:[\s\S]*");
             //fwd_default
             filters.Add(@"---------- Forwarded message ----------");
             //replace_fwd_outlook_Dutch
@@ -73,9 +73,9 @@ public partial class HelpdeskActions
             foreach (DataRow row in emailaccounts.Rows)
             {
                 //introduced_by_Outlook_excl_CC_Dutch
-                filters.Add(@"From:\s" + row["displayname"]+ @"\s\[mailto:[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}\](\n|.)*?Sent:\s\d\d\s[a-zA-Z]{3,9}\s\d\d\d\d\s\d\d\:\d\d\s\w\w");
+                filters.Add(@"From:\s" + Regex.Escape(row["displayname"].ToString())+ @"\s\[mailto:[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}\][\s\S]*?Sent:\s\d\d\s[a-zA-Z]{3,9}\s\d\d\d\d\s\d\d\:\d\d\s\w\w");
                 //introduced_by_Outlook_excl_CC_Engels
-                filters.Add(@"From:\s" + row["displayname"] + @"\s\[mailto:[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}\](\n|.)*?Sent:\s[a-zA-Z]{3,9},\s[a-zA-Z]{3,9}\s\d\d,\s\d\d\d\d\s\d\d\:\d\d\s\w\w");                
+                filters.Add(@"From:\s" + Regex.Escape(row["displayname"].ToString()) + @"\s\[mailto:[-0-9a-zA-Z.+_]+\@[-0-9a-zA-Z.+_]+\.[a-zA-Z]{2,4}\][\s\S]*?Sent:\s[a-zA-Z]{3,9},\s[a-zA-Z]{3,9}\s\d\d,\s\d\d\d\d\s\d\d\:\d\d\s\w\w");                
             }
 #region Generic TCL filters
             //generic_TCL
@@ -472,7 +472,7 @@ public partial class HelpdeskActions
                         // minute.
                         if (dt.Hour < favdatefrom.Hour)
                         {
-                            dt = new DateTime(dt.Year, dt.Month, dt.Day, favdatefrom.Hour, (dt.Minute >= favdatefrom.Minute ? dt.Minute : favdatefrom.Minute), 0);
+                            dt = new DateTime(dt.Year, dt.Month, dt.Day, favdatefrom.Hour, favdatefrom.Minute, 0);
                         }
                         else
                         {
