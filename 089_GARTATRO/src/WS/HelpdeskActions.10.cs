@@ -906,12 +906,12 @@ namespace GARTATRO.WS
 
                                         // For a data URL such as "data:image/png;base64,..." this
                                         // takes the text from index 5 up to the ';', giving
-                                        // "image/png". The length is the "base64," index minus 7,
+                                        // "image/png". The length is the "base64," index minus 6,
                                         // which removes the five-character "data:" prefix and the
                                         // ';' before the marker. When the marker is near the
                                         // start, the generic binary type is used.
                                         var mediaType2 = context.Request["inlineattachment" + i.ToString()].IndexOf("base64,") < 8 ?
-                                            "application/octet-stream" : context.Request["inlineattachment" + i.ToString()].Substring(5, context.Request["inlineattachment" + i.ToString()].IndexOf("base64,") - 7);
+                                            "application/octet-stream" : context.Request["inlineattachment" + i.ToString()].Substring(5, context.Request["inlineattachment" + i.ToString()].IndexOf("base64,") - 6);
 
                                         string insertFileQuery2 = @"INSERT INTO htblattachements(noteid, fileid, mediatype, filename, contentid) VALUES (@noteid,@fileid,@mediatype,@filename,@contentid)";
                                         var dbpL6 = DB.NewDBParameter("@noteid", inlineAttachID);
