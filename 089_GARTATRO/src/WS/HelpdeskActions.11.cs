@@ -116,11 +116,9 @@ namespace GARTATRO.WS
                 // not count as a user.
                 if (!String.IsNullOrWhiteSpace(email) || !String.IsNullOrWhiteSpace(displayname) || !String.IsNullOrWhiteSpace(username) && !String.IsNullOrWhiteSpace(userdomain))
                 {
-                    // Any one of the three matches is enough, and the first match wins. An empty
-                    // or null email also matches cached clients whose Email is equally empty or
-                    // null, so matching does not depend only on the identifiers that were actually
-                    // given.
-                    userQuery = ((Dictionary<Int32, Client>)ObjectCache[0]).Where(p => p.Value.Email == email || p.Value.DisplayName == displayname || p.Value.DomainName + "\\" + p.Value.UserName == userdomain + "\\" + username).ToDictionary(p => p.Key, p => p.Value);
+                    // Any one of the three matches is enough, and the first match wins. Only the
+                    // identifiers that were actually given take part in matching.
+                    userQuery = ((Dictionary<Int32, Client>)ObjectCache[0]).Where(p => (!String.IsNullOrWhiteSpace(email) && p.Value.Email == email) || (!String.IsNullOrWhiteSpace(displayname) && p.Value.DisplayName == displayname) || (!String.IsNullOrWhiteSpace(username) && !String.IsNullOrWhiteSpace(userdomain) && p.Value.DomainName + "\\" + p.Value.UserName == userdomain + "\\" + username)).ToDictionary(p => p.Key, p => p.Value);
                 }
                 else
                 {
@@ -233,7 +231,7 @@ namespace GARTATRO.WS
                 // email. With neither, agentid is returned as "".
                 if ((!String.IsNullOrWhiteSpace(agentusername) && !String.IsNullOrWhiteSpace(agentuserdomain)) || !String.IsNullOrWhiteSpace(agents))
                 {
-                    agentQuery = ((Dictionary<Int32, Agent>)ObjectCache[1]).Where(p => p.Value.DomainName + "\\" + p.Value.UserName == agentuserdomain + "\\" + agentusername || p.Value.Email == agents).ToDictionary(p => p.Key, p => p.Value);
+                    agentQuery = ((Dictionary<Int32, Agent>)ObjectCache[1]).Where(p => (!String.IsNullOrWhiteSpace(agentusername) && !String.IsNullOrWhiteSpace(agentuserdomain) && p.Value.DomainName + "\\" + p.Value.UserName == agentuserdomain + "\\" + agentusername) || (!String.IsNullOrWhiteSpace(agents) && p.Value.Email == agents)).ToDictionary(p => p.Key, p => p.Value);
 
                     if (agentQuery.Count == 0)
                     {
@@ -385,7 +383,7 @@ namespace GARTATRO.WS
                 var userQuery = new Dictionary<Int32, Client>();
                 if (!String.IsNullOrWhiteSpace(email) || !String.IsNullOrWhiteSpace(displayname) || !String.IsNullOrWhiteSpace(username) && !String.IsNullOrWhiteSpace(userdomain))
                 {
-                    userQuery = ((Dictionary<Int32, Client>)ObjectCache[0]).Where(p => p.Value.Email == email || p.Value.DisplayName == displayname || p.Value.DomainName + "\\" + p.Value.UserName == userdomain + "\\" + username).ToDictionary(p => p.Key, p => p.Value);
+                    userQuery = ((Dictionary<Int32, Client>)ObjectCache[0]).Where(p => (!String.IsNullOrWhiteSpace(email) && p.Value.Email == email) || (!String.IsNullOrWhiteSpace(displayname) && p.Value.DisplayName == displayname) || (!String.IsNullOrWhiteSpace(username) && !String.IsNullOrWhiteSpace(userdomain) && p.Value.DomainName + "\\" + p.Value.UserName == userdomain + "\\" + username)).ToDictionary(p => p.Key, p => p.Value);
                 }
                 else
                 {
