@@ -83,9 +83,8 @@ namespace GARTATRO.WS
 
                 DB.ExecuteInsert(q, out ticketid, parameters);
                 // Team "0" means no team, so no htblticketteam row is written. The history SELECT
-                // below uses an INNER JOIN on htblticketteam, so without a team row it returns no
-                // rows, Rows[0] throws, and the method reports failure after the ticket and note
-                // already exist.
+                // below uses a LEFT JOIN on htblticketteam, so without a team row its teamid is
+                // NULL.
                 if (team != "0")
                 {
                     q = "INSERT htblticketteam (ticketid,teamid) VALUES (@ticketid,@teamid)";
@@ -120,7 +119,7 @@ namespace GARTATRO.WS
                 DB.ExecuteNonQuery(q, p);
 
                 // CREATE HISTORY!
-                q = "SELECT TOP 1 htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                            htblticket.fromuserid, htblticket.date FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1";
+                q = "SELECT TOP 1 htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                            htblticket.fromuserid, htblticket.date FROM htblticket LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1";
                 // The history row copies the ticket's fields as read back from the database, not
                 // from the arguments, so it records the values that were actually stored.
                 p = new IDbDataParameter[] { DB.NewDBParameter("@p1", ticketid) };
@@ -157,10 +156,9 @@ namespace GARTATRO.WS
                 {
                     if (!string.IsNullOrWhiteSpace(file))
                     {
-                        // Only a plain Directory attribute counts as a folder. A folder that also
-                        // has another attribute set, such as ReadOnly, fails this equality test
-                        // and is opened as a file, which throws and ends up in errorMessage.
-                        if (File.GetAttributes(file) == FileAttributes.Directory)
+                        // Any entry with the Directory attribute counts as a folder, whatever
+                        // other attributes, such as ReadOnly, it also has.
+                        if ((File.GetAttributes(file) & FileAttributes.Directory) == FileAttributes.Directory)
                         {
                             string[] fileList = Directory.GetFiles(file);
                             foreach (string f in fileList)
@@ -324,7 +322,7 @@ namespace GARTATRO.WS
                 DB.ExecuteNonQuery(q, p);
 
                 // CREATE HISTORY!
-                q = "SELECT TOP 1 htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                            htblticket.fromuserid FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1";
+                q = "SELECT TOP 1 htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                            htblticket.fromuserid FROM htblticket LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1";
                 p = new IDbDataParameter[] { DB.NewDBParameter("@p1", ticketid) };
                 DataTable dt = DB.ExecuteDataset(q, p);
 
@@ -357,7 +355,7 @@ namespace GARTATRO.WS
                 {
                     if (!string.IsNullOrWhiteSpace(file))
                     {
-                        if (File.GetAttributes(file) == FileAttributes.Directory)
+                        if ((File.GetAttributes(file) & FileAttributes.Directory) == FileAttributes.Directory)
                         {
                             string[] fileList = Directory.GetFiles(file);
                             foreach (string f in fileList)
@@ -433,14 +431,14 @@ namespace GARTATRO.WS
                     }
                 }
 
-                // On an attachment error this deletes the whole ticket identified by ticketid, not
-                // only the new note.
+                // On an attachment error this deletes only the new note, not the whole ticket
+                // identified by ticketid.
                 if (!string.IsNullOrWhiteSpace(errorMessage))
                 {
                     returnSuccess = false;
                     message += "Something went wrong while importing the attachments. -> " + errorMessage;
-                    q = "DELETE htblticket WHERE ticketid = @ticketid";
-                    p = new IDbDataParameter[] { DB.NewDBParameter("@ticketid", ticketid) };
+                    q = "DELETE htblnotes WHERE noteid = @noteid";
+                    p = new IDbDataParameter[] { DB.NewDBParameter("@noteid", noteId) };
                     DB.ExecuteNonQuery(q, p);
                 }
                 else
@@ -629,7 +627,7 @@ namespace GARTATRO.WS
                                 tblADusers.Userdomain, 
 								tblADusers.Username, 
                                 CASE WHEN tblADusers.email = '' OR tblADusers.email IS NULL THEN htblusers.Email ELSE tblADusers.email END AS email, 
-                                CASE WHEN tblADusers.name = '' OR tblADusers.name IS NULL THEN htblusers.name ELSE tblADusers.Displayname END AS name,
+                                CASE WHEN tblADusers.Displayname = '' OR tblADusers.Displayname IS NULL THEN htblusers.name ELSE tblADusers.Displayname END AS name,
                                 1 AS isaduser
                                 FROM tblADusers
                                 LEFT JOIN htblusers ON htblusers.userdomain = tblADusers.Userdomain AND htblusers.username = tblADusers.Username
