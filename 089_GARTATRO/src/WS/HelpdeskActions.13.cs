@@ -416,7 +416,7 @@ namespace GARTATRO.WS
                     catch { }
                     if (doSelectSecurity)
                     {
-                        whereclause = " AND (htblticket.agentid = @p1 OR htblticket.fromuserid = @p2 OR htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
+                        whereclause = " AND (htblticket.agentid = @p1 OR htblticket.fromuserid = @p2 OR htblticketteam.teamid IS NULL OR htblticketteam.teamid = ''";
                         
                         var agent = AgentController.GetCachedAgent(User.Current().AgentID);
                         

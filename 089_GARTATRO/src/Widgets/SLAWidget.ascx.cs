@@ -68,7 +68,7 @@ namespace GARTATRO.Widgets
                 int pc = 0;
                 // This opens a parenthesis that the last subquery clause closes, so every
                 // visibility clause must be an OR inside it.
-                string query2 = " AND (htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
+                string query2 = " AND (htblticketteam.teamid IS NULL OR htblticketteam.teamid = ''";
                 Models.Agent agent = Controllers.AgentController.GetCachedAgent(User.Current().AgentID);
                 foreach (Models.Team team in agent.Teams.Values)
                 {
