@@ -424,7 +424,7 @@ namespace GARTATRO.WS
                     string editby = "";
                     if (dt4.Rows.Count > 0)
                     {
-                        string uname = (string)dt4.Rows[0]["name"];
+                        string uname = HttpUtility.HtmlEncode((string)dt4.Rows[0]["name"]);
                         DateTime date = (DateTime)dt4.Rows[0]["date"];
                         editby = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:") + " </b>" + uname + " " + Tr.Do("on") + " " + date.ToString(User.Current().DateFormatTime) + "</div>";
                     }

@@ -448,7 +448,7 @@ namespace GARTATRO.WS
                             if (buffer.Rows.Count > 0)
                             {
                                 notes.Rows[i]["edited"] = true;
-                                string byname = (string)buffer.Rows[0]["name"];
+                                string byname = HttpUtility.HtmlEncode((string)buffer.Rows[0]["name"]);
                                 DateTime date = (DateTime)buffer.Rows[0]["date"];
                                 addText = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" +
                                     Tr.Do("Last Edit By:") + " </b>" + byname + " " + Tr.Do("on") + " " + date.ToString(User.Current().DateFormatTime) + "</div>";
@@ -875,7 +875,7 @@ namespace GARTATRO.WS
                                                                     true, DB.NewDBParameter("@p1", tid));
                     if (descChanged.Rows.Count > 0)
                     {
-                        string byname = (string)descChanged.Rows[0]["name"];
+                        string byname = HttpUtility.HtmlEncode((string)descChanged.Rows[0]["name"]);
                         DateTime date = (DateTime)descChanged.Rows[0]["changed"];
                         descriptionedit = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" +
                             Tr.Do("Last Edit By:") + " </b>" + byname + " " + Tr.Do("on") + " " + date.ToString(User.Current().DateFormatTime) + "</div>";
