@@ -24,13 +24,13 @@ namespace GARTATRO.WS
                 // other shape throws, and the catch below reports it.
                 DateTime dt1 = DateTime.ParseExact(HttpContext.Current.Request["date1"], User.Current().DateFormat + " HH:mm", CultureInfo.InvariantCulture);
                 DateTime dt2 = DateTime.ParseExact(HttpContext.Current.Request["date2"], User.Current().DateFormat + " HH:mm", CultureInfo.InvariantCulture);
-                // A booking counts only if date1 or date2 falls strictly inside it. A booking that
-                // starts or ends exactly on either bound does not match, and neither does one
-                // lying wholly between the two bounds. Schedule types marked agentavailable = 1
+                // A booking counts if it overlaps the range from date1 to date2, including one
+                // lying wholly between or exactly on the two bounds. A booking that only touches
+                // a bound does not match. Schedule types marked agentavailable = 1
                 // and entries with status 1 are ignored.
                 string sql = "SELECT htblschedule.scheduleid FROM htblscheduletypes INNER JOIN htblschedule ON htblscheduletypes.typeid = htblschedule.typeid\r\n" +
-                                    "WHERE (htblscheduletypes.agentavailable <> 1) AND (htblschedule.createdby = @aid) AND (((htblschedule.enddate > @date1) \r\n" +
-                                    "AND (htblschedule.date < @date1)) OR ((htblschedule.enddate > @date2) AND (htblschedule.date < @date2))) AND htblschedule.status <> 1";
+                                    "WHERE (htblscheduletypes.agentavailable <> 1) AND (htblschedule.createdby = @aid) AND ((htblschedule.enddate > @date1) \r\n" +
+                                    "AND (htblschedule.date < @date2)) AND htblschedule.status <> 1";
                 IDbDataParameter[] sqlParameters = new IDbDataParameter[3];
                 sqlParameters[0] = DB.NewDBParameter("@aid", aid);
                 sqlParameters[1] = DB.NewDBParameter("@date1", dt1);
@@ -213,7 +213,7 @@ namespace GARTATRO.WS
                         {
                             // A second history row of type 1 records the move from state 2 to 3.
                             // It is written only when the reply also changes the status.
-                            string sqli = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, agentid, userid2) VALUES (@p1,@p3,@p2,3,@p5,@p6,@p7,@p9,@p10)";
+                            string sqli = "INSERT htblhistory (userid, ticketid, typeid, ticketstateid, tickettypeid, priority, teamid, userid2, agentid) VALUES (@p1,@p3,@p2,3,@p5,@p6,@p7,@p9,@p10)";
                             parmsH = new IDbDataParameter[8];
                             parmsH[0] = DB.NewDBParameter("@p1", User.Current().UserID);
                             parmsH[1] = DB.NewDBParameter("@p2", 1);
