@@ -332,6 +332,16 @@ namespace GARTATRO.WS
                     page.Response.End();
                 }
 
+                if (!TicketController.HasEditRights(ticketid))
+                {
+                    throw new CustomException("You have no edit rights to ticket: #" + ticketid);
+                }
+
+                if (DB.ExecuteDataset("SELECT userid FROM htblusers WHERE userid = @p1", true, DB.NewDBParameter("@p1", int.Parse(userid))).Rows.Count == 0)
+                {
+                    throw new CustomException("The user doesn't exist.");
+                }
+
                 //Select the previously entered history
                 var sqlhist = @"SELECT htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, 
                                                 htblticket.fromuserid FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1";
@@ -427,6 +437,11 @@ namespace GARTATRO.WS
                 if(!ticketaccess)
                 {
                     page.Response.End();
+                }
+
+                if (!TicketController.HasEditRights(ticketid))
+                {
+                    throw new CustomException("You have no edit rights to ticket: #" + ticketid);
                 }
 
 
