@@ -244,11 +244,11 @@ namespace GARTATRO.WS
                             DB.NewDBParameter("@p2", fileuid));
                     }
                     if (filename == null)
-                        filename = fileuid;
+                        throw new GARTATRO.Exceptions.CustomException("file not found...");
                 }
                 catch
                 {
-                    filename = fileuid;
+                    throw;
                 }
 
                 string folder = (context.Server.MapPath("~") + "\\helpdesk\\files\\").Replace("\\\\", "\\");
