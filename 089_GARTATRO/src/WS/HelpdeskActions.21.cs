@@ -136,6 +136,7 @@ namespace GARTATRO.WS
             {
                 int days = int.Parse(context.Request["length"]);
                 int ticketid = int.Parse(context.Request["id"]);
+                if (!TicketController.HasEditRights(ticketid)) throw new CustomException("You have no edit rights to ticket: #" + ticketid);
 
                 string qry = "UPDATE htblticket SET flagged = @p1, flaggeddate = @p2, updated = GETDATE() WHERE ticketid = @p3";
                 DB.ExecuteNonQuery(qry,
@@ -184,6 +185,7 @@ namespace GARTATRO.WS
             {
                 int days = int.Parse(context.Request["custfol"]);
                 int ticketid = int.Parse(context.Request["id"]);
+                if (!TicketController.HasEditRights(ticketid)) throw new CustomException("You have no edit rights to ticket: #" + ticketid);
 
                 string qry = "UPDATE htblticket SET flagged = @p1, flaggeddate = @p2, updated = GETDATE() WHERE ticketid = @p3";
                 DB.ExecuteNonQuery(qry,
@@ -298,6 +300,19 @@ namespace GARTATRO.WS
                 int custfol = int.Parse(context.Request["custfol"]);
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 Dictionary<string, string> tickets = serializer.Deserialize<Dictionary<string, string>>(context.Request[Tr.Do("Ok")]);
+                // check if all tickets have edit rights
+                StringBuilder notEditTicketids = new StringBuilder();
+                bool hasEditRights = true;
+                foreach (KeyValuePair<string, string> pair in tickets)
+                {
+                    int ticketid = int.Parse(pair.Key);
+                    if (!TicketController.HasEditRights(ticketid))
+                    {
+                        notEditTicketids.Append("#" + ticketid + ", ");
+                        hasEditRights = false;
+                    }
+                }
+                if (!hasEditRights) throw new CustomException("You have no edit rights to ticket: " + notEditTicketids.ToString().TrimEnd(',', ' '));
                 foreach (KeyValuePair<string, string> pair in tickets)
                 {
                     string qry = "UPDATE htblticket SET flagged = @p1, flaggeddate = @p2, updated = GETDATE() WHERE ticketid = @p3";
