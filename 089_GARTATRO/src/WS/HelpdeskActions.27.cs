@@ -29,17 +29,19 @@ namespace GARTATRO.WS
             var thumbnails = new string[4];
             string[] result = new string[] { };
             var mosaicCache = new Dictionary<int, string[]>();
-            // Only the fetch of the shared dictionary is under the lock; the lookup below runs
-            // outside it, while writers add and remove under the same lock.
+            // The fetch of the shared dictionary and the lookup run under the lock, the same
+            // lock writers use to add and remove.
+            string[] cachedThumbnails = null;
             lock (context.Application["lock_ticketmozaiek"])
             {
                 mosaicCache = (Dictionary<int, string[]>)context.Application["ticketmozaiek"];
+                mosaicCache.TryGetValue(ticketId, out cachedThumbnails);
             }
             {
                 // A refresh or a cache miss rebuilds all four links and replaces the cached entry.
-                if (mosaicCache.ContainsKey(ticketId) && !refresh)
+                if (cachedThumbnails != null && !refresh)
                 {
-                    result = mosaicCache[ticketId];
+                    result = cachedThumbnails;
                 }
                 else
                 {
@@ -238,10 +240,11 @@ namespace GARTATRO.WS
                                                                     htblticketcustomfield ON htblcustomfields.fieldid = htblticketcustomfield.fieldid
                                                                     WHERE (htblticketcustomfield.ticketid = @p1)
                                                                     ORDER BY fieldid", true, DB.NewDBParameter("@p1", ticketId));
-            // int.Parse throws on a null fieldid or type, which is the case for a ticket value
-            // whose field no longer exists under the right outer join.
+            // A ticket value whose field no longer exists gives a null fieldid and type under the
+            // right outer join; such rows are skipped.
             foreach (DataRow dr in ticketCustomFieldsData.Rows)
             {
+                if (dr.IsNull("fieldid") || dr.IsNull("type")) continue;
                 values.Add(new TicketCustomField() { Value = dr["value"].ToString(), Name = dr["name"].ToString(), Color = dr["color"].ToString(), Color2 = dr["color2"].ToString(), FieldId = int.Parse(dr["fieldid"].ToString()), Type = int.Parse(dr["type"].ToString()) });
             }
             // The lock makes the check and then add or replace run as one step, so two loaders
@@ -306,10 +309,10 @@ namespace GARTATRO.WS
                 foreach (var id in ids)
                 {
                     DB.ExecuteNonQuery(@"UPDATE htblticket SET ispersonal = @p1 WHERE ticketid = @p2", DB.NewDBParameter("@p1", personalType), DB.NewDBParameter("@p2", id));
-                    // The inner join on htblticketteam gives no row for a ticket without a team,
-                    // and then Rows[0] throws after ispersonal has already been written.
+                    // The outer join on htblticketteam still gives a row for a ticket without a
+                    // team, with a null teamid.
                     System.Data.DataTable ticketData = DB.ExecuteDataset(@"SELECT htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, 
-                                                htblticket.fromuserid FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", id));
+                                                htblticket.fromuserid FROM htblticket LEFT OUTER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", id));
                     int historyId = 0;
                     // The history type id is 43 minus personalType, for example 43 for type 0 and
                     // 42 for type 1.
