@@ -298,7 +298,7 @@ namespace GARTATRO.WS
         /// <returns>Object array with [0] = String, [1] = IDbDataParameter List</returns>
         public static object[] GetTeamLimitation(ref Int32 teller, WebUser user = null, string sessionID = null)
         {
-            string team = " AND (htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
+            string team = " AND (htblticketteam.teamid IS NULL OR htblticketteam.teamid = ''";
             List<System.Data.IDbDataParameter> parameters = new List<IDbDataParameter>();
 
             object[] objReturn = new object[2];
@@ -447,21 +447,23 @@ namespace GARTATRO.WS
             // CACHE CHECK
             HttpContext context = HttpContext.Current;
             Dictionary<int, string[]> cached_tickets = new Dictionary<int, string[]>();
+            string[] cachedEntry = null;
             lock (context.Application["lock_ticketSLAfinals"])
             {
                 cached_tickets = (Dictionary<int, string[]>)context.Application["ticketSLAfinals"];
+                cached_tickets.TryGetValue(ticketID, out cachedEntry);
             }
 
-            if (cached_tickets.ContainsKey(ticketID) && cached_tickets[ticketID][0] == datenow.ToString(CultureInfo.InvariantCulture))
+            if (cachedEntry != null && cachedEntry[0] == datenow.ToString(CultureInfo.InvariantCulture))
             {
-                sTimer = cached_tickets[ticketID][1];
+                sTimer = cachedEntry[1];
             }
             else
             {
-                string sqlPars = "SELECT TOP 1 htblhistory.date, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc\r\n                        FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid INNER JOIN\r\n                        htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblhistory.noteid = htblnotes.noteid AND htblticket.fromuserid <> htblnotes.userid\r\n                        WHERE (htblhistory.ticketstateid <> 1) AND (htblhistory.typeid = 11 OR htblhistory.typeid = 30) AND (htblhistory.ticketid = @p1) AND\r\n                        (htblnotes.notetype = 1) AND (htblnotes.userid IN (SELECT userid FROM htblagents)) ORDER BY htblticket.date";
+                string sqlPars = "SELECT TOP 1 htblhistory.date, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc\r\n                        FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid INNER JOIN\r\n                        htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblhistory.noteid = htblnotes.noteid AND htblticket.fromuserid <> htblnotes.userid\r\n                        WHERE (htblhistory.ticketstateid <> 1) AND (htblhistory.typeid = 11 OR htblhistory.typeid = 30) AND (htblhistory.ticketid = @p1) AND\r\n                        (htblnotes.notetype = 1) AND (htblnotes.userid IN (SELECT userid FROM htblagents)) ORDER BY htblhistory.date";
                 DataTable dtFinalSLAI = DB.ExecuteDataset(sqlPars, DB.NewDBParameter("@p1", ticketID));
                 // RESOLVE 
-                string sqlParsX = "SELECT TOP 1 htblhistory.date, htblticket.slainitial, htblticket.slaresolved, CASE WHEN htblticket.resolvecalc = 1 THEN 1 ELSE 0 END AS reso \r\n                        FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid\r\n                        WHERE (htblhistory.ticketstateid = 1) AND (htblhistory.typeid = 1 OR htblhistory.typeid = 30) AND \r\n                        htblhistory.ticketid = @p1 ORDER BY htblticket.date DESC";
+                string sqlParsX = "SELECT TOP 1 htblhistory.date, htblticket.slainitial, htblticket.slaresolved, CASE WHEN htblticket.resolvecalc = 1 THEN 1 ELSE 0 END AS reso \r\n                        FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid\r\n                        WHERE (htblhistory.ticketstateid = 1) AND (htblhistory.typeid = 1 OR htblhistory.typeid = 30) AND \r\n                        htblhistory.ticketid = @p1 ORDER BY htblhistory.date DESC";
                 dtTY = DB.ExecuteDataset(sqlParsX, DB.NewDBParameter("@p1", ticketID));
 
                 if (dtFinalSLAI.Rows.Count > 0 || dtTY.Rows.Count > 0)
@@ -473,6 +475,7 @@ namespace GARTATRO.WS
                         {
                             TimeSpan tsz = ((DateTime)dtFinalSLAI.Rows[0]["slainitial"]) - (DateTime)dtFinalSLAI.Rows[0]["date"];
                             sTimer += "<span style=\"color: #" + (tsz < new TimeSpan(0) ? "ff0000" : "55aa55") + "\">" + (tsz < new TimeSpan(0) ? "- " : " ");
+                            tsz = tsz.Duration();
                             int days = (int)Math.Floor(tsz.TotalDays);
                             int hours = (int)Math.Floor(tsz.TotalHours) - (days * 24);
                             int minutes = (int)Math.Floor(tsz.TotalMinutes) - ((hours * 60) + (days * 24 * 60));
@@ -486,6 +489,7 @@ namespace GARTATRO.WS
                         {
                             TimeSpan tsz = ((dtTY.Rows[0]["reso"].ToString() == "1" ? (DateTime)dtTY.Rows[0]["slaresolved"] : ((DateTime)dtTY.Rows[0]["slainitial"]).Add(((DateTime)dtTY.Rows[0]["slaresolved"]) - new DateTime(1900, 1, 1))) - (DateTime)dtTY.Rows[0]["date"]);
                             sTimer += "<span style=\"color: #" + (tsz < new TimeSpan(0) ? "ff0000" : "55aa55") + "\">" + (tsz < new TimeSpan(0) ? "- " : " ");
+                            tsz = tsz.Duration();
                             int days = (int)Math.Floor(tsz.TotalDays);
                             int hours = (int)Math.Floor(tsz.TotalHours) - (days * 24);
                             int minutes = (int)Math.Floor(tsz.TotalMinutes) - ((hours * 60) + (days * 24 * 60));
