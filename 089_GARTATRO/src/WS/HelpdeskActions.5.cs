@@ -306,17 +306,19 @@ namespace GARTATRO.WS
                                     string[] text = tablefilters.Rows[d]["itemid"].ToString().Split(new[] { "|||" }, StringSplitOptions.None);
                                     if (text.Length <= 1 || text[1] == "No Value")
                                     {
-                                        agentQuery.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pf" + type + counter + " AND (data = '' or data is null))");
+                                        agentQuery.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pf" + type + count + " AND (data = '' or data is null))");
 
-                                        sqlParameters.Add(DB.NewDBParameter("@pf" + type + counter, text[0]));
+                                        sqlParameters.Add(DB.NewDBParameter("@pf" + type + count, text[0]));
+                                        count++;
                                         break;
                                     }
 
                                     if (text[1] == "Filled In")
                                     {
-                                        agentQuery.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pf" + type + counter + " AND (data NOT LIKE '' AND data NOT IS NULL))");
+                                        agentQuery.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pf" + type + count + " AND (data NOT LIKE '' AND data IS NOT NULL))");
 
-                                        sqlParameters.Add(DB.NewDBParameter("@pf" + type + counter, text[0]));
+                                        sqlParameters.Add(DB.NewDBParameter("@pf" + type + count, text[0]));
+                                        count++;
                                         break;
                                     }
 
@@ -405,10 +407,9 @@ namespace GARTATRO.WS
 
                         // For non-agent users, each type 1 row adds the cached ticket type with
                         // that id, and each type 0 row adds every state that is neither Closed nor
-                        // Suspended. Both are ORed into the group being built. counter advances
-                        // for each one added, which also moves the row where the next type starts
-                        // reading.
-                        if (!user.IsAgent())
+                        // Suspended. Both are ORed into the group being built. count advances
+                        // for each one added.
+                        if (!user.IsAgent() && i >= int.Parse(type))
                         {
                             if (type == "1")
                             {
@@ -420,9 +421,9 @@ namespace GARTATRO.WS
                                     {
                                         agentQuery.Append(" OR ");
                                     }
-                                    agentQuery.Append("htblticket.tickettypeid = @pf" + type + counter);
-                                    sqlParameters.Add(DB.NewDBParameter("@pf" + type + counter, ticketType2.Value.TicketTypeID));
-                                    counter++;
+                                    agentQuery.Append("htblticket.tickettypeid = @pfu" + type + count);
+                                    sqlParameters.Add(DB.NewDBParameter("@pfu" + type + count, ticketType2.Value.TicketTypeID));
+                                    count++;
                                 }
                             }
 
@@ -436,9 +437,9 @@ namespace GARTATRO.WS
                                     {
                                         agentQuery.Append(" OR ");
                                     }
-                                    agentQuery.Append("htblticket.ticketstateid = @pf" + type + counter);
-                                    sqlParameters.Add(DB.NewDBParameter("@pf" + type + counter, state.Value.StateID));
-                                    counter++;
+                                    agentQuery.Append("htblticket.ticketstateid = @pfu" + type + count);
+                                    sqlParameters.Add(DB.NewDBParameter("@pfu" + type + count, state.Value.StateID));
+                                    count++;
                                 }
                             }
                         }
