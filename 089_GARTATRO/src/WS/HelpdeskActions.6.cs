@@ -172,13 +172,14 @@ namespace GARTATRO.WS
 
                     if (context.Request["adjustteam"] == "on")
                     {
+                        object newTeamId = dtTeam.Rows[0]["teamid"];
                         param = new IDbDataParameter[1] { DB.NewDBParameter("@p1", dic.Key) };
                         // The delete comes first, so the ticket ends up with exactly the one team
                         // linked to the type. If that type has several teams, only the first row
                         // returned is used.
                         DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @p1", param);
 
-                        param = new IDbDataParameter[2] { DB.NewDBParameter("@p1", dic.Key), DB.NewDBParameter("@p2", dtTeam.Rows[0]["teamid"]) };
+                        param = new IDbDataParameter[2] { DB.NewDBParameter("@p1", dic.Key), DB.NewDBParameter("@p2", newTeamId) };
                         DB.ExecuteNonQuery("INSERT htblticketteam (ticketid, teamid) VALUES (@p1,@p2)", param);
 
 
