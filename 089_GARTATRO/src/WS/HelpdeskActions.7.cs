@@ -261,7 +261,7 @@ namespace GARTATRO.WS
                             catch (Exception insertException)
                             {
                                 // Error importing ticket 
-                                errors.Add(rowI, insertException.Message);
+                                errors[rowI + 1] = insertException.Message;
                                 message = insertException.Message;
                                 hasErrors = true;
                             }
@@ -382,7 +382,7 @@ namespace GARTATRO.WS
                                 catch (Exception insertException)
                                 {
                                     // Error importing ticket 
-                                    errors.Add(rowI, insertException.Message);
+                                    errors[rowI + 1] = insertException.Message;
                                     message = insertException.Message;
                                     hasErrors = true;
                                 }
@@ -455,19 +455,18 @@ namespace GARTATRO.WS
                 }
 
                 string newerror = errors[number];
-                // Backslashes are doubled and CRLF pairs removed because the JSON is built by
-                // string concatenation. Quotes and lone newlines are left in the message as they
-                // are.
-                newerror = newerror.Replace("\\", "\\\\");
+                // CRLF pairs are removed and the rest is escaped for JSON because the JSON is
+                // built by string concatenation.
                 newerror = System.Text.RegularExpressions.Regex.Replace(newerror, @"\r\n", "");
+                newerror = HttpUtility.JavaScriptStringEncode(newerror);
                 rowErrors.Append("{\"rowNumber\": " + number + ",\"message\": \"" + newerror + "\"},");
                 errorCounter++;
             }
 
             string rowErrorsStr = rowErrors.ToString().TrimEnd(',');
 
-            message = message.Replace("\\", "\\\\");
             message = System.Text.RegularExpressions.Regex.Replace(message, @"\r\n", "");
+            message = HttpUtility.JavaScriptStringEncode(message);
 
             HttpResponse response = context.Response;
             response.Write("{ \"error\":" + hasErrors.ToString().ToLower() + ", \"rowerrors\" : [" + rowErrorsStr + "] , \"message\":\"" + message + "\", \"success\":" + successCounter + ", \"failure\":" + failureCounter + ", \"failedRows\":\"" + string.Join(",", failedRows.ToArray()) + "\"}");
