@@ -22,7 +22,7 @@ namespace GARTATRO.WS {
                 DataTable dataTable = new DataTable();
                 int ticketID = int.Parse(_cntx.Request["tid"]);
                 int newHistoryEntry = 0;
-                DataRow dataRow = DB.ExecuteDataset("SELECT htblticket.priority, htblticket.ticketstateid, htblticket.agentid, htblticket.tickettypeid, htblticket.deadline, htblticketteam.teamid \r\n                                                            FROM htblticket JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid=@p1", new IDbDataParameter[]
+                DataRow dataRow = DB.ExecuteDataset("SELECT htblticket.priority, htblticket.ticketstateid, htblticket.agentid, htblticket.tickettypeid, htblticket.deadline, htblticketteam.teamid \r\n                                                            FROM htblticket LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid=@p1", new IDbDataParameter[]
                 {
                     DB.NewDBParameter("@p1", ticketID)
                 }).Rows[0];
@@ -61,7 +61,7 @@ namespace GARTATRO.WS {
                         DB.NewDBParameter("@state", num2),
                         DB.NewDBParameter("@type", num4)
                     });
-                    dataTable = DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                                htblticket.fromuserid FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", new IDbDataParameter[]
+                    dataTable = DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.ticketstateid, htblticket.tickettypeid, htblticket.priority, htblticketteam.teamid, htblticket.agentid, \r\n                                                htblticket.fromuserid FROM htblticket LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", new IDbDataParameter[]
                     {
                         DB.NewDBParameter("@p1", ticketID)
                     });
@@ -580,6 +580,19 @@ namespace GARTATRO.WS {
                             DB.NewDBParameter("@oldvalue", oldValue)
                         });
                     }
+                }
+                if (((_cntx.Request["customticketsla"] ?? "") == "on" || (_cntx.Request["removeticketsla"] ?? "") == "on" || (_cntx.Request["changeslatime"] ?? "") == "on")
+                    && (!User.Current().IsAgent() || agentID2 == 0 || DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", new IDbDataParameter[]
+                    {
+                        DB.NewDBParameter("@p3", ticketID),
+                        DB.NewDBParameter("@p2", agentID2)
+                    }).Rows.Count == 0 && !(User.Current().IsInRole(Permission.AlterSla) && DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", new IDbDataParameter[]
+                    {
+                        DB.NewDBParameter("@p3", ticketID),
+                        DB.NewDBParameter("@p2", agentID2)
+                    }).Rows.Count > 0)))
+                {
+                    throw new CustomException("Teamleaders can only adjust the SLA of their own teams.");
                 }
                 if ((_cntx.Request["customticketsla"] ?? "") == "on")
                 {
