@@ -47,42 +47,45 @@ namespace GARTATRO.WS
                 current.Application["edittickets"] = new Dictionary<int, Dictionary<int, UserStamp>>();
             }
 
-            if (!(current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>).ContainsKey(ticketId))
+            lock (current.Application["edittickets"])
             {
-                (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>).Add(ticketId, new Dictionary<int, UserStamp>());
-            }
-
-            try
-            {
-                foreach (KeyValuePair<int, UserStamp> keyValuePair in (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId])
+                if (!(current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>).ContainsKey(ticketId))
                 {
-                    int key = keyValuePair.Key;
-                    if (key.ToString() != User.Current().UserID.ToString())
+                    (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>).Add(ticketId, new Dictionary<int, UserStamp>());
+                }
+
+                try
+                {
+                    foreach (KeyValuePair<int, UserStamp> keyValuePair in (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId])
                     {
-                        DateTime time = keyValuePair.Value.time;
-                        if (time > DateTime.Now.AddSeconds(-10.0))
+                        int key = keyValuePair.Key;
+                        if (key.ToString() != User.Current().UserID.ToString())
                         {
-                            isBeingEdited = true;
-                            if (jsPollTicket.EditingUsers != "")
+                            DateTime time = keyValuePair.Value.time;
+                            if (time > DateTime.Now.AddSeconds(-10.0))
                             {
-                                jsPollTicket.EditingUsers += ", ";
+                                isBeingEdited = true;
+                                if (jsPollTicket.EditingUsers != "")
+                                {
+                                    jsPollTicket.EditingUsers += ", ";
+                                }
+                                jsPollTicket.EditingUsers += keyValuePair.Value.name;
                             }
-                            jsPollTicket.EditingUsers += keyValuePair.Value.name;
                         }
                     }
                 }
-            }
-            catch { }
+                catch { }
 
-            if (editMode == 1)
-            {
-                if ((current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].ContainsKey(int.Parse(User.Current().UserID.ToString())))
+                if (editMode == 1)
                 {
-                    (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId][int.Parse(User.Current().UserID.ToString())] = new UserStamp(User.Current().Displayname, DateTime.Now, null);
-                }
-                else
-                {
-                    (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Add(int.Parse(User.Current().UserID.ToString()), new UserStamp(User.Current().Displayname, DateTime.Now, null));
+                    if ((current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].ContainsKey(int.Parse(User.Current().UserID.ToString())))
+                    {
+                        (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId][int.Parse(User.Current().UserID.ToString())] = new UserStamp(User.Current().Displayname, DateTime.Now, null);
+                    }
+                    else
+                    {
+                        (current.Application["edittickets"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Add(int.Parse(User.Current().UserID.ToString()), new UserStamp(User.Current().Displayname, DateTime.Now, null));
+                    }
                 }
             }
 
@@ -101,58 +104,61 @@ namespace GARTATRO.WS
                 }
             }
 
-            if (addingNote == 1)
+            lock (current.Application["addingnotes"])
             {
-                try
+                if (addingNote == 1)
                 {
-                    (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId][int.Parse(User.Current().UserID.ToString())] = new UserStamp(User.Current().Displayname, DateTime.Now, isInternalNote);
-                }
-                catch { }
-            }
-            else
-            {
-                try
-                {
-                    (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Remove(int.Parse(User.Current().UserID.ToString()));
-                }
-                catch { }
-            }
-
-            jsPollTicket.AddingNotes = 0;
-            List<int> expiredNoteUsers = new List<int>();
-
-            try
-            {
-                bool hasEditRights = TicketController.HasEditRights(ticketId);
-                foreach (KeyValuePair<int, UserStamp> addingNoteEntry in (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId])
-                {
-                    int noteUserId = addingNoteEntry.Key;
-                    if (noteUserId.ToString() != User.Current().UserID.ToString())
+                    try
                     {
-                        DateTime noteTime = addingNoteEntry.Value.time;
-                        if (noteTime > DateTime.Now.AddSeconds(-10.0))
-                        {
-                            if ((addingNoteEntry.Value.isinternal && hasEditRights) || !addingNoteEntry.Value.isinternal)
-                            {
-                                jsPollTicket.AddingNotes++;
-                                if (jsPollTicket.NoteUsers != "")
-                                {
-                                    jsPollTicket.NoteUsers += ", ";
-                                }
-                                jsPollTicket.NoteUsers += addingNoteEntry.Value.name;
-                                continue;
-                            }
-                        }
+                        (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId][int.Parse(User.Current().UserID.ToString())] = new UserStamp(User.Current().Displayname, DateTime.Now, isInternalNote);
+                    }
+                    catch { }
+                }
+                else
+                {
+                    try
+                    {
+                        (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Remove(int.Parse(User.Current().UserID.ToString()));
+                    }
+                    catch { }
+                }
 
-                        expiredNoteUsers.Add(addingNoteEntry.Key);
+                jsPollTicket.AddingNotes = 0;
+                List<int> expiredNoteUsers = new List<int>();
+
+                try
+                {
+                    bool hasEditRights = TicketController.HasEditRights(ticketId);
+                    foreach (KeyValuePair<int, UserStamp> addingNoteEntry in (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId])
+                    {
+                        int noteUserId = addingNoteEntry.Key;
+                        if (noteUserId.ToString() != User.Current().UserID.ToString())
+                        {
+                            DateTime noteTime = addingNoteEntry.Value.time;
+                            if (noteTime > DateTime.Now.AddSeconds(-10.0))
+                            {
+                                if ((addingNoteEntry.Value.isinternal && hasEditRights) || !addingNoteEntry.Value.isinternal)
+                                {
+                                    jsPollTicket.AddingNotes++;
+                                    if (jsPollTicket.NoteUsers != "")
+                                    {
+                                        jsPollTicket.NoteUsers += ", ";
+                                    }
+                                    jsPollTicket.NoteUsers += addingNoteEntry.Value.name;
+                                    continue;
+                                }
+                            }
+
+                            expiredNoteUsers.Add(addingNoteEntry.Key);
+                        }
                     }
                 }
-            }
-            catch { }
+                catch { }
 
-            foreach (int expiredUserId in expiredNoteUsers)
-            {
-                (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Remove(expiredUserId);
+                foreach (int expiredUserId in expiredNoteUsers)
+                {
+                    (current.Application["addingnotes"] as Dictionary<int, Dictionary<int, UserStamp>>)[ticketId].Remove(expiredUserId);
+                }
             }
 
             string selectQuery = "SELECT  htblticket.ticketid, htblticket.ticketstateid, htblticket.sourceid, htblticket.priority, htblticket.fromuserid, htblticket.tickettypeid, \r\n                                                        htblticket.date, htblagents.userid AS agentuserid, htblticket.ispersonal, htblticket.updated, htblticket.subject, htblusers.userdomain AS fromuserdomain, htblusers.username AS fromusername,\r\n                                                        htblticket.agentid, htblusers.department, htblusers.company, GETDATE() AS datenow, CASE WHEN htblticket.resolvecalc = 0 THEN htblticket.slainitial - GETDATE() \r\n                                                        ELSE htblticket.slaresolved - GETDATE() END AS slatime, htblticket.resolvecalc AS slatype, htblticket.slaname, CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN '' ELSE DATEDIFF(day,GETDATE(),htblticket.flaggeddate) END AS fld, htblticket.flagged,\r\n                                                        CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN 'blue' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 3 THEN 'red' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 8 THEN 'orange' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 31 THEN 'yellow' ELSE 'purple' END AS flagcolor\r\n                                                        FROM htblticket LEFT JOIN htblusers ON htblusers.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid\r\n                                                        WHERE (htblticket.ticketid = @p1)";
@@ -807,7 +813,7 @@ where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true,
                 if (User.Current().IsInRole(Permission.AccessAssetManagement) && lastHistory.Rows[0]["userdomain"].ToString() != "" && lastHistory.Rows[0]["username"].ToString() != ""
                     && !(lastHistory.Rows[0]["userdomain"].ToString() == ".." && lastHistory.Rows[0]["username"].ToString() == "Unauthenticated"))
                 {
-                    jsPollTicket.UpdateText = string.Concat(new string[] { jsPollTicket.UpdateText, "<a class=\"popup\" rel=\"u||", lastHistory.Rows[0]["userdomain"].ToString(), "||", lastHistory.Rows[0]["username"].ToString(), "\" href=\"", General.PathPrefix(), "user.aspx?username=", lastHistory.Rows[0]["username"].ToString(), "&userdomain=", lastHistory.Rows[0]["userdomain"].ToString(), "\">", HttpUtility.HtmlEncode(lastHistory.Rows[0]["name"]), "</a>" });
+                    jsPollTicket.UpdateText = string.Concat(new string[] { jsPollTicket.UpdateText, "<a class=\"popup\" rel=\"u||", HttpUtility.HtmlEncode(lastHistory.Rows[0]["userdomain"].ToString()), "||", HttpUtility.HtmlEncode(lastHistory.Rows[0]["username"].ToString()), "\" href=\"", General.PathPrefix(), "user.aspx?username=", HttpUtility.UrlEncode(lastHistory.Rows[0]["username"].ToString()), "&userdomain=", HttpUtility.UrlEncode(lastHistory.Rows[0]["userdomain"].ToString()), "\">", HttpUtility.HtmlEncode(lastHistory.Rows[0]["name"]), "</a>" });
                 }
                 else
                 {
