@@ -163,7 +163,7 @@ namespace GARTATRO.WS
                     }
 
                     rowValues = new[]{row["typeid"].ToString(), System.Web.HttpUtility.HtmlEncode(row["name"].ToString()), ((System.DateTime)row["date"]).ToString(User.Current().DateFormatTime, System.Globalization.CultureInfo.InvariantCulture),
-                        row["actionname"].ToString(), row["iconcolor"].ToString(), System.Web.HttpUtility.HtmlEncode(row["reason"].ToString()), row["status"].ToString(), System.Web.HttpUtility.HtmlEncode(row["action"].ToString()),
+                        System.Web.HttpUtility.HtmlEncode(row["actionname"].ToString()), System.Web.HttpUtility.HtmlEncode(row["iconcolor"].ToString()), System.Web.HttpUtility.HtmlEncode(row["reason"].ToString()), row["status"].ToString(), System.Web.HttpUtility.HtmlEncode(row["action"].ToString()),
                         row["type"].ToString(), row["ticketid"].ToString(), System.Web.HttpUtility.HtmlEncode(row["subject"].ToString()), row["userid"].ToString(), row["isnew"].ToString()};
                     result.AddedRows.Add(rowValues);
                 }
