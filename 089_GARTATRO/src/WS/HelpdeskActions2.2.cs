@@ -189,6 +189,8 @@ namespace GARTATRO.WS
 					string q = "SELECT TOP 200 filterid, title, agents, clients FROM htblcustomticketfilters WHERE ";
 					if (httpContext.Request["flagged"] != null)
 						q += "flagged = @flagged";
+					else
+						q += "1 = 1";
 					if (httpContext.Request["related"] == "1")
 					{
 						q += " AND related = 1";
@@ -339,6 +341,10 @@ namespace GARTATRO.WS
 							}
 
 							q += " AND (" + ww + ") ";
+						}
+						else
+						{
+							q += " AND 1 = 0";
 						}
 					}
 
