@@ -215,9 +215,14 @@ namespace GARTATRO.WS
 
                 if (!User.Current().IsInRole(Permission.EditConfiguration))
                 {
-                    if (DB.ExecuteScalar("SELECT userid FROM htblcustomticketfilters WHERE filterid = @p1", DB.NewDBParameter("@p1", id)).ToString() == "")
+                    string ownerId = DB.ExecuteScalar("SELECT userid FROM htblcustomticketfilters WHERE filterid = @p1", DB.NewDBParameter("@p1", id)).ToString();
+                    if (ownerId == "")
                     {
                         throw new GARTATRO.Exceptions.CustomException("Only someone with helpdesk configuration access can delete a global filter.");
+                    }
+                    else if (ownerId != User.Current().UserID.ToString())
+                    {
+                        throw new GARTATRO.Exceptions.CustomException("You can only delete your own filters!");
                     }
                 }
 
