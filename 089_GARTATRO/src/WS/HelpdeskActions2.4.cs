@@ -362,11 +362,11 @@ namespace GARTATRO.WS
                         newRow["top"] = r.AddedRows[0][11];
                         newRow["page"] = r.AddedRows[0][12];
                         newRow["order"] = r.AddedRows[0][13];
-                        int.TryParse(r.AddedRows[0][14], out temp);
+                        int.TryParse(r.AddedRows[0].Length > 14 ? r.AddedRows[0][14] : "", out temp);
                         // Any sort value outside 1..11, or one that does not parse (which gives
                         // 0), falls back to 1.
                         newRow["sort"] = (temp > 11 || temp < 1) ? 1 : temp; //no filterid
-                        newRow["search"] = r.AddedRows[0][17];
+                        newRow["search"] = r.AddedRows[0].Length > 17 ? r.AddedRows[0][17] : "";
                         if (r.AddedRows[0].Length > 18)
                         {
                             newRow["agentinit"] = r.AddedRows[0][18];
