@@ -290,10 +290,10 @@ namespace GARTATRO.WS
                     {
                         lock (ctx.Session["lock_opentickets"])
                         {
-                            if (((OrderedDictionary)ctx.Session["opentickets"]).Contains(kvp.Key))
+                            if (((OrderedDictionary)ctx.Session["opentickets"]).Contains(Int32.Parse(kvp.Key)))
                             {
                                 OrderedDictionary od = (OrderedDictionary)ctx.Session["opentickets"];
-                                od.Remove(kvp.Key);
+                                od.Remove(Int32.Parse(kvp.Key));
                                 ctx.Session["opentickets"] = od;
                             }
                         }
