@@ -89,7 +89,7 @@ namespace GARTATRO.WS
                 {
                     attachmentsDir += "\\";
                 }
-                if (((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"]).ContainsKey(int.Parse(User.Current().UserID.ToString())))
+                if (((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"]).ContainsKey(ticketid))
                 {
                     ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"])[ticketid].Remove(int.Parse(User.Current().UserID.ToString()));
                 }
@@ -232,14 +232,15 @@ namespace GARTATRO.WS
                     {
                         break;
                     }
-                    int absolutePosition = position + i;
+                    position += i;
+                    int absolutePosition = position;
                     int srcEnd = rebuilt.Substring(position + 15).IndexOf('"') + position + 15;
                     int tagEnd = rebuilt.Substring(position + 15).IndexOf(">") + position + 15;
                     int altStart = rebuilt.Substring(0, tagEnd).LastIndexOf("alt=\"");
                     string imageName = (altStart == -1) ? "" : rebuilt.Substring(altStart + 5, rebuilt.Substring(altStart + 5).IndexOf('"'));
                     imageName = imageName.Replace(" ", "");
                     string cidSuffix = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 8) + "." + Guid.NewGuid().ToString().Replace("-", "").Substring(0, 8);
-                    int uidStart = position + (current.Request.Url.GetLeftPart(UriPartial.Authority) + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=").Length + i + 5;
+                    int uidStart = position + (current.Request.Url.GetLeftPart(UriPartial.Authority) + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=getattachement&fileuid=").Length + 5;
                     int uidEnd = rebuilt.Substring(uidStart + 15).IndexOf('&') + uidStart + 15;
                     if (imageName == "")
                     {
@@ -254,7 +255,7 @@ namespace GARTATRO.WS
                     }
                     linkedAttachments.Add("cid:" + imageName + "@" + cidSuffix, rebuilt.Substring(uidStart, uidEnd - uidStart));
                     note = note + rebuilt.Substring(i, absolutePosition + 5 - i) + "cid:" + imageName + "@" + cidSuffix + "\"";
-                    i += srcEnd + 1;
+                    i = srcEnd + 1;
                 }
                 note += ((i < rebuilt.Length) ? rebuilt.Substring(i, rebuilt.Length - i) : "");
                 rebuilt = "";
@@ -266,14 +267,15 @@ namespace GARTATRO.WS
                     {
                         break;
                     }
-                    int absolutePosition = position + i;
+                    position += i;
+                    int absolutePosition = position;
                     int srcEnd = note.Substring(position + 15).IndexOf('"') + position + 15;
                     int tagEnd = note.Substring(position + 15).IndexOf(">") + position + 15;
                     int altStart = note.Substring(0, tagEnd).LastIndexOf("alt=\"");
                     string imageName = (altStart == -1) ? "" : note.Substring(altStart + 5, note.Substring(altStart + 5).IndexOf('"'));
                     imageName = imageName.Replace(" ", "");
                     string cidSuffix = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 8) + "." + Guid.NewGuid().ToString().Replace("-", "").Substring(0, 8);
-                    int uidStart = position + (current.Request.Url.GetLeftPart(UriPartial.Authority) + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=getattachement&amp;fileuid=").Length + i + 5;
+                    int uidStart = position + (current.Request.Url.GetLeftPart(UriPartial.Authority) + General.PathPrefix() + "helpdesk/HelpdeskActions.aspx?action=getattachement&amp;fileuid=").Length + 5;
                     int uidEnd = note.Substring(uidStart + 15).IndexOf('&') + uidStart + 15;
                     if (imageName == "")
                     {
@@ -288,7 +290,7 @@ namespace GARTATRO.WS
                     }
                     linkedAttachments.Add("cid:" + imageName + "@" + cidSuffix, note.Substring(uidStart, uidEnd - uidStart));
                     rebuilt = rebuilt + note.Substring(i, absolutePosition + 5 - i) + "cid:" + imageName + "@" + cidSuffix + "\"";
-                    i += srcEnd + 1;
+                    i = srcEnd + 1;
                 }
                 rebuilt += ((i < note.Length) ? note.Substring(i, note.Length - i) : "");
                 note = HtmlSanitizer.SanitizeHtml(rebuilt);
