@@ -232,7 +232,7 @@ using Newtonsoft.Json;
                         
                         //***************Update Ticket - Second note
                         var note = dt16.Rows[0]["note"].ToString();
-                        string startHeadOfTicket = "Merged with ticket #" + oldtid + ": " + dt1.Rows[0]["subject"] + "<br/><br class=\"clear\"/><br/>";
+                        string startHeadOfTicket = "Merged with ticket #" + oldtid + ": " + HttpUtility.HtmlEncode(dt1.Rows[0]["subject"].ToString()) + "<br/><br class=\"clear\"/><br/>";
                         note = startHeadOfTicket + note;
 
                         query = "INSERT htblnotes (ticketid, userid, date, note, notetype, emailmessageid) VALUES (@p1,@p2,@p3,@p4,@p5,@p6)";

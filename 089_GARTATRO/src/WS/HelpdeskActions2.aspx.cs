@@ -184,7 +184,7 @@ namespace GARTATRO.WS
                         var emails = emailHist.Rows[0]["note"].ToString();
                         // This prefix goes on both the merged email note and on every other moved
                         // child note, so each one shows which ticket it came from.
-                        var emailsPre = "Merged with ticket #" + cid.Key + ": " + childInfo.Rows[0]["subject"] + "<br/><br class=\"clear\"/><br/>";
+                        var emailsPre = "Merged with ticket #" + cid.Key + ": " + HttpUtility.HtmlEncode(childInfo.Rows[0]["subject"].ToString()) + "<br/><br class=\"clear\"/><br/>";
                         emails = emailsPre + emails;
 
                         int newHistoryID;
