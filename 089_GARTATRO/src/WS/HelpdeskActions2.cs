@@ -243,7 +243,7 @@ namespace GARTATRO.WS
                         row["title"] = filterid == -10 ? "0" : 
                             search == "" ? (!User.Current().IsAgent() ? Tr.Do("My tickets") : Tr.Do("All tickets (filtered)"))
                             : Tr.Do("Search") + ": " + search;
-                        row["agents"] = !all ? context.Request["uid"] != null || context.Request["uid"] == "0" ? 
+                        row["agents"] = !all ? context.Request["uid"] != null && context.Request["uid"] != "0" ? 
                             DB.ExecuteScalar("SELECT TOP 1 htblusers.name FROM htblusers WHERE htblusers.userid = @p1", true, DB.NewDBParameter("@p1", userid)) : "" : "";
                         row["clients"] = "";
                         row["flagged"] = false;
