@@ -138,7 +138,7 @@ namespace GARTATRO.WS
 				int kbid;
 				int.TryParse(context.Request["kbid"], out kbid);
 
-				// These categories are built here but never used to filter kbData.
+				// Only articles in these categories are returned in kbData.
 				var kbcategories = new Dictionary<int, KBCategory>();
 				var clonedCachedKbCategories = KBCategoryController.GetClonedCachedKbCategories();
 
@@ -160,7 +160,7 @@ namespace GARTATRO.WS
 
 				kbData =
 					//from cache
-				KBArticleController.GetClonedCachedArticles().AsEnumerable().Where(c => c.Value != null && c.Value.KBArticleID == kbid)
+				KBArticleController.GetClonedCachedArticles().AsEnumerable().Where(c => c.Value != null && c.Value.KBArticleID == kbid && kbcategories.ContainsKey(c.Value.Category.KBCatergoryID))
 					.ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
 			}
 		}
