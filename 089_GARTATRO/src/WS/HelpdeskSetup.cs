@@ -84,7 +84,7 @@ namespace GARTATRO.WS
             // the installed culture list.
             for (n = 0; n < cultureInfo.Length; n++)
                 for (int m = 0; m < cultureInfo.Length - 1; m++)
-                    if (new RegionInfo(cultureInfo[m].LCID).NativeName.CompareTo(new RegionInfo(cultureInfo[m + 1].LCID).NativeName) > 0)
+                    if (new RegionInfo(cultureInfo[m].Name).NativeName.CompareTo(new RegionInfo(cultureInfo[m + 1].Name).NativeName) > 0)
                     {
                         CultureInfo cultureinfo = cultureInfo[m + 1];
                         cultureInfo[m + 1] = cultureInfo[m];
