@@ -83,6 +83,7 @@ namespace GARTATRO.WS
 					}
 					break;
 				case "importarticles":
+					User.Current().CheckOrRolesRedirect(Permission.AlterKnowledgebaseArticles, Permission.EditConfiguration);
 					importArticles();
 					break;
 				case "kbsearchpreview":
@@ -158,7 +159,7 @@ namespace GARTATRO.WS
 	                    var blob = Convert.FromBase64String(context.Request["inlineattachment" + i].Substring(context.Request["inlineattachment" + i].IndexOf("base64") + 7));
 	                    try
 	                    {
-	                        using (var filestream = new FileStream(attachmentsfolder + id + "_" + context.Request["inlineattachmentname" + i], FileMode.CreateNew, FileAccess.Write, FileShare.None))
+	                        using (var filestream = new FileStream(attachmentsfolder + id + "_" + Path.GetFileName(context.Request["inlineattachmentname" + i]), FileMode.CreateNew, FileAccess.Write, FileShare.None))
 	                        {
 	                            filestream.Write(blob, 0, blob.Length);
 	                        }
@@ -470,7 +471,7 @@ namespace GARTATRO.WS
 					}
 					foreach (var toDeleteFile in filestodelete)
 					{
-						if (!existingImagesInMessage.Contains(toDeleteFile.ToLower()))
+						if (!existingImagesInMessage.Contains(toDeleteFile.ToLower()) && toDeleteFile.StartsWith(id + "_") && Path.GetFileName(toDeleteFile) == toDeleteFile)
 						{
 							try
 							{
@@ -501,7 +502,7 @@ namespace GARTATRO.WS
 						{
 							try
 							{
-								using (var filestream = new FileStream(attachmentsfolder + id + "_" + context.Request["inlineattachmentname" + i], FileMode.CreateNew, FileAccess.Write, FileShare.None))
+								using (var filestream = new FileStream(attachmentsfolder + id + "_" + Path.GetFileName(context.Request["inlineattachmentname" + i]), FileMode.CreateNew, FileAccess.Write, FileShare.None))
 								{
 									filestream.Write(blob, 0, blob.Length);
 								}
@@ -888,7 +889,7 @@ namespace GARTATRO.WS
 						var blob = Convert.FromBase64String(context.Request["inlineattachment" + i].Substring(context.Request["inlineattachment" + i].IndexOf("base64") + 7));
 						try
 						{
-							using (var filestream = new FileStream(attachmentsfolder + id + "_" + context.Request["inlineattachmentname" + i], FileMode.CreateNew, FileAccess.Write, FileShare.None))
+							using (var filestream = new FileStream(attachmentsfolder + id + "_" + Path.GetFileName(context.Request["inlineattachmentname" + i]), FileMode.CreateNew, FileAccess.Write, FileShare.None))
 							{
 								filestream.Write(blob, 0, blob.Length);
 							}
