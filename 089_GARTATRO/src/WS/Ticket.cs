@@ -144,8 +144,7 @@ namespace GARTATRO.WS
                             customfield["labeltext"] = CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, customfield["fieldid"].ToString());
                         }
                     }
-                    catch { }
-                    customfields = new DataTable();
+                    catch { customfields = new DataTable(); }
                     /******************* GET SCHEDULE INFORMATION ****************************/
                     /*******************************************************************************************************************************/
                     /*******************************************************************************************************************************/
@@ -295,11 +294,11 @@ namespace GARTATRO.WS
                                                 WHERE (htblnotes.ticketid  = @tid) AND htblnotes.notetype <> 3 
                                                 ORDER BY htblnotes.date " + sortAscending, true, DB.NewDBParameter("@tid", tid));
 
-                    DataTable sendstatuses = DB.ExecuteDataset("SELECT DISTINCT noteid, status FROM htblhistory WHERE ticketid = @p1 AND noteid IS NOT NULL AND typeid IN (11, 12, 13, 30,31,50)",
+                    DataTable sendstatuses = DB.ExecuteDataset("SELECT noteid, status FROM htblhistory WHERE ticketid = @p1 AND noteid IS NOT NULL AND typeid IN (11, 12, 13, 30,31,50) ORDER BY date ASC",
                                 true, DB.NewDBParameter("@p1", tid));
                     // Maps noteid to send status. Notes without a matching history row keep the 0
-                    // selected as the default status.
-                    Dictionary<int, int> noteStatus = sendstatuses.AsEnumerable().ToDictionary(b => b.Field<int>(0), b => b.Field<int>(1)); //Dictionary<noteid, noteStatus>
+                    // selected as the default status. A note with several rows takes the newest status.
+                    Dictionary<int, int> noteStatus = sendstatuses.AsEnumerable().GroupBy(b => b.Field<int>(0)).ToDictionary(g => g.Key, g => g.Last().Field<int>(1)); //Dictionary<noteid, noteStatus>
                     foreach (DataRow row in notes.Rows)
                     {
                         if (noteStatus.ContainsKey(int.Parse(row["noteid"].ToString())))
@@ -717,11 +716,17 @@ namespace GARTATRO.WS
                     //******************* APPLICATION CACHE FOR ADDINGNOTES AND ADDINGTICKETS *******/
                     /*******************************************************************************************************************************/
                     /************************************************ **********************************************************************************/
-                    if (!((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"]).ContainsKey(tid))
-                        ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"])[tid] = new Dictionary<int, HelpdeskActions.UserStamp>();
+                    lock (current.Application["addingnotes"])
+                    {
+                        if (!((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"]).ContainsKey(tid))
+                            ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["addingnotes"])[tid] = new Dictionary<int, HelpdeskActions.UserStamp>();
+                    }
 
-                    if (!((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["edittickets"]).ContainsKey(tid))
-                        ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["edittickets"])[tid] = new Dictionary<int, HelpdeskActions.UserStamp>();
+                    lock (current.Application["edittickets"])
+                    {
+                        if (!((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["edittickets"]).ContainsKey(tid))
+                            ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)current.Application["edittickets"])[tid] = new Dictionary<int, HelpdeskActions.UserStamp>();
+                    }
 
                     interfacelinks = bool.Parse(((DataTable)current.Application["hdsetup"]).Rows[0]["allowkblinks"].ToString());
 
