@@ -407,11 +407,11 @@ namespace GARTATRO.WS
                         // is checked, or the directory email when the posted one is empty.
                         string sqlCheckEmail = "SELECT userid FROM htblusers WHERE email = @p1 AND userid <> @p2";
                         var p2chk = new IDbDataParameter[]{
-                            DB.NewDBParameter("@p1", (context.Request["email"] != "" ? context.Request["email"] : dt2.Rows[0]["Email"].ToString())),
+                            DB.NewDBParameter("@p1", (context.Request["email"] != "" || dt2.Rows.Count == 0 ? context.Request["email"] : dt2.Rows[0]["Email"].ToString())),
                             DB.NewDBParameter("@p2", huid)
                         };
                         DataTable dtmail = DB.ExecuteDataset(sqlCheckEmail, p2chk);
-                        if (dtmail.Rows.Count > 0)
+                        if (dtmail.Rows.Count > 0 && !string.IsNullOrEmpty(p2chk[0].Value as string))
                         {
                             throw new GARTATRO.Exceptions.CustomException("This E-mail is already in use by another user.");
                         }
@@ -521,7 +521,7 @@ namespace GARTATRO.WS
                             DB.NewDBParameter("@p2", userid)
                         };
                         DataTable dtmail = DB.ExecuteDataset(sqlCheckEmail, p2chk);
-                        if (dtmail.Rows.Count > 0)
+                        if (dtmail.Rows.Count > 0 && !string.IsNullOrEmpty(context.Request["email"]))
                         {
                             throw new GARTATRO.Exceptions.CustomException("This E-mail is already in use by another user.");
                         }
