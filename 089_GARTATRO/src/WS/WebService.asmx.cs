@@ -267,6 +267,10 @@ namespace GARTATRO.WS
             try
             {
                 int num = int.Parse(current.Request["id"]);
+                if (!TicketController.HasEditRights(num))
+                {
+                    throw new CustomException($"You have no edit rights to ticket: #{num}");
+                }
                 DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", DB.NewDBParameter("@p1", num), DB.NewDBParameter("@p2", User.Current().AgentID));
                 DB.ExecuteNonQuery("UPDATE htblticket SET agentid=@p1, updated=getdate() WHERE ticketid=@p2", new System.Data.IDbDataParameter[]
                 {
