@@ -26,7 +26,8 @@ namespace GARTATRO.WS
 
 
             // delete the tab
-            DB.ExecuteNonQuery("delete from tsyswebtabs where tabid=@tabid", DB.NewDBParameter("@tabid", TabID));
+            DB.ExecuteNonQuery("delete from tsyswebtabs where tabid=@tabid and PageID=@pageid", DB.NewDBParameter("@tabid", TabID),
+                DB.NewDBParameter("@pageid", pageID));
 
             // get other tabs
             tabs = DB.ExecuteDataset("SELECT * FROM tsysWebTabs where PageID=@pageid OR GlobalTabs = 1 ORDER BY Sortorder",
@@ -79,10 +80,10 @@ namespace GARTATRO.WS
             int TabID = int.Parse(context.Request.QueryString["pageID"]);
             int templateID = int.Parse(context.Request.QueryString["templateID"]);
 
-            if (templateID.Equals("1"))
+            if (templateID == 1)
             {
                 buildColumn.AppendFormat(
-                    "UPDATE tsysWebTabControls SET RowID=t.RowID+ 1 FROM  tsysWebTabControls t WHERE  TabID={0} AND ColumnID=3",
+                    "UPDATE tsysWebTabControls SET RowID=RowID+ 1 WHERE  TabID={0} AND ColumnID=3",
                     TabID);
                 DB.ExecuteNonQuery(buildColumn.ToString());
 
