@@ -86,9 +86,9 @@ namespace GARTATRO.Widgets
                 me.State.Add(new XElement("chartreport", contex.Request["report"]));
                 me.State.Add(new XElement("charttype", contex.Request["charttype"]));
                 me.State.Add(new XElement("txtheight", contex.Request["txtheight"]));
-                // This throws if the posted top count is missing or not an integer, and the
-                // exception leaves Load before SaveState and Run.
-                me.State.Add(new XElement("txtshowtop", int.Parse(contex.Request["txtshowtop"])));
+                // The posted top count is stored as given. Run falls back to 100 rows when it
+                // cannot be parsed.
+                me.State.Add(new XElement("txtshowtop", contex.Request["txtshowtop"]));
                 // The checkboxes are read from their server state, while the other settings come
                 // straight from the request form keys.
                 me.State.Add(new XElement("showdata", chkdatatable.Checked));
@@ -417,7 +417,7 @@ namespace GARTATRO.Widgets
                         }
 
                         //only keep the number of results to show
-                        if (limittop > 0 && datatable.Rows.Count > 1)
+                        if (limittop > 0 && datatable.Rows.Count > 1 && !reportname.StartsWith("web50repchartHDAverageResponseTimePer"))
                         {
 
                             var dv = new DataView(datatable);                            
@@ -430,8 +430,8 @@ namespace GARTATRO.Widgets
                             // This case replaces the ticket rows with one row per agent. The
                             // average counts every ticket, but only tickets with both dates add
                             // minutes. For example, 30 and 50 minutes plus one unanswered ticket
-                            // gives 80 / 3, about 26.7. The per-agent math runs after the top-row
-                            // cut, so it averages only the rows that were kept.
+                            // gives 80 / 3, about 26.7. The top-row cut is applied to the
+                            // per-agent rows after the math, so every ticket is averaged.
                             case  "web50repchartHDAverageResponseTimePerAgent":                                
                                 //create agent name collection
                                 var agentnames = (from c in datatable.AsEnumerable() select c["username"].ToString()).Distinct().ToList();   
@@ -503,6 +503,11 @@ namespace GARTATRO.Widgets
                         datatable = teamstats;
                         
                         break;
+                        }
+
+                        if (limittop > 0 && datatable.Rows.Count > 1 && reportname.StartsWith("web50repchartHDAverageResponseTimePer"))
+                        {
+                            datatable = datatable.AsEnumerable().Take(limittop).CopyToDataTable();
                         }
 
                         // The first six characters of the title are dropped, which is the length
