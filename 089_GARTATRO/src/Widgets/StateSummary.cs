@@ -159,32 +159,30 @@ namespace GARTATRO.Widgets
             {
                 case "1":   // state by agent
                     // Every report joins htblticketteam with INNER JOIN, which counts only tickets
-                    // that have a team row. The concatenation adds no space before the exclusion
-                    // AND or before GROUP BY, so it depends on where1 supplying the leading space.
-                    // The report 1 query has no trailing space after "spam <> 1" either.
+                    // that have a team row.
                     result = DB.ExecuteDataset(@"SELECT htblusers.name AS uname, htblusers.userdomain, htblusers.username, htblagents.agentid, htblticket.ticketstateid, 
                                             COUNT(htblticket.ticketid) AS Total, htblticketstates.statename, htblticketstates.sortorder, CASE WHEN htblusers.userid IS NULL THEN 0 ELSE htblusers.userid END AS userid FROM htblticket LEFT OUTER JOIN
                                             htblagents ON htblagents.agentid = htblticket.agentid LEFT OUTER JOIN
                                             htblusers ON htblagents.userid = htblusers.userid LEFT OUTER JOIN
                                             htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid INNER JOIN 
-                                            htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1" + (where == "" ? "" : "AND " + where) + where1 + "GROUP BY htblusers.userid, htblusers.name, htblagents.agentid, htblticket.ticketstateid, htblticketstates.statename, htblticketstates.sortorder, htblusers.userdomain, htblusers.username ORDER BY htblusers.name ASC, htblticketstates.sortorder ASC", true, param.ToArray());
+                                            htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1 " + (where == "" ? "" : "AND " + where) + where1 + " GROUP BY htblusers.userid, htblusers.name, htblagents.agentid, htblticket.ticketstateid, htblticketstates.statename, htblticketstates.sortorder, htblusers.userdomain, htblusers.username ORDER BY htblusers.name ASC, htblticketstates.sortorder ASC", true, param.ToArray());
                     break;
                 case "2":   // state by ticket priority
                     result = DB.ExecuteDataset(@"SELECT DISTINCT htblpriorities.name AS uname, htblpriorities.color, htblpriorities.sortorder AS prio, htblpriorities.priority, htblticket.ticketstateid, COUNT(htblticket.ticketid) AS Total, htblticketstates.statename, htblticketstates.sortorder
                                             FROM htblticketstates INNER JOIN htblticket ON htblticketstates.ticketstateid = htblticket.ticketstateid INNER JOIN htblpriorities ON htblticket.priority = htblpriorities.priority
-                                            INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1 " + (where == "" ? "" : "AND " + where) + where1 + "GROUP BY htblpriorities.priority, htblpriorities.name, htblticket.ticketstateid, htblticketstates.statename, htblpriorities.color, htblpriorities.sortorder, htblticketstates.sortorder ORDER BY htblpriorities.sortorder ASC, htblticketstates.sortorder ASC", true, param.ToArray());
+                                            INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1 " + (where == "" ? "" : "AND " + where) + where1 + " GROUP BY htblpriorities.priority, htblpriorities.name, htblticket.ticketstateid, htblticketstates.statename, htblpriorities.color, htblpriorities.sortorder, htblticketstates.sortorder ORDER BY htblpriorities.sortorder ASC, htblticketstates.sortorder ASC", true, param.ToArray());
                     break;
                 case "3":   // state by ticket type
                     result = DB.ExecuteDataset(@"SELECT DISTINCT htbltickettypes.typename AS uname, htbltickettypes.icon, htbltickettypes.tickettypeid, htblticket.ticketstateid, COUNT(htblticket.ticketid) AS Total, htblticketstates.statename, htblticketstates.sortorder FROM htblticketstates INNER JOIN
                                             htblticket ON htblticketstates.ticketstateid = htblticket.ticketstateid INNER JOIN
                                             htbltickettypes ON htblticket.tickettypeid = htbltickettypes.tickettypeid INNER JOIN 
-                                            htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1 " + (where == "" ? "" : "AND " + where) + where1 + "GROUP BY htbltickettypes.typename, htbltickettypes.tickettypeid, htblticket.ticketstateid, htblticketstates.statename, htbltickettypes.icon, htblticketstates.sortorder ORDER BY htbltickettypes.typename ASC, htblticketstates.sortorder ASC", true, param.ToArray());
+                                            htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.spam <> 1 " + (where == "" ? "" : "AND " + where) + where1 + " GROUP BY htbltickettypes.typename, htbltickettypes.tickettypeid, htblticket.ticketstateid, htblticketstates.statename, htbltickettypes.icon, htblticketstates.sortorder ORDER BY htbltickettypes.typename ASC, htblticketstates.sortorder ASC", true, param.ToArray());
                     break;
                 case "4":       // state per source
                     result = DB.ExecuteDataset(@"SELECT DISTINCT htblsource.name AS uname, htblsource.icon, htblticket.ticketstateid, COUNT(htblticket.ticketid) AS Total, htblticketstates.statename, htblticketstates.sortorder, htblsource.sourceid
                                             FROM htblticketstates INNER JOIN htblticket ON htblticketstates.ticketstateid = htblticket.ticketstateid INNER JOIN
                                             htblsource ON htblticket.sourceid = htblsource.sourceid INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid
-                                            WHERE (htblticket.spam <> 1) " + (where == "" ? "" : "AND " + where) + where1 + @"GROUP BY htblticket.ticketstateid, htblticketstates.statename, htblsource.sourceid, htblsource.name, htblsource.icon, htblticketstates.sortorder
+                                            WHERE (htblticket.spam <> 1) " + (where == "" ? "" : "AND " + where) + where1 + @" GROUP BY htblticket.ticketstateid, htblticketstates.statename, htblsource.sourceid, htblsource.name, htblsource.icon, htblticketstates.sortorder
                                             ORDER BY htblsource.name, htblticketstates.sortorder ASC", true, param.ToArray());
                     break;
             }
