@@ -105,7 +105,7 @@ namespace GARTATRO.Widgets
             {
                 int cnt;
                 string where2;
-                where2 = " AND (htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
+                where2 = " AND (htblticketteam.teamid IS NULL OR htblticketteam.teamid = ''";
                 cnt = 0;
                 Agent agent = AgentController.GetCachedAgent(User.Current().AgentID);
                 // Each team adds its teamid plus one numbered @pN parameter for each ticket type

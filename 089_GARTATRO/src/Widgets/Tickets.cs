@@ -92,7 +92,7 @@ namespace GARTATRO.Widgets
                     string joins = "";
                     if (restrictticketaccess)
                     {
-                        where = " AND (htblticket.agentid = @p1 OR htblticket.fromuserid = @p2 OR htblticketteam.teamid = NULL OR htblticketteam.teamid = ''";
+                        where = " AND (htblticket.agentid = @p1 OR htblticket.fromuserid = @p2 OR htblticketteam.teamid IS NULL OR htblticketteam.teamid = ''";
                         Agent agent = AgentController.GetCachedAgent(User.Current().AgentID);
                         foreach (Team t in agent.Teams.Values)
                         {
