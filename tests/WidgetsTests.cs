@@ -190,6 +190,10 @@ namespace Tests {
             var client = SignedIn();
             Save(client, "/Widgets/note.aspx?TabControlID=9309", "txtnote", "Call the printer vendor");
             Assert.Contains(">\r\nCall the printer vendor</textarea>", Get(client, "/Widgets/note.aspx?TabControlID=9309"));
+            // The page's own script ends before the form, and the form it submits carries the save field.
+            string note = Get(client, "/Widgets/note.aspx?TabControlID=9309");
+            Assert.Contains(").closest(\"form\");\r\n        form.submit();\r\n    }\r\n</script>", note);
+            Assert.Contains("<input type=\"hidden\" name=\"save\" value=\"save\" />", note);
 
             Save(client, "/Widgets/bookmarks.aspx?TabControlID=9310", "nrBookmarks", "2", "title1", "Tickets", "link1", "/helpdesk/Tickets.aspx", "title2", "Assets", "link2", "/Assets.aspx");
             string html = Get(client, "/Widgets/bookmarks.aspx?TabControlID=9310");
