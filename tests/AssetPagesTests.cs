@@ -111,6 +111,8 @@ namespace Tests {
             foreach (var tab in tabs) Assert.Contains(tab.Value, Get(client, tab.Key));
             // The events of one source only; the location page of the location itself lists the asset placed on it.
             Assert.DoesNotContain("Print Spooler", Get(client, "/events.aspx?AssetID=9110&source=Disk"));
+            // Without a source every source is shown, and the all-sources entry sends "%".
+            Assert.Contains("<option selected=\"selected\" value=\"%\">All sources</option>", Get(client, "/events.aspx?AssetID=9110"));
             Assert.Contains("<span class=\"locrelation\">Dana Example</span>", Get(client, "/location.aspx?AssetID=9113"));
             Assert.Contains("id=\"nolocation\"", Get(client, "/location.aspx?AssetID=9111"));
             // A comment added through AssetActions is listed; the asset's tickets (htblticketasset) are listed.
