@@ -97,6 +97,8 @@ namespace Tests {
                 "customfields", "6001|", "c_6001", "SN-12345", "customfieldsIndependant", "", "deletedCustomFields", ""));
             Assert.Equal("3|3|2|SN-12345", Sql("SELECT ticketstateid || '|' || priority || '|' || agentid || '|' || (SELECT data FROM htblticketcustomfield WHERE ticketid = 6004) FROM htblticket WHERE ticketid = 6004"));
             Assert.Equal("False", Get(client, "action=openrequiredfields&ticketid=6004").Trim());
+            // The edit form of a ticket that has no team (the seed's 901) shows the team list with no team chosen.
+            Assert.Contains("<select id=\"team\" name=\"team\" class=\"selectp\">", Get(client, "action=savefrmticket&id=901"));
 
             Assert.StartsWith(Ok, Get(client, "action=setpersonal&type=1&ids=6001|6002"));
             Assert.Equal("1\n1", Sql("SELECT ispersonal FROM htblticket WHERE ticketid IN (6001, 6002) ORDER BY ticketid"));

@@ -164,6 +164,10 @@ namespace Tests {
             string link1 = Id(links, 3);
             string link2 = Regex.Matches(links, "\\[\"6001\",\"[^\"]*\",\"\\d+\",\"(\\d+)\"")[0].Groups[1].Value;
             Ok(Post("fieldlinkdown", "id", link1, "oid", link2, "sort", "2", "sort2", "1"));
+            // Moving a link up sets the order of the two links given by their ids.
+            Ok(Post("fieldlinkup", "id", link2, "oid", link1, "sort", "2", "sort2", "1"));
+            Assert.Equal("2", SiteFixture.Sql("SELECT sortorder FROM htblcustomfieldvaluelinks WHERE linkid = " + link1));
+            Assert.Equal("1", SiteFixture.Sql("SELECT sortorder FROM htblcustomfieldvaluelinks WHERE linkid = " + link2));
             Ok(Post("reordervaluelinks", "ids", link1 + "," + link2, link1, "1", link2, "2"));
             Fails(Post("removevalue", "id", east), "This value is being used to nest custom fields for one or more ticket types.");
             Ok(Post("removefieldlink", "id", link1));
