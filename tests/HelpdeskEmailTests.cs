@@ -153,6 +153,10 @@ namespace Tests {
             string priorities = Post(client, "action", "prioritynotused", "stateid", "2", "typeid", "2", "art", "1");
             Assert.Contains("\"Low\"", priorities);
             Assert.DoesNotContain("\"High\"", priorities);
+            // No states chosen: the priorities are still saved.
+            Assert.Contains("\"Welcome3\"", Post(client, "__VIEWSTATE", "", "action", "changetemplatetextin", "id", welcome, "name", "Welcome3", "templatetext", "<p>Hi</p>",
+                "shownstates", "", "showntypes", "2", "shownpriorities", "3", "autoreplyoptions", "1", "enabled", "on", "chksm", Checksum("Welcome3")));
+            Assert.Equal("3", Sql("SELECT priority FROM htblemailtemplatespriorities WHERE templateid = " + welcome));
             Assert.Contains("\"Error\":false", Post(client, "action", "deltemplate", "templateid", closed, "name", "Closed2"));
             Assert.Equal("", Sql("SELECT templateid FROM htblemailtemplates WHERE templateid = " + closed));
         }

@@ -195,6 +195,9 @@ namespace Tests {
             Assert.Equal(HttpStatusCode.OK, admin.GetAsync(Ua + "?action=validateemailrequest&userid=7902&email=vera.new%40example.local").Result.StatusCode);
             Assert.Equal("vera.new@example.local", Cell(Post(admin, Ua + "?action=editclientdata", "id", "7902", "displayname", "Vera Verify", "email", "vera.new@example.local",
                 "description", "", "address", "", "telephone", "", "mobile", "", "fax", "", "company", "", "department", "", "picture", "", "info", ""), 0, 1));
+            // An address nobody holds yet is simply set.
+            Assert.Equal(HttpStatusCode.OK, admin.GetAsync(Ua + "?action=validateemailrequest&userid=" + bob + "&email=bob.new" + u + "%40example.local").Result.StatusCode);
+            Assert.Equal("This email is already in use!", Emsg(Post(admin, Ua + "?action=addclient", "name", "Bob3" + u, "email", "bob.new" + u + "@example.local", "chksm", Checksum("Bob3" + u + "bob.new" + u + "@example.local"))));
             Assert.Equal("", Get(admin, Ua + "?action=deleteemailrequest&userid=7904"));
             Assert.Equal(HttpStatusCode.OK, admin.GetAsync(Ua + "?action=delclient&userid=" + ann).Result.StatusCode);
             var refused = admin.GetAsync(Ua + "?action=delclient&userid=1").Result;
@@ -219,6 +222,8 @@ namespace Tests {
             Assert.Contains("Second line</li>", Cell(Post(admin, Ua + "?action=changeteams", "id", eve, "teams", "1,2", "leaders", "2"), 0, 0));
             Assert.Equal("ok", Get(admin, Ua + "?action=changeuserrole&userid=" + eve + "&permissionselect=3"));
             // Andy Active's (now inactive) settings copied to Eva, then his tickets and history handed to her.
+            string sent = Post(admin, Ua + "?action=copyfromagent", "agentselect", "7901", "id", eve, "senddata", "1");
+            Assert.False(Error(sent), sent);
             Assert.Equal(eve, Cell(Post(admin, Ua + "?action=copyfromagent", "agentselect", "7901", "id", eve), 0, 0));
             string transfer = Post(admin, Ua + "?action=transferfromagent", "agentselect", "7901", "id", eve);
             Assert.False(Error(transfer), transfer);
