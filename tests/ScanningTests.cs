@@ -55,7 +55,7 @@ namespace Tests {
             // The seed's targets (their descriptions hold "Seed"; other tests add targets of their own).
             string targets = Get(client, "/Scanning/ScanningMethods/ScanningTargets.aspx?f4=Seed");
             Assert.Contains("data-count=\"6\"", targets);
-            foreach (string target in new[] { "seed.example.local", "SEEDWORKGROUP", "10.9.5.1-10.9.5.254", "10.9.6.1-10.9.6.20", "Seed servers", "SEED (SEED)" })
+            foreach (string target in new[] { "seed.example.local", "SEEDWORKGROUP", "10.9.5.1-10.9.5.254", "10.9.6.1-10.9.6.20", "Seed servers", "SEEDPC01 (SEED)" })
                 Assert.Contains("<td>" + target + "</td>", targets);
             // Type 2 (IP ranges) filtered on the target text: one range, with its estimated scan time.
             string filtered = Get(client, "/Scanning/ScanningMethods/ScanningTargets.aspx?f2=2&f3=10.9.5.");
