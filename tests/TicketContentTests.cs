@@ -114,6 +114,12 @@ namespace Tests {
             string other = Id(Post("addpriority", "priority", "Minor", "chksm", Chksm("Minor"), "color", "#00ff00"), 0);
             Ok(Post("tblpriorities", "priority", other, "name", "Minor 2", "value", "Minor 2", "originalvalue", "Minor"));
             Assert.Equal("ok", Post("prioritycolor", "id", other, "color", "#00aa00"));
+            // The cached priority follows the edits: a ticket of that priority shows its new name and colour.
+            SiteFixture.Sql("UPDATE htblticket SET priority = " + other + " WHERE ticketid = 6001");
+            admin.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) Firefox/120.0");
+            string poll = admin.GetAsync("/helpdesk/HelpdeskActions.aspx?action=pollticket&tid=6001&lastnoteid=0&lastscheduleid=0&editmode=0").Result.Content.ReadAsStringAsync().Result;
+            SiteFixture.Sql("UPDATE htblticket SET priority = 2 WHERE ticketid = 6001");
+            Assert.Contains("\"#00aa00\",\"Minor 2\"", poll);
             Ok(Post("prioritysortchange", "id", other, "oid", id, "sort", "6", "sort2", "5"));
             Fails(Post("delpriority", "priority", "1", "name", "Low"), "There are still some tickets with this priority.");
             Ok(Post("delpriority", "priority", other, "name", "Minor 2"));
