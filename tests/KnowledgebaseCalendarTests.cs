@@ -231,6 +231,13 @@ namespace Tests {
             Post(admin, Cal + "?action=deleteevent&id=" + id);
             Assert.Single(Regex.Matches(Post(admin, Cal + "?action=schedule&start=" + Ms(2027, 1, 11) + "&end=" + Ms(2027, 1, 18)), "\"title\": \"" + title + "\""));
 
+            // A monthly event on day 31 that starts in a 30-day month falls on that month's last day.
+            string monthly = "Month end " + Unique();
+            Assert.Contains("\"Error\":false", Post(admin, Cal + "?action=scheduleinfo", "title", monthly, "description", "Planning", "type", "1", "startdate", "12/04/2027", "txtStart", "10:00",
+                "enddate", "12/04/2027", "txtEnd", "11:00", "reminder", "0", "ticketid", "", "agents", "{\"0\":{\"id\":1,\"editAllowed\":true}}", "teams", "{}",
+                "repeat", "on", "repeattype", "3", "repeatby", "1", "monthday", "31", "amount", "1", "ends", "1"));
+            Assert.Matches("\"title\": \"" + monthly + "\",\\s*\"start\": \"4/30/2027 10:00", Post(admin, Cal + "?action=schedule&start=" + Ms(2027, 4, 25) + "&end=" + Ms(2027, 5, 2)));
+
             foreach (string action in new[] { "changeeventtypefilter&ids=2", "changeagentfilter&ids=1,3", "changeteamfilter&ids=1", "changemyeventsfilter&MyEventsOnly=true", "saveview&view=month", "makemecreator&eventid=" + id })
                 Assert.Equal(HttpStatusCode.OK, admin.PostAsync(Cal + "?action=" + action, new FormUrlEncodedContent(new Dictionary<string, string> { { "__VIEWSTATE", "" } })).Result.StatusCode);
             string page = Text(admin.GetAsync("/Calendar/Default.aspx").Result);
