@@ -213,6 +213,7 @@ namespace Tests {
             string id = Cell(added, 2, 0);
             string list = Post(admin, Cal + "?action=schedule&start=" + Ms(2027, 1, 11) + "&end=" + Ms(2027, 1, 18));
             Assert.Contains("\"title\": \"" + title + "\"", list);
+            Assert.Contains("\"title\": \"" + title + "\"", Post(admin, Cal + "?action=schedule&start=" + Ms(2027, 1, 11) + "&end=" + Ms(2027, 1, 18) + "&search=Planning"));
             Assert.Contains("\"teams\": \"Helpdesk\"", list);
             Assert.Contains("\"" + title + "\",\"Planning\"", Post(admin, Cal + "?action=eventinfo&id=" + id));
             Assert.Contains("<form method=\"post\" action=\"CalendarActions.aspx?action=scheduleinfo&amp;id=" + id + "\"", Text(admin.GetAsync(Cal + "?action=scheduleinfo&id=" + id).Result));
@@ -222,6 +223,9 @@ namespace Tests {
             Post(admin, Cal + "?action=eventdrop&id=" + id, "days", "1", "minutes", "60", "allday", "0");
             Assert.Contains("1/13/2027 11:00:00", Post(admin, Cal + "?action=eventinfo&id=" + id));
             Post(admin, Cal + "?action=dragcopy&id=" + id, "days", "1", "minutes", "0", "allday", "0");
+            // A clone refused for want of members leaves the event it was cloned from in place.
+            Assert.Contains("No members selected.", Post(admin, Cal + "?action=cloneevent&id=" + id, "title", title + " copy", "type", "2", "startdate", "15/01/2027",
+                "txtStart", "09:00", "enddate", "15/01/2027", "txtEnd", "10:00", "reminder", "0", "agents", "{}", "teams", "{}"));
             Assert.Contains("\"Error\":false", Post(admin, Cal + "?action=cloneevent&id=" + id, "title", title + " copy", "type", "2", "startdate", "15/01/2027",
                 "txtStart", "09:00", "enddate", "15/01/2027", "txtEnd", "10:00", "reminder", "0", "agents", "{\"0\":{\"id\":3,\"editAllowed\":true}}", "teams", "{}"));
             list = Post(admin, Cal + "?action=schedule&start=" + Ms(2027, 1, 11) + "&end=" + Ms(2027, 1, 18));
