@@ -362,6 +362,8 @@ namespace Tests {
             // The title comes from tsysreports through the named query web50GetReportTitle.
             string xml = Get(client, "/export.aspx?export=xml&type=2&det=web50repAssetsByDomain");
             Assert.Contains("<Assets__by_domain>\n    <AssetName>AP-MAC01</AssetName>\n    <Domain />\n    <IPAddress>192.168.20.13</IPAddress>", xml);
+            // A column filter that no row meets exports no rows.
+            Assert.DoesNotContain("<AssetName>", Get(client, "/export.aspx?export=xml&type=2&det=web50repAssetsByDomain&%5Bassetname%5D=zzznomatch"));
             // A det that names no query gets the code's own message.
             var response = client.GetAsync("/export.aspx?export=csv&det=web50nosuchquery").Result;
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
