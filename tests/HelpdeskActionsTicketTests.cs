@@ -99,6 +99,11 @@ namespace Tests {
             Assert.Equal("False", Get(client, "action=openrequiredfields&ticketid=6004").Trim());
             // The edit form of a ticket that has no team (the seed's 901) shows the team list with no team chosen.
             Assert.Contains("<select id=\"team\" name=\"team\" class=\"selectp\">", Get(client, "action=savefrmticket&id=901"));
+            // A ticket without a team row: the form's save gives it the posted team.
+            Sql("DELETE FROM htblticketteam WHERE ticketid = 6004");
+            Assert.StartsWith(Ok, Post(client, "action=savefrmticket&id=6004", "tid", "6004", "state", "3", "priority", "2", "team", "1", "agent", "2", "editfrmsubscribers", "",
+                "customfields", "", "customfieldsIndependant", "", "deletedCustomFields", ""));
+            Assert.Equal("1|2", Sql("SELECT teamid || '|' || (SELECT priority FROM htblticket WHERE ticketid = 6004) FROM htblticketteam WHERE ticketid = 6004"));
 
             Assert.StartsWith(Ok, Get(client, "action=setpersonal&type=1&ids=6001|6002"));
             Assert.Equal("1\n1", Sql("SELECT ispersonal FROM htblticket WHERE ticketid IN (6001, 6002) ORDER BY ticketid"));
@@ -126,6 +131,8 @@ namespace Tests {
             Assert.Contains("[[\"2\",\"Agent One\",\"agent1\",\"RALVORIX\",\"0\",\"2\"]]", Post(client, "action=assignnewticket", "agentid", "2", "subscr", "0"));
             Assert.Contains("[[\"0\"]]", Get(client, "action=agentavailability&agentid=2&date1=21%2F12%2F2026%2010%3A00&date2=21%2F12%2F2026%2012%3A00"));
             Assert.Contains("[[\"1\"]]", Get(client, "action=agentavailability&agentid=1&date1=21%2F12%2F2026%2010%3A00&date2=21%2F12%2F2026%2012%3A00"));
+            // A booking lying wholly inside the asked range (09:00-17:00 within 08:00-18:00) makes the agent busy too.
+            Assert.Contains("[[\"0\"]]", Get(client, "action=agentavailability&agentid=2&date1=21%2F12%2F2026%2008%3A00&date2=21%2F12%2F2026%2018%3A00"));
         }
 
         [Fact]
