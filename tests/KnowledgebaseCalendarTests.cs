@@ -102,6 +102,8 @@ namespace Tests {
         public void Job2_ArticlePageShowsTheTextAndAnUnknownIdGivesTheErrorPage() {
             var agent = Agent2();
             Assert.Contains("Use the self-service portal to reset the mailbox password.", Text(agent.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=3").Result));
+            // An article of a category barred to the user's team (Management) is not shown.
+            Assert.DoesNotContain("Budgets above the limit go to the board.", Text(agent.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=4").Result));
             var unknown = agent.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=999999").Result;
             Assert.Equal(HttpStatusCode.InternalServerError, unknown.StatusCode);
             Assert.Contains("Sequence contains no elements", Text(unknown));
