@@ -160,6 +160,7 @@ namespace Tests {
             Assert.Contains("<h1 id=\"ticketsubject\">#7101: Scanner shows paper jam</h1>", html);
             Assert.Contains("<td id=\"ticketstate\">Open</td>", html);
             Assert.Contains("<td id=\"nroftickets\">2 (", html);
+            Assert.Contains("<td id=\"customfield1\">Floor one</td>", html);
             Assert.Contains("Opened the back panel and removed a torn label.", html);
             Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/PrintPreview.aspx?tid=999999"));
         }
