@@ -144,6 +144,9 @@ namespace Tests {
             Assert.Contains("<option selected=\"selected\" value=\"3\">State by Ticket Type</option>", html);
             Assert.Contains("<td align=\"left\">Hardware</td><td>In Progress</td>", html);
             Assert.DoesNotContain(">Open</th>", html);
+            // By agent, without the state Open (2).
+            Save(client, "/Widgets/StateSummary.aspx?TabControlID=9305", "report", "1", "excludestates", "2");
+            Assert.Contains("<td align=\"left\">Agent One</td><td>In Progress</td>", Get(client, "/Widgets/StateSummary.aspx?TabControlID=9305"));
         }
 
         [Fact]
