@@ -318,6 +318,9 @@ namespace Tests {
             // An address that another helpdesk user has is refused.
             Assert.Contains("\"Error\":true,\"Emsg\":\"This E-mail is already in use by another user.\"", Text(Post(client, "/UserActions.aspx?action=saveuser",
                 "username", "dana", "userdomain", "RALVORIX", "makehd", "0", "email", "agent1@example.local", "emailLock", "on", "name", "Dana", "info", "")));
+            // Helpdesk users without a directory entry are saved with no e-mail, one after the other.
+            foreach (string user in new[] { "client6", "client7" })
+                Assert.Contains("\"Error\":false", Text(Post(client, "/UserActions.aspx?action=saveuser", "username", user, "userdomain", "RALVORIX", "makehd", "0", "email", "", "name", "Client", "info", "")));
         }
     }
 }
