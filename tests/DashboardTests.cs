@@ -87,6 +87,11 @@ namespace Tests {
             Get(client, "/WidgetHandler.ashx?MethodName=DeleteWidgets&ID=9410");
             Assert.Equal("9411|1|2", Sql("SELECT TabControlID, RowID, ColumnID FROM tsysWebTabControls WHERE TabID = " + tab));
             Assert.Equal("5", Sql("SELECT TemplateID FROM tsysWebTabs WHERE TabID = " + tab));
+            // Template 1 has two columns: a widget of the third column moves to the second.
+            Get(client, "/WidgetHandler.ashx?MethodName=Sort&ID=9411&row=1&column=3");
+            Get(client, "/WidgetHandler.ashx?MethodName=SaveTemplate&pageID=" + tab + "&templateID=1");
+            Assert.Equal("9411|2|2", Sql("SELECT TabControlID, RowID, ColumnID FROM tsysWebTabControls WHERE TabID = " + tab));
+            Assert.Equal("1", Sql("SELECT TemplateID FROM tsysWebTabs WHERE TabID = " + tab));
             Assert.Contains("\"AddedRows\":[[\"ok\"]]", Get(client, "/WidgetHandler.ashx?MethodName=ChangeTabOrder&order=" + tab + ",1"));
             Assert.Equal("0", Sql("SELECT Sortorder FROM tsysWebTabs WHERE TabID = " + tab));
             Assert.Equal("1|1|1", Sql("SELECT TabID, PageID, Sortorder FROM tsysWebUsersGlobalTabs"));
