@@ -78,6 +78,12 @@ namespace Tests {
             Assert.Equal("<p>The printer is fixed.</p>|8001", Sql("SELECT text || '|' || categoryid FROM htbltemplates WHERE name = 'Printer reply'"));
             Assert.Contains("[[\"Closing words\",\"8001\",\"False\"]]", Post(client, "action=edittemplate&id=8002", "name", "Closing words", "templatetext", "<p>Best regards, the helpdesk</p>", "templatecategory", "8001", "inlineattachmentste", "0", "filestodelete", ""));
             Assert.Equal("Closing words|<p>Best regards, the helpdesk</p>", Sql("SELECT name || '|' || text FROM htbltemplates WHERE templateid = 8002"));
+            // A dragged image is stored as helpdesk/templatefiles/_8002_logo.png, the file the template's load links, and keeps its link when the loaded text is saved again.
+            Assert.Contains("\"Error\":false", Post(client, "action=edittemplate&id=8002", "name", "Closing words", "templatetext", "<p><img alt=\"logo.png\" src=\"data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==\"></p>", "templatecategory", "8001", "inlineattachmentste", "0", "filestodelete", ""));
+            Assert.Equal("<p><img alt=\"logo.png\" src=\"cid:[draggedimg]@logo.png\"></p>", Sql("SELECT text FROM htbltemplates WHERE templateid = 8002"));
+            Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "run-tests", "site", "helpdesk", "templatefiles", "_8002_logo.png")));
+            Assert.Contains("\"Error\":false", Post(client, "action=edittemplate&id=8002", "name", "Closing words", "templatetext", "<p><img src=\"/helpdesk/templatefiles/_8002_logo.png\"></p>", "templatecategory", "8001", "inlineattachmentste", "0", "filestodelete", ""));
+            Assert.Equal("<p><img src=\"cid:[draggedimg]@logo.png\"></p>", Sql("SELECT text FROM htbltemplates WHERE templateid = 8002"));
             Assert.StartsWith(Ok, Get(client, "action=deltemplate&tempid=8003"));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM htbltemplates WHERE templateid = 8003"));
             Assert.Contains("Deleted ticket template: 'Old holiday notice'.", Sql("SELECT Description FROM tblConfigLog"));
