@@ -197,6 +197,12 @@ namespace Tests {
             string form = admin.GetAsync(A + "changetemplatetext&id=" + id).Result.Content.ReadAsStringAsync().Result;
             Assert.Contains("&lt;p&gt;Thank you.&lt;/p&gt;", form);
             Ok(Post("changetemplatetext", "id", id, "name", "Thanks 2", "templatecategory", cid, "templatetext", "<p>Thanks!</p>", "inlineattachments", "0", "filestodelete", ""));
+            // A dragged image without alt text gets a new file name; saving the loaded text again keeps the reference to that file.
+            Ok(Post("changetemplatetext", "id", id, "name", "Thanks 2", "templatecategory", cid, "templatetext", "<p><img src=\"data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==\"></p>", "inlineattachments", "0", "filestodelete", ""));
+            string image = Regex.Match(SiteFixture.Sql("SELECT text FROM htbltemplates WHERE templateid = " + id), "cid:\\[draggedimg\\]@([^\"]+)").Groups[1].Value;
+            Assert.Contains("/helpdesk/templatefiles/_" + id + "_" + image + "&quot;", admin.GetAsync(A + "changetemplatetext&id=" + id).Result.Content.ReadAsStringAsync().Result);
+            Ok(Post("changetemplatetext", "id", id, "name", "Thanks 2", "templatecategory", cid, "templatetext", "<p><img src=\"/helpdesk/templatefiles/_" + id + "_" + image + "\"></p>", "inlineattachments", "0", "filestodelete", ""));
+            Assert.Equal("<p><img src=\"cid:[draggedimg]@" + image + "\"></p>", SiteFixture.Sql("SELECT text FROM htbltemplates WHERE templateid = " + id));
             Ok(Post("tbltemplates", "templateid", id, "value", "Thanks 3", "originalvalue", "Thanks 2"));
             Fails(Post("delCat", "categoryid", cid), "This category still has some templates.");
             Ok(Post("deltemplate", "templateid", id));
