@@ -866,7 +866,7 @@ CREATE TABLE htblemailtemplates (
     subject NVARCHAR(500) COLLATE NOCASE
 );
 -- == ha1 ==
--- Helpdesk actions (issue 6, jobs 1-3: list, search, saved filters, create, import): the ticket, history and note columns the
+-- Helpdesk actions (list, search, saved filters, create, import): the ticket, history and note columns the
 -- queries of WS.HelpdeskActions read and write (AllTickets, newticket, cmi, Ticketssummary, GetUpdatedTickets ...).
 -- The audit log that at.me writes (import, duplicate ...).
 CREATE TABLE tblConfigLog (
@@ -951,7 +951,7 @@ CREATE TABLE htblattachements (
     deleted BIT NOT NULL DEFAULT 0
 );
 -- == kb ==
--- Knowledgebase and calendar (issue 11). A user's calendar filters (CalendarController), the agents
+-- Knowledgebase and calendar. A user's calendar filters (CalendarController), the agents
 -- and teams of an event, its reminders and the "event changed" notices with their read marks.
 
 CREATE TABLE htblscheduleagents (
@@ -992,7 +992,7 @@ CREATE TABLE htbleventinfochecks (
     InfoID INT
 );
 -- == ha2 ==
--- Helpdesk actions (issue 6, jobs 4-7: notes and description, state/type/priority/team, assignment, subscribers): what the
+-- Helpdesk actions (notes and description, state/type/priority/team, assignment, subscribers): what the
 -- queries of WS.HelpdeskActions EditNote, PollTicket, LoadLatestNote, SetUnviewed, UpdateTicketProperties, ChangeTicketType,
 -- HasHelpdeskTicketRequiredCustomFields, AssignTickets, AddSubscribers, UpdateSubscriber ... read and write beyond the blocks above.
 -- htblticketsubscribers: the subscriptions with their key subscriberid and the subscription type.
@@ -1056,7 +1056,7 @@ CREATE TABLE htblemailverification (
 -- The mail account the helpdesk first run saves (hdfirstrun: completeconfig2) and the teams it serves.
 CREATE TABLE htblemailaccountsteams (teamid INT, accountid INT);
 -- == users ==
--- Helpdesk users, teams, agents and web roles (issue 9): what CF.HelpdeskUsersActions, WS.HelpdeskUsers and the permission
+-- Helpdesk users, teams, agents and web roles: what CF.HelpdeskUsersActions, WS.HelpdeskUsers and the permission
 -- forms of HelpdeskUsersActions.aspx read beyond the blocks above: the agents' password column (the users page's agent list),
 -- the old web roles (oldwebroles), the permissions a role can be given (AddRole / ChangeRoleName, the permission forms) and
 -- the rule actions naming an agent (agentactivity: UpdateActive lists the rules an agent is used by).
@@ -1074,7 +1074,7 @@ CREATE TABLE tsysCustomFieldTypes (
 );
 
 -- == setup ==
--- Issue 10 job 1 (helpdesk setup, CF.HelpdeskSetupActions / WS.HelpdeskSetup): time zones with their
+-- Helpdesk setup (CF.HelpdeskSetupActions / WS.HelpdeskSetup): time zones with their
 -- business days (day1 = Monday .. day7, each a flag and a start and end time), ticket deadlines (an icon
 -- shown once a ticket is [time] hours old), and the asset relation types shown to clients.
 CREATE TABLE htblzones (
@@ -1111,7 +1111,7 @@ CREATE TABLE htblcustomfieldvaluelinks (linkid INTEGER PRIMARY KEY AUTOINCREMENT
 -- == setup ==
 -- The knowledgebase attachments location (CF.HelpdeskSetupActions editsetting, read back as a bit).
 -- == email ==
--- Helpdesk email (issue 10 job 3, CF.HelpdeskEmailActions): the incoming/outgoing account columns that add/edit write,
+-- Helpdesk email (CF.HelpdeskEmailActions): the incoming/outgoing account columns that add/edit write,
 -- the email settings that editsetting reads and writes, and the ignore filters (type 1 subject, 2 attachment, 3 content, 4 senders).
 CREATE TABLE htblemailfilters (
     filterid INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -1437,7 +1437,7 @@ CREATE TABLE IF NOT EXISTS TsysSerials (
 );
 
 -- == scanning ==
--- Scanning configuration (issue 16): the scanning targets, schedules, exclusions, credentials and queue
+-- Scanning configuration: the scanning targets, schedules, exclusions, credentials and queue
 -- rows that the Scanning pages (CF.ScanningServerActions, ScanningTargets, ScanningMethods, Credentials,
 -- Credentialsactions, CustomScanningActions, ServerLog, ServerOptionsActions) write for the scanning service.
 ALTER TABLE tsysASServers ADD COLUMN activescanning BIT NOT NULL DEFAULT 0;
@@ -1554,7 +1554,7 @@ CREATE TABLE IF NOT EXISTS tsysFiles (FileID INTEGER PRIMARY KEY AUTOINCREMENT, 
 CREATE TABLE IF NOT EXISTS tsysRegistry (RegID INTEGER PRIMARY KEY AUTOINCREMENT, Rootkey NVARCHAR(50) COLLATE NOCASE, Regpath NVARCHAR(500) COLLATE NOCASE,
     Regvalue NVARCHAR(250) COLLATE NOCASE, Enabled BIT NOT NULL DEFAULT 1);
 -- == widgets ==
--- The dashboard widgets (issue 14): the operating system a scan found on a Windows asset (DomainOverview counts
+-- The dashboard widgets: the operating system a scan found on a Windows asset (DomainOverview counts
 -- the assets that have one), and the directory OU of a directory user (UserOUOverview).
 CREATE TABLE IF NOT EXISTS tblOperatingsystem (
     OSID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -1565,7 +1565,7 @@ CREATE TABLE IF NOT EXISTS tblOperatingsystem (
 ALTER TABLE tblADusers ADD COLUMN OU NVARCHAR(500) COLLATE NOCASE;
 ALTER TABLE tblADusers ADD COLUMN Lastchanged DATETIME;
 -- == config ==
--- Configuration pages (issue 18): the asset pages' actions, custom field names and manufacturer links (CF.AssetpagesActions),
+-- Configuration pages: the asset pages' actions, custom field names and manufacturer links (CF.AssetpagesActions),
 -- the user pages' actions and allowed admins (CF.UserpagesActions), SNMP device mappings (CF.AssetmappingActions), API keys
 -- (WS.ApiKeys, WS/Api.asmx.cs), the built-in relation types and their 10px icons (CF.RelationalMapping), report authors (CF.UpdateConfig).
 CREATE TABLE IF NOT EXISTS tsysactions (
@@ -1622,7 +1622,7 @@ ALTER TABLE tsysAssetRelationTypes ADD COLUMN RelationTypeIcon10 NVARCHAR(150) C
 ALTER TABLE tsysAssetRelationTypes ADD COLUMN Standard BIT NOT NULL DEFAULT 0;
 ALTER TABLE tsysreports ADD COLUMN CreatedBy NVARCHAR(150) COLLATE NOCASE;
 -- == dashboard ==
--- The dashboard (issue 15): the widgets a tab can hold (WS.WidgetHandler, CF.HelpdeskDefault), the user's order of the
+-- The dashboard: the widgets a tab can hold (WS.WidgetHandler, CF.HelpdeskDefault), the user's order of the
 -- global tabs, the reports' history columns (WS.EditReport, DB.UpdateReportTotal), the dashboard pages and their reports
 -- (configuration/Dashboard/Dashboardactions.aspx, Widgets.DashBoard, Widgets.WidgetActions).
 CREATE TABLE IF NOT EXISTS tsysWebControls (
@@ -1657,7 +1657,7 @@ CREATE TABLE IF NOT EXISTS tsysreportpages (
     Showcolor BIT NOT NULL DEFAULT 0
 );
 -- == assetlists ==
--- Issue 13: asset actions, rescans, scan status and asset groups. A queued rescan (tsysscanqueue) is taken by a
+-- Asset actions, rescans, scan status and asset groups. A queued rescan (tsysscanqueue) is taken by a
 -- scanning service, which marks it Inprocess while it scans (~/scanstatus.aspx shows it).
 ALTER TABLE tsysscanqueue ADD COLUMN Inprocess BIT NOT NULL DEFAULT 0;
 -- Built-in groups can't be picked in AssetActions addtogroup (nor exported).
@@ -1710,7 +1710,7 @@ CREATE UNIQUE INDEX IF NOT EXISTS ixCredentialsName ON tsysCredentials (Credname
 -- The database server page's "Shrink database log" setting (SQL Server only).
 ALTER TABLE tsysconfig ADD COLUMN ShrinkLog BIT NOT NULL DEFAULT 0;
 -- == assetpages ==
--- Issue 12: the MAC addresses of an asset besides tblAssets.Mac (AssetController.ValidateAssetMac / SaveAssetMac, read by
+-- The MAC addresses of an asset besides tblAssets.Mac (AssetController.ValidateAssetMac / SaveAssetMac, read by
 -- the asset edit ~/editasset.aspx).
 CREATE TABLE IF NOT EXISTS tblAssetMacAddress (
     AssetMacAddressID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -1785,7 +1785,7 @@ INSERT INTO tsysWebTabControls_widgets SELECT * FROM tsysWebTabControls;
 DROP TABLE tsysWebTabControls;
 ALTER TABLE tsysWebTabControls_widgets RENAME TO tsysWebTabControls;
 -- == assetpages ==
--- Issue 12, the asset tabs: what a scan writes for an asset. The scan items (tsysCFG: name, days between scans, -1 off)
+-- The asset tabs: what a scan writes for an asset. The scan items (tsysCFG: name, days between scans, -1 off)
 -- with the last time and duration of each for an asset (AssetScanTime.aspx, scannedpc.aspx: web50scantime,
 -- web50lastscancomp); the scan item of a scanning error (errors.aspx: web50errors); the scan times AssetScanTime.aspx shows.
 CREATE TABLE IF NOT EXISTS tsysCFG (CFGcode INTEGER PRIMARY KEY, CFGname NVARCHAR(150) COLLATE NOCASE, Waitdays INT);
@@ -1797,7 +1797,7 @@ ALTER TABLE tsysconfig ADD COLUMN LatestLspushVersion NVARCHAR(50) COLLATE NOCAS
 ALTER TABLE tblAssetCustom ADD COLUMN dmidecodeerror BIT NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS tblLinuxSystem (AssetID INT PRIMARY KEY, OSRelease NVARCHAR(250) COLLATE NOCASE, KernelRelease NVARCHAR(250) COLLATE NOCASE);
 CREATE TABLE IF NOT EXISTS tblLinuxProcessors (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, Cores INT, Speed INT);
--- The other sections of the Linux hardware tab, one table of the scanned items each (issue 25); sizes of partitions in KB.
+-- The other sections of the Linux hardware tab, one table of the scanned items each; sizes of partitions in KB.
 CREATE TABLE IF NOT EXISTS tblLinuxVideoCards (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, Manufacturer NVARCHAR(250) COLLATE NOCASE);
 CREATE TABLE IF NOT EXISTS tblLinuxDiskPartitions (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, MountPoint NVARCHAR(250) COLLATE NOCASE, Size BIGINT, Used BIGINT, Available BIGINT);
 CREATE TABLE IF NOT EXISTS tblLinuxNetworkAdapters (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, IPAddress NVARCHAR(50) COLLATE NOCASE, MACAddress NVARCHAR(50) COLLATE NOCASE);
@@ -1815,7 +1815,7 @@ CREATE TABLE IF NOT EXISTS tblLinuxEnclosures (AssetID INT PRIMARY KEY, Manufact
 CREATE TABLE IF NOT EXISTS tblMacOSInfo (AssetID INT PRIMARY KEY, SystemVersion NVARCHAR(250) COLLATE NOCASE, KernelVersion NVARCHAR(250) COLLATE NOCASE);
 CREATE TABLE IF NOT EXISTS tblMacHardware (AssetID INT PRIMARY KEY, MachineModel NVARCHAR(250) COLLATE NOCASE, CPUType NVARCHAR(250) COLLATE NOCASE,
     CPUSpeed NVARCHAR(50) COLLATE NOCASE, Memory NVARCHAR(50) COLLATE NOCASE, SerialNumber NVARCHAR(150) COLLATE NOCASE);
--- The other sections of the Mac hardware tab, one table of the scanned items each (issue 25).
+-- The other sections of the Mac hardware tab, one table of the scanned items each.
 CREATE TABLE IF NOT EXISTS tblMacDisplays (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, Resolution NVARCHAR(50) COLLATE NOCASE);
 CREATE TABLE IF NOT EXISTS tblMacDiskPartitions (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, MountPoint NVARCHAR(250) COLLATE NOCASE, Capacity NVARCHAR(50) COLLATE NOCASE, Free NVARCHAR(50) COLLATE NOCASE);
 CREATE TABLE IF NOT EXISTS tblMacNetworkAdapters (AssetID INT, Name NVARCHAR(250) COLLATE NOCASE, IPAddress NVARCHAR(50) COLLATE NOCASE, MACAddress NVARCHAR(50) COLLATE NOCASE);
@@ -1864,7 +1864,7 @@ ALTER TABLE tblADusers ADD COLUMN whenChanged DATETIME;
 -- EventTime (1 on, 2 sleep, 3 hibernate, 4 on again after sleep, 5 unexpected shutdown, 0 off).
 CREATE TABLE IF NOT EXISTS tblUptime (UptimeID INTEGER PRIMARY KEY AUTOINCREMENT, AssetID INT, EventTime DATETIME, EventType INT);
 -- == assetlists2 ==
--- Issue 13, the mass-edit grid (AssetActions getallassets) reads every field of tblAssetCustom: the purchase and
+-- The mass-edit grid (AssetActions getallassets) reads every field of tblAssetCustom: the purchase and
 -- warranty dates, the patch and backup dates, where the asset stands and who to call, the locks a manual edit sets,
 -- whether a cleanup may remove it, and the twenty custom fields (named in tsysCustomNames Custom1..Custom20).
 ALTER TABLE tblAssetCustom ADD COLUMN OrderNumber NVARCHAR(150) COLLATE NOCASE;

@@ -661,7 +661,7 @@ UPDATE tblAssets SET Username = 'hugo', Userdomain = 'EXAMPLE' WHERE AssetUnique
 -- == scanning ==
 -- Scanning targets of each kind on the seed's scanning server, exclusions, a preferred domain controller,
 -- credentials (passwords as the pages store them: empty here, set through the pages), custom scan items
--- and scan server log rows, for the Scanning pages (issue 16).
+-- and scan server log rows, for the Scanning pages.
 UPDATE tsysASServers SET ActiveScanningMinRescanTime = 72000, ActiveScanningMaxRescanTime = 172800, ActiveScanningInterval = 900 WHERE Servername = 'SCANSERVER';
 INSERT INTO tsysIPScanRanges (IprangeID, Servername, Ipstart, Ipend, Enabled, Description, Day1, Day1time) VALUES
  (9501, 'SCANSERVER', '10.9.5.1', '10.9.5.254', 1, 'Seed office range', 1, '12:00'),
@@ -869,7 +869,7 @@ GROUP BY tblAssetGroups.AssetGroupID, tblAssetGroups.AssetGroup ORDER BY tblAsse
 INSERT INTO tsysscanqueue (Servername, Type, Scantarget, Inprocess) VALUES ('SCANSERVER', 0, 'ASSETS-PC01', 1), ('SCANSERVER', 0, 'ASSETS-PC02', 0), ('SCANSERVER', 1, '10.9.5.1', 0);
 
 -- == config ==
--- Configuration pages (issue 18, tests/ConfigurationTests.cs): asset actions, custom field names and manufacturer links
+-- Configuration pages (tests/ConfigurationTests.cs): asset actions, custom field names and manufacturer links
 -- (asset pages), user actions and allowed admins (user pages), a device mapping, two API keys, the built-in relation types.
 INSERT INTO tsysactions (Description, Action, Icon, sortorder, enabled, confirmation, Advanced, ishyperlink) VALUES
     ('Remote desktop', 'mstsc.exe /v:{computer}', 'remote.png', 10, 1, 0, 0, 0),
@@ -916,7 +916,7 @@ INSERT INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID,
     (9313, 9301, 0, 13, 1, ''), (9314, 9301, 0, 14, 1, ''), (9315, 9301, 0, 15, 1, ''), (9316, 9301, 0, 16, 1, ''),
     (9317, 9301, 0, 17, 1, ''), (9318, 9301, 0, 18, 1, ''), (9319, 9301, 0, 19, 1, ''), (9320, 9301, 0, 20, 1, '');
 -- == assetpages ==
--- Issue 12: three assets of the asset pages (Windows, Linux = type 11, Mac = type 13 as the code's queries number them),
+-- Three assets of the asset pages (Windows, Linux = type 11, Mac = type 13 as the code's queries number them),
 -- with what a scan wrote for them: the Windows asset's operating system and a group.
 INSERT OR IGNORE INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16) VALUES (11, 'Linux server', 'linux.png', 'linux.png'), (13, 'Apple Mac', 'mac.png', 'mac.png');
 INSERT INTO tblAssets (AssetID, AssetUnique, AssetName, Assettype, Domain, IPAddress, FQDN, Mac, Description, Username, Userdomain, Firstseen, Lastseen, Lasttried, Scanserver, Memory, NrProcessors, Processor) VALUES
@@ -1066,7 +1066,7 @@ INSERT INTO tblLinuxSystem (AssetID, OSRelease, KernelRelease) VALUES (9111, 'Ub
 INSERT INTO tblLinuxProcessors (AssetID, Name, Cores, Speed) VALUES (9111, 'AMD EPYC 7302 16-Core Processor', 16, 3000);
 INSERT INTO tblMacOSInfo (AssetID, SystemVersion, KernelVersion) VALUES (9112, 'macOS 14.4 (23E214)', 'Darwin 23.4.0');
 INSERT INTO tblMacHardware (AssetID, MachineModel, CPUType, CPUSpeed, Memory, SerialNumber) VALUES (9112, 'MacBook Pro (14-inch, 2023)', 'Apple M2 Pro', '3.5 GHz', '32 GB', 'C02AP9112');
--- Issue 25: a few more sections of the Linux and Mac hardware tabs (partition sizes in KB).
+-- A few more sections of the Linux and Mac hardware tabs (partition sizes in KB).
 INSERT INTO tblLinuxBios (AssetID, Vendor, Version, ReleaseDate) VALUES (9111, 'Dell Inc.', '2.19.1', '2023-06-27');
 INSERT INTO tblLinuxDiskPartitions (AssetID, Name, MountPoint, Size, Used, Available) VALUES
  (9111, '/dev/sda1', '/boot', 1048576, 262144, 786432), (9111, '/dev/sda2', '/', 41943040, 10485760, 31457280);
@@ -1131,7 +1131,7 @@ FROM tblSoftwareHist INNER JOIN tblAssets ON tblAssets.AssetID = tblSoftwareHist
     LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
 ORDER BY tblAssets.AssetID, tblSoftwareHist.Lastchanged DESC');
 -- == assetlists2 ==
--- Issue 13 (tests/AssetActionsTests.cs): the twenty custom fields the mass-edit grid (AssetActions getallassets) reads
+-- The twenty custom fields the mass-edit grid (AssetActions getallassets) reads
 -- (Custom1 and Custom2 are named above; an unnamed field has an empty DisplayName), the grid's fields of two assets,
 -- and what an SNMP scan of the printer found: two ports and the MAC addresses seen on them, one no longer there.
 INSERT INTO tsysCustomNames (CustomName, DisplayName, [Type], [Values], [Info]) VALUES
@@ -1151,7 +1151,7 @@ INSERT INTO tblSNMPAssetMac (ID, AssetID, IfIndex, AssetMacAddress, LastSeen, On
 -- == export ==
 -- The title of a report by its query name (General.Export, ~/export.aspx).
 INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('web50GetReportTitle', 'SELECT Reporttitle FROM tsysreports WHERE Reportquery = @p1');
--- == report links: widgets (issue 28) ==
+-- == report links: widgets ==
 -- The named queries that the report links of the asset widgets run (report.aspx?det=...).
 -- The Manufacturer overview (@manufacturer, the vendor as web50manufactureroverview groups it: '' for "Unknown"),
 -- Windows OS (@OS the tsysOS name, @SP the service pack, 0 where none), Group overview (@assetgroupid, a static group's
@@ -1196,7 +1196,7 @@ INSERT INTO tsysAssetGroupScan (AssetGroupScanID, Servername, Type, AssetGroupID
     Day1time, Day2time, Day3time, Day4time, Day5time, Day6time, Day7time) VALUES
  (9381, 'SCANSERVER', 2, NULL, 13, 'Apple Macs each Monday', 1, 1, '08:00', '08:00', '08:00', '08:00', '08:00', '08:00', '08:00');
 
--- == report links: users and OUs (issue 28) ==
+-- == report links: users and OUs ==
 -- The named queries that the report links of the user widgets and the OU tree run.
 -- Users (tblADusers): web50findbycompany (@company) and web50findbycompanyanddepartment (@company, @department) of the
 -- user departments widget, web50findusersbydomain (@domain) of the user OU overview widget, web50findusersbyOU (@OU) of
@@ -1237,7 +1237,7 @@ FROM tblAssets INNER JOIN tblAssetCustom ON tblAssets.AssetID = tblAssetCustom.A
     INNER JOIN tblADComputers ON tblAssets.AssetID = tblADComputers.AssetID
 WHERE tblAssetCustom.State = 1 AND tblADComputers.OU = @OU ORDER BY tblAssets.AssetName');
 
--- == report links: software (issue 28) ==
+-- == report links: software ==
 -- The named queries that the software pages and the search link to.
 -- The active assets on which a software title is installed, with the installation's version:
 --   web50findsoftware (a Windows asset's software tab, ~/softcomp.aspx): @soft is the title's SoftID;
@@ -1292,7 +1292,7 @@ INSERT INTO tblSoftwareUni (SoftID, softwareName, SoftwarePublisher, Approved, O
  (9780, 'nginx', 'Ubuntu Developers', 0, 3, '2026-02-01 08:00:00');
 INSERT INTO tblSoftware (SoftwareID, AssetID, softID, softwareVersion, Installdate) VALUES (9780, 9111, 9780, '1.18.0-6ubuntu14.4', '2026-02-01 08:00:00');
 
--- == report links: asset groups (issue 28) ==
+-- == report links: asset groups ==
 -- The named queries that an asset group's report columns link to.
 -- GetGroupCurrent.aspx (022 FormatCell) writes them for a result column vendor or model (with the Manufacturer column:
 -- @vendor, @model), iplocation (@iplocation: the IP location's name, tsysIPLocations.IPLocation) and publisher

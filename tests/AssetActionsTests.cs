@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 13, the jobs after the asset list (AssetListTests): autosuggest, the asset actions of ~/AssetActions.aspx,
+    /// The jobs after the asset list (AssetListTests): autosuggest, the asset actions of ~/AssetActions.aspx,
     /// QRCodes.aspx, UserActions and Rescan, ping / thumbnail / GlobalActions / ConfigurePlugin, AssetsImport,
     /// scanstatus and the asset groups. Each test has a session of its own.
     /// </summary>

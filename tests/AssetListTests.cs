@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 13: the asset list ~/Assets.aspx (GARTATRO.WS.Assets.Load) with the licence's asset count.
+    /// The asset list ~/Assets.aspx (GARTATRO.WS.Assets.Load) with the licence's asset count.
     /// Each test has a client (and session) of its own.
     /// </summary>
     [Collection("site")]

@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 12: an asset's main page ~/asset.aspx in ~/asset.master, its tabs, the asset edit, the hover card, a user's
+    /// An asset's main page ~/asset.aspx in ~/asset.master, its tabs, the asset edit, the hover card, a user's
     /// page and the print preview, for the seeded assets AP-WIN01 (9110, Windows), ap-lnx01 (9111, Linux), AP-MAC01 (9112, Mac).
     /// </summary>
     [Collection("site")]
@@ -171,7 +171,7 @@ namespace Tests {
 
         [Fact]
         public void LinuxAndMacHardwareTabsOpenEverySection() {
-            // Issue 25: each section link runs the named query "Web50hwlinux"/"Web50hwmac" + the section.
+            // Each section link runs the named query "Web50hwlinux"/"Web50hwmac" + the section.
             var client = SignedIn();
             foreach (var tab in new[] { "/hardwarelinux.aspx?AssetID=9111", "/hardwaremac.aspx?AssetID=9112" }) {
                 var links = new HashSet<string>();

@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 18: the configuration pages, each signed in as the built-in admin (~/login.aspx?admin=1) with a client of its
+    /// The configuration pages, each signed in as the built-in admin (~/login.aspx?admin=1) with a client of its
     /// own: the licence overview (~/configuration/Default.aspx), asset pages (CF.AssetpagesActions), asset mapping, relation
     /// types, translations, API keys, user pages, and GetIcons / UpdateConfig / EditCredentials / configurecustomactions.
     /// A popup's post carries the form's __VIEWSTATE (so that it is a postback) and, where the form has server controls,

@@ -11,12 +11,12 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 15: the dashboard (~/Default.aspx and ~/edit/ViewPage.aspx: CF.HelpdeskDefault; ~/WidgetHandler.ashx; ~/AddTabs.aspx,
+    /// The dashboard (~/Default.aspx and ~/edit/ViewPage.aspx: CF.HelpdeskDefault; ~/WidgetHandler.ashx; ~/AddTabs.aspx,
     /// ~/EditTab.aspx, ~/RemoveTab.aspx; ~/configuration/Widgets/WidgetActions.aspx), the reports (~/reporttest.aspx, ~/reportjson.aspx,
     /// ~/reportdet.aspx), the report editor (~/editreport.aspx with ~/QueryBuilderReport.ascx) and
     /// ~/configuration/Dashboard/Dashboardactions.aspx, on the seed's block "dashboard" (tabs 9400-9402, reports, page 9400).
     /// Each test signs in as the built-in admin (PageID 1) on a client of its own.
-    /// Issue 23: the helpdesk home ~/helpdesk/Default.aspx (the same page class, ViewPage) where client7 and agent2 land, the
+    /// The helpdesk home ~/helpdesk/Default.aspx (the same page class, ViewPage) where client7 and agent2 land, the
     /// user's tabs on ~/Default.aspx and the widget catalogue (tsysWebControls).
     /// </summary>
     [Collection("site")]

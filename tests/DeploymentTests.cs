@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 17: deployment schedules and package shares, database replication and the database server page,
+    /// Deployment schedules and package shares, database replication and the database server page,
     /// as the built-in admin (an agent with every permission) under the refusing licence (free version).
     /// </summary>
     [Collection("site")]
@@ -75,7 +75,7 @@ namespace Tests {
 
         [Fact]
         public void AssetPagesDeployOnlyOnceTheDefaultShareIsFilledIn() {
-            // asset.master (issue 12) prints CF.DeploymentActions.IsShareFilledIn into its deploy script and
+            // asset.master prints CF.DeploymentActions.IsShareFilledIn into its deploy script and
             // otherwise links to the package share page by its lower-case path.
             var client = SignedIn();
             Sql("DELETE FROM tsysPackageShares WHERE LocationID = 0");

@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10, job 5: the email alerts (~/configuration/Emailalerts/): the overview, the add forms of
+    /// The email alerts (~/configuration/Emailalerts/): the overview, the add forms of
     /// Emailactions.aspx and the report picker Mailreports.aspx, as the built-in admin.
     /// </summary>
     [Collection("site")]

@@ -9,7 +9,7 @@ using static Tests.SiteFixture;
 
 namespace Tests {
 
-    /// <summary>Issue 4 job 5 (first run and upgrade pages) and the schema check of the start (job 1).</summary>
+    /// <summary>The first run and upgrade pages and the schema check of the start.</summary>
     [Collection("site")]
     public class FirstRunTests : IClassFixture<SiteFixture> {
         readonly SiteFixture site;

@@ -45,7 +45,7 @@ namespace Tests {
         const string Ok = "{\"Error\":false,";
 
         [Fact]
-        public void Job1_ActionsRunOnFiltersEventsNotificationsStatesNotesAndMerges() {
+        public void ActionsRunOnFiltersEventsNotificationsStatesNotesAndMerges() {
             var client = SignedIn();
             string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -122,7 +122,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job2_GetFormsRenderFromTheGeneratedClass() {
+        public void GetFormsRenderFromTheGeneratedClass() {
             var client = SignedIn();
             string filter = Get(client, "action=addcustomfilter&fid=0");
             Assert.Contains("id=\"customticketsfilterfrm\"", filter);
@@ -159,7 +159,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job3_PopupFormsOfHelpdeskActionsCarryTheInputsTheirActionsRead() {
+        public void PopupFormsOfHelpdeskActionsCarryTheInputsTheirActionsRead() {
             var client = SignedIn();
             Func<string, string> form = query => client.GetAsync("/helpdesk/HelpdeskActions.aspx?" + query).Result.Content.ReadAsStringAsync().Result;
 
@@ -187,7 +187,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job4_ApiAnswersWithoutSignInThatItNeedsProfessional() {
+        public void ApiAnswersWithoutSignInThatItNeedsProfessional() {
             const string refused = "{\"Success\": false, \"Message\": \"Only available in professional version or higher.\"}";
             var client = Client();
             foreach (string call in new[] { "addticket&key=none&subject=Printer&description=Jammed", "getticket&key=none&id=8501", "searchtickets&key=none&state=Open", "getnotes&key=none&ticketid=8501", "nosuchcall" })

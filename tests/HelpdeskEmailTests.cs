@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10 job 3: helpdesk email (~/configuration/HelpdeskEmail/HelpdeskEmailActions.aspx, CF.HelpdeskEmailActions),
+    /// Helpdesk email (~/configuration/HelpdeskEmail/HelpdeskEmailActions.aspx, CF.HelpdeskEmailActions),
     /// signed in as the built-in admin (~/login.aspx?admin=1) with a client of its own.
     /// </summary>
     [Collection("site")]

@@ -55,7 +55,7 @@ namespace Tests {
             return client;
         }
 
-        // Job 5: the helpdesk master around a page, with its script and style pages.
+        // The helpdesk master around a page, with its script and style pages.
         [Fact]
         public void HelpdeskMasterWrapsTheTicketListAndServesItsScriptsAndStyles() {
             var client = SignedIn();
@@ -79,7 +79,7 @@ namespace Tests {
             }
         }
 
-        // Job 1: the ticket list, its tabs and filters, as the agent RALVORIX\agent1 (userid 2), whose open tabs the code
+        // The ticket list, its tabs and filters, as the agent RALVORIX\agent1 (userid 2), whose open tabs the code
         // keeps in htblsavedcustomfilters: they are cleared at the end, after the test has opened more than 29.
         [Fact]
         public void TicketListOpensTabsAndFilteredTabs() {
@@ -124,7 +124,7 @@ namespace Tests {
                 last = Target(client.GetAsync("/helpdesk/Tickets.aspx?newtab=1").Result);
             Assert.Equal("/helpdesk/Tickets.aspx?fid=0#maxerror", last);
         }
-        // Job 2: the ticket view and its notes pages.
+        // The ticket view and its notes pages.
         [Fact]
         public void TicketPageShowsTheTicketWithItsNotes() {
             var client = SignedIn();
@@ -152,7 +152,7 @@ namespace Tests {
             Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/TicketNotes.aspx?tid=999999"));
         }
 
-        // Job 4: the print preview.
+        // The print preview.
         [Fact]
         public void PrintPreviewPrintsTheTicketWithItsNotes() {
             var client = SignedIn();
@@ -164,7 +164,7 @@ namespace Tests {
             Assert.Contains("Opened the back panel and removed a torn label.", html);
             Assert.Contains("This ticket does not exist.", Html(client, "/helpdesk/PrintPreview.aspx?tid=999999"));
         }
-        // Job 3: the new ticket form.
+        // The new ticket form.
         [Fact]
         public void NewTicketFormListsTypesPrioritiesSourcesAndTheUser() {
             var client = SignedIn();
@@ -182,7 +182,7 @@ namespace Tests {
             // "error" in the URL hides the form.
             Assert.DoesNotContain("newticketfrm", Html(client, "/helpdesk/NewTicket.aspx?error=1"));
         }
-        // Job 7: the helpdesk cache as JSON, and the session heartbeat.
+        // The helpdesk cache as JSON, and the session heartbeat.
         [Fact]
         public void RefreshCacheAnswersTheCacheAndTheHeartbeatKeepsTheSession() {
             var client = SignedIn();
@@ -199,7 +199,7 @@ namespace Tests {
             // Without a session the cache is not given: the visitor is sent to log in.
             Assert.Equal("/login.aspx", Target(Client().GetAsync("/helpdesk/RefreshCache.aspx").Result));
         }
-        // Job 6: the end-user portal.
+        // The end-user portal.
         [Fact]
         public void EndUserSeesClientMasterWithTheirOwnTicketsOnly() {
             var client = SignedInAs("RALVORIX\\client7", "client7pass");
@@ -253,7 +253,7 @@ namespace Tests {
             return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
 
-        // Issue 24: the ticket page's note form, clicked as a browser does, stores the note.
+        // The ticket page's note form, clicked as a browser does, stores the note.
         [Fact]
         public void TicketPageAddNoteFormStoresTheNote() {
             var client = SignedIn();
@@ -263,7 +263,7 @@ namespace Tests {
             Assert.Contains("The old bulb is in the store room. " + mark, Html(client, "/helpdesk/ticket.aspx?tid=7102"));
         }
 
-        // Issue 24: the ticket page's edit form, clicked as a browser does, changes the subject.
+        // The ticket page's edit form, clicked as a browser does, changes the subject.
         [Fact]
         public void TicketPageEditFormChangesTheSubject() {
             var client = SignedIn();
@@ -272,7 +272,7 @@ namespace Tests {
             Assert.Contains("<h1 id=\"ticketsubject\">#7102: Projector bulb " + mark + "</h1>", Html(client, "/helpdesk/ticket.aspx?tid=7102"));
         }
 
-        // Issue 24: the helpdesk tab bar links the Calendar and Knowledgebase pages where they are served, and a new
+        // The helpdesk tab bar links the Calendar and Knowledgebase pages where they are served, and a new
         // ticket tab (keys below -4) opens the new ticket form.
         [Fact]
         public void HelpdeskTabsOpenCalendarKnowledgebaseAndNewTicket() {

@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10 jobs 1, 4 and 6: helpdesk setup (~/configuration/HelpdeskSetup/, CF.HelpdeskSetupActions),
+    /// Helpdesk setup (~/configuration/HelpdeskSetup/, CF.HelpdeskSetupActions),
     /// helpdesk look (~/configuration/HelpdeskLook/, CF.HelpdeskLookActions) and ~/customdata/banner.aspx,
     /// each signed in as the built-in admin (~/login.aspx?admin=1) with a client of its own.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 9, jobs 1 (the agents and clients of the users page) and 4 (directory users: showadusers, addadclients).
+    /// The agents and clients of the users page, and the directory users (showadusers, addadclients).
     /// The directory users are the rows of tblADusers (the seed's users2 block: Gina Green and Hugo Hill of domain EXAMPLE),
     /// which CF.HelpdeskUsersActions reads; in the product the scanning service's directory scan fills that table.
     /// </summary>
@@ -34,7 +34,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job1_UsersPageListsAgentsAndClients() {
+        public void UsersPageListsAgentsAndClients() {
             string page = Get(Admin(), "/configuration/HelpdeskUsers/Default.aspx?page=0");
             Assert.Contains("<tr data-id=\"2\" data-agentid=\"2\"><td>Agent One</td><td>agent1@example.local</td><td>RALVORIX\\agent1</td><td>Agent</td>", page);
             Assert.Contains("<tr data-id=\"7101\" data-agentid=\"\"><td>Client Seven</td><td>client7@example.local</td>", page);
@@ -45,7 +45,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job4_DirectoryUsersAreListedAndAddedAsClients() {
+        public void DirectoryUsersAreListedAndAddedAsClients() {
             var admin = Admin();
             string list = Get(admin, Ua + "?action=showadusers&dom=EXAMPLE&display=10&page=1");
             Assert.Contains("\"Amount\":2,\"Values\":[[\"gina\",\"gina\",\"EXAMPLE\",\"gina@example.local\",\"Gina Green\"],[\"hugo\",\"hugo\",\"EXAMPLE\",\"hugo@example.local\",\"Hugo Hill\"]]", list);

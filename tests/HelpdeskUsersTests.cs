@@ -9,9 +9,9 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 9: helpdesk users, teams, agents, web roles and agent licences (~/configuration/HelpdeskUsers,
-    /// ~/configuration/HelpdeskLicensesActions.aspx, ~/configuration/LicenseSaveKey.aspx), one test a job (job 4, the
-    /// directory users, is not here yet). The seed's users block holds Andy Active (7901, an active agent), Vera Verify
+    /// Helpdesk users, teams, agents, web roles and agent licences (~/configuration/HelpdeskUsers,
+    /// ~/configuration/HelpdeskLicensesActions.aspx, ~/configuration/LicenseSaveKey.aspx), one test a job (the
+    /// directory users are in HelpdeskUsersDirectoryTests). The seed's users block holds Andy Active (7901, an active agent), Vera Verify
     /// (7902) and Carl Cancel (7904) with their e-mail requests, Vera Old (7903) and the agent keys 7901 and 7902.
     /// </summary>
     [Collection("site")]
@@ -123,7 +123,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job1_UsersPageListsTeamsAndWebRolesWithTheirMembers() {
+        public void UsersPageListsTeamsAndWebRolesWithTheirMembers() {
             string page = Get(Admin(), "/configuration/HelpdeskUsers/Default.aspx");
             Assert.Contains("<tr data-id=\"1\"><td>Helpdesk</td><td>#2572EB</td>", page);
             Assert.Contains("<tr data-id=\"2\"><td>Second line</td>", page);
@@ -132,7 +132,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job2_TeamsAreAddedRenamedColouredTypedAndDeleted() {
+        public void TeamsAreAddedRenamedColouredTypedAndDeleted() {
             var admin = Admin();
             string name = "T" + Unique();
             string added = Post(admin, Ua + "?action=addteam", "teamname", name, "color", "#00FF00", "typeids", "", "chksm", Checksum(name));
@@ -161,7 +161,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job3_ClientsAreAddedEditedImportedPicturedVerifiedAndDeleted() {
+        public void ClientsAreAddedEditedImportedPicturedVerifiedAndDeleted() {
             var admin = Admin();
             string u = Unique();
             string ann = AddClient(admin, "Ann" + u, "ann" + u + "@example.local");
@@ -206,7 +206,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job5_AgentsAreMadeActivatedByLicenceEditedCopiedTransferredAndDeleted() {
+        public void AgentsAreMadeActivatedByLicenceEditedCopiedTransferredAndDeleted() {
             var admin = Admin();
             string u = Unique();
             string eve = AddClient(admin, "Eve" + u, "eve" + u + "@example.local");
@@ -234,7 +234,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job6_WebRolesGiveTheirMembersExactlyTheirPages() {
+        public void WebRolesGiveTheirMembersExactlyTheirPages() {
             var admin = Admin();
             string form = Get(admin, Ua + "?action=addpermission");
             Assert.Contains("id=\"frmaddpermission\"", form);
@@ -263,7 +263,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job7_AgentAndProductKeysAreRefusedByTheLicenceAndAStoredKeyIsDeleted() {
+        public void AgentAndProductKeysAreRefusedByTheLicenceAndAStoredKeyIsDeleted() {
             var admin = Admin();
             Assert.Contains("<textarea id=\"licensekey\" name=\"licensekey\"", Get(admin, La + "?action=addagentlicense"));
             Assert.Equal("Invalid key.", Emsg(Post(admin, La + "?action=addagentlicense", "licensekey", "ABCD-EFGH-IJKL")));

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 11: the knowledgebase (~/Knowledgebase, ~/configuration/Knowledgebase) and the calendar
+    /// The knowledgebase (~/Knowledgebase, ~/configuration/Knowledgebase) and the calendar
     /// (~/Calendar, ~/fullcalendar), one test a job. agent2 (seed: team 1, web role "Agent" without
     /// EditConfiguration) may see the categories Hardware (open to all) and Software (team 1, edit), not
     /// Management (team 2 only); the admin (EditConfiguration) sees them all.
@@ -84,7 +84,7 @@ namespace Tests {
         const string Cal = "/Calendar/CalendarActions.aspx";
 
         [Fact]
-        public void Job1_KnowledgebaseShowsTheCategoriesOfTheUsersTeamWithTheirCountsAndArticles() {
+        public void KnowledgebaseShowsTheCategoriesOfTheUsersTeamWithTheirCountsAndArticles() {
             var agent = Agent2();
             string home = Text(agent.GetAsync("/Knowledgebase/Default.aspx").Result);
             Assert.Matches("catid=1\">Hardware</a>&nbsp;<span class=\"lgr\">\\(\\d+\\)", home);
@@ -99,7 +99,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job2_ArticlePageShowsTheTextAndAnUnknownIdGivesTheErrorPage() {
+        public void ArticlePageShowsTheTextAndAnUnknownIdGivesTheErrorPage() {
             var agent = Agent2();
             Assert.Contains("Use the self-service portal to reset the mailbox password.", Text(agent.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=3").Result));
             // An article of a category barred to the user's team (Management) is not shown.
@@ -110,7 +110,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job3_ArticleActionsAddFindEditGetTheFileAndDelete() {
+        public void ArticleActionsAddFindEditGetTheFileAndDelete() {
             var agent = Agent2();
             string form = Text(agent.GetAsync(Kb + "?action=addknowledge").Result);
             Assert.Contains("id=\"addkbfrm\"", form);
@@ -151,7 +151,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job4_KnowledgebaseConfigurationAddsEditsAndDeletesCategoriesAndArticles() {
+        public void KnowledgebaseConfigurationAddsEditsAndDeletesCategoriesAndArticles() {
             Assert.Equal("/noaccess.aspx", Location(Agent2().GetAsync(Cf + "?action=catsort").Result));
             var admin = Admin();
             string name = "Network " + Unique();
@@ -191,7 +191,7 @@ namespace Tests {
         static long Ms(int year, int month, int day) { return (long)(new DateTime(year, month, day, 0, 0, 0, DateTimeKind.Local).ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds; }
 
         [Fact]
-        public void Job5_CalendarShowsTypesTeamsAndAgentsAndOpensAnEventOrTheAddDialog() {
+        public void CalendarShowsTypesTeamsAndAgentsAndOpensAnEventOrTheAddDialog() {
             var admin = Admin();
             string title = "Review " + Unique();
             string id = Cell(Schedule(admin, title, "11/01/2027"), 2, 0);
@@ -205,7 +205,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job6_CalendarActionsScheduleListMoveCopyCloneFilterAndDelete() {
+        public void CalendarActionsScheduleListMoveCopyCloneFilterAndDelete() {
             var admin = Admin();
             string title = "Planning " + Unique();
             Assert.Contains("No members selected.", Post(admin, Cal + "?action=scheduleinfo", "title", title, "type", "1", "startdate", "12/01/2027", "txtStart", "10:00",
@@ -253,7 +253,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job7_FullCalendarScriptIsServedWithItsTranslatedTexts() {
+        public void FullCalendarScriptIsServedWithItsTranslatedTexts() {
             var script = Admin().GetAsync("/fullcalendar/fullcalendar.js.aspx").Result;
             Assert.Equal(HttpStatusCode.OK, script.StatusCode);
             Assert.Equal("text/javascript", script.Content.Headers.ContentType.MediaType);

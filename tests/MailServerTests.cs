@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10 job 3: the e-mail account test (HelpdeskEmailActions.aspx?action=testEmailSettings →
+    /// The e-mail account test (HelpdeskEmailActions.aspx?action=testEmailSettings →
     /// CF.HelpdeskEmailActions.TestMailServerSettings: IMAP login, folders, SMTP greeting) against a local mail server,
     /// Dovecot (Debian packages dovecot-imapd and dovecot-submissiond), which the fixture starts on free loopback ports with
     /// a configuration of its own in a temporary folder (user help / secret) and stops afterwards.

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 28: the report links that widgets, asset pages and the search write (report.aspx?det=NAMED QUERY&amp;@param=...),
+    /// The report links that widgets, asset pages and the search write (report.aspx?det=NAMED QUERY&amp;@param=...),
     /// followed as a browser does: the report page, then the address of its rows (its table's data-url, reportjson.aspx),
     /// whose named query the seed's tsysDBObjects holds.
     /// </summary>

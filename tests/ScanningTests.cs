@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 16: scanning configuration. The scanning service is not part of the program: the pages write its
+    /// Scanning configuration. The scanning service is not part of the program: the pages write its
     /// targets, schedules, exclusions, credentials and queue rows in the database, which the tests read back.
     /// Each test signs in as the built-in admin with a client of its own.
     /// </summary>

@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 4 job 3, sign-in: ~/login.aspx (GARTATRO.WS.Login with the sign-in stand-in's accounts
+    /// Sign-in: ~/login.aspx (GARTATRO.WS.Login with the sign-in stand-in's accounts
     /// file), the custauth cookie and the session's WebUser on the next requests, the built-in admin
     /// login (tsysconfig.adminlogin), ~/CredentialCheck.aspx and ~/noaccess.aspx. Each test has a
     /// client (and session) of its own.

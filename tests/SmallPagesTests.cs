@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 4 job 6, the small global pages: ~/incstandard.aspx, ~/freeware.aspx with
+    /// The small global pages: ~/incstandard.aspx, ~/freeware.aspx with
     /// ~/incfreeware.aspx, ~/InvalidCertificate.aspx, ~/WebrolesChanges.aspx and the user's own
     /// settings ~/UserSettings.aspx (GARTATRO.WS.Usersettings). ~/404.aspx is in GlobalPagesTests.
     /// Each test has a client (and session) of its own.

@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 19: licences of the software found on assets (software, OS and SQL Server licences with their orders and
+    /// Licences of the software found on assets (software, OS and SQL Server licences with their orders and
     /// documents, compliance and its export), product keys and software authorization, in ~/Software/Software.master.
     /// The seed's software block holds the scanned titles, installations and SQL servers (ids 9800..).
     /// </summary>
@@ -53,7 +53,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job1_SoftwareLicenceWithItsSoftwareOrdersAndDocuments() {
+        public void SoftwareLicenceWithItsSoftwareOrdersAndDocuments() {
             var client = SignedIn();
             // The titles on active assets without a licence (Office has one), with their installations.
             string list = Get(client, Actions + "?action=getsoftwarelist&id=-1&sEcho=3&iDisplayLength=10&iDisplayStart=0");
@@ -102,7 +102,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job2_OsLicencesListedAndKeptThroughLicenseActions() {
+        public void OsLicencesListedAndKeptThroughLicenseActions() {
             var client = SignedIn();
             Assert.Contains("<td class=\"required\" axis=\"softwareName\">Windows 10 volume</td>", Get(client, "/Software/licenses/WindowsLicenses.aspx"));
 
@@ -124,7 +124,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job3_SqlLicencesServersOrdersAndCompliance() {
+        public void SqlLicencesServersOrdersAndCompliance() {
             var client = SignedIn();
             Assert.Contains("<td class=\"required\" axis=\"Name\">Production SQL</td>", Get(client, "/Software/licenses/SQLLicenses.aspx"));
             // The seeded group covers SW-SQL01 (4 cores, 2 bought); SW-PC02's Express instance has no licence.
@@ -154,7 +154,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job4_LicensecalcShowsInstalledAgainstLicensed() {
+        public void LicensecalcShowsInstalledAgainstLicensed() {
             string html = Get(SignedIn(), "/Software/licensecalc.aspx");
             // Office: 3 installations on active assets, 2 licences bought.
             Assert.Contains("<tr data-id=\"9800\" class=\"notcompliant\"><td>Microsoft Office Professional Plus 2019</td><td>Volume license</td><td>3</td><td>2</td><td>-1</td></tr>", html);
@@ -162,7 +162,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job5_ProductKeyAddedAndAnEmptyKeyRefused() {
+        public void ProductKeyAddedAndAnEmptyKeyRefused() {
             var client = SignedIn();
             const string url = "/Software/ProductKeys/ProductKeysActions.aspx?action=actproductkeyadd";
             Assert.Contains("<input type=\"text\" name=\"Regkey\" id=\"Regkey\" class=\"required\" style=\"width:280px;\" />", Get(client, url));
@@ -174,7 +174,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job6_SoftwareAuthorizationThroughTheThreeStates() {
+        public void SoftwareAuthorizationThroughTheThreeStates() {
             var client = SignedIn();
             const string url = "/configuration/Authorization/AuthorActions.aspx";
             string all = Get(client, url + "?action=getsoftware&sEcho=2&iDisplayLength=10&iDisplayStart=0&iSortCol_0=1");
@@ -194,7 +194,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job7_ExportlicensesReturnsTheComplianceWorkbook() {
+        public void ExportlicensesReturnsTheComplianceWorkbook() {
             var client = SignedIn();
             var response = client.GetAsync("/exportlicenses.aspx?type=software").Result;
             Assert.Equal("attachment; filename=\"softwarelicenses.xlsx\"", response.Content.Headers.GetValues("Content-Disposition").First());
@@ -209,7 +209,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void Job8_SoftwareMasterAroundTheLicencePages() {
+        public void SoftwareMasterAroundTheLicencePages() {
             Assert.EndsWith("/login.aspx", NewClient().GetAsync("/Software/licenses/WindowsLicenses.aspx").Result.Headers.Location.OriginalString);
             var client = SignedIn();
             foreach (string page in new[] { "/Software/licenses/WindowsLicenses.aspx", "/Software/licenses/SQLLicenses.aspx", "/Software/licensecalc.aspx", "/Software/licenses/licensecalcSQL.aspx" }) {

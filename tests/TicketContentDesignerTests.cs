@@ -9,7 +9,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10, the ticket content designer ~/configuration/TicketContent/Default.aspx (018, served from its plain markup
+    /// The ticket content designer ~/configuration/TicketContent/Default.aspx (018, served from its plain markup
     /// Default.plain.aspx): it shows the stored HTML e-mails (htblhtmlemails through GARTATRO.Models.*.HTMLEmail). No action
     /// of the program saves them (the page's save handlers are lost), so the test changes a mail in the database.
     /// </summary>

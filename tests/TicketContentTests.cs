@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests {
 
     /// <summary>
-    /// Issue 10, job 2: ticket content (~/configuration/TicketContent/TicketContentActions.aspx → CF.TicketContentActions),
+    /// Ticket content (~/configuration/TicketContent/TicketContentActions.aspx → CF.TicketContentActions),
     /// one test a content kind: add, edit, sort and delete, and the code's own message for a duplicate or for deleting
     /// something in use, and the translations of each (~/configuration/HdConfigActions.aspx → CF.HdConfigActions). The
     /// seed holds teams 1-2, ticket types 1-3, states 1-4 (2 = Open, set when a user replies), priorities 1-4, sources 1-5,

@@ -11,7 +11,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// Issue 14: the dashboard widgets (~/Widgets/*.aspx), each for a signed-in user, and their settings forms, which
+    /// The dashboard widgets (~/Widgets/*.aspx), each for a signed-in user, and their settings forms, which
     /// BaseControl keeps in tsysWebTabControls.State of the box (?TabControlID=; the seed's boxes 9301-9320).
     /// </summary>
     [Collection("site")]
