@@ -36,7 +36,7 @@ namespace GARTATRO.WS
                     break;
                 case "refreshsessionfilter":
                     // The refresh action rebuilds the session filter tab (DeleteFilter in
-                    // HelpdeskActions2.2), not the parameterless CloseTab below.
+                    // HelpdeskActions2.RefreshSessionFilter), not the parameterless CloseTab below.
                     DeleteFilter(false);
                     break;
                 case "changefiltersorder":
@@ -103,7 +103,7 @@ namespace GARTATRO.WS
                     break;
                 case "merge":
                     // The ticket page's form (mergefrm) posts mergeparent, ids, parentid and
-                    // mergestatus: MergeTickets (HelpdeskActions2.7) reads these.
+                    // mergestatus: MergeTickets (HelpdeskActions2.Merge) reads these.
                     if (page.IsPostBack && User.Current().IsInRole(Permission.MergeTickets) && User.Current().IsAgent()) MergeTickets();
                     break;
                 case "selectticketforevent":
