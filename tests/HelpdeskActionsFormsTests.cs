@@ -10,7 +10,7 @@ using static Tests.SiteFixture;
 namespace Tests {
 
     /// <summary>
-    /// The popup forms of ~/helpdesk/HelpdeskActions.aspx served by helpdesk_helpdeskactions_aspx.12.cs (a dialog's first
+    /// The popup forms of ~/helpdesk/HelpdeskActions.aspx served by helpdesk_helpdeskactions_aspx.HistoryCopyDialogs.cs (a dialog's first
     /// request gets its form, its post carries the form's __VIEWSTATE field), on the seed's ticket 8601 (db/seed.sql, block ha6):
     /// the editing history of a note and of the description, the copy of a ticket, and the assets of a new ticket.
     /// </summary>
