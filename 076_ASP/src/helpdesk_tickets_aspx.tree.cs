@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 // The generated plumbing that ASP.helpdesk_tickets_aspx's pieces (ctor and __BuildControlContent3 in
-// helpdesk_tickets_aspx.cs, __RenderContent3 in .2.cs, __RenderContent4 in Tickets.aspx.Render.cs)
+// helpdesk_tickets_aspx.cs, __RenderContent3 in .HeadContent.cs, __RenderContent4 in Tickets.aspx.Render.cs)
 // lack, written in the generated style: the control tree on ~/helpdesk/helpdesk.master with the
 // two contents (helpdeskhead, helpdeskcontent), FrameworkInitialize, GetTypeHashCode,
 // ProcessRequest and the page inspector helpers.

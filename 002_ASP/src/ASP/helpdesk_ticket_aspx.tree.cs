@@ -1,5 +1,5 @@
 #pragma warning disable 1591
-// The generated pieces that ASP.helpdesk_ticket_aspx lacks (its head is __RenderContent1 in .2.cs, its
+// The generated pieces that ASP.helpdesk_ticket_aspx lacks (its head is __RenderContent1 in .HeadContent.cs, its
 // constructor and __BuildControlContent1 in helpdesk_ticket_aspx.cs): the control tree on
 // ~/helpdesk/helpdesk.master, FrameworkInitialize, GetTypeHashCode, ProcessRequest, the page
 // inspector helpers, and the body, whose markup is lost: __RenderContent2 writes the ticket that

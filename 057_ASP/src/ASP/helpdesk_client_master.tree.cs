@@ -1,5 +1,5 @@
 #pragma warning disable 1591
-// The builders that the four pieces of ASP.helpdesk_client_master lack (the tree in .2.cs calls them):
+// The builders that the four pieces of ASP.helpdesk_client_master lack (the tree in .ControlTree.cs calls them):
 // __BuildControl__control6, the text between head and body, and __BuildControlBody1, the body whose
 // render method __RenderBody1 (helpdesk_client_master.cs) writes the header and renders its first
 // child: the server form holding the MainContent placeholder that helpdesk.master fills.
