@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 // The generated plumbing that ASP.configuration_helpdeskusers_helpdeskusersactions_aspx's pieces
 // (__BuildControlfrmaddpermission in configuration_helpdeskusers_helpdeskusersactions_aspx.cs,
-// __Renderfrmchangepermission in .2.cs, frmchangepermission and its builder in the designer file)
+// __Renderfrmchangepermission in .ChangePermissionForm.cs, frmchangepermission and its builder in the designer file)
 // lack, written in the generated style: the frmaddpermission field, the missing
 // __Renderfrmaddpermission (the role name and one box per tsysPermissions row, the fields AddRole
 // reads), the picture upload form with the FileUpload FileText that SaveFileAgents finds, the
