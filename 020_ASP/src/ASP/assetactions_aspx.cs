@@ -3,7 +3,7 @@ namespace ASP {
     
     /// <summary>
     /// The generated class of ~/AssetActions.aspx, which is lost: the page builds its own control tree
-    /// (AssetActions.2.aspx.cs FrameworkInitialize), so this class only joins it to its virtual path, as the
+    /// (AssetActions.DialogForms.aspx.cs FrameworkInitialize), so this class only joins it to its virtual path, as the
     /// generated classes of the other code-built pages do.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
