@@ -260,7 +260,7 @@ namespace ASP {
         }
 
         /// <summary>
-        /// The dialog forms whose markup is lost (helpdesk_helpdeskactions_aspx.9.cs): built into the tree and rendered
+        /// The dialog forms whose markup is lost (helpdesk_helpdeskactions_aspx.SlaAssetCcDialogs.cs): built into the tree and rendered
         /// for their action.
         /// </summary>
         partial void @__BuildDialogForms(System.Web.UI.IParserAccessor @__parser);
@@ -269,7 +269,7 @@ namespace ASP {
 
         /// <summary>
         /// The dialog forms of the knowledgebase link, the time worked and the mail footer, whose markup is lost
-        /// (helpdesk_helpdeskactions_aspx.10.cs).
+        /// (helpdesk_helpdeskactions_aspx.AgentDialogs.cs).
         /// </summary>
         partial void @__BuildAgentDialogForms(System.Web.UI.IParserAccessor @__parser);
 
@@ -277,7 +277,7 @@ namespace ASP {
 
         /// <summary>
         /// The dialog forms of the tickets' agent, type and priority and of a note's or the description's text, whose
-        /// markup is lost (helpdesk_helpdeskactions_aspx.11.cs).
+        /// markup is lost (helpdesk_helpdeskactions_aspx.TicketDialogs.cs).
         /// </summary>
         partial void @__BuildTicketDialogForms(System.Web.UI.IParserAccessor @__parser);
 
@@ -285,7 +285,7 @@ namespace ASP {
 
         /// <summary>
         /// The dialog forms of a note's and the description's editing history, the copy of a ticket and the assets of a
-        /// new ticket, whose markup is lost (helpdesk_helpdeskactions_aspx.12.cs).
+        /// new ticket, whose markup is lost (helpdesk_helpdeskactions_aspx.HistoryCopyDialogs.cs).
         /// </summary>
         partial void @__BuildHistoryAndCopyDialogForms(System.Web.UI.IParserAccessor @__parser);
 
