@@ -8,7 +8,7 @@ namespace ASP {
     /// The dialog forms of a note's and a description's editing history, of the copy of a ticket and of the assets a new
     /// ticket concerns, whose markup is lost (the code-behind declares them): editnotehistory and editdescriptionhistory
     /// only show the old texts (htblnotehistory, htbloldticketdata, written by EditNote); the duplicate form holds the
-    /// fields cmi reads (agentforcopy, clientforcopydata, type, state, priority, team, subject, duplicatedescription and
+    /// fields DuplicateTicket reads (agentforcopy, clientforcopydata, type, state, priority, team, subject, duplicatedescription and
     /// the comma lists dupattach, dupccusers); the asset form holds the JSON list "agentid" GetUserInfoCreationFlow reads.
     /// </summary>
     public partial class helpdesk_helpdeskactions_aspx : global::helpdesk_HelpdeskActions, System.Web.IHttpHandler {

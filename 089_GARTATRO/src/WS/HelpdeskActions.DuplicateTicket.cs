@@ -16,7 +16,7 @@ namespace GARTATRO.WS
     public partial class HelpdeskActions
     {
 
-        private static void cmi() //abusive non descript name to shorten url pathname - duplicate ticket.
+        private static void DuplicateTicket()
         {
             System.Web.UI.Page thispage = (System.Web.UI.Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;

@@ -415,7 +415,7 @@ namespace GARTATRO.WS
                     // The check uses the permission name exactly as it is spelled in Permission.
                     if (page.IsPostBack && User.Current().IsInRole(Permission.DupliclateTicket) && User.Current().IsAgent())
                     {
-                        cmi();
+                        DuplicateTicket();
                     }
 
                     break;
