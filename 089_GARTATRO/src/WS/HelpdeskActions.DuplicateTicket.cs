@@ -415,7 +415,7 @@ namespace GARTATRO.WS
             thispage.Response.Write(RVal.GetJson());
         }
 
-        private static void cmj() //abusive non descript name to shorten url pathname - remove duplicate user
+        private static void RemoveCcUser()
         {
             System.Web.UI.Page thispage = (System.Web.UI.Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;

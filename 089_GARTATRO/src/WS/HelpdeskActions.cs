@@ -445,7 +445,7 @@ namespace GARTATRO.WS
                 case "deleteccuser":
                     if (User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        cmj();
+                        RemoveCcUser();
                     }
 
                     break;
