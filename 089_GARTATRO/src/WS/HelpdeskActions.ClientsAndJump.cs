@@ -9,7 +9,7 @@ namespace GARTATRO.WS
 {
     public partial class HelpdeskActions
     {
-        private static void cmb()
+        private static void AddClient()
         {
             HttpContext context = HttpContext.Current;
 

@@ -383,7 +383,7 @@ namespace GARTATRO.WS
                 case "addclient":
                     if (page.IsPostBack && User.Current().IsInRole(Permission.AlterClient) && User.Current().IsAgent())
                     {
-                        cmb();
+                        AddClient();
                     }
 
                     break;
