@@ -114,7 +114,7 @@ namespace GARTATRO.WS
             p.Response.Write(res.GetJson());
         }
 
-        private static void cmc()
+        private static void JumpToTicket()
         {
             JsReturnObject json = new JsReturnObject();//JSON object for returning results
             System.Web.UI.Page p = (System.Web.UI.Page)HttpContext.Current.Handler;

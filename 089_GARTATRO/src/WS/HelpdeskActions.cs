@@ -559,7 +559,7 @@ namespace GARTATRO.WS
                 case "jumptoticket":
                     if (page.IsPostBack)
                     {
-                        cmc();
+                        JumpToTicket();
                     }
 
                     break;
