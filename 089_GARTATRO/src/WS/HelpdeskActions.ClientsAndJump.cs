@@ -153,7 +153,7 @@ namespace GARTATRO.WS
             p.Response.Write(json.GetJson());
         }
 
-        private static void cmd()
+        private static void GetClients()
         {
             var json = new JsReturnObject();//JSON object for returning results
             HttpContext context = HttpContext.Current;

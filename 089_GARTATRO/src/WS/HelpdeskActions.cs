@@ -388,7 +388,7 @@ namespace GARTATRO.WS
 
                     break;
                 case "getclients":
-                    cmd();
+                    GetClients();
                     break;
                 case "selectclient":
                     if (page.IsPostBack)
