@@ -31,7 +31,7 @@ namespace GARTATRO.WS
             return ticketagent == "" || ticketagent == User.Current().AgentID.ToString();
         }
 
-        private static void cpu()
+        private static void CloseTicket()
         {
             int ticketid;
             DataTable dt;

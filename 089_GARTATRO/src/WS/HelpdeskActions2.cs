@@ -79,7 +79,7 @@ namespace GARTATRO.WS
                         Boolean.Parse(((DataTable)context.Application["hdsetup"]).Rows[0]["clientclose"].ToString()))
                     {
                         if (context.Request["action"].ToLower() == "closeticket")
-                            cpu();
+                            CloseTicket();
                         else if (context.Request["action"].ToLower() == "changestates")
                             cpw();
                     }
