@@ -112,7 +112,7 @@ namespace GARTATRO.WS
             p.Response.Write(j.GetJson());
         }
 
-        private static void cpv()
+        private static void DeclareSpam()
         {
             int ticketid;
             JsReturnObject j = new JsReturnObject();

@@ -85,7 +85,7 @@ namespace GARTATRO.WS
                     }
                     break;
                 case "declarespam":
-                    if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent()) cpv();
+                    if (User.Current().IsInRole(Permission.SetSpam) && User.Current().IsAgent()) DeclareSpam();
                     break;
                 case "sendmessage":
                     AddNote();
