@@ -168,7 +168,7 @@ namespace GARTATRO.WS
             p.Response.Write(j.GetJson());
         }
 
-        private static void cpw()
+        private static void ChangeStates()
         {
             HttpContext ctx = HttpContext.Current;
             JsReturnObject j = new JsReturnObject();

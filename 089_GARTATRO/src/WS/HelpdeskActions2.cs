@@ -81,7 +81,7 @@ namespace GARTATRO.WS
                         if (context.Request["action"].ToLower() == "closeticket")
                             CloseTicket();
                         else if (context.Request["action"].ToLower() == "changestates")
-                            cpw();
+                            ChangeStates();
                     }
                     break;
                 case "declarespam":
