@@ -868,7 +868,7 @@ CREATE TABLE htblemailtemplates (
 -- == ha1 ==
 -- Helpdesk actions (list, search, saved filters, create, import): the ticket, history and note columns the
 -- queries of WS.HelpdeskActions read and write (AllTickets, newticket, cmi, Ticketssummary, GetUpdatedTickets ...).
--- The audit log that at.me writes (import, duplicate ...).
+-- The audit log that ConfigLog.Write writes (import, duplicate ...).
 CREATE TABLE tblConfigLog (
     ConfigLogID INTEGER PRIMARY KEY AUTOINCREMENT,
     Type INT,

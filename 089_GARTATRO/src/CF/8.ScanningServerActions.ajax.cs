@@ -187,7 +187,7 @@ namespace GARTATRO.CF
                 addedRow[13] = "";
                 JSreturn.AddedRows.Add(addedRow);
 
-                at.me(2, "Added Scanning target of type 'IP Range' with start '" + ipStart + "' and end '" + ipEnd + "'. (Scanning targets)", User.Current());
+                ConfigLog.Write(2, "Added Scanning target of type 'IP Range' with start '" + ipStart + "' and end '" + ipEnd + "'. (Scanning targets)", User.Current());
                 }
             }
             catch (System.Data.SqlClient.SqlException ex)

@@ -26,11 +26,11 @@ namespace GARTATRO.CF
                 {
                     case "delTsysfiles":
                         DB.ExecuteNonQuery("DELETE FROM tsysFiles WHERE FileID=@id", DB.NewDBParameter("@id", context.Request["id"]));
-                        at.me(3, "Deleted custom scanning file. (Custom scanning)", User.Current());
+                        ConfigLog.Write(3, "Deleted custom scanning file. (Custom scanning)", User.Current());
                         break;
                     case "delTsysregistry":
                         DB.ExecuteNonQuery("DELETE FROM tsysRegistry WHERE RegID=@id", DB.NewDBParameter("@id", context.Request["id"]));
-                        at.me(3, "Deleted custom scanning registry key. (Custom scanning)", User.Current());
+                        ConfigLog.Write(3, "Deleted custom scanning registry key. (Custom scanning)", User.Current());
                         break;
                 }
             }
@@ -70,7 +70,7 @@ namespace GARTATRO.CF
             int id;
             DB.ExecuteInsert("INSERT INTO tsysFiles (Searchfile, Enabled) VALUES (@file, @enabled)", out id, DB.NewDBParameter("@file", file), DB.NewDBParameter("@enabled", enabled));
             json.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(file), enabled ? "checked='checked'" : "" });
-            at.me(2, "Added custom scanning file '" + file + "'. (Custom scanning)", User.Current());
+            ConfigLog.Write(2, "Added custom scanning file '" + file + "'. (Custom scanning)", User.Current());
         }
 
         private static void AddRegistry(HttpContext context, JsReturnObject json)
@@ -85,7 +85,7 @@ namespace GARTATRO.CF
             int id;
             DB.ExecuteInsert("INSERT INTO tsysRegistry (Rootkey, Regpath, Regvalue, Enabled) VALUES (@root, @path, @value, @enabled)", out id, DB.NewDBParameter("@root", rootkey), DB.NewDBParameter("@path", path), DB.NewDBParameter("@value", value), DB.NewDBParameter("@enabled", enabled));
             json.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(rootkey + "\\" + path), HttpUtility.HtmlEncode(value), enabled ? "checked='checked'" : "" });
-            at.me(2, "Added custom scanning registry key '" + rootkey + "\\" + path + "'. (Custom scanning)", User.Current());
+            ConfigLog.Write(2, "Added custom scanning registry key '" + rootkey + "\\" + path + "'. (Custom scanning)", User.Current());
         }
     }
 }

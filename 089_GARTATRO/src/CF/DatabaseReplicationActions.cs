@@ -76,7 +76,7 @@ namespace GARTATRO.CF
                         DB.NewDBParameter("@p1", password != "" ? (object)encryption.Encrypt().Encrypt(password) : DBNull.Value),
                         DB.NewDBParameter("@p2", encryption.credentialEncryptionHash), DB.NewDBParameter("@p3", id));
                 }
-                at.me(3, (edit ? "Edited" : "Added") + " remote database " + address + ". (Database replication)", User.Current());
+                ConfigLog.Write(3, (edit ? "Edited" : "Added") + " remote database " + address + ". (Database replication)", User.Current());
                 json.ReturnValue = id;
             }
             catch (Exception ex)

@@ -150,7 +150,7 @@ namespace GARTATRO.CF
                 // the type summary.
                 jro.AddedRows.Add(new string[] { stateText });
                 jro.AddedRows.Add(new string[] { typeText });
-                at.me(1, "Altered 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
+                ConfigLog.Write(1, "Altered 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.HelpDeskConfig });
             }
             catch (Exception ex)
@@ -185,7 +185,7 @@ namespace GARTATRO.CF
                 System.Data.IDbDataParameter[] delPar = new System.Data.IDbDataParameter[] { DB.NewDBParameter("@p1", context.Request["autocloseid"]) };
                 DB.ExecuteNonQuery(delCommand, delPar);
 
-                at.me(3, "Deleted automatic ticket closing rule.(Automatic ticket closing)", User.Current());
+                ConfigLog.Write(3, "Deleted automatic ticket closing rule.(Automatic ticket closing)", User.Current());
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.HelpDeskConfig });
             }
             catch (Exception ex)
@@ -396,7 +396,7 @@ namespace GARTATRO.CF
                     System.Data.IDbDataParameter[] parUpdate = new System.Data.IDbDataParameter[] { DB.NewDBParameter("@p1", int.Parse(context.Request["addnotehistory"])), DB.NewDBParameter("@p2", context.Request["templateid"]) };
                     DB.ExecuteNonQuery(strUpdate, parUpdate);
 
-                    at.me(1, "Altered 'Add note history' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", User.Current());
+                    ConfigLog.Write(1, "Altered 'Add note history' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", User.Current());
                 }
                 else
                 {
@@ -412,7 +412,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(strUpdate, parUpdate);
 
                     // Any nonzero "enabled" is logged as true.
-                    at.me(1, "Altered 'Enabled' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", before, Convert.ToBoolean(int.Parse(context.Request["enabled"])), User.Current(), "checkbox");
+                    ConfigLog.Write(1, "Altered 'Enabled' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", before, Convert.ToBoolean(int.Parse(context.Request["enabled"])), User.Current(), "checkbox");
                 }
 
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.OutgoingEmailTemplates });

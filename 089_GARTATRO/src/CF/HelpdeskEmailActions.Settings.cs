@@ -492,38 +492,38 @@ namespace GARTATRO.CF {
                     if(context.Request["type"] == "1") {
                         switch(field) {
                             case "rejectunknownid":
-                                at.me(1, "Altered 'When the ID in the subject is not recognized' radiobutton. (Incoming mail)",
+                                ConfigLog.Write(1, "Altered 'When the ID in the subject is not recognized' radiobutton. (Incoming mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "addnewclient":
-                                at.me(1, @"Altered 'Allow user when E-mail address not found' radiobutton. (Incoming mail)",
+                                ConfigLog.Write(1, @"Altered 'Allow user when E-mail address not found' radiobutton. (Incoming mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "footertype":
-                                at.me(1, "Altered 'Signature to show' radiobutton. (Outgoing mail)",
+                                ConfigLog.Write(1, "Altered 'Signature to show' radiobutton. (Outgoing mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "timeout":
-                                at.me(1, "Altered 'Connection timeout: x seconds' textbox. (E-mail settings)",
+                                ConfigLog.Write(1, "Altered 'Connection timeout: x seconds' textbox. (E-mail settings)",
                                     (int)prevValueInt, value, User.Current());
                                 break;
                             case "emailprefix":
-                                at.me(1, "Altered 'E-mail prefix' textbox. (E-mail settings)",
+                                ConfigLog.Write(1, "Altered 'E-mail prefix' textbox. (E-mail settings)",
                                     prevValueInt, value.ToString().Trim(), User.Current());
                                 break;
                             case "accepteddomains":
-                                at.me(1, "Altered 'For these domains' textbox. (Incoming mail)", User.Current());
+                                ConfigLog.Write(1, "Altered 'For these domains' textbox. (Incoming mail)", User.Current());
                                 break;
                             case "cannotaddclienttext":
-                                at.me(1, "Altered 'Send reply e-mail' textbox. (Incoming mail)", User.Current());
+                                ConfigLog.Write(1, "Altered 'Send reply e-mail' textbox. (Incoming mail)", User.Current());
                                 break;
                             case "footer":
-                                at.me(1, @"Altered 'Global e-mail signature'. (Outgoing mail)", User.Current());
+                                ConfigLog.Write(1, @"Altered 'Global e-mail signature'. (Outgoing mail)", User.Current());
                                 break;
                         }
                     }
                     if(context.Request["type"] == "2" && field == "cannotaddclient") {
-                        at.me(1, @"Altered 'Send reply e-mail' checkbox. (Incoming mail)", 
+                        ConfigLog.Write(1, @"Altered 'Send reply e-mail' checkbox. (Incoming mail)", 
                             cannotAddCheck, cannotAddCheckNew, User.Current(), "checkbox");
                     }
                 }
@@ -645,7 +645,7 @@ namespace GARTATRO.CF {
                 string typeNew;
                 returnObject.AddedRows.Add(new string[] { filterId.ToString() });
                 typeNew = FilterTypeToString(filterType);
-                at.me(2,"Added Filter of type: '" + typeNew + "'. (Incoming mail)",User.Current());
+                ConfigLog.Write(2,"Added Filter of type: '" + typeNew + "'. (Incoming mail)",User.Current());
                 Controllers.UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }
             catch(Exception ex) {

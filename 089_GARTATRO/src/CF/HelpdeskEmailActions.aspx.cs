@@ -82,7 +82,7 @@ public partial class HelpdeskEmailActions {
                 DB.NewDBParameter("@p8", replyenabled)};
                 DB.ExecuteNonQuery(query, param);
 
-                at.me(1, "Altered 'Outgoing e-mail' template: '" + tname + "'. (Outgoing e-mail templates)", User.Current());
+                ConfigLog.Write(1, "Altered 'Outgoing e-mail' template: '" + tname + "'. (Outgoing e-mail templates)", User.Current());
                 
                 // Filters are replaced wholesale: all existing links for the template are deleted,
                 // then the submitted ones are inserted. A duplicate id in the list is inserted

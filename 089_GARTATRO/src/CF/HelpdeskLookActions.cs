@@ -92,7 +92,7 @@ namespace GARTATRO.CF
                         // Save new logo file
                         FileLogo.PostedFile.SaveAs(physicalLocation);
 
-                        at.me(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
+                        ConfigLog.Write(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
                         jro.AddedRows.Add(new string[] { ranNo + "_" + fileName });
 
                         // Close overlayframe
@@ -195,11 +195,11 @@ namespace GARTATRO.CF
                                     DB.ExecuteNonQuery(strUpdate, parUpdate);
                                     if (id == "singlebg")
                                     {
-                                        at.me(1, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
+                                        ConfigLog.Write(1, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
                                     }
                                     else
                                     {
-                                        at.me(1, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
+                                        ConfigLog.Write(1, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
                                     }
                                 }
                                 else
@@ -217,43 +217,43 @@ namespace GARTATRO.CF
                                     switch (context.Request["id"])
                                     {
                                         case "name":
-                                            at.me(1, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorbg":
-                                            at.me(1, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient1":
-                                            at.me(1, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient2":
-                                            at.me(1, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colortext":
-                                            at.me(1, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "font":
-                                            at.me(1, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabcolor":
-                                            at.me(1, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabtext":
-                                            at.me(1, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabcolor":
-                                            at.me(1, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabtext":
-                                            at.me(1, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write(1, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
                                     }
                                 }
@@ -299,7 +299,7 @@ namespace GARTATRO.CF
                                     file.Delete();
                                 }
 
-                                at.me(3, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
+                                ConfigLog.Write(3, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
                             }
                             catch
                             {

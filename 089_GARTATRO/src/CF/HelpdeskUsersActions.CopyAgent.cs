@@ -225,7 +225,7 @@ namespace GARTATRO.CF
                 }
                 // This is logged only after every step above succeeds. An exception skips the log
                 // entry.
-                at.me(1, "Copied configuration from agent '" + selectedAgent + "' to agent '" + user + "'. (Users)", User.Current());
+                ConfigLog.Write(1, "Copied configuration from agent '" + selectedAgent + "' to agent '" + user + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -485,7 +485,7 @@ namespace GARTATRO.CF
                 }
                 // This is logged only once every move has run. A failure midway leaves earlier
                 // updates in place and no log entry.
-                at.me(1, "Copied agent information from agent '" + previousAgent + "' to agent '" + destinationAgent + "'. (Users)", User.Current());
+                ConfigLog.Write(1, "Copied agent information from agent '" + previousAgent + "' to agent '" + destinationAgent + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {

@@ -275,7 +275,7 @@ namespace GARTATRO.CF
                 ClientController.DeleteClient(userId);
 
                 // Only reached after every delete has succeeded.
-                at.me(3, "Deleted user :'" + username + "' (Users)", User.Current());
+                ConfigLog.Write(3, "Deleted user :'" + username + "' (Users)", User.Current());
 
             }
             catch (Exception ex)

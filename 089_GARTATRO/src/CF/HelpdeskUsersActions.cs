@@ -106,7 +106,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            at.me(1, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
+            ConfigLog.Write(1, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
         }
         catch (Exception ex)
         {
@@ -137,7 +137,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            at.me(1, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
+            ConfigLog.Write(1, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
         }
         catch (Exception ex)
         {
@@ -187,7 +187,7 @@ public partial class HelpdeskUsersActions
 
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-                at.me(2, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+                ConfigLog.Write(2, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -239,7 +239,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.DeleteCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            at.me(3, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+            ConfigLog.Write(3, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
         }
         catch (Exception ex)
         {
@@ -423,7 +423,7 @@ public partial class HelpdeskUsersActions
                 js.AddedRows.Add(resultarray);
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id, false);
 
-                at.me(2, "Added user: '" + name + "'. (Users)", name, User.Current());
+                ConfigLog.Write(2, "Added user: '" + name + "'. (Users)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -505,7 +505,7 @@ public partial class HelpdeskUsersActions
             
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id);
             
-            at.me(1, "Altered agent. (Users)", User.Current());
+            ConfigLog.Write(1, "Altered agent. (Users)", User.Current());
         }
         catch (Exception ex)
         {

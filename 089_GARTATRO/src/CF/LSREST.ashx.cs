@@ -218,8 +218,8 @@ namespace GARTATRO.CF
                     string[] addedRow = new string[] { "", "", "", "", "", "", "", "", "", "", "", "", "" };
                     jro.AddedRows.Add(addedRow);
 
-                    if (ctx.Request["action"] == "addadclients") at.me(2, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
-                    else if (ctx.Request["action"] == "addlocalclients") at.me(2, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
+                    if (ctx.Request["action"] == "addadclients") ConfigLog.Write(2, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
+                    else if (ctx.Request["action"] == "addlocalclients") ConfigLog.Write(2, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
                 }
             }
             catch (Exception ex)

@@ -31,7 +31,7 @@ namespace GARTATRO.CF
             try
             {
                 AddKey();
-                at.me(2, "Added new license key. (Your Ralvorix license).", User.Current());
+                ConfigLog.Write(2, "Added new license key. (Your Ralvorix license).", User.Current());
                 User.Current().License.Refresh();
             }
             catch (Exception ex)

@@ -86,7 +86,7 @@ namespace GARTATRO.CF
                 }
 
                 DB.ExecuteNonQuery("UPDATE tsysconfig SET PackageShareByLocation = @p1", DB.NewDBParameter("@p1", context.Request["bylocation"] == "on" ? 1 : 0));
-                at.me(3, "Changed the package shares. (Deployment)", User.Current());
+                ConfigLog.Write(3, "Changed the package shares. (Deployment)", User.Current());
             }
             catch (Exception ex)
             {

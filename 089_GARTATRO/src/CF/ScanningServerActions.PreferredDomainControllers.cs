@@ -43,12 +43,12 @@ namespace GARTATRO.CF
                     HttpContext mm_Context = System.Web.HttpContext.Current;
                     DB.ExecuteInsert("INSERT INTO tsysDomainControllers (DomainControllerDns, DomainNetbios, ServerName) " +
                                 "VALUES (@dns, @netbios, @servername)", out id, DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@servername", servername));
-                    at.me(2, "Added preferred domain controller: '" + mm_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
+                    ConfigLog.Write(2, "Added preferred domain controller: '" + mm_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
                 }
                 else if (m_Page.Request["action"] == "EditPreferredDomainController")
                 {
                     DB.ExecuteNonQuery("UPDATE tsysDomainControllers SET DomainControllerDns = @dns, DomainNetbios = @netbios, ServerName = @servername WHERE DomainControllerID = @id",  DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@servername", servername), DB.NewDBParameter("@id", id));
-                    at.me(1, "Altered preferred domain controller. (Active Directory Preferred Domain Controller)", User.Current());
+                    ConfigLog.Write(1, "Altered preferred domain controller. (Active Directory Preferred Domain Controller)", User.Current());
                 }
                 // Returned for both add and edit. dns and netbios are HTML-encoded because the
                 // client inserts these cells as markup.
@@ -79,7 +79,7 @@ namespace GARTATRO.CF
 
             // The logged name comes from the request's "dns" value, not from the deleted row, so
             // the client must send it.
-            at.me(3, "Deleted preferred domain controller: '" + m_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
+            ConfigLog.Write(3, "Deleted preferred domain controller: '" + m_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
         }
     }
 }

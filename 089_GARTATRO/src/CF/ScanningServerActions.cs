@@ -263,7 +263,7 @@ namespace GARTATRO.CF {
                 }
                 string sql = "DELETE FROM tsysASServers WHERE Servername=@p1";
                 DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", AssetServerID));
-                at.me(3, "Deleted Scanning server. (Scanning targets)", AssetServerID, User.Current());
+                ConfigLog.Write(3, "Deleted Scanning server. (Scanning targets)", AssetServerID, User.Current());
                 // Scanning servers are told of the change only after the delete succeeds.
                 UpdateController.Update(new[] { UpdateItem.AsServers });
             } catch (Exception ex) {
@@ -540,7 +540,7 @@ namespace GARTATRO.CF {
                     };
                     json.AddedRows.Add(act);
 
-                    at.me(
+                    ConfigLog.Write(
                         2,
                         "Added Scanning target of type 'Active directory user / group path' with Adsi path '" + scantarget + "' and domain '" + domain + "'. (Scanning targets)",
                         User.Current()

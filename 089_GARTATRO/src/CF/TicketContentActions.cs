@@ -476,7 +476,7 @@ namespace GARTATRO.CF
                 CacheController.UpdateCacheItem(CacheItem.Team, id, true);
                 #endregion
 
-                at.me((int)ChangeType.updated, "Altered helpdesk team: " + current.Request["originalvalue"] + ". (Helpdesk teams)", current.Request["originalvalue"], value, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered helpdesk team: " + current.Request["originalvalue"] + ". (Helpdesk teams)", current.Request["originalvalue"], value, User.Current());
             }
             catch (Exception ex)
             {
@@ -520,7 +520,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.Team, id, true);
 
-                at.me((int)ChangeType.updated, "Altered color of helpdesk team : " + teamName + ". (Helpdesk teams)", oldColor, color, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered color of helpdesk team : " + teamName + ". (Helpdesk teams)", oldColor, color, User.Current());
             }
             catch (Exception ex)
             {
@@ -663,7 +663,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.DeleteCacheItem(CacheItem.Team, type); //remove deleted object from the cache
 
-                at.me((int)ChangeType.deleted, "Deleted helpdesk team: '" + current.Request["teamname"] + "'. (Helpdesk teams)", current.Request["teamname"], User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted helpdesk team: '" + current.Request["teamname"] + "'. (Helpdesk teams)", current.Request["teamname"], User.Current());
             }
             catch (Exception ex)
             {
@@ -766,7 +766,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered ticket type name '" + current.Request["originalvalue"] + "'. (Ticket types)", current.Request["originalvalue"], current.Request["value"], User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket type name '" + current.Request["originalvalue"] + "'. (Ticket types)", current.Request["originalvalue"], current.Request["value"], User.Current());
             }
             catch (Exception ex)
             {
@@ -903,7 +903,7 @@ namespace GARTATRO.CF
                     // Update cache
                     CacheController.UpdateCacheItem(CacheItem.TicketType, maxid, true);
 
-                    at.me((int)ChangeType.added, "Added new ticket type: " + typename + ". (Ticket types)",  typename, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added new ticket type: " + typename + ". (Ticket types)",  typename, User.Current());
                 }
 
 
@@ -940,7 +940,7 @@ namespace GARTATRO.CF
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
                 page.Response.Write("ok");
-                at.me((int)ChangeType.updated, "Altered 'Icon' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Icon' in ticket types table. (Ticket types)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1011,7 +1011,7 @@ namespace GARTATRO.CF
                 
                 CacheController.DeleteCacheItem(CacheItem.TicketType, typeID);
 
-                at.me((int)ChangeType.deleted, "Deleted ticket type: " + tname + ". (Ticket types)", tname, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket type: " + tname + ". (Ticket types)", tname, User.Current());
             }
             catch (Exception ex)
             {
@@ -1128,7 +1128,7 @@ namespace GARTATRO.CF
                 const string selectName = "Select typename from htbltickettypes where tickettypeid = @tickettypeid";
                 string typeName = (string)DB.ExecuteScalar(selectName, DB.NewDBParameter("@tickettypeid", id));
 
-                at.me((int)ChangeType.updated, "Altered custom fields of ticket type: " + typeName + ". (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered custom fields of ticket type: " + typeName + ". (Ticket types)", User.Current());
                 #endregion
 
                 page.Response.Write("<a title='Alter Custom Fields' href='#' class='btn typefields' style='margin: 0px 3px;  padding: 2px 8px;width: 129px'><img src='/images/customfields.png' style='margin-right: 5px;'>Alter Custom Fields</a>");
@@ -1173,7 +1173,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", change),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'Ignore default state' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Ignore default state' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
                 }
                 else if (current.Request["timeworked"] != null)
                 {
@@ -1188,7 +1188,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", change),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'Input worktime' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Input worktime' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
                 }
                 else if (current.Request["initialpriority"] != null)
                 {
@@ -1202,7 +1202,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", change),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'User sets initial priority' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'User sets initial priority' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
 
                 }
                 else if (current.Request["addccusers"] != null)
@@ -1217,7 +1217,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", change),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'User may add CC users' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'User may add CC users' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
                 }
                 else
                 {
@@ -1231,7 +1231,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", change),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'Enabled' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in ticket types table, row '" + typeName + "'.", oldvalue, Convert.ToBoolean(change), User.Current(), "checkbox");
                 }
 
                 List<CacheItem> clear = new List<CacheItem>();
@@ -1275,10 +1275,10 @@ namespace GARTATRO.CF
                 switch (type)
                 {
                     case "defaulttickettype":
-                        at.me((int)ChangeType.updated, "Altered 'Default ticket type'. (Ticket types)" , User.Current());
+                        ConfigLog.Write((int)ChangeType.updated, "Altered 'Default ticket type'. (Ticket types)" , User.Current());
                         break;
                     case "defaultpriority":
-                        at.me((int)ChangeType.updated, "Altered 'Default priority'. (Ticket priorities)" , User.Current());
+                        ConfigLog.Write((int)ChangeType.updated, "Altered 'Default priority'. (Ticket priorities)" , User.Current());
                         break;
                 }
                 #endregion
@@ -1477,7 +1477,7 @@ namespace GARTATRO.CF
                 const string select = "select name from htblcustomfields where fieldid=@id";
                 string fieldName = (string)DB.ExecuteScalar(select,
                                                  DB.NewDBParameter("@id", current.Request["id"]));                
-                at.me((int)ChangeType.added, "Added values for custom field: " + fieldName + ". (Ticket custom fields)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added values for custom field: " + fieldName + ". (Ticket custom fields)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1513,7 +1513,7 @@ namespace GARTATRO.CF
                 clear.Add(CacheItem.TicketType);
                 CacheController.FillCache(clear, true);
                 #endregion
-                at.me((int)ChangeType.deleted, "Deleted a custom field value. (Ticket custom fields)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted a custom field value. (Ticket custom fields)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1714,7 +1714,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", int.Parse(current.Request["show"])),
                                              DB.NewDBParameter("@p2", current.Request["fieldid"]));
-                    at.me((int)ChangeType.updated, "Altered 'Show in overview' checkbox in Ticket custom fields table, row '" + fieldName + "'.", oldvalue, Convert.ToBoolean(int.Parse(current.Request["show"])), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Show in overview' checkbox in Ticket custom fields table, row '" + fieldName + "'.", oldvalue, Convert.ToBoolean(int.Parse(current.Request["show"])), User.Current(), "checkbox");
                 }
                 else if (current.Request["show2"] != null)
                 {
@@ -1768,7 +1768,7 @@ namespace GARTATRO.CF
                                              DB.NewDBParameter("@p2", id));
 
                     string newValue = (string)DB.ExecuteScalar("Select statename from htblticketstates where [default] = 1");
-                    at.me((int)ChangeType.updated, "Altered 'Default' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Default' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
                     #endregion
                 }
                 else if (current.Request["statework"] != null)
@@ -1787,7 +1787,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(update,
                                              DB.NewDBParameter("@p1", int.Parse(current.Request["statework"])),
                                              DB.NewDBParameter("@p2", id));
-                    at.me((int)ChangeType.updated, "Altered 'Track as work' checkbox in Ticket state table, row '" + stateName + "'.", oldvalue, Convert.ToBoolean(int.Parse(current.Request["statework"])), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Track as work' checkbox in Ticket state table, row '" + stateName + "'.", oldvalue, Convert.ToBoolean(int.Parse(current.Request["statework"])), User.Current(), "checkbox");
                     #endregion
                 }
                 else if (current.Request["clientreplies"] != null)
@@ -1803,7 +1803,7 @@ namespace GARTATRO.CF
                                              DB.NewDBParameter("@p2", id));
 
                     string newValue = (string)DB.ExecuteScalar("Select statename from htblticketstates where [clientreplies] = 1");
-                    at.me((int)ChangeType.updated, "Altered 'Set state when user replies' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Set state when user replies' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
                     #endregion
                 }
                 else
@@ -1819,7 +1819,7 @@ namespace GARTATRO.CF
                                              DB.NewDBParameter("@p2", id));
 
                     string newValue = (string)DB.ExecuteScalar("Select statename from htblticketstates where [taskstate] = 1");
-                    at.me((int)ChangeType.updated, "Altered 'Default event state' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Default event state' radiobutton in Ticket state table.", oldValue, newValue, User.Current(), "radiobutton");
                     #endregion
                 }
                 List<CacheItem> clear = new List<CacheItem>();
@@ -1866,7 +1866,7 @@ namespace GARTATRO.CF
                 List<CacheItem> clear = new List<CacheItem>();
                 clear.Add(CacheItem.TicketState);
                 CacheController.FillCache(clear, true);
-                at.me((int)ChangeType.updated, "Altered positions of ticket states table elements. (Ticket states)" , User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered positions of ticket states table elements. (Ticket states)" , User.Current());
             }
             catch (Exception ex)
             {
@@ -1916,7 +1916,7 @@ namespace GARTATRO.CF
                                          DB.NewDBParameter("@p2", changeid));
                 CacheController.UpdateCacheItem(CacheItem.TicketState, changeid, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Show different state to users' in ticket states table. (Ticket states)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Show different state to users' in ticket states table. (Ticket states)", User.Current());
                
             }
             catch (Exception ex)
@@ -1947,7 +1947,7 @@ namespace GARTATRO.CF
                                          DB.NewDBParameter("@p2", id));
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Default note type' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Default note type' in ticket types table. (Ticket types)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1988,7 +1988,7 @@ namespace GARTATRO.CF
                 clear.Add(CacheItem.TicketType);
                 CacheController.FillCache(clear, true);
 
-                at.me((int)ChangeType.updated, "Altered a custom field value: " + val + ". (Ticket custom fields)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered a custom field value: " + val + ". (Ticket custom fields)", User.Current());
             }
             catch(Exception ex)
             {
@@ -2053,7 +2053,7 @@ namespace GARTATRO.CF
                                          DB.NewDBParameter("@p2", id));
 
                 page.Response.Write("ok");
-                at.me((int)ChangeType.updated, "Altered 'Default agent' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Default agent' in ticket types table. (Ticket types)", User.Current());
 
                 // Update cache
                 TicketTypeController.UpdateTicketType(id);
@@ -2107,7 +2107,7 @@ namespace GARTATRO.CF
 
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Show different type to users' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Show different type to users' in ticket types table. (Ticket types)", User.Current());
                 
             }
             catch(Exception ex)
@@ -2143,7 +2143,7 @@ namespace GARTATRO.CF
 
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Agent team' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Agent team' in ticket types table. (Ticket types)", User.Current());
                 #endregion
             }
             catch (Exception ex)
@@ -2224,9 +2224,9 @@ namespace GARTATRO.CF
                 CacheController.UpdateCacheItem(CacheItem.TicketState, id, true);
 
                 if (current.Request["statename"] == null)
-                    at.me((int)ChangeType.updated, "Altered ticket state: '" + current.Request["originalvalue"] + "'. (Ticket states)", current.Request["originalvalue"], current.Request["value"], User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket state: '" + current.Request["originalvalue"] + "'. (Ticket states)", current.Request["originalvalue"], current.Request["value"], User.Current());
                 else
-                    at.me((int)ChangeType.updated, "Altered ticket state: '" + current.Request["statename"] + "'. (Ticket states)", current.Request["originalvalue"], current.Request["value"], User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket state: '" + current.Request["statename"] + "'. (Ticket states)", current.Request["originalvalue"], current.Request["value"], User.Current());
             }
             catch (Exception ex)
             {
@@ -2264,7 +2264,7 @@ namespace GARTATRO.CF
 
                 CacheController.UpdateCacheItem(CacheItem.TicketState, id, true);
 
-                at.me((int)ChangeType.updated, "Altered state color. (Ticket states)", oldColor, color, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered state color. (Ticket states)", oldColor, color, User.Current());
 
             }
             catch (Exception ex)
@@ -2341,7 +2341,7 @@ namespace GARTATRO.CF
                     #endregion
 
                     CacheController.UpdateCacheItem(CacheItem.TicketState, maxid, true);
-                    at.me((int)ChangeType.added, "Added ticket state: " + typename + ". (Ticket states)", typename, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added ticket state: " + typename + ". (Ticket states)", typename, User.Current());
                 }
             }
             catch (Exception ex)
@@ -2406,7 +2406,7 @@ namespace GARTATRO.CF
 
                 CacheController.DeleteCacheItem(CacheItem.TicketState, type); //remove deleted object from the cache
 
-                at.me((int)ChangeType.deleted, "Deleted ticket state: '" + current.Request["statename"] + "'. (Ticket states)", current.Request["statename"], User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket state: '" + current.Request["statename"] + "'. (Ticket states)", current.Request["statename"], User.Current());
             }
             catch (Exception ex)
             {
@@ -2442,7 +2442,7 @@ namespace GARTATRO.CF
 
                 CacheController.UpdateCacheItem(CacheItem.Priority, id, true);
 
-                at.me((int)ChangeType.updated, "Altered ticket priority: '" + current.Request["originalvalue"] + "'. (Ticket priorities)", current.Request["originalvalue"], current.Request["value"], User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket priority: '" + current.Request["originalvalue"] + "'. (Ticket priorities)", current.Request["originalvalue"], current.Request["value"], User.Current());
             }
             catch (Exception ex)
             {
@@ -2479,7 +2479,7 @@ namespace GARTATRO.CF
                 page.Response.Write("ok");
 
                 CacheController.UpdateCacheItem(CacheItem.Priority, id, true);
-                at.me((int)ChangeType.updated, "Altered ticket priority color. (Ticket priorities)", oldColor, color, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket priority color. (Ticket priorities)", oldColor, color, User.Current());
             }
             catch (Exception ex)
             {
@@ -2535,7 +2535,7 @@ namespace GARTATRO.CF
 
                     CacheController.UpdateCacheItem(CacheItem.Priority, maxid, true);
 
-                    at.me((int)ChangeType.added, "Added ticket priority: '" + name + "'. (Ticket priorities)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added ticket priority: '" + name + "'. (Ticket priorities)", name, User.Current());
                 }
             }
             catch (Exception ex)
@@ -2593,7 +2593,7 @@ namespace GARTATRO.CF
 
                 CacheController.DeleteCacheItem(CacheItem.Priority, type); //remove deleted object from the cache
 
-                at.me((int)ChangeType.deleted, "Deleted ticket priority: '" + current.Request["name"] + "'. (Ticket priorities)", current.Request["name"], User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket priority: '" + current.Request["name"] + "'. (Ticket priorities)", current.Request["name"], User.Current());
             }
             catch (Exception ex)
             {
@@ -2634,7 +2634,7 @@ namespace GARTATRO.CF
                 List<CacheItem> clear = new List<CacheItem>();
                 clear.Add(CacheItem.Priority);
                 CacheController.FillCache(clear, true);
-                at.me((int)ChangeType.updated, "Altered position of Ticket priorities table elements. (Ticket priorities)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered position of Ticket priorities table elements. (Ticket priorities)", User.Current());
             }
             catch (Exception ex)
             {
@@ -2676,9 +2676,9 @@ namespace GARTATRO.CF
                 returnObj.AddedRows.Add(new[] { current.Request["value"] });
 
                 if (current.Request["name"] == null)
-                    at.me((int)ChangeType.updated, "Altered custom field: '" + current.Request["originalvalue"] + "'. (Ticket custom fields)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered custom field: '" + current.Request["originalvalue"] + "'. (Ticket custom fields)", User.Current());
                 else
-                    at.me((int)ChangeType.updated, "Altered custom field: '" + current.Request["name"] + "'. (Ticket custom fields)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered custom field: '" + current.Request["name"] + "'. (Ticket custom fields)", User.Current());
 
             }
             catch (Exception ex)
@@ -2714,7 +2714,7 @@ namespace GARTATRO.CF
                 CacheController.FillCache(clear, true);
                 page.Response.Write("ok");
 
-                at.me((int)ChangeType.updated, "Altered 'Type' in ticket custom fields table. (Ticket custom fields)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Type' in ticket custom fields table. (Ticket custom fields)", User.Current());
             }
             catch (Exception ex)
             {
@@ -2863,7 +2863,7 @@ namespace GARTATRO.CF
                     returnObj.AddedRows.Add(newrow);
                 }
 
-                at.me((int)ChangeType.added, "Added custom field: '" + name + "'. (Ticket custom fields)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added custom field: '" + name + "'. (Ticket custom fields)", name, User.Current());
 
                 #endregion
             }
@@ -2920,7 +2920,7 @@ namespace GARTATRO.CF
                 items.Add(CacheItem.TicketType);
                 CacheController.FillCache(items, true);
 
-                at.me((int)ChangeType.deleted, "Deleted custom field: " + cfName+ ". (Ticket custom fields)", cfName, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted custom field: " + cfName+ ". (Ticket custom fields)", cfName, User.Current());
             }
             catch (Exception ex)
             {
@@ -2987,7 +2987,7 @@ namespace GARTATRO.CF
                                          DB.NewDBParameter("@p2", templateid));
 
                 returnObj.AddedRows.Add(new[] { current.Request["value"] });
-                at.me((int)ChangeType.updated, "Altered ticket template: " + current.Request["originalvalue"] + ". (Ticket templates)", current.Request["originalvalue"], text, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket template: " + current.Request["originalvalue"] + ". (Ticket templates)", current.Request["originalvalue"], text, User.Current());
                 TemplateController.UpdateTemplate(templateid);
                 #endregion
             }
@@ -3211,7 +3211,7 @@ namespace GARTATRO.CF
                                              DB.NewDBParameter("@p2", id));
                     #endregion
 
-                    at.me((int)ChangeType.updated, "Altered ticket template: " + templateName + ". (Ticket templates)", templateName, name, User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket template: " + templateName + ". (Ticket templates)", templateName, name, User.Current());
                     returnObj.AddedRows.Add(new[] { name, categoryid.ToString(), filesadded.ToString() });
 
                     TemplateController.UpdateTemplate(id);
@@ -3388,7 +3388,7 @@ namespace GARTATRO.CF
                     #endregion
 
                     #region Write responses.
-                    at.me((int)ChangeType.added, "Added new ticket template: '" + name + "'. (Ticket templates)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added new ticket template: '" + name + "'. (Ticket templates)", name, User.Current());
 
                     TemplateController.UpdateTemplate(id);
 
@@ -3442,7 +3442,7 @@ namespace GARTATRO.CF
                 TemplateController.DeleteTemplate(id);
                 #endregion
                 page.Response.Write("ok");
-                at.me((int)ChangeType.deleted, "Deleted ticket template: '" + templateName + "'. (Ticket templates)", templateName, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket template: '" + templateName + "'. (Ticket templates)", templateName, User.Current());
             }
             catch (Exception ex)
             {
@@ -3477,7 +3477,7 @@ namespace GARTATRO.CF
                 returnObj.AddedRows.Add(new[] { name, oid.ToString() });
                 TemplateCategoryController.UpdateTemplateCaegory(oid);
 
-                at.me((int)ChangeType.added, "Added new ticket category: " + name + ". (Ticket templates)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new ticket category: " + name + ". (Ticket templates)", name, User.Current());
             }
             catch (Exception ex)
             {
@@ -3510,7 +3510,7 @@ namespace GARTATRO.CF
 
                 TemplateCategoryController.UpdateTemplateCaegory(id);
 
-                at.me((int)ChangeType.updated, "Altered ticket category: '" + current.Request["originalvalue"] + "'. (Ticket templates)", current.Request["originalvalue"], value, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket category: '" + current.Request["originalvalue"] + "'. (Ticket templates)", current.Request["originalvalue"], value, User.Current());
             }
             catch (Exception ex)
             {
@@ -3557,7 +3557,7 @@ namespace GARTATRO.CF
 
                 TemplateCategoryController.DeleteTemplateCategory(id);
 
-                at.me((int)ChangeType.deleted, "Deleted ticket category: '" + categoryName + "'. (Ticket templates)", categoryName, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket category: '" + categoryName + "'. (Ticket templates)", categoryName, User.Current());
                 page.Response.Write("ok");
             }
             catch (Exception ex)
@@ -3631,7 +3631,7 @@ namespace GARTATRO.CF
                 clear.Add(CacheItem.HDSource);
                 CacheController.FillCache(clear, true);
 
-                at.me((int)ChangeType.added, "Added ticket source: '" + name + "'. (Ticket sources)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added ticket source: '" + name + "'. (Ticket sources)", name, User.Current());
                 #endregion
             }
             catch (Exception ex)
@@ -3681,7 +3681,7 @@ namespace GARTATRO.CF
 
                 CacheController.DeleteCacheItem(CacheItem.HDSource, type); //remove deleted object from the cache
 
-                at.me((int)ChangeType.deleted, "Deleted ticket source: '" + name + "'. (Ticket sources)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket source: '" + name + "'. (Ticket sources)", name, User.Current());
             }
             catch (Exception ex)
             {
@@ -3716,7 +3716,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.HDSource, sourceid, true);
 
-                at.me((int)ChangeType.updated, "Altered "+(current.Request["name"] == null ? "description":"name")+" of ticket source: '" + current.Request["originalvalue"] + "'. (Ticket sources)", current.Request["originalvalue"], current.Request["value"], User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered "+(current.Request["name"] == null ? "description":"name")+" of ticket source: '" + current.Request["originalvalue"] + "'. (Ticket sources)", current.Request["originalvalue"], current.Request["value"], User.Current());
             }
             catch (Exception ex)
             {
@@ -3747,7 +3747,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Ticket description' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Ticket description' in ticket types table. (Ticket types)", User.Current());
             }
             catch (Exception ex)
             {
@@ -3777,7 +3777,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.TicketType, id, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Extra new ticket options' in ticket types table. (Ticket types)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Extra new ticket options' in ticket types table. (Ticket types)", User.Current());
             }
             catch (Exception ex)
             {
@@ -3809,7 +3809,7 @@ namespace GARTATRO.CF
                 // Update cache
                 CacheController.UpdateCacheItem(CacheItem.HDSource, sourceid, true);
 
-                at.me((int)ChangeType.updated, "Altered 'Icon' in ticket sources table, row '" + current.Request["name"] + "'. (Ticket sources)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Icon' in ticket sources table, row '" + current.Request["name"] + "'. (Ticket sources)", User.Current());
             }
             catch (Exception ex)
             {
@@ -3836,7 +3836,7 @@ namespace GARTATRO.CF
                 DB.ExecuteNonQuery(update,
                                          DB.NewDBParameter("@sourceid",type));
                 current.Application["hdsetup"] = DB.ExecuteDataset("SELECT htblsetup.*, htblemailsetup.allowkblinks FROM htblsetup, htblemailsetup");
-                at.me((int)ChangeType.updated, "Altered default source'. Set to " + type + ". (Ticket sources)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered default source'. Set to " + type + ". (Ticket sources)", User.Current());
             }
             catch (Exception ex)
             {

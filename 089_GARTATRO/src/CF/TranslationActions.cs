@@ -40,12 +40,12 @@ namespace GARTATRO.CF
                     case "updatelanguage":
                         Language(code);
                         TranslationController.UpdateLanguage(code, context.Request["enabled"]);
-                        at.me(1, "Altered language '" + code + "'. (Translations)", User.Current());
+                        ConfigLog.Write(1, "Altered language '" + code + "'. (Translations)", User.Current());
                         break;
                     case "defaultlanguage":
                         Language(code);
                         TranslationController.UpdateDefaultLanguage(code);
-                        at.me(1, "Altered the default language to '" + code + "'. (Translations)", User.Current());
+                        ConfigLog.Write(1, "Altered the default language to '" + code + "'. (Translations)", User.Current());
                         break;
                     case "savetranslation":
                         savetranslation(Language(code), HttpUtility.UrlDecode(context.Request["key"] ?? ""), context.Request["value"] ?? "");
@@ -107,7 +107,7 @@ namespace GARTATRO.CF
             ((Tr.Translation)translations[key]).Trans[language.Id] = value;
             context.Application.UnLock();
 
-            at.me(1, "Altered translation '" + key + "' of language '" + language.Code + "'. (Translations)", User.Current());
+            ConfigLog.Write(1, "Altered translation '" + key + "' of language '" + language.Code + "'. (Translations)", User.Current());
         }
     }
 }

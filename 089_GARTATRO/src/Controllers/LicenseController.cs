@@ -51,7 +51,7 @@ namespace GARTATRO.Controllers
                         throw new Exception("Expired key.");
 
                     CF.LicenseSaveKey.AddKey();
-                    at.me(2, "Added new license key. (Your Ralvorix license).", GARTATRO.User.Current());
+                    ConfigLog.Write(2, "Added new license key. (Your Ralvorix license).", GARTATRO.User.Current());
                 }
                 else
                 {
@@ -81,7 +81,7 @@ namespace GARTATRO.Controllers
 
                     ctx.Session["gogo"] = userlicense.Value;
 
-                    at.me(2, "Added new license key. (Agent license).", GARTATRO.User.Current());
+                    ConfigLog.Write(2, "Added new license key. (Agent license).", GARTATRO.User.Current());
                 }
 
                 // Refresh after the change so the user's license state reflects the new key in the
@@ -182,7 +182,7 @@ namespace GARTATRO.Controllers
 
                 GARTATRO.User.Current().License.Refresh();
 
-                at.me(2, "Edited agent license key.", GARTATRO.User.Current());
+                ConfigLog.Write(2, "Edited agent license key.", GARTATRO.User.Current());
                 ctx.Session["gogo"] = userlicense.Value;
                 jret.AddedRows.Add(rowid);
             }

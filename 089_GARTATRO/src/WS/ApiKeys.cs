@@ -70,7 +70,7 @@ namespace GARTATRO.WS
                     DB.ExecuteNonQuery("INSERT INTO tsysApiKeys(description,[key]) VALUES(@description,@key)",
                         DB.NewDBParameter("@description", description), DB.NewDBParameter("@key", key));
                     id = DB.ExecuteScalar("SELECT MAX(keyid) FROM tsysApiKeys").ToString();
-                    at.me(2, "Added API key '" + description + "'. (API keys)", User.Current());
+                    ConfigLog.Write(2, "Added API key '" + description + "'. (API keys)", User.Current());
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace GARTATRO.WS
                     }
                     DB.ExecuteNonQuery("UPDATE tsysApiKeys SET description=@description, [key]=@key WHERE keyid=@id",
                         DB.NewDBParameter("@description", description), DB.NewDBParameter("@key", key), DB.NewDBParameter("@id", int.Parse(id)));
-                    at.me(1, "Altered API key '" + description + "'. (API keys)", User.Current());
+                    ConfigLog.Write(1, "Altered API key '" + description + "'. (API keys)", User.Current());
                 }
 
                 response.AddedRows.Add(new[] { id, HttpUtility.HtmlEncode(description) });
@@ -111,7 +111,7 @@ namespace GARTATRO.WS
                     throw new CustomException("This API key does not exist.");
                 }
                 DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid=@id", DB.NewDBParameter("@id", int.Parse(context.Request["id"])));
-                at.me(3, "Deleted API key '" + description + "'. (API keys)", User.Current());
+                ConfigLog.Write(3, "Deleted API key '" + description + "'. (API keys)", User.Current());
             }
             catch (Exception ex)
             {

@@ -284,7 +284,7 @@ namespace GARTATRO.WS
  																	File.Delete(saveLocation);
  																}
 
- 																at.me(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
+ 																ConfigLog.Write(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
  															}
  															catch (System.Data.SqlServerCe.SqlCeLockTimeoutException slte) {
  																ErrorLogging.LogToFile(slte, "AssetActions->delete(lockTimeout)");
@@ -842,7 +842,7 @@ namespace GARTATRO.WS
  																									throw new CustomException((sWindows == "" ? "" : ("These are Windows assets, which types' cannot be changed: " + sWindows)) + (windowsnodomain == "" ? "" : ("These assets require a domain in order to become a Windows asset: " + windowsnodomain)));
  																								}
  																								foreach (string assetName in changedAssetNames) {
- 																									at.me(1, "Altered asset with name '" + assetName + "'. (Assets - Mass edit assets)", User.Current());
+ 																									ConfigLog.Write(1, "Altered asset with name '" + assetName + "'. (Assets - Mass edit assets)", User.Current());
  																								}
  																							}
  																							catch (Exception ex) {
@@ -1122,7 +1122,7 @@ namespace GARTATRO.WS
  																													context.Response.Clear();
  																												}
 
- 																												at.me(1, "Altered asset with name '" + assetName + "'. (Assets)", User.Current());
+ 																												ConfigLog.Write(1, "Altered asset with name '" + assetName + "'. (Assets)", User.Current());
  																											}
  																											catch (Exception ex) {
  																												jsonResult.Error = true;
@@ -2137,7 +2137,7 @@ namespace GARTATRO.WS
  		}
 
  		foreach (string assetName in assetNames) {
- 			at.me(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
+ 			ConfigLog.Write(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
  		}
  	}
  	private static void Rescan(string rescandata)

@@ -391,7 +391,7 @@ namespace GARTATRO.WS
                         #endregion // Ticket insert/update
 
                         // Log activity
-                        at.me(2, "Imported a .CSV-file containing tickets. (Import tickets)" + (hasErrors ? ", failed" : ""), User.Current());
+                        ConfigLog.Write(2, "Imported a .CSV-file containing tickets. (Import tickets)" + (hasErrors ? ", failed" : ""), User.Current());
                     }
                     else
                     {

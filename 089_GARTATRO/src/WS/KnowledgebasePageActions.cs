@@ -1068,7 +1068,7 @@ namespace GARTATRO.WS
                                 }
                             }
                         }
-                        at.me(2, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
+                        ConfigLog.Write(2, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
                     }
                     else
                     {

@@ -8,20 +8,20 @@ namespace GARTATRO
     /// changed, oldvalue / newvalue hold the value before and after where the caller has them (Ticket
     /// finds a deleted ticket by its description and oldvalue). The reports on tblConfigLog show it.
     /// </summary>
-    public class at
+    public class ConfigLog
     {
-        public static void me(int type, string description, WebUser user)
+        public static void Write(int type, string description, WebUser user)
         {
-            me(type, description, null, null, user);
+            Write(type, description, null, null, user);
         }
 
-        public static void me(int type, string description, object oldvalue, WebUser user)
+        public static void Write(int type, string description, object oldvalue, WebUser user)
         {
-            me(type, description, oldvalue, null, user);
+            Write(type, description, oldvalue, null, user);
         }
 
         /// <summary>controltype "checkbox" writes a true/false value as checked/unchecked.</summary>
-        public static void me(int type, string description, object oldvalue, object newvalue, WebUser user, string controltype = null)
+        public static void Write(int type, string description, object oldvalue, object newvalue, WebUser user, string controltype = null)
         {
             try
             {
