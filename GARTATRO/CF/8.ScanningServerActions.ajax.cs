@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -187,7 +188,7 @@ namespace GARTATRO.CF
                 addedRow[13] = "";
                 JSreturn.AddedRows.Add(addedRow);
 
-                ConfigLog.Write(2, "Added Scanning target of type 'IP Range' with start '" + ipStart + "' and end '" + ipEnd + "'. (Scanning targets)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'IP Range' with start '" + ipStart + "' and end '" + ipEnd + "'. (Scanning targets)", User.Current());
                 }
             }
             catch (System.Data.SqlClient.SqlException ex)

@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -75,7 +76,7 @@ namespace GARTATRO.CF
                     DB.NewDBParameter("@p1", oid), DB.NewDBParameter("@p2", assettype), DB.NewDBParameter("@p3", model));
 
                 response.AddedRows.Add(new[] { HttpUtility.HtmlEncode(oid), HttpUtility.HtmlEncode(typename.ToString()), HttpUtility.HtmlEncode(model) });
-                ConfigLog.Write(2, "Added device mapping '" + oid + "'. (Asset mapping)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added device mapping '" + oid + "'. (Asset mapping)", User.Current());
             }
             catch (Exception ex)
             {
@@ -120,7 +121,7 @@ namespace GARTATRO.CF
                     DB.NewDBParameter("@p4", icon16), DB.NewDBParameter("@p5", icon48));
 
                 response.AddedRows.Add(new[] { assettype.ToString(), HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16), HttpUtility.HtmlEncode(icon48) });
-                ConfigLog.Write(2, "Added Asset type '" + name + "'. (Asset mapping)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added Asset type '" + name + "'. (Asset mapping)", User.Current());
             }
             catch (Exception ex)
             {

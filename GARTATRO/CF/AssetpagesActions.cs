@@ -109,21 +109,21 @@ namespace GARTATRO.CF
                     // Invalidate memory cache item so when actionpath is used in other places the new value is used
                     HttpContext.Current.Application["actionpath"] = newValue;
 
-                    ConfigLog.Write(1, "Altered 'Action path'. (Action path)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Action path'. (Action path)",
                                                 originalValue, newValue, User.Current());
                     break;
                 case "txtwolport":
                     var originalPort = Convert.ToInt32(DB.ExecuteScalar("Select wolport from tsysconfig where Config='LSW'"));
                     DB.ExecuteDataset("UPDATE tsysConfig SET wolport=@val WHERE Config='LSW'", DB.NewDBParameter("@val", newValue));
 
-                    ConfigLog.Write(1, "Altered 'WOL port'. (Wake on lan)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'WOL port'. (Wake on lan)",
                                                 originalPort, newValue, User.Current());
                     break;
                 case "Qrcodehostname":
                     var originalhostname = DB.ExecuteScalar("Select Qrcodehostname from tsysconfig where Config='LSW'").ToString();
                     DB.ExecuteDataset("UPDATE tsysConfig SET Qrcodehostname=@val WHERE Config='LSW'", DB.NewDBParameter("@val", newValue));
 
-                    ConfigLog.Write(1, "Altered 'Hostname'. (QR code)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Hostname'. (QR code)",
                                                 originalhostname, newValue, User.Current());
                     break;
 
@@ -221,7 +221,7 @@ namespace GARTATRO.CF
 
 
                     response.AddedRows.Add(rowreturn);
-                    ConfigLog.Write(2, "Added Asset action '" + description + "'. (Asset actions)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added Asset action '" + description + "'. (Asset actions)", User.Current());
                 }
             }
             catch (SqlException sqlex)
@@ -290,7 +290,7 @@ namespace GARTATRO.CF
 
                     var currRow = new[] { vendor, assetlink };
                     response.AddedRows.Add(currRow);
-                    ConfigLog.Write(2,
+                    ConfigLog.Write((int)ChangeType.added,
                                              "Added Manufacturer support link for vendor '" + vendor + "'. (Asset manufacturer support links)", User.Current());
 
                 }
@@ -345,7 +345,7 @@ namespace GARTATRO.CF
             var vendor = context.Request["Vendor"];
 
             DB.ExecuteNonQuery("DELETE FROM tsysassetlinks WHERE Vendor=@p1", DB.NewDBParameter("@p1", vendor));
-            ConfigLog.Write(3, "Deleted Manufacturer support link for vendor '" + vendor + "'. (Asset manufacturer support links)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted Manufacturer support link for vendor '" + vendor + "'. (Asset manufacturer support links)", User.Current());
         }
 
         private static void tsysassetlinks()
@@ -367,7 +367,7 @@ namespace GARTATRO.CF
                                    DB.NewDBParameter("@p3", newassetlink));
 
                 response.AddedRows.Add(new[] { context.Request["value"] });
-                ConfigLog.Write(1, "Altered Manufacturer support link '" + originalvendor + "'. (Asset manufacturer support links)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered Manufacturer support link '" + originalvendor + "'. (Asset manufacturer support links)", User.Current());
             }
             catch (SqlException sqlex)
             {
@@ -442,7 +442,7 @@ namespace GARTATRO.CF
                 DataTable dsCustomNames = DB.ExecuteDataset("select * from tsyscustomnames order by customname");
                 context.Application["DsCustomNames"] = dsCustomNames;
 
-                ConfigLog.Write(1, "Altered asset custom field '" + customname + "'. (Asset actions)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered asset custom field '" + customname + "'. (Asset actions)", User.Current());
 
             }
             catch (Exception ex)
@@ -486,7 +486,7 @@ namespace GARTATRO.CF
                 DataTable dsCustomNames = DB.ExecuteDataset("select * from tsyscustomnames order by customname");
                 context.Application["DsCustomNames"] = dsCustomNames;
 
-                ConfigLog.Write(1, "Altered 'type' of Asset custom field  '" + customname + "'. (Asset actions)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'type' of Asset custom field  '" + customname + "'. (Asset actions)", User.Current());
             }
             catch (Exception ex)
             {
@@ -512,7 +512,7 @@ namespace GARTATRO.CF
             var context = HttpContext.Current;
             var description = HttpUtility.HtmlDecode(context.Request["Description"]);
             DB.ExecuteNonQuery("DELETE FROM tsysactions WHERE Description=@p1", DB.NewDBParameter("@p1", description));
-            ConfigLog.Write(3, "Deleted Asset action '" + description + "'. (Asset actions)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted Asset action '" + description + "'. (Asset actions)", User.Current());
         }
 
         private static void CHKedittsysactions()
@@ -529,14 +529,14 @@ namespace GARTATRO.CF
                 //Find the previous value, so this can be recorded in the audit trail
                 bool before = (bool)DB.ExecuteScalar("Select Confirmation from tsysactions where Description = @description",
                                                      DB.NewDBParameter("@description", description));
-                ConfigLog.Write(1, "Altered 'Confirmation' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["confirmation"])), User.Current(), "checkbox");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Confirmation' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["confirmation"])), User.Current(), "checkbox");
             }
             else if (context.Request["enabled"] != null)
             {
                 query = "UPDATE tsysactions SET enabled=@p2 WHERE Description=@p1";
                 bool before = (bool)DB.ExecuteScalar("Select enabled from tsysactions where Description = @description",
                                                      DB.NewDBParameter("@description", description));
-                ConfigLog.Write(1, "Altered 'Enabled' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["enabled"])), User.Current(), "checkbox");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["enabled"])), User.Current(), "checkbox");
             }
             else if (context.Request["advanced"] != null)
             {
@@ -544,14 +544,14 @@ namespace GARTATRO.CF
                 var before = DB.ExecuteScalar("Select advanced from tsysactions where Description = @description",
                                                      DB.NewDBParameter("@description", description));
                 if (before == DBNull.Value) before = false; //if no previous value then set before to false, so audit trail item is added
-                ConfigLog.Write(1, "Altered 'Advanced' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["advanced"])), User.Current(), "checkbox");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Advanced' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean(Int32.Parse(context.Request["advanced"])), User.Current(), "checkbox");
             }
             else if (context.Request["ishyperlink"] != null)
             {
                 query = "UPDATE tsysactions SET ishyperlink=@p2 WHERE Description=@p1";
                 bool before = (bool)DB.ExecuteScalar("Select ishyperlink from tsysactions where Description = @description",
                                                      DB.NewDBParameter("@description", description));
-                ConfigLog.Write(1, "Altered 'Hyperlink' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean( Int32.Parse(context.Request["ishyperlink"])), User.Current(), "checkbox");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Hyperlink' checkbox in asset actions table, row '" + description + "'. (Asset actions)", before, Convert.ToBoolean( Int32.Parse(context.Request["ishyperlink"])), User.Current(), "checkbox");
             }
 
             value = context.Request["confirmation"] ?? context.Request["enabled"] ??
@@ -568,7 +568,7 @@ namespace GARTATRO.CF
             string icon = context.Request["icon"];
 
             DB.ExecuteNonQuery("UPDATE tsysactions SET Icon=@p2 WHERE Description=@p1", DB.NewDBParameter("@p1", description), DB.NewDBParameter("@p2", icon));
-            ConfigLog.Write(1, "Altered 'Icon' in asset actions table, row '" + description + "'. (Asset actions)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered 'Icon' in asset actions table, row '" + description + "'. (Asset actions)", User.Current());
         }
 
         private static void edittsysactions()
@@ -612,11 +612,11 @@ namespace GARTATRO.CF
 
                 if (context.Request["description"] == null)
                 {
-                    ConfigLog.Write(1, "Altered asset action '" + context.Request["originalvalue"] + "' in Asset actions table. (Asset actions)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered asset action '" + context.Request["originalvalue"] + "' in Asset actions table. (Asset actions)", User.Current());
                 }
                 else
                 {
-                    ConfigLog.Write(1, "Altered asset action '" + context.Request["description"] + "' in Asset actions table. (Asset actions)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered asset action '" + context.Request["description"] + "' in Asset actions table. (Asset actions)", User.Current());
                 }
                 
             }
@@ -702,7 +702,7 @@ namespace GARTATRO.CF
                 {
                     // no assets use this state anymore
                     DB.ExecuteNonQuery("DELETE FROM tblState WHERE State=@p1", DB.NewDBParameter("@p1", state));
-                    ConfigLog.Write(3, "Deleted Asset state '" + context.Request["statename"] + "'. (Asset states)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted Asset state '" + context.Request["statename"] + "'. (Asset states)", User.Current());
                 }
                 else
                 {
@@ -758,7 +758,7 @@ namespace GARTATRO.CF
                 string[] rowreturn = { statename, statenumber.ToString() };
 
                 response.AddedRows.Add(rowreturn);
-                ConfigLog.Write(2, "Added Asset state '" + statename + "'. (Asset states)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added Asset state '" + statename + "'. (Asset states)", User.Current());
             }
             catch (Exception ex)
             {
@@ -803,7 +803,7 @@ namespace GARTATRO.CF
                 DB.ExecuteNonQuery("UPDATE tblState SET Statename=@st WHERE State=@st1", DB.NewDBParameter("@st", value), DB.NewDBParameter("@st1",Int32.Parse(context.Request["State"].ToString())));
 
                 response.AddedRows.Add(new[] { context.Request["value"] });
-                ConfigLog.Write(1, "Altered Asset state name: '" + context.Request["originalvalue"] + "'. (Asset states)", context.Request["originalvalue"], value, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered Asset state name: '" + context.Request["originalvalue"] + "'. (Asset states)", context.Request["originalvalue"], value, User.Current());
 
             }
             catch (Exception ex)

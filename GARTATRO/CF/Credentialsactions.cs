@@ -232,7 +232,7 @@ namespace GARTATRO.CF
                     const string sqlcommand = "DELETE FROM tsysIPRangeCredentials WHERE CredID=@p2 AND IPrangeID=@p1";
                     DB.ExecuteNonQuery(sqlcommand, DB.NewDBParameter("@p2", CredID), DB.NewDBParameter("@p1", id));
                 }
-                ConfigLog.Write(3, "Deleted assigned credential '" + id + "'. (Credential mapping)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted assigned credential '" + id + "'. (Credential mapping)", User.Current());
             }
             catch (Exception)
             {
@@ -497,7 +497,7 @@ namespace GARTATRO.CF
                 );                
                 
                 obj.AddedRows.Add(new[] { id.ToString(), credentialtype, name, login });
-                ConfigLog.Write(2, "Added credential: '" + name + "'(Credentials)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added credential: '" + name + "'(Credentials)", User.Current());
 
             }
             catch (SqlException ex)
@@ -543,7 +543,7 @@ namespace GARTATRO.CF
                 const string sqlcommand = "DELETE FROM tsyscredentials WHERE CredID=@id";
                 DB.ExecuteNonQuery(sqlcommand, DB.NewDBParameter("@id", id));
 
-                ConfigLog.Write(3, "Deleted credential: '" + credname + "'(Credentials)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted credential: '" + credname + "'(Credentials)", User.Current());
             }
             catch (Exception ex)
             {
@@ -699,7 +699,7 @@ namespace GARTATRO.CF
             // The third cell is "1" only when a new password was supplied and the type is not
             // SNMPv3.
             obj.AddedRows.Add(new[] { name, login, chngp && securedPass ? "1" : "0", credentialtype });
-            ConfigLog.Write(1, "Altered credential: '" + name + "'. (Credentials)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered credential: '" + name + "'. (Credentials)", User.Current());
         }
         /// <summary>
         /// Edits one of the global credentials, which are rows with GlobalKey = 1, chosen by the id
@@ -802,7 +802,7 @@ namespace GARTATRO.CF
 
             // The second cell tells the client whether a password was changed ("1" or "0").
             obj.AddedRows.Add(new[] { logins, chngp ? "1" : "0" });
-            ConfigLog.Write(1, "Altered global credential. (Credentials)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered global credential. (Credentials)", User.Current());
         }
 
         private static void LoadLogins()
@@ -972,7 +972,7 @@ namespace GARTATRO.CF
                                 // Mapping rows carry the type label and display target as well.
                                 // For ranges the display text comes from iprangetext, not the ID.
                                 obj.AddedRows.Add(new[] { credid.ToString(), GetType(test2.Rows[0]["CredType"].ToString()), test2.Rows[0]["Credname"].ToString(), id, typeandin, mappingt == "ipr" ? context.Request["iprangetext"] : id });
-                                ConfigLog.Write(2, "Added new mapping with name '" + context.Request["newid"] + "'. (Credential mapping)", User.Current());
+                                ConfigLog.Write((int)ChangeType.added, "Added new mapping with name '" + context.Request["newid"] + "'. (Credential mapping)", User.Current());
                             }
                             else
                             {
@@ -1149,7 +1149,7 @@ namespace GARTATRO.CF
                         break;
                     }
             }
-            ConfigLog.Write(3, "Deleted mapping: '" + id + "'. (Credential mapping)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted mapping: '" + id + "'. (Credential mapping)", User.Current());
         }
 
         /// <summary>
@@ -1525,7 +1525,7 @@ namespace GARTATRO.CF
                             // as the message.
                             if (cpt > 0)
                             {
-                                ConfigLog.Write(1, "Imported credentials from file '" + FileUpload.FileName + "'. (Credentials)", User.Current());
+                                ConfigLog.Write((int)ChangeType.updated, "Imported credentials from file '" + FileUpload.FileName + "'. (Credentials)", User.Current());
                                 obj.Emsg = cpt.ToString();
                             }
                             else

@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -26,11 +27,11 @@ namespace GARTATRO.CF
                 {
                     case "delTsysfiles":
                         DB.ExecuteNonQuery("DELETE FROM tsysFiles WHERE FileID=@id", DB.NewDBParameter("@id", context.Request["id"]));
-                        ConfigLog.Write(3, "Deleted custom scanning file. (Custom scanning)", User.Current());
+                        ConfigLog.Write((int)ChangeType.deleted, "Deleted custom scanning file. (Custom scanning)", User.Current());
                         break;
                     case "delTsysregistry":
                         DB.ExecuteNonQuery("DELETE FROM tsysRegistry WHERE RegID=@id", DB.NewDBParameter("@id", context.Request["id"]));
-                        ConfigLog.Write(3, "Deleted custom scanning registry key. (Custom scanning)", User.Current());
+                        ConfigLog.Write((int)ChangeType.deleted, "Deleted custom scanning registry key. (Custom scanning)", User.Current());
                         break;
                 }
             }
@@ -70,7 +71,7 @@ namespace GARTATRO.CF
             int id;
             DB.ExecuteInsert("INSERT INTO tsysFiles (Searchfile, Enabled) VALUES (@file, @enabled)", out id, DB.NewDBParameter("@file", file), DB.NewDBParameter("@enabled", enabled));
             json.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(file), enabled ? "checked='checked'" : "" });
-            ConfigLog.Write(2, "Added custom scanning file '" + file + "'. (Custom scanning)", User.Current());
+            ConfigLog.Write((int)ChangeType.added, "Added custom scanning file '" + file + "'. (Custom scanning)", User.Current());
         }
 
         private static void AddRegistry(HttpContext context, JsReturnObject json)
@@ -85,7 +86,7 @@ namespace GARTATRO.CF
             int id;
             DB.ExecuteInsert("INSERT INTO tsysRegistry (Rootkey, Regpath, Regvalue, Enabled) VALUES (@root, @path, @value, @enabled)", out id, DB.NewDBParameter("@root", rootkey), DB.NewDBParameter("@path", path), DB.NewDBParameter("@value", value), DB.NewDBParameter("@enabled", enabled));
             json.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(rootkey + "\\" + path), HttpUtility.HtmlEncode(value), enabled ? "checked='checked'" : "" });
-            ConfigLog.Write(2, "Added custom scanning registry key '" + rootkey + "\\" + path + "'. (Custom scanning)", User.Current());
+            ConfigLog.Write((int)ChangeType.added, "Added custom scanning registry key '" + rootkey + "\\" + path + "'. (Custom scanning)", User.Current());
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 /// <summary>
 /// Add and edit a remote database (~/configuration/DatabaseReplication/RemoteDatabaseActions.aspx)
@@ -76,7 +77,7 @@ namespace GARTATRO.CF
                         DB.NewDBParameter("@p1", password != "" ? (object)encryption.Encrypt().Encrypt(password) : DBNull.Value),
                         DB.NewDBParameter("@p2", encryption.credentialEncryptionHash), DB.NewDBParameter("@p3", id));
                 }
-                ConfigLog.Write(3, (edit ? "Edited" : "Added") + " remote database " + address + ". (Database replication)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, (edit ? "Edited" : "Added") + " remote database " + address + ". (Database replication)", User.Current());
                 json.ReturnValue = id;
             }
             catch (Exception ex)

@@ -716,43 +716,43 @@ namespace GARTATRO.CF
                     switch (HttpContext.Current.Request["type"])
                     {
                         case "news":
-                            ConfigLog.Write(1, "Altered row with description '" + beforet + "' in news table. (News)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered row with description '" + beforet + "' in news table. (News)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "shortcut":
-                            ConfigLog.Write(1, "Altered 'effect' text field for a specific language. (General)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'effect' text field for a specific language. (General)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "scheduletype":
-                            ConfigLog.Write(1, "Altered 'Name' for a specific event type. (Events)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Name' for a specific event type. (Events)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "emailaccount":
-                            ConfigLog.Write(1, "Altered 'Displayname' for a specific e-mail account. (E-mail account)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Displayname' for a specific e-mail account. (E-mail account)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             UpdateController.Update(UpdateItem.HelpDeskMailConfig);
                             break;
                         case "autoclosemessage":
-                            ConfigLog.Write(1, "Altered an 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered an 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
                             UpdateController.Update(UpdateItem.HelpDeskMailConfig);
                             break;
                         case "emailtemplate":
-                            ConfigLog.Write(1, "Altered an 'Outgoing e-mail' template. (Outgoing e-mail templates)", User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered an 'Outgoing e-mail' template. (Outgoing e-mail templates)", User.Current());
                             UpdateController.Update(UpdateItem.OutgoingEmailTemplates);
                             break;
                         case "agentteam":
-                            ConfigLog.Write(1, "Altered helpdesk teamname language data: '" + beforet + "'. (Helpdesk teams)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered helpdesk teamname language data: '" + beforet + "'. (Helpdesk teams)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "tickettype":
-                            ConfigLog.Write(1, "Altered ticket type name language data: '" + beforet + "'. (Ticket types)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered ticket type name language data: '" + beforet + "'. (Ticket types)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "customfield":
-                            ConfigLog.Write(1, "Altered custom field language data. (Ticket custom fields)", HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered custom field language data. (Ticket custom fields)", HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "ticketstate":
-                            ConfigLog.Write(1, "Altered language data for ticket name: '" + beforet + "'. (Ticket states)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered language data for ticket name: '" + beforet + "'. (Ticket states)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "priority":
-                            ConfigLog.Write(1, "Altered language data for ticket priority '" + beforet + "'. (Ticket priorities)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered language data for ticket priority '" + beforet + "'. (Ticket priorities)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                         case "template":
-                            ConfigLog.Write(1, "Altered language data for ticket template '" + beforet + "'. (Ticket templates)", beforet, HttpContext.Current.Request["lang1"], User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered language data for ticket template '" + beforet + "'. (Ticket templates)", beforet, HttpContext.Current.Request["lang1"], User.Current());
                             break;
                     }
                     if (cacheitems.Count > 0)

@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Web;
 using System.Web.UI;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -150,7 +151,7 @@ namespace GARTATRO.CF
                 // the type summary.
                 jro.AddedRows.Add(new string[] { stateText });
                 jro.AddedRows.Add(new string[] { typeText });
-                ConfigLog.Write(1, "Altered 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.HelpDeskConfig });
             }
             catch (Exception ex)
@@ -185,7 +186,7 @@ namespace GARTATRO.CF
                 System.Data.IDbDataParameter[] delPar = new System.Data.IDbDataParameter[] { DB.NewDBParameter("@p1", context.Request["autocloseid"]) };
                 DB.ExecuteNonQuery(delCommand, delPar);
 
-                ConfigLog.Write(3, "Deleted automatic ticket closing rule.(Automatic ticket closing)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted automatic ticket closing rule.(Automatic ticket closing)", User.Current());
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.HelpDeskConfig });
             }
             catch (Exception ex)
@@ -396,7 +397,7 @@ namespace GARTATRO.CF
                     System.Data.IDbDataParameter[] parUpdate = new System.Data.IDbDataParameter[] { DB.NewDBParameter("@p1", int.Parse(context.Request["addnotehistory"])), DB.NewDBParameter("@p2", context.Request["templateid"]) };
                     DB.ExecuteNonQuery(strUpdate, parUpdate);
 
-                    ConfigLog.Write(1, "Altered 'Add note history' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Add note history' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", User.Current());
                 }
                 else
                 {
@@ -412,7 +413,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery(strUpdate, parUpdate);
 
                     // Any nonzero "enabled" is logged as true.
-                    ConfigLog.Write(1, "Altered 'Enabled' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", before, Convert.ToBoolean(int.Parse(context.Request["enabled"])), User.Current(), "checkbox");
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in Templates table, row '" + name + "'. (Outgoing e-mail templates)", before, Convert.ToBoolean(int.Parse(context.Request["enabled"])), User.Current(), "checkbox");
                 }
 
                 GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.OutgoingEmailTemplates });

@@ -39,7 +39,7 @@ namespace GARTATRO.CF
                 filter = (string)DB.ExecuteScalar("Select filter from htblemailfilters where filterid=@filterid", DB.NewDBParameter("@filterid", fltID));
                 DB.ExecuteNonQuery("DELETE FROM htblemailfilters WHERE filterid=@p1", DB.NewDBParameter("@p1", fltID));
                 rObj.AddedRows.Add(new[] { "ok" });
-                ConfigLog.Write(3, "Deleted Filter '" + filter + "'. (Incoming mail)", filter, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted Filter '" + filter + "'. (Incoming mail)", filter, User.Current());
                 UpdateController.Update(UpdateItem.HelpDeskConfig);
             }
 
@@ -51,7 +51,7 @@ namespace GARTATRO.CF
                 {
                     DB.ExecuteNonQuery("DELETE FROM htblemailfilters WHERE filterid=@p1", DB.NewDBParameter("@p1", Int32.Parse((string)context.Request["id"])));
                     rObj.AddedRows.Add(new[] { "ok" });
-                    ConfigLog.Write(3, "Deleted Filter '" + filter + "'. (Incoming mail)", filter, User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted Filter '" + filter + "'. (Incoming mail)", filter, User.Current());
                 }
                 // Exact type match, so subclasses of CustomException are still written to the file
                 // log.
@@ -94,7 +94,7 @@ namespace GARTATRO.CF
                 // Echoes the raw JSON request value, not the extracted filter text.
                 rObj.AddedRows.Add(new[] { context.Request["filter"] });
 
-                ConfigLog.Write(1, "Altered 'Filters' : " + orignalFilter + ". (Incoming mail)", orignalFilter, filter, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Filters' : " + orignalFilter + ". (Incoming mail)", orignalFilter, filter, User.Current());
                 UpdateController.Update(UpdateItem.HelpDeskConfig);
             }
             catch (System.Exception ex)
@@ -109,7 +109,7 @@ namespace GARTATRO.CF
 
                     rObj.AddedRows.Add(new[] { context.Request["filter"] });
 
-                    ConfigLog.Write(1, "Altered 'Filters'. (Incoming mail)", orignalFilter, filter, User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Filters'. (Incoming mail)", orignalFilter, filter, User.Current());
                 }
                 if (ex.GetType() != typeof(CustomException))
                 {
@@ -140,7 +140,7 @@ namespace GARTATRO.CF
                     DB.NewDBParameter("@p2", templateId));
 
                 rObj.AddedRows.Add(new[] { context.Request["value"] });
-                ConfigLog.Write(1, "Altered 'Outgoing e-mail' template: '" + oldTemplateName + "'. (Outgoing e-mail templates)", oldTemplateName, v, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Outgoing e-mail' template: '" + oldTemplateName + "'. (Outgoing e-mail templates)", oldTemplateName, v, User.Current());
                 UpdateController.Update(UpdateItem.OutgoingEmailTemplates);
             }
             catch (System.Exception ex)

@@ -353,7 +353,7 @@ namespace GARTATRO.CF
                     parameters[3] = DB.NewDBParameter("@p4", stopdispatching ? 1 : 0);
                     DB.ExecuteInsert(sql, out q, parameters);
 
-                    ConfigLog.Write(2, "Added new ticket dispatching rule: '" + name + "'. (Ticket dispatching)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added new ticket dispatching rule: '" + name + "'. (Ticket dispatching)", name, User.Current());
 
 
                     ///Conditions
@@ -578,7 +578,7 @@ namespace GARTATRO.CF
                 parameters[0] = DB.NewDBParameter("@p1", id);
                 DB.ExecuteNonQuery(sql, parameters);
 
-                ConfigLog.Write(3, "Deleted ticket dispatching rule: '" + name + "'. (E-mail account)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket dispatching rule: '" + name + "'. (E-mail account)", name, User.Current());
 
 
                 UpdateController.Update(UpdateItem.HelpDeskConfig);
@@ -620,7 +620,7 @@ namespace GARTATRO.CF
 
                 jsReturnObject.AddedRows.Add(new string[] { context.Request["value"] });
 
-                ConfigLog.Write(1, "Altered ticket dispatching rule: '" + rulename + "'. (Ticket dispatching)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + rulename + "'. (Ticket dispatching)", User.Current());
 
 
                 UpdateController.Update(UpdateItem.HelpDeskConfig);

@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Drawing;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF {
     public partial class HelpdeskEmailActions
@@ -492,38 +493,38 @@ namespace GARTATRO.CF {
                     if(context.Request["type"] == "1") {
                         switch(field) {
                             case "rejectunknownid":
-                                ConfigLog.Write(1, "Altered 'When the ID in the subject is not recognized' radiobutton. (Incoming mail)",
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'When the ID in the subject is not recognized' radiobutton. (Incoming mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "addnewclient":
-                                ConfigLog.Write(1, @"Altered 'Allow user when E-mail address not found' radiobutton. (Incoming mail)",
+                                ConfigLog.Write((int)ChangeType.updated, @"Altered 'Allow user when E-mail address not found' radiobutton. (Incoming mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "footertype":
-                                ConfigLog.Write(1, "Altered 'Signature to show' radiobutton. (Outgoing mail)",
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'Signature to show' radiobutton. (Outgoing mail)",
                                     old, historyNew, User.Current(), "radiobutton");
                                 break;
                             case "timeout":
-                                ConfigLog.Write(1, "Altered 'Connection timeout: x seconds' textbox. (E-mail settings)",
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'Connection timeout: x seconds' textbox. (E-mail settings)",
                                     (int)prevValueInt, value, User.Current());
                                 break;
                             case "emailprefix":
-                                ConfigLog.Write(1, "Altered 'E-mail prefix' textbox. (E-mail settings)",
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'E-mail prefix' textbox. (E-mail settings)",
                                     prevValueInt, value.ToString().Trim(), User.Current());
                                 break;
                             case "accepteddomains":
-                                ConfigLog.Write(1, "Altered 'For these domains' textbox. (Incoming mail)", User.Current());
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'For these domains' textbox. (Incoming mail)", User.Current());
                                 break;
                             case "cannotaddclienttext":
-                                ConfigLog.Write(1, "Altered 'Send reply e-mail' textbox. (Incoming mail)", User.Current());
+                                ConfigLog.Write((int)ChangeType.updated, "Altered 'Send reply e-mail' textbox. (Incoming mail)", User.Current());
                                 break;
                             case "footer":
-                                ConfigLog.Write(1, @"Altered 'Global e-mail signature'. (Outgoing mail)", User.Current());
+                                ConfigLog.Write((int)ChangeType.updated, @"Altered 'Global e-mail signature'. (Outgoing mail)", User.Current());
                                 break;
                         }
                     }
                     if(context.Request["type"] == "2" && field == "cannotaddclient") {
-                        ConfigLog.Write(1, @"Altered 'Send reply e-mail' checkbox. (Incoming mail)", 
+                        ConfigLog.Write((int)ChangeType.updated, @"Altered 'Send reply e-mail' checkbox. (Incoming mail)", 
                             cannotAddCheck, cannotAddCheckNew, User.Current(), "checkbox");
                     }
                 }
@@ -645,7 +646,7 @@ namespace GARTATRO.CF {
                 string typeNew;
                 returnObject.AddedRows.Add(new string[] { filterId.ToString() });
                 typeNew = FilterTypeToString(filterType);
-                ConfigLog.Write(2,"Added Filter of type: '" + typeNew + "'. (Incoming mail)",User.Current());
+                ConfigLog.Write((int)ChangeType.added,"Added Filter of type: '" + typeNew + "'. (Incoming mail)",User.Current());
                 Controllers.UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }
             catch(Exception ex) {

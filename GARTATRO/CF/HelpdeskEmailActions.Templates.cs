@@ -10,6 +10,7 @@ using System.Data;
 using System.Security.Cryptography;
 using System.IO;
 using System.Drawing;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -229,7 +230,7 @@ namespace GARTATRO.CF
                         "<a href=\"#\" class=\"altertextlanguages\" data-type=\"emailtemplate\" data-id=\"" + art + "\"><img alt=\"lang\" src=\"" + General.PathPrefix() + "images/translate.png\" /></a>"
                     });
 
-                    ConfigLog.Write(2, "Added 'Outgoing e-mail' template: '" + name + "'. (Outgoing e-mail templates)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added 'Outgoing e-mail' template: '" + name + "'. (Outgoing e-mail templates)", name, User.Current());
                     GARTATRO.Controllers.UpdateController.Update(GARTATRO.Enums.UpdateItem.OutgoingEmailTemplates);
                 }
             }
@@ -252,7 +253,7 @@ namespace GARTATRO.CF
             {
                 DB.ExecuteDataset("DELETE FROM htblemailtemplates WHERE templateid=@p1", DB.NewDBParameter("@p1", id));
                 page.Response.Write("ok");
-                ConfigLog.Write(3, "Deleted 'Outgoing e-mail' template: '" + context.Request["name"] + "'. (Outgoing e-mail templates)", context.Request["name"], User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted 'Outgoing e-mail' template: '" + context.Request["name"] + "'. (Outgoing e-mail templates)", context.Request["name"], User.Current());
                 GARTATRO.Controllers.UpdateController.Update(GARTATRO.Enums.UpdateItem.OutgoingEmailTemplates);
             }
             catch (Exception ex)

@@ -10,6 +10,7 @@ using System.Security.Cryptography;
 using System.Text;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF {
 public partial class HelpdeskEmailActions {
@@ -82,7 +83,7 @@ public partial class HelpdeskEmailActions {
                 DB.NewDBParameter("@p8", replyenabled)};
                 DB.ExecuteNonQuery(query, param);
 
-                ConfigLog.Write(1, "Altered 'Outgoing e-mail' template: '" + tname + "'. (Outgoing e-mail templates)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Outgoing e-mail' template: '" + tname + "'. (Outgoing e-mail templates)", User.Current());
                 
                 // Filters are replaced wholesale: all existing links for the template are deleted,
                 // then the submitted ones are inserted. A duplicate id in the list is inserted

@@ -278,7 +278,7 @@ namespace GARTATRO.CF
 					DB.ExecuteNonQuery(query, prms);
 				}
 
-				ConfigLog.Write(2, "Added new 'E-mail account' with displayname '" + displayname + "'. (E-mail account)", displayname, User.Current());
+				ConfigLog.Write((int)ChangeType.added, "Added new 'E-mail account' with displayname '" + displayname + "'. (E-mail account)", displayname, User.Current());
 
 				// The row returned to the client table shows spinner images in the status columns
 				// until the account test fills them in.
@@ -335,7 +335,7 @@ namespace GARTATRO.CF
 				var delparam = new[]{DB.NewDBParameter("@p1", accountid)};
 				DB.ExecuteNonQuery(query, delparam);
 
-				ConfigLog.Write(3, "Deleted E-mail account with display name: '" + delname + "'.(E-mail account)", delname, User.Current());
+				ConfigLog.Write((int)ChangeType.deleted, "Deleted E-mail account with display name: '" + delname + "'.(E-mail account)", delname, User.Current());
 
 				// If the deleted account was the default, the first remaining row becomes default.
 				// When none remain, no default exists.
@@ -498,7 +498,7 @@ namespace GARTATRO.CF
 
 				string[] ro = { displayname, changePassword4 };
 				jso.AddedRows.Add(ro);
-				ConfigLog.Write(1, "Altered an 'E-mail accounts' table row: '" + context.Request["displayname2"] + "'. (E-mail account)", User.Current());
+				ConfigLog.Write((int)ChangeType.updated, "Altered an 'E-mail accounts' table row: '" + context.Request["displayname2"] + "'. (E-mail account)", User.Current());
 
 			}
 			catch (Exception ex)
@@ -531,7 +531,7 @@ namespace GARTATRO.CF
 				DB.ExecuteNonQuery(query, param);
 				UpdateController.Update(UpdateItem.HelpDeskMailConfig);
 				jso.AddedRows.Add(new string[] { context.Request["value"] });
-				ConfigLog.Write(1, "Altered 'e-mail accounts' table row: '" + context.Request["originalvalue"] + "'. (E-mail account)", context.Request["originalvalue"], displayname, User.Current());
+				ConfigLog.Write((int)ChangeType.updated, "Altered 'e-mail accounts' table row: '" + context.Request["originalvalue"] + "'. (E-mail account)", context.Request["originalvalue"], displayname, User.Current());
 			}
 			catch (Exception ex)
 			{

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -92,7 +93,7 @@ namespace GARTATRO.CF
                         // Save new logo file
                         FileLogo.PostedFile.SaveAs(physicalLocation);
 
-                        ConfigLog.Write(1, "Altered helpdesk logo. (Helpdesk look)", User.Current());
+                        ConfigLog.Write((int)ChangeType.updated, "Altered helpdesk logo. (Helpdesk look)", User.Current());
                         jro.AddedRows.Add(new string[] { ranNo + "_" + fileName });
 
                         // Close overlayframe
@@ -195,11 +196,11 @@ namespace GARTATRO.CF
                                     DB.ExecuteNonQuery(strUpdate, parUpdate);
                                     if (id == "singlebg")
                                     {
-                                        ConfigLog.Write(1, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
+                                        ConfigLog.Write((int)ChangeType.updated, "Altered 'background' radiobutton. (Helpdesk look)", prettyBefore, prettyAfter, User.Current(), "radiobutton");
                                     }
                                     else
                                     {
-                                        ConfigLog.Write(1, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
+                                        ConfigLog.Write((int)ChangeType.updated, "Altered '" + chkdesc + "' checkbox. (Helpdesk look)", boolBefore, boolAfter, User.Current(), "checkbox");
                                     }
                                 }
                                 else
@@ -217,43 +218,43 @@ namespace GARTATRO.CF
                                     switch (context.Request["id"])
                                     {
                                         case "name":
-                                            ConfigLog.Write(1, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Name helpdesk' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorbg":
-                                            ConfigLog.Write(1, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Background color' textbox'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient1":
-                                            ConfigLog.Write(1, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Color 1'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colorgradient2":
-                                            ConfigLog.Write(1, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Color 2'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "colortext":
-                                            ConfigLog.Write(1, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "font":
-                                            ConfigLog.Write(1, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Text font'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabcolor":
-                                            ConfigLog.Write(1, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Active tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "selectedtabtext":
-                                            ConfigLog.Write(1, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Active tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabcolor":
-                                            ConfigLog.Write(1, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Inactive tab color'. (Helpdesk look)", before, value, User.Current());
                                             break;
 
                                         case "tabtext":
-                                            ConfigLog.Write(1, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
+                                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Inactive tab text color'. (Helpdesk look)", before, value, User.Current());
                                             break;
                                     }
                                 }
@@ -299,7 +300,7 @@ namespace GARTATRO.CF
                                     file.Delete();
                                 }
 
-                                ConfigLog.Write(3, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
+                                ConfigLog.Write((int)ChangeType.deleted, "Deleted helpdesk logo. (Helpdesk look)", User.Current());
                             }
                             catch
                             {

@@ -17,6 +17,7 @@ using System.IO;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
 using GARTATRO;
+using GARTATRO.Enums;
 
 
 namespace GARTATRO.CF
@@ -139,7 +140,7 @@ namespace GARTATRO.CF
                     // the update runs.
                     var oldValue = (bool)DB.ExecuteScalar("Select " + field + " from " + table);
                     DB.ExecuteNonQuery("UPDATE " + table + " SET " + field + " = @p1", DB.NewDBParameter("@p1", newValue));
-                    ConfigLog.Write(1, "Altered '" + (description ?? field) + "' checkbox. (General)", oldValue, newValue, User.Current(),
+                    ConfigLog.Write((int)ChangeType.updated, "Altered '" + (description ?? field) + "' checkbox. (General)", oldValue, newValue, User.Current(),
                         "checkbox");
                 }
                 else if (context.Request["type"] == "1" && context.Request["field"] == "ticketshover") //radiobutton
@@ -153,7 +154,7 @@ namespace GARTATRO.CF
 
                     DB.ExecuteNonQuery("UPDATE " + table + " SET " + field + " = @p1", DB.NewDBParameter("@p1", newValue));
 
-                    ConfigLog.Write(1, "Altered 'Show on ticket hover (on 'All tickets' page)' radiobutton. (General)", oldString, newString, User.Current(),
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Show on ticket hover (on 'All tickets' page)' radiobutton. (General)", oldString, newString, User.Current(),
                         "radiobutton");
 
                 }
@@ -187,40 +188,40 @@ namespace GARTATRO.CF
                     switch (field)
                     {
                         case "interfacelinkhostname":
-                            ConfigLog.Write(1, "Altered 'Hostname' text field. (General)", oldValue, newValue, User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Hostname' text field. (General)", oldValue, newValue, User.Current());
                             break;
                         case "attachmentsfolder":
-                            ConfigLog.Write(1, "Altered 'Attachments folder' text field. (Use custom folder for attachments, General)", oldValue,
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Attachments folder' text field. (Use custom folder for attachments, General)", oldValue,
                                 newValue, User.Current());
                             break;
                         case "attfolderlogin":
-                            ConfigLog.Write(1, "Altered 'login' text field. (Use custom folder for attachments, General)", oldValue, newValue, User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'login' text field. (Use custom folder for attachments, General)", oldValue, newValue, User.Current());
                             break;
                         case "pasteventsdeletion":
-                            ConfigLog.Write(1, "Altered 'Delete past events after x days' text field. (Events)", oldValue, newValue, User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Delete past events after x days' text field. (Events)", oldValue, newValue, User.Current());
                             break;
                         case "assigntype":
                             // The int casts require numeric old and new values. The update has
                             // already run by the time a cast would throw, so the stored change
                             // stays while the response reports an error.
-                            ConfigLog.Write(1, "Altered 'Assign tickets' combobox. (Auto assign)", ConvertAssignValues((int)oldValue),
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'Assign tickets' combobox. (Auto assign)", ConvertAssignValues((int)oldValue),
                                 ConvertAssignValues((int)newValue), User.Current());
                             break;
                         case "attfolderpass":
-                            ConfigLog.Write(1, "Altered 'custom folder password'. (General)", User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered 'custom folder password'. (General)", User.Current());
                             break;
                         case "disablehelpdesk":
-                            ConfigLog.Write(1, "Helpdesk menus " + (newValue.ToString() == "on" ? "disabled" : "enabled") + ". (General)",
+                            ConfigLog.Write((int)ChangeType.updated, "Helpdesk menus " + (newValue.ToString() == "on" ? "disabled" : "enabled") + ". (General)",
                                 ConvertAssignValues((int)oldValue), ConvertAssignValues((int)newValue), User.Current());
                             break;
                         case "kbattachmentstop":
                             // The old value is a bit, converted to 1 or 0 here so it can be
                             // compared with the int new value in the log.
-                            ConfigLog.Write(1, "Knowledgebase attachments location altered . (Knowledgebase options)",
+                            ConfigLog.Write((int)ChangeType.updated, "Knowledgebase attachments location altered . (Knowledgebase options)",
                                 (bool)oldValue ? 1 : 0, newValue, User.Current());
                             break;
                         case "maxkbarticles":
-                            ConfigLog.Write(1, "Altered max shown knowledgebase articles. (Knowledgebase options)", oldValue, newValue,
+                            ConfigLog.Write((int)ChangeType.updated, "Altered max shown knowledgebase articles. (Knowledgebase options)", oldValue, newValue,
                                 User.Current());
                             break;
                     }
@@ -325,11 +326,11 @@ namespace GARTATRO.CF
                 // AddExclusion are deleted silently.
                 if (type == 1)
                 {
-                    ConfigLog.Write(3, "Deleted agent exclusion '" + name + "'.", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted agent exclusion '" + name + "'.", name, User.Current());
                 }
                 else if (type == 2)
                 {
-                    ConfigLog.Write(3, "Deleted exclusion.", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted exclusion.", User.Current());
                 }
 
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
@@ -385,7 +386,7 @@ namespace GARTATRO.CF
                 var array = new[] { lastId.ToString(), name, itemname };
                 resturnObject.AddedRows.Add(array);
 
-                ConfigLog.Write(2, "Added new exclusion: " + itemname + ".", itemname, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new exclusion: " + itemname + ".", itemname, User.Current());
 
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }
@@ -420,7 +421,7 @@ namespace GARTATRO.CF
                 var array = new[] { lastId.ToString(), name };
                 resturnObject.AddedRows.Add(array);
 
-                ConfigLog.Write(2, "Added new agent exclusion: " + name + ".", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new agent exclusion: " + name + ".", name, User.Current());
 
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }
@@ -914,7 +915,7 @@ namespace GARTATRO.CF
                 var oldMon = (bool)DB.ExecuteScalar("Select monnot from htblbusinesshours");
                 if (oldMon != chMon)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Monday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Monday'. (Business hours)",
                         oldMon, chMon, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -922,7 +923,7 @@ namespace GARTATRO.CF
                 var oldTue = (bool)DB.ExecuteScalar("Select tuenot from htblbusinesshours");
                 if (oldTue != chTue)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Tuesday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Tuesday'. (Business hours)",
                         oldTue, chTue, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -930,7 +931,7 @@ namespace GARTATRO.CF
                 var oldWed = (bool)DB.ExecuteScalar("Select wednot from htblbusinesshours");
                 if (oldWed != chWed)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Wednesday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Wednesday'. (Business hours)",
                         oldWed, chWed, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -938,7 +939,7 @@ namespace GARTATRO.CF
                 var oldThu = (bool)DB.ExecuteScalar("Select thunot from htblbusinesshours");
                 if (oldThu != chThu)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Thursday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Thursday'. (Business hours)",
                         oldThu, chThu, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -946,7 +947,7 @@ namespace GARTATRO.CF
                 var oldFri = (bool)DB.ExecuteScalar("Select frinot from htblbusinesshours");
                 if (oldFri != chFri)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Friday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Friday'. (Business hours)",
                         oldFri, chFri, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -954,7 +955,7 @@ namespace GARTATRO.CF
                 var oldSat = (bool)DB.ExecuteScalar("Select satnot from htblbusinesshours");
                 if (oldSat != chSat)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Saturday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Saturday'. (Business hours)",
                         oldSat, chSat, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -962,7 +963,7 @@ namespace GARTATRO.CF
                 var oldSun = (bool)DB.ExecuteScalar("Select sunnot from htblbusinesshours");
                 if (oldSun != chSun)
                 {
-                    ConfigLog.Write(1, "Altered 'Not a workday' checkbox in Business hours table, row 'Sunday'. (Business hours)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Not a workday' checkbox in Business hours table, row 'Sunday'. (Business hours)",
                         oldSun, chSun, User.Current(), "checkbox");
                     updated = true;
                 }
@@ -992,7 +993,7 @@ namespace GARTATRO.CF
                 // made together with a checkbox change therefore get no entry of their own.
                 if (!updated)
                 {
-                    ConfigLog.Write(1, "Altered 'Business hours table'. (Business hours)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Business hours table'. (Business hours)", User.Current());
                 }
             }
             catch (Exception ex)
@@ -1020,7 +1021,7 @@ namespace GARTATRO.CF
                 var query = @"DELETE FROM htblshownclientrelations WHERE RelationTypeID = @p1";
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", relationTypeId));
 
-                ConfigLog.Write(3, "Deleted relation in relations table. (User permissions)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted relation in relations table. (User permissions)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1085,7 +1086,7 @@ namespace GARTATRO.CF
                     resturnObject.AddedRows.Add(newArray);
                 }
 
-                ConfigLog.Write(2, "Added relation in relations table. (User permissions)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added relation in relations table. (User permissions)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1293,7 +1294,7 @@ namespace GARTATRO.CF
                     query = @"INSERT INTO htblscheduletypes(name, color, agentavailable) VALUES(@p1,@p2,@p3)";
                     DB.ExecuteInsert(query, out lastId, DB.NewDBParameter("@p1", name), DB.NewDBParameter("@p2", color), DB.NewDBParameter("@p3", agentavailable));
 
-                    ConfigLog.Write(2, "Added new Event Type: " + name + ". (Events)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added new Event Type: " + name + ". (Events)", name, User.Current());
 
                     // The returned row follows the event type table's columns: name, id, colour
                     // input, available checkbox, default radio, translation link.
@@ -1350,7 +1351,7 @@ namespace GARTATRO.CF
                 // leaves the cache untouched.
                 CacheController.DeleteCacheItem(Enums.CacheItem.EventType, typeId);
 
-                ConfigLog.Write(3, "Deleted Event Type: '" + name + "'. (Events)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted Event Type: '" + name + "'. (Events)", name, User.Current());
             }
             catch (Exception ex)
             {
@@ -1395,7 +1396,7 @@ namespace GARTATRO.CF
 
                 // The log's old value comes from the client's originalvalue, not from the
                 // database.
-                ConfigLog.Write(1, "Altered 'Name' for a specific event type. (Events)", context.Request["originalvalue"], context.Request["value"],
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Name' for a specific event type. (Events)", context.Request["originalvalue"], context.Request["value"],
                     User.Current());
             }
             catch (Exception ex)
@@ -1428,7 +1429,7 @@ namespace GARTATRO.CF
                 // "ok" is written before the log call. A logging failure would append its message
                 // after "ok".
                 page.Response.Write("ok");
-                ConfigLog.Write(1, "Altered color in Event type table. (Events)", oldColor, color, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered color in Event type table. (Events)", oldColor, color, User.Current());
             }
             catch (Exception ex)
             {
@@ -1455,7 +1456,7 @@ namespace GARTATRO.CF
             query = @"UPDATE htblscheduletypes SET agentavailable=@p1 WHERE typeid=@p2";
             DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", agentavailable), DB.NewDBParameter("@p2", typeId));
 
-            ConfigLog.Write(1, "Altered 'Agent is available' checkbox in Event Type table, row '" + eventTypeName + "'.", oldValue,
+            ConfigLog.Write((int)ChangeType.updated, "Altered 'Agent is available' checkbox in Event Type table, row '" + eventTypeName + "'.", oldValue,
                 Convert.ToBoolean(agentavailable),
                 User.Current(), "checkbox");
         }
@@ -1487,7 +1488,7 @@ namespace GARTATRO.CF
                 // The whole event type cache is refilled, since the default flag changes on two
                 // rows.
                 CacheController.FillCache(caches, true);
-                ConfigLog.Write(1, "Altered 'Default' radiobutton in Event Type table.", oldValue, newValue, User.Current(), "radiobutton");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Default' radiobutton in Event Type table.", oldValue, newValue, User.Current(), "radiobutton");
 
             }
             catch (Exception ex)
@@ -1516,7 +1517,7 @@ namespace GARTATRO.CF
                 var query = @"UPDATE htblsla SET [hours] = @p1 WHERE slaid = @p2";
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", context.Request["hours"]), DB.NewDBParameter("@p2", slaid));
 
-                ConfigLog.Write(1, "Altered 'hours'. (Service-level agreement)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'hours'. (Service-level agreement)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1676,7 +1677,7 @@ namespace GARTATRO.CF
                 DB.ExecuteInsert(query, out lastId, DB.NewDBParameter("@p1", name), DB.NewDBParameter("@p2", initial), DB.NewDBParameter("@p3", resolved),
                     DB.NewDBParameter("@p4", sortorder), DB.NewDBParameter("@p5", hours), DB.NewDBParameter("@p6", enabled));
 
-                ConfigLog.Write(2, "Added new SLA: '" + name + "'. (Service-level agreement)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new SLA: '" + name + "'. (Service-level agreement)", name, User.Current());
 
                 // Empty entries from trailing or double commas are skipped. The ids are stored as
                 // posted.
@@ -1815,7 +1816,7 @@ namespace GARTATRO.CF
                 var query = @"DELETE FROM htblsla WHERE slaid = @p1";
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", context.Request["slaid"]));
 
-                ConfigLog.Write(3, "Deleted SLA: '" + name + "'.", name, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted SLA: '" + name + "'.", name, User.Current());
             }
             catch (Exception ex)
             {
@@ -1909,7 +1910,7 @@ namespace GARTATRO.CF
                 var query1 = "UPDATE htblsla SET [initial]=@p1, [resolved]=@p2 WHERE slaid=@p3";
                 DB.ExecuteNonQuery(query1, DB.NewDBParameter("@p1", initial), DB.NewDBParameter("@p2", resolved), DB.NewDBParameter("@p3", slaId));
 
-                ConfigLog.Write(1, "Altered SLA '" + slaname + "'. (Service-level agreement)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered SLA '" + slaname + "'. (Service-level agreement)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1946,7 +1947,7 @@ namespace GARTATRO.CF
                     }
                 }
 
-                ConfigLog.Write(1, "Altered 'SLA ticket types'  in 'SLA-table'. (Service-level agreement)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'SLA ticket types'  in 'SLA-table'. (Service-level agreement)", User.Current());
             }
             catch (Exception ex)
             {
@@ -1983,7 +1984,7 @@ namespace GARTATRO.CF
                     }
                 }
 
-                ConfigLog.Write(1, "Altered 'SLA ticket priorities' in 'SLA-table'. (Service-level agreement)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'SLA ticket priorities' in 'SLA-table'. (Service-level agreement)", User.Current());
             }
             catch (Exception ex)
             {
@@ -2022,7 +2023,7 @@ namespace GARTATRO.CF
                     }
                 }
 
-                ConfigLog.Write(1, "Altered 'SLA Ticket sources' in 'SLA-table' (Service-level agreement).", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'SLA Ticket sources' in 'SLA-table' (Service-level agreement).", User.Current());
             }
             catch (Exception ex)
             {
@@ -2048,7 +2049,7 @@ namespace GARTATRO.CF
                 var query = @"DELETE FROM htblslausers WHERE slaid = @p1 AND userid = @p2";
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", slaid), DB.NewDBParameter("@p2", userid));
 
-                ConfigLog.Write(3, "Deleted SLA-user.", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted SLA-user.", User.Current());
             }
             catch (Exception ex)
             {
@@ -2074,7 +2075,7 @@ namespace GARTATRO.CF
                 var query = @"INSERT htblslausers (userid, slaid) VALUES (@p1,@p2)";
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", userid), DB.NewDBParameter("@p2", slaid));
 
-                ConfigLog.Write(2, "Added new SLA-user.", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new SLA-user.", User.Current());
             }
             catch (Exception ex)
             {
@@ -2114,7 +2115,7 @@ namespace GARTATRO.CF
                     }
                 }
 
-                ConfigLog.Write(1, "Altered 'SLA-company' (Service-level agreement).", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'SLA-company' (Service-level agreement).", User.Current());
             }
             catch (Exception ex)
             {
@@ -2153,7 +2154,7 @@ namespace GARTATRO.CF
                     }
                 }
 
-                ConfigLog.Write(1, "Altered 'SLA-department' (Service-level agreement).", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'SLA-department' (Service-level agreement).", User.Current());
             }
             catch (Exception ex)
             {
@@ -2185,7 +2186,7 @@ namespace GARTATRO.CF
                     Sort++;
                 }
 
-                ConfigLog.Write(1, "Altered SLA position. (Service-level agreement)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered SLA position. (Service-level agreement)", User.Current());
             }
             catch (Exception ex)
             {
@@ -2221,7 +2222,7 @@ namespace GARTATRO.CF
                 // true.
                 DB.ExecuteNonQuery(query, DB.NewDBParameter("@p1", int.Parse(context.Request["slaenable"])), DB.NewDBParameter("@p2", context.Request["slaid"]));
 
-                ConfigLog.Write(1, "Altered 'Enabled' checkbox in SLA-table, row '" + slaName + "'. (Service level agreement)", oldvalue,
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in SLA-table, row '" + slaName + "'. (Service level agreement)", oldvalue,
                     Convert.ToBoolean(int.Parse(context.Request["slaenable"])), User.Current(), "checkbox");
             }
             catch (Exception ex)
@@ -2260,7 +2261,7 @@ namespace GARTATRO.CF
                 // The shortcut cache entry is refreshed right after the update so the new key
                 // takes effect.
                 CacheController.UpdateCacheItem(Enums.CacheItem.HDShortcut, id, true);
-                ConfigLog.Write(1, "Altered '" + description + "' shortcut in shortcuts table. (General)", oldValue, key, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered '" + description + "' shortcut in shortcuts table. (General)", oldValue, key, User.Current());
             }
             catch (Exception ex)
             {

@@ -126,7 +126,7 @@ namespace GARTATRO.CF
                 {
                     "<ul style=\"list-style: none; padding: 0px; margin: 0px;\">" + text3 + "</ul>"
                 });
-                ConfigLog.Write(1, "Altered teams for agent: '" + text + "'. (Users)", text, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered teams for agent: '" + text + "'. (Users)", text, User.Current());
                 List<CacheItem> list = new List<CacheItem>();
                 list.Add(CacheItem.Team);
                 list.Add(CacheItem.Agent);
@@ -197,7 +197,7 @@ namespace GARTATRO.CF
                 page.Response.Clear();
                 page.Response.Write(num);
                 CacheController.DeleteCacheItem(CacheItem.Agent, num2);
-                ConfigLog.Write(3, "Deleted agent. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted agent. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -323,7 +323,7 @@ namespace GARTATRO.CF
 					DB.NewDBParameter("@p1", num),
 					DB.NewDBParameter("@p2", num2)
 				});
-                ConfigLog.Write(1, "Altered 'Active' checkbox in Users table, row '" + userName + "'.", wasActive, Convert.ToBoolean(num), User.Current(), "checkbox");
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Active' checkbox in Users table, row '" + userName + "'.", wasActive, Convert.ToBoolean(num), User.Current(), "checkbox");
                 int num5 = int.Parse(DB.ExecuteScalar("SELECT agentid FROM htblagents where userid = @p1", new IDbDataParameter[]
 				{
 					DB.NewDBParameter("@p1", num2)
@@ -417,7 +417,7 @@ namespace GARTATRO.CF
 					{
 						UpdateItem.AgentOptions
 					});
-                ConfigLog.Write(1, "Altered 'Role' in users table, row '" + text + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'Role' in users table, row '" + text + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -552,7 +552,7 @@ namespace GARTATRO.CF
                     }
                     // Resets the user's helpdesk tab to -1 now that the user's role has changed.
                     WebUser.SetHelpdeskTab(-1, int.Parse(current.Request["id"]));
-                    ConfigLog.Write(1, "Made user '" + text + "' an agent. (Users)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Made user '" + text + "' an agent. (Users)", User.Current());
                     List<CacheItem> list = new List<CacheItem>();
                     list.Add(CacheItem.Team);
                     list.Add(CacheItem.Agent);
@@ -628,7 +628,7 @@ namespace GARTATRO.CF
                     {
                         User.Current().AgentID = 0;
                     }
-                    ConfigLog.Write(1, "Made agent '" + text + "' a user. (Users)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Made agent '" + text + "' a user. (Users)", User.Current());
                     CacheController.DeleteCacheItem(CacheItem.Agent, num4);
                 }
                 jsReturnObject.Emsg = num.ToString();

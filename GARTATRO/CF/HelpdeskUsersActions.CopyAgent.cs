@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -225,7 +226,7 @@ namespace GARTATRO.CF
                 }
                 // This is logged only after every step above succeeds. An exception skips the log
                 // entry.
-                ConfigLog.Write(1, "Copied configuration from agent '" + selectedAgent + "' to agent '" + user + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Copied configuration from agent '" + selectedAgent + "' to agent '" + user + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -485,7 +486,7 @@ namespace GARTATRO.CF
                 }
                 // This is logged only once every move has run. A failure midway leaves earlier
                 // updates in place and no log entry.
-                ConfigLog.Write(1, "Copied agent information from agent '" + previousAgent + "' to agent '" + destinationAgent + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Copied agent information from agent '" + previousAgent + "' to agent '" + destinationAgent + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {

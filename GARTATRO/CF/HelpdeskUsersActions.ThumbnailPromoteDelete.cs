@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Web;
 using System.Web.UI;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -275,7 +276,7 @@ namespace GARTATRO.CF
                 ClientController.DeleteClient(userId);
 
                 // Only reached after every delete has succeeded.
-                ConfigLog.Write(3, "Deleted user :'" + username + "' (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted user :'" + username + "' (Users)", User.Current());
 
             }
             catch (Exception ex)

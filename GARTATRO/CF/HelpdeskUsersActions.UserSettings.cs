@@ -408,7 +408,7 @@ namespace GARTATRO.CF
                 CacheController.FillCache(items, true);
 
 
-                ConfigLog.Write(1, "Altered user: '" + oldUsername + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered user: '" + oldUsername + "'. (Users)", User.Current());
             }
 
             catch (Exception ex)

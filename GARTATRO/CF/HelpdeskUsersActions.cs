@@ -9,6 +9,7 @@ using GARTATRO.Models;
 using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
 using System.Web.UI;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -106,7 +107,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            ConfigLog.Write(1, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered teamname of helpdesk team '" + originvalue + "'. (Helpdesk teams)", originvalue, newvalue, User.Current());
         }
         catch (Exception ex)
         {
@@ -137,7 +138,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            ConfigLog.Write(1, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered color for team: '" + teamname + "'. (Helpdesk teams)", oldcolor, colorid, User.Current());
         }
         catch (Exception ex)
         {
@@ -187,7 +188,7 @@ public partial class HelpdeskUsersActions
 
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-                ConfigLog.Write(2, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new helpdesk team: '" + name + "'. (Helpdesk teams)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -239,7 +240,7 @@ public partial class HelpdeskUsersActions
 
             CacheController.DeleteCacheItem(GARTATRO.Enums.CacheItem.Team, id);
 
-            ConfigLog.Write(3, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted team: '" + name + "'. (Helpdesk teams)", name, User.Current());
         }
         catch (Exception ex)
         {
@@ -423,7 +424,7 @@ public partial class HelpdeskUsersActions
                 js.AddedRows.Add(resultarray);
                 CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id, false);
 
-                ConfigLog.Write(2, "Added user: '" + name + "'. (Users)", name, User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added user: '" + name + "'. (Users)", name, User.Current());
             }
         }
         catch (Exception ex)
@@ -505,7 +506,7 @@ public partial class HelpdeskUsersActions
             
             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Client, id);
             
-            ConfigLog.Write(1, "Altered agent. (Users)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered agent. (Users)", User.Current());
         }
         catch (Exception ex)
         {

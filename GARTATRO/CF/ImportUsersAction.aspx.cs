@@ -233,7 +233,7 @@ namespace GARTATRO.CF
             }
             else
             {
-                ConfigLog.Write(2, "Added .CSV-users (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added .CSV-users (Users)", User.Current());
                 foreach (string id in addUsers)
                 {
                     GARTATRO.Controllers.CacheController.UpdateCacheItem(CacheItem.Client, int.Parse(id), false);
@@ -313,7 +313,7 @@ namespace GARTATRO.CF
                     result.AddedRows.Add(Add);
 
                     WebroleController.UpdateWebRole(id);
-                    ConfigLog.Write(2, "Added user role: '" + name + "'. (User roles)", name, User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added user role: '" + name + "'. (User roles)", name, User.Current());
                 }
             }
             catch (Exception ex)
@@ -359,7 +359,7 @@ namespace GARTATRO.CF
                 result.AddedRows.Add(new string[] { "ok" });
 
                 WebroleController.DeleteWebrole(permissionid);
-                ConfigLog.Write(3, "Deleted user role: '" + rolename + "'. (Helpdesk teams)", rolename, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted user role: '" + rolename + "'. (Helpdesk teams)", rolename, User.Current());
             }
             catch (Exception ex)
             {
@@ -425,7 +425,7 @@ namespace GARTATRO.CF
                     result.AddedRows.Add(Add);
 
                     WebroleController.UpdateWebRole(permissionid);
-                    ConfigLog.Write(1, "Altered user role: '" + rolename + "'. (Helpdesk teams)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered user role: '" + rolename + "'. (Helpdesk teams)", User.Current());
                 }
             }
             catch (Exception ex)
@@ -466,7 +466,7 @@ namespace GARTATRO.CF
                 result.AddedRows.Add(new string[] { context.Request["value"] });
 
                 WebroleController.UpdateWebRole(permissionid);
-                ConfigLog.Write(1, "Altered user role: '" + rolename + "'. (Helpdesk teams)", rolename, context.Request["value"], User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered user role: '" + rolename + "'. (Helpdesk teams)", rolename, context.Request["value"], User.Current());
             }
             catch (Exception ex)
             {

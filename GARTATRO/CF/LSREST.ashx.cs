@@ -218,8 +218,8 @@ namespace GARTATRO.CF
                     string[] addedRow = new string[] { "", "", "", "", "", "", "", "", "", "", "", "", "" };
                     jro.AddedRows.Add(addedRow);
 
-                    if (ctx.Request["action"] == "addadclients") ConfigLog.Write(2, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
-                    else if (ctx.Request["action"] == "addlocalclients") ConfigLog.Write(2, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
+                    if (ctx.Request["action"] == "addadclients") ConfigLog.Write((int)ChangeType.added, "Added AD user: '" + unm + "'. (Users)", unm, User.Current());
+                    else if (ctx.Request["action"] == "addlocalclients") ConfigLog.Write((int)ChangeType.added, "Added local user: '" + unm + "'. (Users)", unm, User.Current());
                 }
             }
             catch (Exception ex)

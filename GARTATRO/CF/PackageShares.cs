@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 /// <summary>
 /// Package shares of deployment (~/deployment/PackageShares.aspx): the default share (tsysPackageShares row with
@@ -86,7 +87,7 @@ namespace GARTATRO.CF
                 }
 
                 DB.ExecuteNonQuery("UPDATE tsysconfig SET PackageShareByLocation = @p1", DB.NewDBParameter("@p1", context.Request["bylocation"] == "on" ? 1 : 0));
-                ConfigLog.Write(3, "Changed the package shares. (Deployment)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Changed the package shares. (Deployment)", User.Current());
             }
             catch (Exception ex)
             {

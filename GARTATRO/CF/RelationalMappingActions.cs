@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -69,7 +70,7 @@ namespace GARTATRO.CF
                 var id = DB.ExecuteScalar("SELECT MAX(RelationTypeID) FROM tsysAssetRelationTypes");
 
                 response.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(reversename), HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16) });
-                ConfigLog.Write(2, "Added Relation type '" + name + "'. (Relation types)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added Relation type '" + name + "'. (Relation types)", User.Current());
             }
             catch (Exception ex)
             {
@@ -129,7 +130,7 @@ namespace GARTATRO.CF
                     DB.NewDBParameter("@value", value), DB.NewDBParameter("@id", type["RelationTypeID"]));
 
                 response.AddedRows.Add(new[] { HttpUtility.HtmlEncode(value) });
-                ConfigLog.Write(1, "Altered Relation type '" + type["Name"] + "'. (Relation types)", context.Request["originalvalue"], value, User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered Relation type '" + type["Name"] + "'. (Relation types)", context.Request["originalvalue"], value, User.Current());
             }
             catch (Exception ex)
             {
@@ -159,7 +160,7 @@ namespace GARTATRO.CF
                     throw new CustomException("There are some assets which use this relation type!");
                 }
                 DB.ExecuteNonQuery("DELETE FROM tsysAssetRelationTypes WHERE RelationTypeID=@id", DB.NewDBParameter("@id", type["RelationTypeID"]));
-                ConfigLog.Write(3, "Deleted Relation type '" + type["Name"] + "'. (Relation types)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted Relation type '" + type["Name"] + "'. (Relation types)", User.Current());
             }
             catch (Exception ex)
             {

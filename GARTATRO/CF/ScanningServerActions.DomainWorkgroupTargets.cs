@@ -89,7 +89,7 @@ namespace GARTATRO.CF
                     // HtmlEncode, and the key "domain|||netbios" matches the one used in the
                     // options and edit links.
                     jsret.AddedRows.Add(new string[] { string.Concat(textArray1), HttpUtility.HtmlEncode(serverName), HttpUtility.HtmlEncode(domainDNS + "|||" + netbiosdomain), "<input type='checkbox' class='checkenabled activescanningenabled' name='chkEnabled' " + RetURLChecked(enabledCheck) + " title='Enabled'/>", "<img src='" + General.PathPrefix() + "images/domain.gif' width='16' height='16'>", "Active Directory Domain", HttpUtility.HtmlEncode(domainDNS + "(" + netbiosdomain.ToUpper() + ")"), HttpUtility.HtmlEncode(description), "Active scanning", string.Concat(textArray2), "", string.Concat(textArray3), "<a class='actDelScanTarget' href='#' rel='actDelScanTarget'><img src='" + General.PathPrefix() + "images/delete16.png'></a>", "" });
-                    ConfigLog.Write(2, "Added Scanning target of type 'Active directory domain' with name '" + domainDNS + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Active directory domain' with name '" + domainDNS + "'. (Scanning targets)", User.Current());
                 }
             }
             catch (SqlException exc)
@@ -345,7 +345,7 @@ namespace GARTATRO.CF
                 string[] scanNowLink = new string[] { "<a href='ScanningServerActions.aspx?action=scantargetnow&amp;type=2&amp;UniqueInfo=", HttpUtility.UrlEncode(workgroupName), "&amp;Servername=", HttpUtility.UrlEncode(servername), "' rel='", HttpUtility.HtmlEncode(workgroupName), "' ", (enabledCheck == 0) ? "disabled='disabled'" : "", " class='btn scannow scanbtn'><img alt='' src='", General.PathPrefix(), "images/scannow.png' align='absbottom' width='10' height='10' style='padding-top: 2px;'>&nbsp;Scan now</a>" };
                 string[] editLink = new string[] { "<a href='ScanningServerActions.aspx?action=actEditScanTarget&amp;type=2&UniqueInfo=", HttpUtility.UrlEncode(workgroupName), "&amp;Servername=", HttpUtility.UrlEncode(servername), "' class='actEditScanTarget' class='table-action-editlink AddForm'><img src='", General.PathPrefix(), "images/edit.png'/></a>" };
                 jsret.AddedRows.Add(new string[] { string.Concat(scanNowLink), HttpUtility.HtmlEncode(servername), HttpUtility.HtmlEncode(workgroupName), "<input type='checkbox' class='checkenabled workgroupscanningenabled' name='chkEnabled' " + RetURLChecked(enabledCheck) + " title='Enabled'/>", "<img src='" + General.PathPrefix() + "images/workgroup.png' width='16' height='16'>", "Workgroup", HttpUtility.HtmlEncode(workgroupName), HttpUtility.HtmlEncode(description), "Autoscan", "", "", string.Concat(editLink), "<a class='actDelScanTarget' href='#' rel='actDelScanTarget'><img src='" + General.PathPrefix() + "images/delete16.png'></a>", "" });
-                ConfigLog.Write(2, "Added Scanning target of type 'Workgroup' with name '" + workgroupName + "'. (Scanning targets)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Workgroup' with name '" + workgroupName + "'. (Scanning targets)", User.Current());
             }
             catch (SqlException exc)
             {

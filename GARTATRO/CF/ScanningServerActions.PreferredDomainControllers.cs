@@ -8,6 +8,7 @@ using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
 using System.Web.UI.WebControls;
 using System.Net.NetworkInformation;
+using GARTATRO.Enums;
 
 /// <summary>
 /// Server side AJAX calls for preferred domain controllers
@@ -43,12 +44,12 @@ namespace GARTATRO.CF
                     HttpContext mm_Context = System.Web.HttpContext.Current;
                     DB.ExecuteInsert("INSERT INTO tsysDomainControllers (DomainControllerDns, DomainNetbios, ServerName) " +
                                 "VALUES (@dns, @netbios, @servername)", out id, DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@servername", servername));
-                    ConfigLog.Write(2, "Added preferred domain controller: '" + mm_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added preferred domain controller: '" + mm_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
                 }
                 else if (m_Page.Request["action"] == "EditPreferredDomainController")
                 {
                     DB.ExecuteNonQuery("UPDATE tsysDomainControllers SET DomainControllerDns = @dns, DomainNetbios = @netbios, ServerName = @servername WHERE DomainControllerID = @id",  DB.NewDBParameter("@dns", dns), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@servername", servername), DB.NewDBParameter("@id", id));
-                    ConfigLog.Write(1, "Altered preferred domain controller. (Active Directory Preferred Domain Controller)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered preferred domain controller. (Active Directory Preferred Domain Controller)", User.Current());
                 }
                 // Returned for both add and edit. dns and netbios are HTML-encoded because the
                 // client inserts these cells as markup.
@@ -79,7 +80,7 @@ namespace GARTATRO.CF
 
             // The logged name comes from the request's "dns" value, not from the deleted row, so
             // the client must send it.
-            ConfigLog.Write(3, "Deleted preferred domain controller: '" + m_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted preferred domain controller: '" + m_Context.Request["dns"] + "'. (Active Directory Preferred Domain Controller)", User.Current());
         }
     }
 }

@@ -74,7 +74,7 @@ namespace GARTATRO.CF
                         name = group["AssetGroup"].ToString();
                         typeName = "Asset Group";
                         icon = "tag_green.png";
-                        ConfigLog.Write(2, string.Format("Added Scanning target of type 'Asset group' for asset group '{0}'. (Scanning targets)", name), User.Current());
+                        ConfigLog.Write((int)ChangeType.added, string.Format("Added Scanning target of type 'Asset group' for asset group '{0}'. (Scanning targets)", name), User.Current());
                         break;
                     case ScanCollectionTypes.AssetType:
                         value = context2.Request["assetType"];
@@ -97,7 +97,7 @@ namespace GARTATRO.CF
                         icon = DB.ExecuteDataset(query, prmtrs).Rows[0][0].ToString();
 
                         typeName = "Asset Type";
-                        ConfigLog.Write(2, string.Format("Added Scanning target of type 'Asset type' for asset type '{0}'. (Scanning targets)", name), User.Current());
+                        ConfigLog.Write((int)ChangeType.added, string.Format("Added Scanning target of type 'Asset type' for asset type '{0}'. (Scanning targets)", name), User.Current());
                         break;
                     case ScanCollectionTypes.Report:
                         value = context2.Request["report"];
@@ -113,7 +113,7 @@ namespace GARTATRO.CF
                         name = DB.ExecuteDataset(query, prmtrs).Rows[0][0].ToString();
                         typeName = "Report";
                         icon = "report.png";
-                        ConfigLog.Write(2, string.Format("Added Scanning target of type 'Report' for report '{0}'. (Scanning targets)", name), User.Current());
+                        ConfigLog.Write((int)ChangeType.added, string.Format("Added Scanning target of type 'Report' for report '{0}'. (Scanning targets)", name), User.Current());
                         break;
                     default:
                         name = "";

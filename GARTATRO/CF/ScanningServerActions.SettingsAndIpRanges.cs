@@ -131,7 +131,7 @@ namespace GARTATRO.CF
             UpdateController.Update(new[] { UpdateItem.AsServers });
 
             // The audit entry records which setting changed, not the new value.
-            ConfigLog.Write(1, "Altered '" + settingtxt + "'. (Active scanning)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered '" + settingtxt + "'. (Active scanning)", User.Current());
         }
 
         /// <summary>
@@ -532,7 +532,7 @@ namespace GARTATRO.CF
                     }
 
                     // The audit entry is written only after at least one row was imported.
-                    ConfigLog.Write(1, "Imported IP Ranges from file '" + fileUpload.FileName + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Imported IP Ranges from file '" + fileUpload.FileName + "'. (Scanning targets)", User.Current());
 
                 }
                 catch (Exception ex)

@@ -4,6 +4,7 @@ namespace GARTATRO.CF
 using System.Data;
 using System.Web;
 using System.Web.UI;
+using GARTATRO.Enums;
 
     public static partial class ScanningServerActions
     {
@@ -127,59 +128,59 @@ using System.Web.UI;
             {
                 case "1":
                     result = UpdateDomainTarget(context);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Active directory domain'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Active directory domain'. (Scanning target)", User.Current());
                     break;
 
                 case "2":
                     result = UpdateWorkgroupTarget(context);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Workgroup'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Workgroup'. (Scanning target)", User.Current());
                     break;
 
                 case "3":
                     result = edit_detail(context);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'IP Range'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'IP Range'. (Scanning target)", User.Current());
                     break;
 
                 case "4":
                     // The second argument tells the shared save routine which kind of asset group
                     // scan row it is: 1 for group, 2 for type, 3 for report.
                     result = EditScanTarget(context, GARTATRO.Enums.ScanCollectionTypes.AssetGroup);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Asset group'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Asset group'. (Scanning target)", User.Current());
                     break;
 
                 case "5":
                     result = EditScanTarget(context, GARTATRO.Enums.ScanCollectionTypes.AssetType);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Asset type'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Asset type'. (Scanning target)", User.Current());
                     break;
 
                 case "6":
                     result = EditScanTarget(context, GARTATRO.Enums.ScanCollectionTypes.Report);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Report'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Report'. (Scanning target)", User.Current());
                     break;
 
                 case "7":
                     result = UpdateAdsiSchedule(context, 1);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Windows computer'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Windows computer'. (Scanning target)", User.Current());
                     break;
 
                 case "8":
                     result = UpdateAdsiSchedule(context, 2);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Active directory computer path'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Active directory computer path'. (Scanning target)", User.Current());
                     break;
 
                 case "9":
                     result = save(context);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Active directory user/group path'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Active directory user/group path'. (Scanning target)", User.Current());
                     break;
 
                 case "10":
                     result = UpdateEventlogSchedule(context, 1);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Windows computer (eventlog only)'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Windows computer (eventlog only)'. (Scanning target)", User.Current());
                     break;
 
                 case "11":
                     result = UpdateEventlogSchedule(context, 2);
-                    ConfigLog.Write(1, "Altered 'Scanning target' of type 'Active directory path (eventlog only)'. (Scanning target)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Scanning target' of type 'Active directory path (eventlog only)'. (Scanning target)", User.Current());
                     break;
             }
             handler.Response.Write(result.GetJson());
@@ -244,7 +245,7 @@ using System.Web.UI;
                     GARTATRO.Controllers.UpdateController.Update(new GARTATRO.Enums.UpdateItem[] { GARTATRO.Enums.UpdateItem.DomainUserScanning });
                     break;
             }
-            ConfigLog.Write(1, "Altered 'Enabled' checkbox in Scanning targets table. (Scanning targets)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in Scanning targets table. (Scanning targets)", User.Current());
         }
 
         /// <summary>

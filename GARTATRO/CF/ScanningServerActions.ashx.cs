@@ -407,7 +407,7 @@ namespace GARTATRO.CF
 
                 // This runs for every split entry, empty ones included, so one batch produces one
                 // log line per entry.
-                ConfigLog.Write(1, "Batch scanned targets. (Batch scanning)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Batch scanned targets. (Batch scanning)", User.Current());
             }
 
 

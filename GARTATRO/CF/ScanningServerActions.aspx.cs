@@ -171,10 +171,10 @@ namespace GARTATRO.CF
                     switch (scantype)
                     {
                         case 1:
-                            ConfigLog.Write(2, "Added Scanning target of type 'Windows computer (eventlog only)' with target '" + ct.Request["target"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
+                            ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Windows computer (eventlog only)' with target '" + ct.Request["target"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
                             break;
                         case 2:
-                            ConfigLog.Write(2, "Added Scanning target of type 'Active directory path (eventlog only)' with adsi path '" + ct.Request["adsi"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
+                            ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Active directory path (eventlog only)' with adsi path '" + ct.Request["adsi"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
                             break;
                         default:
                             break;
@@ -493,10 +493,10 @@ namespace GARTATRO.CF
                     switch (scantype)
                     {
                         case 1:
-                            ConfigLog.Write(2, "Added Scanning target of type 'Windows computer' with target '" + ct.Request["target"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
+                            ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Windows computer' with target '" + ct.Request["target"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
                             break;
                         case 2:
-                            ConfigLog.Write(2, "Added Scanning target of type 'Active directory computer path' with Adsi path '" + ct.Request["adsi"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
+                            ConfigLog.Write((int)ChangeType.added, "Added Scanning target of type 'Active directory computer path' with Adsi path '" + ct.Request["adsi"] + "' and domain '" + ct.Request["domnetbios"] + "'. (Scanning targets)", User.Current());
                             break;
                         default:
                             break;

@@ -263,7 +263,7 @@ namespace GARTATRO.CF {
                 }
                 string sql = "DELETE FROM tsysASServers WHERE Servername=@p1";
                 DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", AssetServerID));
-                ConfigLog.Write(3, "Deleted Scanning server. (Scanning targets)", AssetServerID, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted Scanning server. (Scanning targets)", AssetServerID, User.Current());
                 // Scanning servers are told of the change only after the delete succeeds.
                 UpdateController.Update(new[] { UpdateItem.AsServers });
             } catch (Exception ex) {

@@ -161,7 +161,7 @@ namespace GARTATRO.CF
                         }
 
                         // The action is logged even when an error message is returned.
-                        ConfigLog.Write(2, "Added Exclusion of type 'Windows computer'. (Scanning exclusions)", User.Current());
+                        ConfigLog.Write((int)ChangeType.added, "Added Exclusion of type 'Windows computer'. (Scanning exclusions)", User.Current());
 
 
                     }
@@ -271,7 +271,7 @@ namespace GARTATRO.CF
                             result.Error = true;
                             result.Emsg = errorMessage;
                         }
-                        ConfigLog.Write(2, "Added Exclusion of type 'Domain exclusion'. (Scanning exclusions)", User.Current());
+                        ConfigLog.Write((int)ChangeType.added, "Added Exclusion of type 'Domain exclusion'. (Scanning exclusions)", User.Current());
 
 
                     }
@@ -366,7 +366,7 @@ namespace GARTATRO.CF
                     {
                         throw new CustomException("* " + Tr.Do("This field is required"));
                     }
-                    ConfigLog.Write(2, "Added Exclusion of type 'Assettype exclusion'. (Scanning exclusions)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added Exclusion of type 'Assettype exclusion'. (Scanning exclusions)", User.Current());
 
                 }
                 //add exclusion IP Range
@@ -547,7 +547,7 @@ namespace GARTATRO.CF
                         UpdateController.Update(UpdateItem.IpExcluxions);
                         
 
-                        ConfigLog.Write(2, "Added Exclusion of type 'IP Address exclusion'. (Scanning exclusions)", User.Current());
+                        ConfigLog.Write((int)ChangeType.added, "Added Exclusion of type 'IP Address exclusion'. (Scanning exclusions)", User.Current());
 
                     }
 
@@ -601,7 +601,7 @@ namespace GARTATRO.CF
                     // column.
                     result.AddedRows.Add(new[] { "<img src='../../images/bugsmall.png' width='16' height='16' />", "Eventsource - Eventid", HttpUtility.HtmlEncode(sourceName + "     " + eventId), HttpUtility.HtmlEncode(comment), id.ToString() });
 
-                    ConfigLog.Write(2, "Added Exclusion of type 'Eventsource - Event ID exclusion'. (Scanning exclusions)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added Exclusion of type 'Eventsource - Event ID exclusion'. (Scanning exclusions)", User.Current());
                 }
 
             }
@@ -756,7 +756,7 @@ namespace GARTATRO.CF
             }
             if (removed)
             {
-                ConfigLog.Write(3, "Deleted exclusion of type '" + context.Request["typeexclusion"] + "'. (Scanning exclusions)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted exclusion of type '" + context.Request["typeexclusion"] + "'. (Scanning exclusions)", User.Current());
             }
 
         }

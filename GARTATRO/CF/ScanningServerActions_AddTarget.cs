@@ -88,15 +88,15 @@ namespace GARTATRO.CF
             {
                 case "Active Directory Domain":
                     RemoveDomain(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Workgroup":
                     DeleteWorkgroupTarget(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "IP Range":
                     DeleteDetail(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 // Group, type and report targets share one delete handler.
                 case "Asset Group":
@@ -104,21 +104,21 @@ namespace GARTATRO.CF
                 case "Asset Report":
                 case "Report":
                     DelScanTarget(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Windows Computer":
                 case "Active Directory Computer Path":
                     DeleteAdsiSchedule(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Active Directory User Path":
                     deleteDomainUserSchedule(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
                 case "Windows Computer (Eventlog only)":
                 case "Active Directory Path (Eventlog only)":
                     DeleteEventlogSchedule(context);
-                    ConfigLog.Write(3, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted scanning target of type '" + context.Request["TargetName"].Trim() + "'. (Scanning targets)", User.Current());
                     break;
             }
         }

@@ -11,6 +11,7 @@ using GARTATRO.Exceptions;
 using GARTATRO.Models;
 using GARTATRO.WS.Exclude;
 using Newtonsoft.Json;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -40,12 +41,12 @@ namespace GARTATRO.CF
                     case "updatelanguage":
                         Language(code);
                         TranslationController.UpdateLanguage(code, context.Request["enabled"]);
-                        ConfigLog.Write(1, "Altered language '" + code + "'. (Translations)", User.Current());
+                        ConfigLog.Write((int)ChangeType.updated, "Altered language '" + code + "'. (Translations)", User.Current());
                         break;
                     case "defaultlanguage":
                         Language(code);
                         TranslationController.UpdateDefaultLanguage(code);
-                        ConfigLog.Write(1, "Altered the default language to '" + code + "'. (Translations)", User.Current());
+                        ConfigLog.Write((int)ChangeType.updated, "Altered the default language to '" + code + "'. (Translations)", User.Current());
                         break;
                     case "savetranslation":
                         savetranslation(Language(code), HttpUtility.UrlDecode(context.Request["key"] ?? ""), context.Request["value"] ?? "");
@@ -107,7 +108,7 @@ namespace GARTATRO.CF
             ((Tr.Translation)translations[key]).Trans[language.Id] = value;
             context.Application.UnLock();
 
-            ConfigLog.Write(1, "Altered translation '" + key + "' of language '" + language.Code + "'. (Translations)", User.Current());
+            ConfigLog.Write((int)ChangeType.updated, "Altered translation '" + key + "' of language '" + language.Code + "'. (Translations)", User.Current());
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -82,7 +83,7 @@ namespace GARTATRO.CF
                     HttpUtility.HtmlEncode(description), HttpUtility.HtmlEncode(action), sortorder.ToString(),
                     enabled.ToString(), confirmation.ToString(), advanced.ToString()
                 });
-                ConfigLog.Write(2, "Added User action '" + description + "'. (User actions)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added User action '" + description + "'. (User actions)", User.Current());
             }
             catch (Exception ex)
             {
@@ -123,7 +124,7 @@ namespace GARTATRO.CF
                 var id = DB.ExecuteScalar("SELECT MAX(ID) FROM tsysadmins");
 
                 response.AddedRows.Add(new[] { id.ToString(), HttpUtility.HtmlEncode(domain), HttpUtility.HtmlEncode(adminname) });
-                ConfigLog.Write(2, "Added allowed administrator '" + domain + "\\" + adminname + "'. (User actions)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added allowed administrator '" + domain + "\\" + adminname + "'. (User actions)", User.Current());
             }
             catch (Exception ex)
             {
@@ -144,7 +145,7 @@ namespace GARTATRO.CF
             var description = HttpUtility.HtmlDecode(context.Request["Description"]);
 
             DB.ExecuteNonQuery("DELETE FROM tsysuseractions WHERE Description=@p1", DB.NewDBParameter("@p1", description));
-            ConfigLog.Write(3, "Deleted User action '" + description + "'. (User actions)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted User action '" + description + "'. (User actions)", User.Current());
         }
 
         private static void deltsysadmin()
@@ -153,7 +154,7 @@ namespace GARTATRO.CF
             var id = int.Parse(context.Request["ID"]);
 
             DB.ExecuteNonQuery("DELETE FROM tsysadmins WHERE ID=@p1", DB.NewDBParameter("@p1", id));
-            ConfigLog.Write(3, "Deleted allowed administrator " + id + ". (User actions)", User.Current());
+            ConfigLog.Write((int)ChangeType.deleted, "Deleted allowed administrator " + id + ". (User actions)", User.Current());
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARTATRO.Controllers;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.CF
 {
@@ -59,7 +60,7 @@ namespace GARTATRO.CF
                     DB.ExecuteNonQuery("DELETE FROM htblspecialrulestasks WHERE ruleid=@p1",
                                         DB.NewDBParameter("@p1", id));
 
-                    ConfigLog.Write(1, "Altered ticket dispatching rule: '" + tempname + "'. (Ticket dispatching)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + tempname + "'. (Ticket dispatching)", User.Current());
 
                     // Numbered fields are 1-based, and nrofconditions is only an upper bound. A
                     // number with no conditiontype field is skipped, so gaps left by removed rows
@@ -216,7 +217,7 @@ namespace GARTATRO.CF
                     c++;
                 }
 
-                ConfigLog.Write(1, "Altered 'dispatching rules' positions. (Ticket dispatching)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Altered 'dispatching rules' positions. (Ticket dispatching)", User.Current());
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }
             catch (Exception ex)
@@ -259,7 +260,7 @@ namespace GARTATRO.CF
 
                     // int.Parse runs after the UPDATE, so a value that is not an integer is
                     // already saved (as false) before this throws and the reply reports an error.
-                    ConfigLog.Write(1, "Altered 'Enabled' checkbox in rules table, row '" + name + "'.",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Enabled' checkbox in rules table, row '" + name + "'.",
                         oldChecked, Convert.ToBoolean(int.Parse(context.Request["enabled"])), User.Current(), "checkbox");
                 }
                 else
@@ -277,7 +278,7 @@ namespace GARTATRO.CF
                         DB.NewDBParameter("@p1", context.Request["stopdispatching"] == "1"),
                         DB.NewDBParameter("@p2", context.Request["ruleid"]));
 
-                    ConfigLog.Write(1, "Altered 'Stop processing' checkbox in rules table, row '" + name + "'.",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Stop processing' checkbox in rules table, row '" + name + "'.",
                         oldChecked, Convert.ToBoolean(int.Parse(context.Request["stopdispatching"])), User.Current(), "checkbox");
                 }
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
@@ -341,7 +342,7 @@ namespace GARTATRO.CF
                                     DB.NewDBParameter("@p9", message1),
                                     DB.NewDBParameter("@p10", message2));
 
-                ConfigLog.Write(2, "Added new automatic ticket closing rule. (Automatic ticket closing)", User.Current());
+                ConfigLog.Write((int)ChangeType.added, "Added new automatic ticket closing rule. (Automatic ticket closing)", User.Current());
 
                 // One link row is written per posted id; a repeated id is inserted twice.
                 foreach (var showntype in showntypes)
@@ -533,21 +534,21 @@ namespace GARTATRO.CF
                 var updated = false;
                 if (Convert.ToBoolean(mail1) != diffmail1)
                 {
-                    ConfigLog.Write(1, "Altered 'Send mail' checkbox in Rules table. (Automatic ticket closing)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Send mail' checkbox in Rules table. (Automatic ticket closing)",
                         diffmail1, Convert.ToBoolean(mail1), User.Current(), "checkbox");
                     updated = true;
                 }
 
                 if (Convert.ToBoolean(mail2) != diffmail2)
                 {
-                    ConfigLog.Write(1, "Altered 'Send close pending mail' checkbox in Rules table. (Automatic ticket closing)",
+                    ConfigLog.Write((int)ChangeType.updated, "Altered 'Send close pending mail' checkbox in Rules table. (Automatic ticket closing)",
                         diffmail2, Convert.ToBoolean(mail2), User.Current(), "checkbox");
                     updated = true;
                 }
 
                 if (!updated)
                 {
-                    ConfigLog.Write(1, "Altered an 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered an 'Automatic ticket closing' rule. (Automatic ticket closing)", User.Current());
                 }
                 UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
             }

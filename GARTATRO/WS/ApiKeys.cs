@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
+using GARTATRO.Enums;
 
 namespace GARTATRO.WS
 {
@@ -70,7 +71,7 @@ namespace GARTATRO.WS
                     DB.ExecuteNonQuery("INSERT INTO tsysApiKeys(description,[key]) VALUES(@description,@key)",
                         DB.NewDBParameter("@description", description), DB.NewDBParameter("@key", key));
                     id = DB.ExecuteScalar("SELECT MAX(keyid) FROM tsysApiKeys").ToString();
-                    ConfigLog.Write(2, "Added API key '" + description + "'. (API keys)", User.Current());
+                    ConfigLog.Write((int)ChangeType.added, "Added API key '" + description + "'. (API keys)", User.Current());
                 }
                 else
                 {
@@ -80,7 +81,7 @@ namespace GARTATRO.WS
                     }
                     DB.ExecuteNonQuery("UPDATE tsysApiKeys SET description=@description, [key]=@key WHERE keyid=@id",
                         DB.NewDBParameter("@description", description), DB.NewDBParameter("@key", key), DB.NewDBParameter("@id", int.Parse(id)));
-                    ConfigLog.Write(1, "Altered API key '" + description + "'. (API keys)", User.Current());
+                    ConfigLog.Write((int)ChangeType.updated, "Altered API key '" + description + "'. (API keys)", User.Current());
                 }
 
                 response.AddedRows.Add(new[] { id, HttpUtility.HtmlEncode(description) });
@@ -111,7 +112,7 @@ namespace GARTATRO.WS
                     throw new CustomException("This API key does not exist.");
                 }
                 DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid=@id", DB.NewDBParameter("@id", int.Parse(context.Request["id"])));
-                ConfigLog.Write(3, "Deleted API key '" + description + "'. (API keys)", User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted API key '" + description + "'. (API keys)", User.Current());
             }
             catch (Exception ex)
             {

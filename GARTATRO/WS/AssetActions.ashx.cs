@@ -20,6 +20,7 @@ using GARTATRO.Controllers;
 using GARTATRO.Exceptions;
 using GARTATRO.WS.Exclude;
 using Newtonsoft.Json;
+using GARTATRO.Enums;
 
 #endregion
 
@@ -284,7 +285,7 @@ namespace GARTATRO.WS
  																	File.Delete(saveLocation);
  																}
 
- 																ConfigLog.Write(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
+ 																ConfigLog.Write((int)ChangeType.deleted, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
  															}
  															catch (System.Data.SqlServerCe.SqlCeLockTimeoutException slte) {
  																ErrorLogging.LogToFile(slte, "AssetActions->delete(lockTimeout)");
@@ -842,7 +843,7 @@ namespace GARTATRO.WS
  																									throw new CustomException((sWindows == "" ? "" : ("These are Windows assets, which types' cannot be changed: " + sWindows)) + (windowsnodomain == "" ? "" : ("These assets require a domain in order to become a Windows asset: " + windowsnodomain)));
  																								}
  																								foreach (string assetName in changedAssetNames) {
- 																									ConfigLog.Write(1, "Altered asset with name '" + assetName + "'. (Assets - Mass edit assets)", User.Current());
+ 																									ConfigLog.Write((int)ChangeType.updated, "Altered asset with name '" + assetName + "'. (Assets - Mass edit assets)", User.Current());
  																								}
  																							}
  																							catch (Exception ex) {
@@ -1122,7 +1123,7 @@ namespace GARTATRO.WS
  																													context.Response.Clear();
  																												}
 
- 																												ConfigLog.Write(1, "Altered asset with name '" + assetName + "'. (Assets)", User.Current());
+ 																												ConfigLog.Write((int)ChangeType.updated, "Altered asset with name '" + assetName + "'. (Assets)", User.Current());
  																											}
  																											catch (Exception ex) {
  																												jsonResult.Error = true;
@@ -2137,7 +2138,7 @@ namespace GARTATRO.WS
  		}
 
  		foreach (string assetName in assetNames) {
- 			ConfigLog.Write(3, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
+ 			ConfigLog.Write((int)ChangeType.deleted, "Deleted asset with name '" + assetName + "'. (Assets)", User.Current());
  		}
  	}
  	private static void Rescan(string rescandata)

@@ -18,6 +18,7 @@ using System.Data;
 using System.Threading;
 using GARTATRO.Controllers;
 using Newtonsoft.Json;
+using GARTATRO.Enums;
 
 namespace GARTATRO.WS
 {
@@ -391,7 +392,7 @@ namespace GARTATRO.WS
                         #endregion // Ticket insert/update
 
                         // Log activity
-                        ConfigLog.Write(2, "Imported a .CSV-file containing tickets. (Import tickets)" + (hasErrors ? ", failed" : ""), User.Current());
+                        ConfigLog.Write((int)ChangeType.added, "Imported a .CSV-file containing tickets. (Import tickets)" + (hasErrors ? ", failed" : ""), User.Current());
                     }
                     else
                     {

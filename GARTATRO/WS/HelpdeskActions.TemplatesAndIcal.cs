@@ -71,7 +71,7 @@ namespace GARTATRO.WS {
                 }
                 TemplateController.DeleteTemplate(tempid);
                 page.Response.Write("ok");
-                ConfigLog.Write(3, "Deleted ticket template: '" + templateName + "'. (Ticket templates)", templateName, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket template: '" + templateName + "'. (Ticket templates)", templateName, User.Current());
             } catch (Exception exception) {
                 if (exception.GetType() != typeof(CustomException)) {
                     ErrorLogging.LogToFile(exception, "");
@@ -215,7 +215,7 @@ namespace GARTATRO.WS {
                             string templateName = (string) DB.ExecuteScalar(selectCommandText, new IDbDataParameter[] { DB.NewDBParameter("@p2", id) });
                             string updateQuery = "UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2";
                             DB.ExecuteNonQuery(updateQuery, new IDbDataParameter[] { DB.NewDBParameter("@p1", result), DB.NewDBParameter("@p2", id) });
-                            ConfigLog.Write(1, "Altered ticket template: " + templateName + ". (Ticket templates)", templateName, name, User.Current());
+                            ConfigLog.Write((int)ChangeType.updated, "Altered ticket template: " + templateName + ". (Ticket templates)", templateName, name, User.Current());
                             CacheController.UpdateCacheItem(GARTATRO.Enums.CacheItem.Template, id, true);
                             js.AddedRows.Add(new string[] { name, categoryId.ToString(), filesSaved.ToString() });
                             break;

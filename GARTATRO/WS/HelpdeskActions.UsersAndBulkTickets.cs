@@ -88,7 +88,7 @@ namespace GARTATRO.WS
                     DB.ExecuteNonQuery(upn1, DB.NewDBParameter("@p1", un1), DB.NewDBParameter("@p2", ids[0]));
                 }
 
-                ConfigLog.Write(1, "Merged user '" + currentuser + "' with AD user '" + newuser + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Merged user '" + currentuser + "' with AD user '" + newuser + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -172,7 +172,7 @@ namespace GARTATRO.WS
                     }
                 }
 
-                ConfigLog.Write(1, "Copied user information from user '" + copyusername + "' to user '" + currentname + "'. (Users)", User.Current());
+                ConfigLog.Write((int)ChangeType.updated, "Copied user information from user '" + copyusername + "' to user '" + currentname + "'. (Users)", User.Current());
             }
             catch (Exception ex)
             {
@@ -343,7 +343,7 @@ namespace GARTATRO.WS
                     DB.ExecuteNonQuery(q, DB.NewDBParameter("@p1", ticks));
 
                     //LOG
-                    ConfigLog.Write(3, "Deleted ticket #" + ticks + ": " + title + ".", ticks, User.Current());
+                    ConfigLog.Write((int)ChangeType.deleted, "Deleted ticket #" + ticks + ": " + title + ".", ticks, User.Current());
 
                     //update cache for all users
                     var users = (Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);

@@ -887,7 +887,7 @@ namespace GARTATRO.WS
                 IDbDataParameter[] updParams = { DB.NewDBParameter("@tid", ticketid), DB.NewDBParameter("@p1", histid) };
                 DB.ExecuteNonQuery(updateHistory, updParams);
 
-                ConfigLog.Write(3, "Deleted attachment '" + filename + "' from ticket " + ticketid, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted attachment '" + filename + "' from ticket " + ticketid, User.Current());
             }
             catch (Exception ex)
             {
@@ -973,7 +973,7 @@ namespace GARTATRO.WS
                 IDbDataParameter[] updParams = { DB.NewDBParameter("@tid", ticketid), DB.NewDBParameter("@p1", histid) };
                 DB.ExecuteNonQuery(updateHistory, updParams);
 
-                ConfigLog.Write(3, "Deleted attachment '" + filename + "' from ticket " + ticketid, User.Current());
+                ConfigLog.Write((int)ChangeType.deleted, "Deleted attachment '" + filename + "' from ticket " + ticketid, User.Current());
             }
             catch (Exception ex)
             {

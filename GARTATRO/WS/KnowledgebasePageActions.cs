@@ -1068,7 +1068,7 @@ namespace GARTATRO.WS
                                 }
                             }
                         }
-                        ConfigLog.Write(2, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
+                        ConfigLog.Write((int)ChangeType.added, "Imported a .CSV-file containing knowledgebase articles. (Import Knowledgebase Articles)", User.Current());
                     }
                     else
                     {
