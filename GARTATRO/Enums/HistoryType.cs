@@ -1,7 +1,7 @@
 namespace GARTATRO.Enums {
     /// <summary>
     /// htblhistory.typeid: what one line of a ticket's history records. The values marked "read"
-    /// are the ones the history list (WS/HelpdeskActions.cs.cs), the index thread and the state
+    /// are the ones the history list (WS/HelpdeskActions.ActivityAndHistory.cs), the index thread and the state
     /// queries test as numbers; the others are written only and take numbers no code uses.
     /// </summary>
     public enum HistoryType
