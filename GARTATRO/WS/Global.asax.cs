@@ -789,7 +789,7 @@ namespace GARTATRO.WS {
                                           DB.NewDBParameter("@p1",User.Current().AgentID)
                                       };
                             DB.ExecuteNonQuery(q, p2);
-                            config = DB.ExecuteDataset("SELECT * FROM htblagentconfig WHERE agentid = @p1", p1);
+                            config = DB.ExecuteDataset("SELECT * FROM htblagentconfig WHERE agentid = @p1", DB.NewDBParameter("@p1", User.Current().AgentID));
                         }
                         context.Session["agentconfig"] = config;
                     }

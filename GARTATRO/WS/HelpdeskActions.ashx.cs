@@ -581,18 +581,18 @@ namespace GARTATRO.WS {
                         });
                     }
                 }
-                if (((_cntx.Request["customticketsla"] ?? "") == "on" || (_cntx.Request["removeticketsla"] ?? "") == "on" || (_cntx.Request["changeslatime"] ?? "") == "on")
-                    && (!User.Current().IsAgent() || agentID2 == 0 || DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", new IDbDataParameter[]
-                    {
-                        DB.NewDBParameter("@p3", ticketID),
-                        DB.NewDBParameter("@p2", agentID2)
-                    }).Rows.Count == 0 && !(User.Current().IsInRole(Permission.AlterSla) && DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", new IDbDataParameter[]
-                    {
-                        DB.NewDBParameter("@p3", ticketID),
-                        DB.NewDBParameter("@p2", agentID2)
-                    }).Rows.Count > 0)))
+                if ((_cntx.Request["customticketsla"] ?? "") == "on" || (_cntx.Request["removeticketsla"] ?? "") == "on" || (_cntx.Request["changeslatime"] ?? "") == "on")
                 {
-                    throw new CustomException("Teamleaders can only adjust the SLA of their own teams.");
+                    DataTable slaRoles = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", new IDbDataParameter[]
+                    {
+                        DB.NewDBParameter("@p3", ticketID),
+                        DB.NewDBParameter("@p2", agentID2)
+                    });
+                    bool isteamlead = slaRoles.Select("webroleid = 2").Length > 0;
+                    if (!User.Current().IsAgent() || agentID2 == 0 || !(isteamlead || (User.Current().IsInRole(Permission.AlterSla) && slaRoles.Rows.Count > 0)))
+                    {
+                        throw new CustomException("Teamleaders can only adjust the SLA of their own teams.");
+                    }
                 }
                 if ((_cntx.Request["customticketsla"] ?? "") == "on")
                 {
