@@ -74,7 +74,7 @@ namespace ASP
             // calls; moving only one side breaks the markup.
             if (editing)
             {
-                Response.Write(global::System.Web.HttpUtility.HtmlEncode(CurrentDomainController["DomainControllerDns"]));
+                Response.Write(global::System.Web.HttpUtility.HtmlEncode(CurrentDomainController["DomainControllerID"]));
             }
             else
             {
