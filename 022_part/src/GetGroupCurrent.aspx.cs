@@ -47,20 +47,23 @@ public partial class configuration_Assetgroups_GetGroupCurrent : GARTATRO.NoView
         // tells the tables apart by.
         RenderHead(writer, result, "selectAllInGroup", "filtercol", " id=\"grouptablebody\"");
         RenderRows(writer, result, "Checkbox", "removeCheckbox", "../../");
+        writer.Write("\r\n                </tbody>\r\n            </table>\r\n        </div>\r\n    </div> \r\n</div>");
 
         RenderHead(writer, excluded, "selectAllAssets", "filtercol2", "");
         RenderRows(writer, excluded, "rCheckbox", "addCheckbox", "");
+        writer.Write("\r\n                </tbody>\r\n            </table>\r\n        </div>\r\n    </div> \r\n</div>");
 
         RenderHead(writer, freeAssets, "selectAllFree", "filtercol3", " id=\"freeassetstablebody\"");
         RenderRows(writer, freeAssets, "rCheckbox2", "addFreeCheckbox", "");
 
-        // This closes the tags left open by the last table only. The earlier tables must be closed
-        // by markup that is not written here.
+        // Each table is closed after its rows, as RenderHead opens it before its header.
         writer.Write("\r\n                </tbody>\r\n            </table>\r\n        </div>\r\n    </div> \r\n</div>");
     }
 
     private void RenderHead(HtmlTextWriter writer, DataTable table, string selectAllId, string filterClass, string bodyAttributes)
     {
+        writer.Write("\r\n<div>\r\n    <div>\r\n        <div>\r\n            <table>\r\n                <thead>\r\n                    <tr>\r\n                        ");
+
         // With no icon column, a narrow empty cell is added so the header still lines up with the
         // row layout. The same test runs again for the filter row below.
         if (!table.Columns.Contains("icon"))
