@@ -226,7 +226,7 @@ public class hardwarelinux_aspx : GARTATRO.NoViewStatePage, System.Web.SessionSt
 		{
 			lastcaption = thecolumn.Caption;
 
-			if (IsScanDateColumn(GARTATRO.Strings.LCase(thecolumn.Caption)))
+			if (IsScanDateColumn(GARTATRO.Strings.LCase(thecolumn.Caption)) || GARTATRO.Strings.LCase(thecolumn.Caption) == "notscanned")
 				continue;
 
 			writer.Write("\r\n                        <td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">");
@@ -255,7 +255,7 @@ public class hardwarelinux_aspx : GARTATRO.NoViewStatePage, System.Web.SessionSt
 
 			foreach (DataColumn thecolumn in thedt.Columns)
 			{
-				if (IsScanDateColumn(GARTATRO.Strings.LCase(thecolumn.Caption)))
+				if (IsScanDateColumn(GARTATRO.Strings.LCase(thecolumn.Caption)) || GARTATRO.Strings.LCase(thecolumn.Caption) == "notscanned")
 					continue;
 
 				cellnumber++;

@@ -188,7 +188,8 @@ namespace ASP
                     i = 1;
                     w.Write("\r\n              <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\" style=\"border-top:1px solid #CCCCCC;\">\r\n                <tr>\r\n                  <td width=\"10\" class=\"tblcell\">&nbsp;</td>\r\n                  \r\n                  ");
                     // Builds the header row from the column captions, leaving out the same
-                    // timestamp columns that the data rows skip so header and cells line up.
+                    // timestamp and notscanned columns that the data rows skip so header and
+                    // cells line up.
                     foreach (DataColumn col in DT.Columns)
                     {
                         typename = col.Caption;
@@ -199,7 +200,8 @@ namespace ASP
                             case @"last changed":
                             case @"lastchanged":
                             case @"last seen":
-                            case @"lastscanned": continue;
+                            case @"lastscanned":
+                            case @"notscanned": continue;
                         }
                         w.Write("\r\n                        <td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">");
                         w.Write(System.Web.HttpUtility.HtmlEncode(col.Caption));
@@ -211,9 +213,9 @@ namespace ASP
                     foreach (DataRow row in DT.Rows)
                     {
                         // typename holds the caption of the last column, because the header loop
-                        // assigns it before the timestamp skip. If that last column is notscanned,
-                        // every data row is left out and only the header shows.
-                        if (GARTATRO.Strings.LCase(typename) != "notscanned")
+                        // assigns it before the skip. If that last column is notscanned, a row is
+                        // left out only when it is marked not scanned (1 or true).
+                        if (GARTATRO.Strings.LCase(typename) != "notscanned" || (row[typename].ToString() != "1" && row[typename].ToString().ToLower() != "true"))
                         {
                             w.Write("\r\n                <tr ");
                             if (i % 2 == 0)
@@ -238,7 +240,8 @@ namespace ASP
                                     case @"last changed":
                                     case @"lastchanged":
                                     case @"last seen":
-                                    case @"lastscanned": continue;
+                                    case @"lastscanned":
+                                    case @"notscanned": continue;
                                 }
                                 j++;
                                 w.Write("\r\n                      <td valign=\"top\" ");
