@@ -253,6 +253,8 @@ namespace Tests {
             Assert.Contains("id=\"rCheckbox" + pc2 + "\" class=\"addCheckbox\"", group);
             Assert.Contains("id=\"rCheckbox2" + Id("ASSETS-OLD01") + "\" class=\"addFreeCheckbox\"", group);
             Assert.DoesNotContain("rCheckbox2" + pc1 + "\"", group);
+            // Each of the three tables is opened before its header and closed after its rows, before the next one opens.
+            Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(group, "<table>\\s*<thead>(?:(?!</?table>)[\\s\\S])*</tbody>\\s*</table>").Count);
             // An unknown group: the code's own error.
             Assert.Equal(HttpStatusCode.InternalServerError, client.GetAsync("/configuration/Assetgroups/GetGroupCurrent.aspx?GID=1").Result.StatusCode);
         }

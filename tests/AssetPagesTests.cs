@@ -187,6 +187,13 @@ namespace Tests {
                 { "/hardwarelinux.aspx?AssetID=9111&subdet=Sound&long=1", "No information found" },
                 { "/hardwaremac.aspx?AssetID=9112&subdet=Modem&long=1", "No information found" } };
             foreach (var section in sections) Assert.Contains(section.Value, Get(client, section.Key));
+            // A section whose query has a notscanned column, last or not: the table shows the rows, without that column.
+            Sql("INSERT INTO tsysDBObjects (DBobjName, query) VALUES ('Web50hwlinuxCpulast', 'SELECT Name, Cores, 0 AS notscanned FROM tblLinuxProcessors WHERE AssetID = @AssetID'), ('Web50hwlinuxCpumid', 'SELECT Name, 0 AS notscanned, Cores FROM tblLinuxProcessors WHERE AssetID = @AssetID')");
+            foreach (var subdet in new[] { "Cpulast", "Cpumid" }) {
+                string html = Get(client, "/hardwarelinux.aspx?AssetID=9111&subdet=" + subdet + "&long=0");
+                Assert.Contains("AMD EPYC 7302 16-Core Processor", html);
+                Assert.DoesNotContain(">notscanned<", html);
+            }
         }
     }
 }

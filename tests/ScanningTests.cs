@@ -175,7 +175,10 @@ namespace Tests {
             Assert.Contains("name=\"netbios\"", Get(client, Actions + "?action=AddPreferredDomainController&Servername=SCANSERVER"));
             Assert.Contains("\"Error\":false", Post(client, Actions + "?action=AddPreferredDomainController", "__VIEWSTATE", "", "servername", "SCANSERVER", "id", "0", "dns", "dc2.other.local", "netbios", "OTHER"));
             Assert.Contains("A Domain Controller with this netbios already exists.", Post(client, Actions + "?action=AddPreferredDomainController", "__VIEWSTATE", "", "servername", "SCANSERVER", "id", "0", "dns", "dc3.other.local", "netbios", "OTHER"));
-            Get(client, Actions + "?action=delPrefDomainController&id=" + Sql("SELECT DomainControllerID FROM tsysDomainControllers WHERE DomainNetbios='OTHER'"));
+            // The edit form carries the record's id in its hidden id field.
+            string other = Sql("SELECT DomainControllerID FROM tsysDomainControllers WHERE DomainNetbios='OTHER'");
+            Assert.Contains("<input type=\"hidden\" name=\"id\" value=\"" + other + "\"/>", Get(client, Actions + "?action=EditPreferredDomainController&id=" + other + "&Servername=SCANSERVER"));
+            Get(client, Actions + "?action=delPrefDomainController&id=" + other);
             Assert.Equal("dc1.seed.example.local", Sql("SELECT DomainControllerDns FROM tsysDomainControllers"));
         }
 
