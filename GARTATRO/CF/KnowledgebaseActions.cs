@@ -296,11 +296,13 @@ namespace GARTATRO.CF
                             int posq = message.Substring(posspace + 15).IndexOf('"') + posspace + 15;
                             int endtag = message.Substring(posspace + 15).IndexOf(">") + posspace + 15;
                             int altpos = message.Substring(0, endtag).LastIndexOf("alt=\"");
-                            string altattr = (altpos == -1 ? "" : message.Substring(altpos +5, message.Substring(altpos+5).IndexOf('"')));
-                            if (altattr == "")
+                            string altattr = (altpos == -1 || altpos < message.Substring(0, posspace).LastIndexOf('<') ? "" : Path.GetFileName(message.Substring(altpos +5, message.Substring(altpos+5).IndexOf('"'))));
+                            if (altattr == "" || !General.AllowedExtensions.Contains(Path.GetExtension(altattr).ToLower()))
                             {
                                     altattr = Guid.NewGuid().ToString() + "." + (extension == "jpeg" ? "jpg" : extension);
                             }
+                            if (Path.GetFileName(altattr) != altattr || !General.AllowedExtensions.Contains(Path.GetExtension(altattr).ToLower()))
+                                throw new Exception("Image type not allowed");
                             using (var imageStream = new MemoryStream(Convert.FromBase64String(message.Substring(message.Substring(posspace).IndexOf(';') + posspace + 8, posq - (message.Substring(posspace).IndexOf(';') + posspace + 8)))))
                             {
                                 var imageMy = System.Drawing.Image.FromStream(imageStream);
@@ -337,7 +339,7 @@ namespace GARTATRO.CF
                     {
                         if (fileCol[i].FileName != "")
                         {
-                            string fileName = fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName;
+                            string fileName = Path.GetFileName(fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName);
                             string savename = affectedRows + "_" + fileName;
 
                             fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", savename));
@@ -539,12 +541,14 @@ namespace GARTATRO.CF
                             int endtag = generatedMessage.Substring(posspace + 15).IndexOf(">") + posspace + 15;
 
                             int altpos = generatedMessage.Substring(0, endtag).LastIndexOf("alt=\"");
-                            string altattr = (altpos == -1 ? "" : generatedMessage.Substring(altpos +5, generatedMessage.Substring(altpos + 5).IndexOf('"')));
+                            string altattr = (altpos == -1 || altpos < generatedMessage.Substring(0, posspace).LastIndexOf('<') ? "" : Path.GetFileName(generatedMessage.Substring(altpos +5, generatedMessage.Substring(altpos + 5).IndexOf('"'))));
 
-                            if (altattr == "")
+                            if (altattr == "" || !General.AllowedExtensions.Contains(Path.GetExtension(altattr).ToLower()))
                             {
                                     altattr = Guid.NewGuid().ToString() + "." + (extension == "jpeg" ? "jpg" : extension);
                             }
+                            if (Path.GetFileName(altattr) != altattr || !General.AllowedExtensions.Contains(Path.GetExtension(altattr).ToLower()))
+                                throw new Exception("Image type not allowed");
 
                             using (var imageStream = new MemoryStream(Convert.FromBase64String(generatedMessage.Substring(generatedMessage.Substring(posspace).IndexOf(';') + posspace + 8, posq - (generatedMessage.Substring(posspace).IndexOf(';') + posspace + 8)))))
                             {
@@ -632,7 +636,7 @@ namespace GARTATRO.CF
                     {
                         if (fileCol[i].FileName != "")
                         {
-                            string fileName = fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName;
+                            string fileName = Path.GetFileName(fileCol[i].FileName.IndexOf('\\') > -1 ? fileCol[i].FileName.Substring(fileCol[i].FileName.LastIndexOf('\\') + 1) : fileCol[i].FileName);
                             string savename = articleId + "_" + fileName;
                             fileCol[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", savename));
                         }

@@ -147,7 +147,7 @@ namespace GARTATRO.WS
 	            {
 	                if (attachments[i].FileName != "")
 	                {
-	                    var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
+	                    var filename = Path.GetFileName(attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName);
 	                    var finalfilename = id + "_" + filename;
 	                    attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 	                }
@@ -187,10 +187,14 @@ namespace GARTATRO.WS
 	                    var endindex = message.Substring(startindex + 15).IndexOf('"') + startindex + 15;
 	                    var endtagindex = message.Substring(startindex + 15).IndexOf(">") + startindex + 15;
 	                    var altindex = message.Substring(0, endtagindex).LastIndexOf("alt=\"");
-                        var imagename = altindex == -1 ? "" : message.Substring(altindex + 5, message.Substring(altindex + 5).IndexOf('"'));
-                        if (imagename == "")
+                        var imagename = altindex == -1 || altindex < message.Substring(0, startindex).LastIndexOf('<') ? "" : Path.GetFileName(message.Substring(altindex + 5, message.Substring(altindex + 5).IndexOf('"')));
+                        if (imagename == "" || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
                         {
                             imagename = Guid.NewGuid() + "." + (extension == "jpeg" ? "jpg" : extension);
+                        }
+                        if (Path.GetFileName(imagename) != imagename || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
+                        {
+                            throw new Exception("Image type not allowed");
                         }
 	                    var dataPart = message.Substring(startindex, endindex - startindex);
 	                    var base64 = message.Substring(dataPart.IndexOf(';') + startindex + 8, endindex - (dataPart.IndexOf(';') + startindex + 8));
@@ -376,10 +380,14 @@ namespace GARTATRO.WS
                         var endIndex2 = you.Substring(index + 15).IndexOf('"') + index + 15;
                         var endTagIndex = you.Substring(index + 15).IndexOf(">") + index + 15;
                         var altIndex = you.Substring(0, endTagIndex).LastIndexOf("alt=\"");
-                        var imagename = altIndex == -1 ? "" : you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"'));
-	                    if (imagename == "")
+                        var imagename = altIndex == -1 || altIndex < you.Substring(0, index).LastIndexOf('<') ? "" : Path.GetFileName(you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"')));
+	                    if (imagename == "" || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
 	                    {
 							imagename = Guid.NewGuid() + "." + (extension == "jpeg" ? "jpg" : extension);
+	                    }
+	                    if (Path.GetFileName(imagename) != imagename || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
+	                    {
+	                        throw new Exception("Image type not allowed");
 	                    }
                         var base64 = you.Substring(you.Substring(index).IndexOf(';') + index + 8, endIndex2 - (you.Substring(index).IndexOf(';') + index + 8));
                         using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
@@ -488,7 +496,7 @@ namespace GARTATRO.WS
 				{
 					if (attachments[i].FileName != "")
 					{
-						var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
+						var filename = Path.GetFileName(attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName);
 						var finalfilename = id + "_" + filename;
 						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 					}
@@ -591,10 +599,14 @@ namespace GARTATRO.WS
                             var startIndex2 = you.Substring(index + 15).IndexOf('"') + index + 15;
                             var endIndex2 = you.Substring(index + 15).IndexOf(">") + index + 15;
                             var altIndex = you.Substring(0, endIndex2).LastIndexOf("alt=\"");
-                            var name = altIndex == -1 ? "" : you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"'));
-	                        if (name == "")
+                            var name = altIndex == -1 || altIndex < you.Substring(0, index).LastIndexOf('<') ? "" : Path.GetFileName(you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"')));
+	                        if (name == "" || !General.AllowedExtensions.Contains(Path.GetExtension(name).ToLower()))
 	                        {
 								name = Guid.NewGuid() + "." + (extension == "jpeg" ? "jpg" : extension);
+	                        }
+	                        if (Path.GetFileName(name) != name || !General.AllowedExtensions.Contains(Path.GetExtension(name).ToLower()))
+	                        {
+	                            throw new Exception("Image type not allowed");
 	                        }
                             var dataPart = you.Substring(index, startIndex2 - index);
                             var base64 = you.Substring(dataPart.IndexOf(';') + index + 8, startIndex2 - (dataPart.IndexOf(';') + index + 8));
@@ -833,10 +845,14 @@ namespace GARTATRO.WS
                         var startIndex2 = you.Substring(index + 15).IndexOf('"') + index + 15;
                         var endIndex2 = you.Substring(index + 15).IndexOf(">") + index + 15;
                         var altIndex = you.Substring(0, endIndex2).LastIndexOf("alt=\"");
-                        var imagename = altIndex == -1 ? "" : you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"'));
-	                    if (imagename == "")
+                        var imagename = altIndex == -1 || altIndex < you.Substring(0, index).LastIndexOf('<') ? "" : Path.GetFileName(you.Substring(altIndex + 5, you.Substring(altIndex + 5).IndexOf('"')));
+	                    if (imagename == "" || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
 	                    {
 							imagename = Guid.NewGuid() + "." + (extension == "jpeg" ? "jpg" : extension);
+	                    }
+	                    if (Path.GetFileName(imagename) != imagename || !General.AllowedExtensions.Contains(Path.GetExtension(imagename).ToLower()))
+	                    {
+	                        throw new Exception("Image type not allowed");
 	                    }
                         var dataPart = you.Substring(index, startIndex2 - index);
                         var base64 = you.Substring(dataPart.IndexOf(';') + index + 8, startIndex2 - (dataPart.IndexOf(';') + index + 8));
@@ -877,7 +893,7 @@ namespace GARTATRO.WS
 				{
 					if (attachments[i].FileName != "")
 					{
-						var filename = attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName;
+						var filename = Path.GetFileName(attachments[i].FileName.IndexOf('\\') > -1 ? attachments[i].FileName.Substring(attachments[i].FileName.LastIndexOf('\\') + 1) : attachments[i].FileName);
 						var finalfilename = id + "_" + filename;
 						attachments[i].SaveAs(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", finalfilename));
 					}
