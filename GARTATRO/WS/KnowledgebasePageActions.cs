@@ -613,7 +613,7 @@ namespace GARTATRO.WS
                             using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
                             {
                                 newimg = Image.FromStream(ms);
-                                newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.CombinePath("kbfiles", int.Parse(context.Request["id"]) + "_" + name));
+                                newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", int.Parse(context.Request["id"]) + "_" + name));
                             }
 
                             message = message + you.Substring(startIndex, index + 5 - startIndex) + "cid:" + int.Parse(context.Request["id"]) + "_" + name + "\"";
@@ -859,7 +859,7 @@ namespace GARTATRO.WS
                         using (var ms = new MemoryStream(Convert.FromBase64String(base64)))
                         {
                             newimg = Image.FromStream(ms);
-                            newimg.Save(context.Server.MapPath("~/Knowledgebase") + General.CombinePath("kbfiles", id + "_" + imagename));
+                            newimg.Save(context.Server.MapPath("~/Knowledgebase/") + General.CombinePath("kbfiles", id + "_" + imagename));
                         }
 
                         message = message + you.Substring(startIndex, index + 5 - startIndex) + "cid:" + id + "_" + imagename + "\"";
