@@ -79,6 +79,20 @@ namespace Tests {
 
         static string Unique() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
 
+        /// <summary>A one-pixel PNG as the HTML editor inlines it.</summary>
+        const string Png = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC";
+
+        /// <summary>The file names an article page's inline images point at (src="cid:...").</summary>
+        static List<string> InlineImages(HttpClient client, string kbid) {
+            var names = new List<string>();
+            foreach (Match m in Regex.Matches(Text(client.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=" + kbid).Result), "src=\"cid:([^\"]+)\"")) names.Add(m.Groups[1].Value);
+            return names;
+        }
+
+        static string GetKbFile(HttpClient client, string file) {
+            return Text(client.PostAsync(Kb + "?action=getkbfile&file=" + file, new FormUrlEncodedContent(new Dictionary<string, string> { { "__VIEWSTATE", "" } })).Result);
+        }
+
         const string Kb = "/Knowledgebase/KnowledgebasePageActions.aspx";
         const string Cf = "/configuration/Knowledgebase/KnowledgebaseActions.aspx";
         const string Cal = "/Calendar/CalendarActions.aspx";
@@ -129,7 +143,16 @@ namespace Tests {
 
             Assert.Contains("\"Error\":false", PostMultipart(agent, Kb + "?action=editkbarticle", null, null, null,
                 "kbid", id, "name", "Clean the feed rollers " + word, "text", "<p>Wipe them.</p>", "category", "1", "inlineattachments", "0", "filestodelete", ""));
-            Assert.Contains("\"Error\":false", PostMultipart(agent, Kb + "?action=editkblang", null, null, null, "id", id, "lang1", "Rollers " + word, "lang1x", "<p>Wipe the rollers.</p>"));
+            // An upload named with a ../ segment and two inline images, only the first with an alt, land in kbfiles under two names.
+            Assert.Contains("\"Error\":false", PostMultipart(agent, Kb + "?action=editkbarticle", "files", "../steps.txt", "open the cover",
+                "kbid", id, "name", "Clean the feed rollers " + word, "text", "<p><img alt=\"rollers.png\" src=\"" + Png + "\"><img src=\"" + Png + "\"></p>", "category", "1", "inlineattachments", "0", "filestodelete", ""));
+            Assert.Equal("open the cover", GetKbFile(agent, id + "_steps.txt"));
+            var images = InlineImages(agent, id);
+            Assert.Equal(2, images.Count);
+            Assert.Equal(id + "_rollers.png", images[0]);
+            Assert.NotEqual(images[0], images[1]);
+            Assert.Contains("\"Error\":false", PostMultipart(agent, Kb + "?action=editkblang", null, null, null, "id", id, "lang1", "Rollers " + word, "lang1x", "<p>Wipe the rollers.<img alt=\"cloth.png\" src=\"" + Png + "\"></p>"));
+            Assert.Equal(new List<string> { id + "_cloth.png" }, InlineImages(agent, id));
             Assert.Contains("Wipe the rollers.", Text(agent.GetAsync("/Knowledgebase/KBArticle.aspx?kbid=" + id).Result));
             Assert.Contains("[\"1\",\"Hardware\",", Post(agent, Kb + "?action=getkbcatamounts"));
             // A category the user's team may not edit: the code's own message.
@@ -165,6 +188,22 @@ namespace Tests {
                 "title", title, "kbtext", "<p>Hold the reset button.</p>", "catid", catid, "inlineattachments", "0", "chksm", Checksum(title));
             Assert.Contains("\"Error\":false", article);
             string kbid = Cell(article, 0, 1);
+            // Uploads named with a ../ segment land in kbfiles; of two inline images only the first has an alt, and they get two files.
+            string withFiles = "Router lights " + Unique();
+            string filesArticle = PostMultipart(admin, Cf + "?action=addkbarticle", "files", "../lights.txt", "green is good",
+                "title", withFiles, "kbtext", "<p><img alt=\"../front.png\" src=\"" + Png + "\"> <img src=\"" + Png + "\"></p>", "catid", catid, "inlineattachments", "0", "chksm", Checksum(withFiles));
+            string filesId = Cell(filesArticle, 0, 1);
+            Assert.Equal("green is good", GetKbFile(admin, filesId + "_lights.txt"));
+            var images = InlineImages(admin, filesId);
+            Assert.Equal(2, images.Count);
+            Assert.Equal(filesId + "_front.png", images[0]);
+            Assert.NotEqual(images[0], images[1]);
+            // On edit too; an alt name whose extension is not allowed gives way to a generated name.
+            Assert.Contains("\"Error\":false", PostMultipart(admin, Cf + "?action=editkbarticle", "files", "../manual.txt", "hold ten seconds",
+                "id", filesId, "name", withFiles, "kbtext", "<p><img alt=\"../back.exe\" src=\"" + Png + "\"></p>", "category", catid, "inlineattachments", "0", "filestodelete", "", "chksm", Checksum(withFiles)));
+            Assert.Equal("hold ten seconds", GetKbFile(admin, filesId + "_manual.txt"));
+            Assert.Matches("^" + filesId + "_[0-9a-f-]{36}\\.png$", Assert.Single(InlineImages(admin, filesId)));
+            Assert.Contains("[\"ok\"]", Post(admin, Cf + "?action=delkbarticle", "kbid", filesId));
             Assert.Contains("[\"" + name + "x\"]", Post(admin, Cf + "?action=editcategories", "categoryid", catid, "value", name + "x", "originalvalue", name));
             Assert.Contains("\"Error\":false", Post(admin, Cf + "?action=editarticles", "kbid", kbid, "value", title + "x"));
             Assert.Contains("\"Error\":false", Post(admin, Cf + "?action=changekbcolor", "id", catid, "color", "#000000"));
