@@ -471,8 +471,8 @@ namespace GARTATRO.CF
                     jsReturnObject.AddedRows.Add(
                         new string[] {
                             q.ToString(),
-                            name,
-                            desc, 
+                            HttpUtility.HtmlEncode(name),
+                            HttpUtility.HtmlEncode(desc), 
                             "<a href=\"#\" class=\"down\"><img src=\"" + General.PathPrefix() + "img/ContextMenu/arrow_down.png\" /></a><a href=\"#\" class=\"up\"><img src=\"" + General.PathPrefix() + "img/ContextMenu/arrow_up.png\" /></a>",
                             "<input type=\"checkbox\" title=\"enabled\" name=\"enabled\" checked=\"checked\"/>",                            
                             "<input type=\"checkbox\" title=\"stopdispatching\" name=\"stopdispatching\" " + (stopdispatching ? "checked=\"checked\"" : "") + "/>",
@@ -618,7 +618,7 @@ namespace GARTATRO.CF
                 parameters[2] = DB.NewDBParameter("@p3", id);
                 DB.ExecuteNonQuery(sql, parameters);
 
-                jsReturnObject.AddedRows.Add(new string[] { context.Request["value"] });
+                jsReturnObject.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["value"]) });
 
                 ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + rulename + "'. (Ticket dispatching)", User.Current());
 
@@ -634,7 +634,7 @@ namespace GARTATRO.CF
                 jsReturnObject.Error = true;
                 jsReturnObject.Emsg = ex.Message;
 
-                jsReturnObject.AddedRows.Add(new string[] { context.Request["originalvalue"] });
+                jsReturnObject.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["originalvalue"]) });
             }
             Page.Response.Write(jsReturnObject.GetJson());
         }

@@ -164,10 +164,10 @@ namespace GARTATRO.CF
                         }
                     }
 
-                    // Three single-value rows, always in this order: name, description, then the
-                    // stop flag as "1" or "0".
-                    jsro.AddedRows.Add(new[] { name });
-                    jsro.AddedRows.Add(new[] { description });
+                    // Three single-value rows, always in this order: name and description
+                    // HTML-encoded for the rules table, then the stop flag as "1" or "0".
+                    jsro.AddedRows.Add(new[] { HttpUtility.HtmlEncode(name) });
+                    jsro.AddedRows.Add(new[] { HttpUtility.HtmlEncode(description) });
                     jsro.AddedRows.Add(new[] { stopdispatching ? "1" : "0" });
 
                     UpdateController.Update(Enums.UpdateItem.HelpDeskConfig);
