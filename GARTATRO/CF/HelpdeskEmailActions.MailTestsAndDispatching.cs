@@ -605,16 +605,18 @@ namespace GARTATRO.CF
             try
             {
                 int id = int.Parse(context.Request["ruleid"]);
-                string newname = context.Request["name"] ?? context.Request["value"];
-                string newdesc = context.Request["description"] ?? context.Request["value"];
+                // The inline edit names the column it edits (name or description); a column the
+                // request does not name keeps its stored text.
+                string newname = context.Request["name"];
+                string newdesc = context.Request["description"];
                 IDbDataParameter[] parameters;
 
                 string rulename = (string)DB.ExecuteScalar("Select name from htblspecialrules where ruleid=@p1", new IDbDataParameter[] { DB.NewDBParameter("@p1", id) });
                 
-                string sql = "UPDATE htblspecialrules SET name=@p1, description=@p2 WHERE ruleid=@p3";
+                string sql = "UPDATE htblspecialrules SET name=COALESCE(@p1, name), description=COALESCE(@p2, description) WHERE ruleid=@p3";
                 parameters = new IDbDataParameter[3];
-                parameters[0] = DB.NewDBParameter("@p1", newname);
-                parameters[1] = DB.NewDBParameter("@p2", newdesc);
+                parameters[0] = DB.NewDBParameter("@p1", (object)newname ?? DBNull.Value);
+                parameters[1] = DB.NewDBParameter("@p2", (object)newdesc ?? DBNull.Value);
                 parameters[2] = DB.NewDBParameter("@p3", id);
                 DB.ExecuteNonQuery(sql, parameters);
 
