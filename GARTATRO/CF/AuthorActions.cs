@@ -81,13 +81,13 @@ namespace GARTATRO.CF
             var context = HttpContext.Current;
 
             int rowID = int.Parse(context.Request["rowid"]);
-            // Either name field falls back to "value", so a single-field edit writes the same text
-            // to both publisher and name.
-            var softwarepublisher = context.Request["SoftwarePublisher"] ?? context.Request["value"];
-            var softwareName = context.Request["softwareName"] ?? context.Request["value"];
+            // The inline edit names the column it edits (SoftwarePublisher or softwareName); a
+            // column the request does not name keeps its stored text.
+            var softwarepublisher = context.Request["SoftwarePublisher"];
+            var softwareName = context.Request["softwareName"];
 
-            var sqla = "UPDATE tblSoftwareUni SET SoftwarePublisher=@p2,softwareName=@p3 WHERE SoftID=@p1";
-            IDbDataParameter[] @params = { DB.NewDBParameter("@p1", rowID), DB.NewDBParameter("@p2", softwarepublisher), DB.NewDBParameter("@p3", softwareName) };
+            var sqla = "UPDATE tblSoftwareUni SET SoftwarePublisher=COALESCE(@p2, SoftwarePublisher),softwareName=COALESCE(@p3, softwareName) WHERE SoftID=@p1";
+            IDbDataParameter[] @params = { DB.NewDBParameter("@p1", rowID), DB.NewDBParameter("@p2", (object)softwarepublisher ?? DBNull.Value), DB.NewDBParameter("@p3", (object)softwareName ?? DBNull.Value) };
             DB.ExecuteNonQuery(sqla, @params);
 
             // Echoes only "value", HTML-encoded, as the cell's new display text.
