@@ -47,20 +47,39 @@ namespace GARTATRO.CF
                                         DB.NewDBParameter("@p4", id),
                                         DB.NewDBParameter("@p5", (stopdispatching ? 1 : 0)));
 
+                    // Written before the transaction below: it opens a connection of its own, which
+                    // would wait on the transaction's lock.
+                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + tempname + "'. (Ticket dispatching)", User.Current());
+
                     // The children are replaced wholesale: every condition, action and task of the
                     // rule is deleted here and rebuilt from the posted fields below. These
-                    // statements run one by one, so if a later insert throws, the deleted rows
-                    // stay deleted and the rule keeps only what was inserted before the failure.
-                    DB.ExecuteNonQuery("DELETE FROM htblspecialrulesconditions WHERE ruleid=@p1",
-                                        DB.NewDBParameter("@p1", id));
+                    // statements run on one connection in a local transaction (SQL CE has no
+                    // distributed transactions, and a TransactionScope over DB's connection-per-call
+                    // would need one), so if a later insert throws, nothing is committed and the
+                    // rule keeps its old conditions, actions and tasks.
+                    using (var conn = DB.NewDbConnection((string)CacheController.GetFromCache(Enums.CacheItem.ConnectionString)))
+                    {
+                    conn.Open();
+                    using (var tran = conn.BeginTransaction())
+                    {
+                    // A command of this save, on its connection and in its transaction.
+                    System.Data.Common.DbCommand Cmd(string sql, params IDbDataParameter[] prms)
+                    {
+                        var cmd = (System.Data.Common.DbCommand)DB.NewDbCommand(sql, conn);
+                        cmd.Transaction = (System.Data.Common.DbTransaction)tran;
+                        foreach (System.Data.Common.DbParameter prm in prms)
+                            DB.AddParameterWithValue(cmd, prm.ParameterName, prm.Value);
+                        return cmd;
+                    }
 
-                    DB.ExecuteNonQuery("DELETE FROM htblspecialrulesactions WHERE ruleid=@p1",
-                                        DB.NewDBParameter("@p1", id));
+                    Cmd("DELETE FROM htblspecialrulesconditions WHERE ruleid=@p1",
+                                        DB.NewDBParameter("@p1", id)).ExecuteNonQuery();
 
-                    DB.ExecuteNonQuery("DELETE FROM htblspecialrulestasks WHERE ruleid=@p1",
-                                        DB.NewDBParameter("@p1", id));
+                    Cmd("DELETE FROM htblspecialrulesactions WHERE ruleid=@p1",
+                                        DB.NewDBParameter("@p1", id)).ExecuteNonQuery();
 
-                    ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + tempname + "'. (Ticket dispatching)", User.Current());
+                    Cmd("DELETE FROM htblspecialrulestasks WHERE ruleid=@p1",
+                                        DB.NewDBParameter("@p1", id)).ExecuteNonQuery();
 
                     // Numbered fields are 1-based, and nrofconditions is only an upper bound. A
                     // number with no conditiontype field is skipped, so gaps left by removed rows
@@ -69,11 +88,11 @@ namespace GARTATRO.CF
                     {
                         if (context.Request["conditiontype" + i] != null)
                         {
-                            DB.ExecuteDataset("INSERT INTO htblspecialrulesconditions (ruleid, type, condition, text) VALUES (@p1,@p2,@p3,@p4)",
+                            Cmd("INSERT INTO htblspecialrulesconditions (ruleid, type, condition, text) VALUES (@p1,@p2,@p3,@p4)",
                                                 DB.NewDBParameter("@p1", id),
                                                 DB.NewDBParameter("@p2", context.Request["conditiontype" + i]),
                                                 DB.NewDBParameter("@p3", context.Request["conditioncondition" + i]),
-                                                DB.NewDBParameter("@p4", context.Request["conditiontext" + i]));
+                                                DB.NewDBParameter("@p4", context.Request["conditiontext" + i])).ExecuteNonQuery();
                         }
                     }
 
@@ -85,7 +104,7 @@ namespace GARTATRO.CF
                             // generated id, sr, links the agent and team rows to the task.
                             if (context.Request["actiontype" + i] == "6")
                             {
-                                DB.ExecuteInsert("INSERT INTO htblspecialrulestasks (ruleid, typeid, minutesdelay, minutesrequired, title, description, allday, showtoteam) VALUES (@p1,@p3,@p4,@p5,@p6,@p7,@p8,@p9)", out var sr,
+                                Cmd("INSERT INTO htblspecialrulestasks (ruleid, typeid, minutesdelay, minutesrequired, title, description, allday, showtoteam) VALUES (@p1,@p3,@p4,@p5,@p6,@p7,@p8,@p9)",
                                                     DB.NewDBParameter("@p1", id),
                                                     DB.NewDBParameter("@p3", context.Request["tasktypeselect" + i]),
                                                     DB.NewDBParameter("@p4", context.Request["taskdelay" + i]),
@@ -93,7 +112,8 @@ namespace GARTATRO.CF
                                                     DB.NewDBParameter("@p6", context.Request["tasktitle" + i]),
                                                     DB.NewDBParameter("@p7", context.Request["taskdescription" + i]),
                                                     DB.NewDBParameter("@p8", (context.Request["allday" + i] == "on") ? 1 : 0),
-                                                    DB.NewDBParameter("@p9", (context.Request["showtoteam" + i] == "on") ? 1 : 0));
+                                                    DB.NewDBParameter("@p9", (context.Request["showtoteam" + i] == "on") ? 1 : 0)).ExecuteNonQuery();
+                                var sr = int.Parse(Cmd("SELECT @@IDENTITY").ExecuteScalar().ToString());
 
                                 // The expected shape is an object keyed by integers whose values
                                 // carry "id" and "editAllowed". The keys themselves are ignored. A
@@ -112,10 +132,10 @@ namespace GARTATRO.CF
                                         // and the request returns an error.
                                         var eaAllowed = (bool)agent["editAllowed"];
 
-                                        DB.ExecuteNonQuery("INSERT INTO htblspecialrulestaskagents (ruletaskid,agentid,editallowed) VALUES (@taskid, @agentid, @editallowed)",
+                                        Cmd("INSERT INTO htblspecialrulestaskagents (ruletaskid,agentid,editallowed) VALUES (@taskid, @agentid, @editallowed)",
                                                            DB.NewDBParameter("@taskid", sr),
                                                            DB.NewDBParameter("@agentid", agid),
-                                                           DB.NewDBParameter("@editallowed", eaAllowed));
+                                                           DB.NewDBParameter("@editallowed", eaAllowed)).ExecuteNonQuery();
                                     }
                                 }
 
@@ -129,10 +149,10 @@ namespace GARTATRO.CF
                                         var driftAgentId = (int)(long)team["id"];
                                         var driftEditAllowed = (bool)team["editAllowed"];
 
-                                        DB.ExecuteNonQuery("INSERT INTO htblspecialrulestaskteams (ruletaskid, teamid, editallowed) VALUES (@taskid, @teamid, @editallowed)",
+                                        Cmd("INSERT INTO htblspecialrulestaskteams (ruletaskid, teamid, editallowed) VALUES (@taskid, @teamid, @editallowed)",
                                                            DB.NewDBParameter("@taskid", sr),
                                                            DB.NewDBParameter("@teamid", driftAgentId),
-                                                           DB.NewDBParameter("@editallowed", driftEditAllowed));
+                                                           DB.NewDBParameter("@editallowed", driftEditAllowed)).ExecuteNonQuery();
                                     }
                                 }
                             }
@@ -140,28 +160,31 @@ namespace GARTATRO.CF
                             {
                                 // For type 7, followuptype "0" stores -99999 in typeid. Any other
                                 // followuptype stores the followupdays value.
-                                DB.ExecuteDataset("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
+                                Cmd("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
                                     DB.NewDBParameter("@p1", id),
                                     DB.NewDBParameter("@p2", context.Request["actiontype" + i]),
-                                    DB.NewDBParameter("@p3", (context.Request["followuptype" + i] == "0") ? "-99999" : context.Request["followupdays" + i]));
+                                    DB.NewDBParameter("@p3", (context.Request["followuptype" + i] == "0") ? "-99999" : context.Request["followupdays" + i])).ExecuteNonQuery();
                             }
                             else if (context.Request["actiontype" + i] == "8")
                             {
                                 // Type 8 is always stored with typeid 1. Its actionaction field is
                                 // ignored.
-                                DB.ExecuteDataset("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
+                                Cmd("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
                                     DB.NewDBParameter("@p1", id),
                                     DB.NewDBParameter("@p2", 8),
-                                    DB.NewDBParameter("@p3", 1));
+                                    DB.NewDBParameter("@p3", 1)).ExecuteNonQuery();
                             }
                             else
                             {
-                                DB.ExecuteDataset("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
+                                Cmd("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@p1,@p2,@p3)",
                                     DB.NewDBParameter("@p1", id),
                                     DB.NewDBParameter("@p2", context.Request["actiontype" + i]),
-                                    DB.NewDBParameter("@p3", context.Request["actionaction" + i]));
+                                    DB.NewDBParameter("@p3", context.Request["actionaction" + i])).ExecuteNonQuery();
                             }
                         }
+                    }
+                    tran.Commit();
+                    }
                     }
 
                     // Three single-value rows, always in this order: name and description
