@@ -399,7 +399,7 @@ namespace GARTATRO.CF
                     {
                         htmlHelper += ", ";
                     }
-                    htmlHelper += type["typename"];
+                    htmlHelper += HttpUtility.HtmlEncode(type["typename"].ToString());
                 }
 
                 var typesOut = "";
@@ -418,9 +418,9 @@ namespace GARTATRO.CF
                     }
                     typesOut = typesOut + "<div>" +
                                "<div style=\"background: url('" + General.PathPrefix() + "helpdesk/icons/" +
-                               type["icon"] + "') 0px 0px no-repeat; padding-left: 18px; color: " +
-                               CacheController.GetItemFromCache(Enums.CacheItem.TicketType, Enums.TranslationAttribute.Color, type["tickettypeid"].ToString()) + ";\">" +
-                               type["typename"] + "</div></div>";
+                               HttpUtility.HtmlEncode(type["icon"].ToString()) + "') 0px 0px no-repeat; padding-left: 18px; color: " +
+                               HttpUtility.HtmlEncode(Convert.ToString(CacheController.GetItemFromCache(Enums.CacheItem.TicketType, Enums.TranslationAttribute.Color, type["tickettypeid"].ToString()))) + ";\">" +
+                               HttpUtility.HtmlEncode(type["typename"].ToString()) + "</div></div>";
                 }
 
                 var typesText = "<div title=\"" + htmlHelper + "\">" + typesOut + "</div>";
@@ -436,7 +436,7 @@ namespace GARTATRO.CF
                     {
                         htmlHelper += ", ";
                     }
-                    htmlHelper += state["statename"];
+                    htmlHelper += HttpUtility.HtmlEncode(state["statename"].ToString());
                 }
 
                 var stateOut = "";
@@ -454,8 +454,8 @@ namespace GARTATRO.CF
                         stateOut += "<div>, </div>";
                     }
                     stateOut = stateOut + "<div>" +
-                               "<div style=\"color: " + state["color"] + ";\">" +
-                               state["statename"] + "</div></div>";
+                               "<div style=\"color: " + HttpUtility.HtmlEncode(state["color"].ToString()) + ";\">" +
+                               HttpUtility.HtmlEncode(state["statename"].ToString()) + "</div></div>";
                 }
 
                 var statesText = "<div title=\"" + htmlHelper + "\">" + stateOut + "</div>";
