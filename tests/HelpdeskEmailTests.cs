@@ -120,12 +120,23 @@ namespace Tests {
             Assert.Contains("[\"Rule1b\"],[\"Printers2\"]", Post(client, "__VIEWSTATE", "", "action", "editrule", "id", one, "name", "Rule1b", "description", "Printers2", "nrofconditions", "1", "nrofactions", "1",
                 "conditiontype1", "2", "conditioncondition1", "1", "conditiontext1", "Printers", "actiontype1", "1", "actionaction1", "3", "chksm", Checksum("Rule1bPrinters")));
             Assert.Equal("2|1|Printers", Sql("SELECT type, condition, text FROM htblspecialrulesconditions WHERE ruleid = " + one));
+            // A save whose task data is malformed fails as a whole: the rule keeps its conditions and actions.
+            Assert.Contains("\"Error\":true", Post(client, "__VIEWSTATE", "", "action", "editrule", "id", one, "name", "Rule1b", "description", "Printers2", "nrofconditions", "1", "nrofactions", "2",
+                "conditiontype1", "1", "conditioncondition1", "1", "conditiontext1", "Printers", "actiontype1", "1", "actionaction1", "4", "actiontype2", "6", "tasktypeselect2", "1",
+                "taskdelay2", "0", "taskrequired2", "10", "tasktitle2", "Check", "taskdescription2", "", "agents2", "x", "chksm", Checksum("Rule1bPrinters")));
+            Assert.Equal("2|1|Printers", Sql("SELECT type, condition, text FROM htblspecialrulesconditions WHERE ruleid = " + one));
+            Assert.Equal("1|3", Sql("SELECT type, typeid FROM htblspecialrulesactions WHERE ruleid = " + one));
             Assert.Contains("\"Error\":false", Post(client, "action", "tbldispatching", "ruleid", two, "name", "Rule2b", "description", "Very urgent"));
             Assert.Contains("\"Error\":false", Post(client, "action", "dispatchingsort", "ids", two + "," + one));
             Assert.Contains("\"Error\":false", Post(client, "action", "CHKtbldispatching", "ruleid", one, "enabled", "0"));
             Assert.Contains("\"Error\":false", Post(client, "action", "CHKtbldispatching", "ruleid", one, "stopdispatching", "1"));
             Assert.Equal("Rule1b|2|1|0", Sql("SELECT name, sortorder, stopdispatching, enabled FROM htblspecialrules WHERE ruleid = " + one));
             Assert.Equal("Rule2b|Very urgent|1", Sql("SELECT name, description, sortorder FROM htblspecialrules WHERE ruleid = " + two));
+            // An inline edit of the name alone leaves the description as it was.
+            Assert.Contains("[\"Rule2c\"]", Post(client, "action", "tbldispatching", "ruleid", two, "name", "Rule2c", "value", "Rule2c"));
+            Assert.Equal("Rule2c|Very urgent", Sql("SELECT name, description FROM htblspecialrules WHERE ruleid = " + two));
+            Assert.Contains("\"&lt;b&gt;Rule3&lt;/b&gt;\",\"&lt;i&gt;Bold&lt;/i&gt;\"", Post(client, "__VIEWSTATE", "", "action", "addrule", "name", "<b>Rule3</b>", "description", "<i>Bold</i>",
+                "nrofconditions", "1", "nrofactions", "1", "conditiontype1", "1", "conditioncondition1", "1", "conditiontext1", "Bold", "actiontype1", "8", "chksm", Checksum("<b>Rule3</b>Bold")));
             Assert.Contains("\"name\":\"Open\"", Post(client, "action", "getdata", "type", "2"));
             Assert.Contains("Input string was not in a correct format.", Post(client, "action", "deleterule", "ruleid", "x"));
             Assert.Contains("\"Error\":false", Post(client, "action", "deleterule", "ruleid", two));
@@ -178,6 +189,10 @@ namespace Tests {
             Assert.Contains("\"Open\"", Post(client, "action", "acunfilledstates"));
             Assert.Contains("\"Error\":false", Post(client, "action", "deleteautomaticclose", "autocloseid", id));
             Assert.Equal("0|0", Sql("SELECT (SELECT COUNT(*) FROM htblautomaticclose WHERE autocloseid = " + id + "), (SELECT COUNT(*) FROM htblautomaticclosetickettypes WHERE autocloseid = " + id + ")"));
+            // Ticket type names are HTML-encoded in the new rule's row.
+            string kiosk = Sql("INSERT INTO htbltickettypes (typename, icon) VALUES ('<b>Kiosk</b>', 'general.png'); SELECT last_insert_rowid();");
+            Assert.Contains(">&lt;b&gt;Kiosk&lt;/b&gt;<", Post(client, "__VIEWSTATE", "", "action", "addautomaticclose", "time1a", "3", "time2a", "2", "time3a", "1", "time1b", "1", "time2b", "1", "time3b", "0",
+                "message1", "Please reply", "message2", "Closed now", "showntypes", kiosk, "shownstates", "4"));
         }
     }
 }

@@ -190,6 +190,9 @@ namespace Tests {
             Assert.Equal("0", Sql("SELECT Approved FROM tblSoftwareUni WHERE SoftID = 9803"));
             Assert.Equal("Mozilla Foundation", Get(client, url + "?action=savesoftware&rowid=9803&softwareName=Mozilla%20Firefox&SoftwarePublisher=Mozilla%20Foundation&value=Mozilla%20Foundation").Trim());
             Assert.Equal("Mozilla Foundation", Sql("SELECT SoftwarePublisher FROM tblSoftwareUni WHERE SoftID = 9803"));
+            // An inline edit of the name alone leaves the publisher as it was.
+            Assert.Equal("Mozilla Firefox ESR", Get(client, url + "?action=savesoftware&rowid=9803&softwareName=Mozilla%20Firefox%20ESR&value=Mozilla%20Firefox%20ESR").Trim());
+            Assert.Equal("Mozilla Firefox ESR|Mozilla Foundation", Sql("SELECT softwareName, SoftwarePublisher FROM tblSoftwareUni WHERE SoftID = 9803"));
             Assert.Contains("Input string was not in a correct format.", Get(client, url + "?action=getsoftware&sEcho=x"));
         }
 
