@@ -471,8 +471,8 @@ namespace GARTATRO.CF
                     jsReturnObject.AddedRows.Add(
                         new string[] {
                             q.ToString(),
-                            name,
-                            desc, 
+                            HttpUtility.HtmlEncode(name),
+                            HttpUtility.HtmlEncode(desc), 
                             "<a href=\"#\" class=\"down\"><img src=\"" + General.PathPrefix() + "img/ContextMenu/arrow_down.png\" /></a><a href=\"#\" class=\"up\"><img src=\"" + General.PathPrefix() + "img/ContextMenu/arrow_up.png\" /></a>",
                             "<input type=\"checkbox\" title=\"enabled\" name=\"enabled\" checked=\"checked\"/>",                            
                             "<input type=\"checkbox\" title=\"stopdispatching\" name=\"stopdispatching\" " + (stopdispatching ? "checked=\"checked\"" : "") + "/>",
@@ -605,20 +605,22 @@ namespace GARTATRO.CF
             try
             {
                 int id = int.Parse(context.Request["ruleid"]);
-                string newname = context.Request["name"] ?? context.Request["value"];
-                string newdesc = context.Request["description"] ?? context.Request["value"];
+                // The inline edit names the column it edits (name or description); a column the
+                // request does not name keeps its stored text.
+                string newname = context.Request["name"];
+                string newdesc = context.Request["description"];
                 IDbDataParameter[] parameters;
 
                 string rulename = (string)DB.ExecuteScalar("Select name from htblspecialrules where ruleid=@p1", new IDbDataParameter[] { DB.NewDBParameter("@p1", id) });
                 
-                string sql = "UPDATE htblspecialrules SET name=@p1, description=@p2 WHERE ruleid=@p3";
+                string sql = "UPDATE htblspecialrules SET name=COALESCE(@p1, name), description=COALESCE(@p2, description) WHERE ruleid=@p3";
                 parameters = new IDbDataParameter[3];
-                parameters[0] = DB.NewDBParameter("@p1", newname);
-                parameters[1] = DB.NewDBParameter("@p2", newdesc);
+                parameters[0] = DB.NewDBParameter("@p1", (object)newname ?? DBNull.Value);
+                parameters[1] = DB.NewDBParameter("@p2", (object)newdesc ?? DBNull.Value);
                 parameters[2] = DB.NewDBParameter("@p3", id);
                 DB.ExecuteNonQuery(sql, parameters);
 
-                jsReturnObject.AddedRows.Add(new string[] { context.Request["value"] });
+                jsReturnObject.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["value"]) });
 
                 ConfigLog.Write((int)ChangeType.updated, "Altered ticket dispatching rule: '" + rulename + "'. (Ticket dispatching)", User.Current());
 
@@ -634,7 +636,7 @@ namespace GARTATRO.CF
                 jsReturnObject.Error = true;
                 jsReturnObject.Emsg = ex.Message;
 
-                jsReturnObject.AddedRows.Add(new string[] { context.Request["originalvalue"] });
+                jsReturnObject.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["originalvalue"]) });
             }
             Page.Response.Write(jsReturnObject.GetJson());
         }
