@@ -1038,8 +1038,8 @@ namespace GARTATRO {
 
 			string errorMsg = "";
 			if (commandText.ToLowerInvariant().Contains("htbl")  && !User.Current().IsInRole(Enums.Permission.ViewHelpdeskReports)) {
-                //allow access if the query is accessed from a widget
-                if (HttpContext.Current.Request["HDReportWidget"] != "true")
+                //allow access if the query is run by the helpdesk report widget itself
+                if (!string.Equals(HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath, "~/Widgets/HelpdeskReport.aspx", StringComparison.OrdinalIgnoreCase))
                 {
                     errorMsg = "Report not allowed. You need permission to view reports containing helpdesk tables";
                 }
