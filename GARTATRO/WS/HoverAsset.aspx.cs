@@ -70,6 +70,8 @@ namespace GARTATRO.WS
                     }
                     else if (context.Request["comp"].Length >= 5 && context.Request["comp"].Substring(0, 5) == "hdu||")
                     {
+                        User.Current().CheckAgentRedirect();
+
                         string exec = "SELECT username FROM htblusers WHERE userid = @p1";
 
                         string username = DB.ExecuteScalar(exec, true, DB.NewDBParameter("@p1", User.Current().UserID)).ToString();
