@@ -37,18 +37,18 @@ namespace GARTATRO
         private static readonly int _maxSearchHits = 10001;
 
         /// <summary>
-        /// The FSDirectory is opened once and cached. Any leftover write lock is removed before the
-        /// directory is returned.
+        /// The FSDirectory is opened once and cached. A write lock left over from before the start is
+        /// removed when the directory is first opened, not on later calls, where it is a running writer's.
         /// </summary>
         private static FSDirectory GetLuceneDirectory()
         {
             if (_luceneDir == null)
             {
                 _luceneDir = FSDirectory.Open(new DirectoryInfo(_luceneDexPath));
-            }
-            if (IndexWriter.IsLocked(_luceneDir))
-            {
-                IndexWriter.Unlock(_luceneDir);
+                if (IndexWriter.IsLocked(_luceneDir))
+                {
+                    IndexWriter.Unlock(_luceneDir);
+                }
             }
             return _luceneDir;
         }
