@@ -152,6 +152,18 @@ namespace Tests {
         }
 
         [Fact]
+        public void HelpdeskReportIsRefusedWithoutThePermissionOutsideTheHelpdeskReportWidget() {
+            // agent2's role lacks "View Reports Containing Helpdesk Tables", whatever the request adds.
+            var client = SignedIn("RALVORIX\\agent2", "agent2pass");
+            const string refused = "{\"Error\":true,\"Emsg\":\"Report not allowed. You need permission to view reports containing helpdesk tables\"";
+            Assert.StartsWith(refused, Get(client, "/reportjson.aspx?det=web50repTicketsByState"));
+            Assert.StartsWith(refused, Get(client, "/reportjson.aspx?det=web50repTicketsByState&HDReportWidget=true"));
+            // The helpdesk report widget runs its own report for the agent (a box on agent2's helpdesk tab).
+            Sql("INSERT OR IGNORE INTO tsysWebTabControls (TabControlID, TabID, ControlID, RowID, ColumnID, State) VALUES (9490, 9403, 9426, 2, 1, '<bc.State><report>web50repTicketsByState</report><txtheight>200</txtheight><txtTop>5</txtTop></bc.State>')");
+            Assert.Contains("<div class=\"widgettitle\">Helpdesk: tickets by state (", Get(client, "/Widgets/HelpdeskReport.aspx?TabControlID=9490"));
+        }
+
+        [Fact]
         public void ReportEditorCreatesSavesAndChangesAReport() {
             var client = SignedIn();
             string editor = Get(client, "/editreport.aspx?det=web50repAssetsByDomain");
