@@ -220,6 +220,10 @@ namespace Tests {
 
             // Another user's ticket: the code sends the user back to the list with its message.
             Assert.Equal("/helpdesk/Tickets.aspx?notAllowed=true", Target(client.GetAsync("/helpdesk/ticket.aspx?tid=7102").Result));
+
+            // The hover card of a helpdesk user (agent1) is for agents: the end user is sent to the no-access page.
+            Assert.Equal("/noaccess.aspx?failed=1&permission=Agent%20Permissions", Target(client.GetAsync("/hoverasset.aspx?comp=hdu||2").Result));
+            Assert.Equal(HttpStatusCode.OK, SignedIn().GetAsync("/hoverasset.aspx?comp=hdu||2").Result.StatusCode);
         }
 
         /// <summary>Clicks the submit button of the given id on the page as a browser does: the fields of its form (the
