@@ -256,6 +256,8 @@ namespace GARTATRO.WS
                 for (rowIndex = 0; rowIndex < history.Rows.Count; rowIndex++)
                 {
                     row = history.Rows[rowIndex];
+                    // Custom field values are HTML only once FormatFieldValue has encoded them; a field that no longer exists has no type and its values stay plain text.
+                    bool fieldValuesFormatted = false;
                     try
                     {
                         switch (row["typeid"].ToString())
@@ -311,6 +313,8 @@ namespace GARTATRO.WS
                         {
                             row["action"] = FormatFieldValue((GARTATRO.Enums.CustomFieldType)row["cftype"], row["action"].ToString());
                         }
+
+                        fieldValuesFormatted = true;
                     }
                     catch
                     {
@@ -318,7 +322,7 @@ namespace GARTATRO.WS
 
                     rowValues = new[]{row["typeid"].ToString(), System.Web.HttpUtility.HtmlEncode(row["name"].ToString()), ((System.DateTime)row["date"]).ToString(User.Current().DateFormatTime, System.Globalization.CultureInfo.InvariantCulture),
                         System.Web.HttpUtility.HtmlEncode(row["actionname"].ToString()), System.Web.HttpUtility.HtmlEncode(row["iconcolor"].ToString()),
-                        System.Web.HttpUtility.HtmlEncode(row["reason"].ToString()), System.Web.HttpUtility.HtmlEncode(row["status"].ToString()), (row["typeid"].ToString() == "18" || row["typeid"].ToString() == "17" || row["typeid"].ToString() == "16" ? row["action"].ToString() : System.Web.HttpUtility.HtmlEncode(row["action"].ToString())), System.Web.HttpUtility.HtmlEncode(row["type"].ToString()), row["newvalue"].ToString()};
+                        System.Web.HttpUtility.HtmlEncode(row["reason"].ToString()), System.Web.HttpUtility.HtmlEncode(row["status"].ToString()), (fieldValuesFormatted && (row["typeid"].ToString() == "18" || row["typeid"].ToString() == "17") ? row["action"].ToString() : System.Web.HttpUtility.HtmlEncode(row["action"].ToString())), System.Web.HttpUtility.HtmlEncode(row["type"].ToString()), (fieldValuesFormatted && (row["typeid"].ToString() == "16" || row["typeid"].ToString() == "18") ? row["newvalue"].ToString() : System.Web.HttpUtility.HtmlEncode(row["newvalue"].ToString()))};
                     result.AddedRows.Add(rowValues);
                 }
 
