@@ -3430,7 +3430,8 @@ namespace GARTATRO.CF
                 {
                     DirectoryInfo dinfo = new DirectoryInfo(current.Server.MapPath("~") + "\\helpdesk\\templatefiles\\");
 
-                    FileInfo[] fi = dinfo.GetFiles("*" + id + "_*");
+                    // A template's attachments are saved as "<id>_<name>", its images as "_<id>_<name>".
+                    FileInfo[] fi = dinfo.GetFiles(id + "_*").Concat(dinfo.GetFiles("_" + id + "_*")).ToArray();
 
                     foreach (FileInfo info in fi)
                     {

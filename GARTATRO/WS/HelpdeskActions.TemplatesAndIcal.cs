@@ -65,7 +65,8 @@ namespace GARTATRO.WS {
                 DB.ExecuteDataset(query, new IDbDataParameter[] { DB.NewDBParameter("@p1", tempid) });
                 if (Directory.Exists(current.Server.MapPath("~") + @"\helpdesk\templatefiles\")) {
                     DirectoryInfo directory = new DirectoryInfo(current.Server.MapPath("~") + @"\helpdesk\templatefiles\");
-                    foreach (FileInfo file in directory.GetFiles("*" + tempid.ToString() + "_*")) {
+                    // A template's attachments are saved as "<id>_<name>", its images as "_<id>_<name>".
+                    foreach (FileInfo file in directory.GetFiles(tempid.ToString() + "_*").Concat(directory.GetFiles("_" + tempid.ToString() + "_*"))) {
                         file.Delete();
                     }
                 }
