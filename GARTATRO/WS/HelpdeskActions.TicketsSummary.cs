@@ -75,12 +75,13 @@ namespace GARTATRO.WS
                         break;
                     case 4:
                         {
-                            // DayOfWeek counts from Sunday as 0, so subtracting 1 makes Monday 0.
+                            // DayOfWeek counts from Sunday as 0; shifted by 6 modulo 7 Monday is 0 and
+                            // Sunday 6, the last day of the week that began the Monday before.
                             // On a Wednesday, dow is 2 and the range runs from Monday 00:00 to
-                            // Sunday 00:00.
-                            int dow = Convert.ToInt32(today.DayOfWeek) - 1;
+                            // the last tick of Sunday.
+                            int dow = (Convert.ToInt32(today.DayOfWeek) + 6) % 7;
                             a1 = today.AddDays(-dow);
-                            a2 = today.AddDays(6 - dow);
+                            a2 = today.AddDays(7 - dow).AddTicks(-1);
                         }
                         break;
                     case 5: //laatste 7d
@@ -671,7 +672,7 @@ namespace GARTATRO.WS
                     {
                         TimeSpan tsd = (DateTime)tickets.Rows[i]["slaresolved"] - (DateTime)tickets.Rows[i]["slainitial"];
 
-                        if (tsd.Seconds > 0)
+                        if (tsd.TotalSeconds > 0)
                         {
                             if (tickets.Rows[i]["closeddate"].ToString() != "")
                             {
