@@ -69,6 +69,13 @@ namespace Tests {
             Assert.StartsWith("{\"Error\":false,", Get(client, "action=setticketssummary&selected=1,1,01/01/2025,31/12/2025,0|||&sort=1&order=DESC&amount=10&page=1&optionalFilters=&operatorfilters=&comparatorfilters=&tableidfilters="));
             Assert.Equal("2025-01-01 00:00:00|10", Sql("SELECT time1 || '|' || amount FROM htblticketssummary WHERE userid = 1"));
             Assert.StartsWith("{\"Error\":false,\"Emsg\":\"0\"", client.GetAsync("/helpdesk/HelpdeskActions.aspx?action=ticketssummary").Result.Content.ReadAsStringAsync().Result);
+            // A ticket closed at 12:00 with its resolve deadline a whole day after the response deadline: 2 hours late for
+            // the response, 22 hours left of the resolve time.
+            Sql("INSERT INTO htblticket (ticketid, subject, date, fromuserid, agentid, tickettypeid, ticketstateid, priority, sourceid, slaname, slainitial, slaresolved, resolvecalc)"
+                + " VALUES (8990, 'Closed within the SLA', '2020-03-02 08:00:00', 1, 1, 2, 1, 2, 1, 'Standard', '2020-03-02 10:00:00', '2020-03-03 10:00:00', 1); INSERT INTO htblticketteam (ticketid, teamid) VALUES (8990, 1);"
+                + " INSERT INTO htblhistory (ticketid, userid, typeid, ticketstateid, status, date) VALUES (8990, 1, 13, 2, 0, '2020-03-02 08:00:00'), (8990, 1, 1, 1, 0, '2020-03-02 12:00:00')");
+            Assert.Contains("\"-2h \",\"22h \"", Get(client, "action=setticketssummary&selected=1,1,01/03/2020,31/03/2020,0|||&sort=1&order=DESC&amount=10&page=1&optionalFilters=&operatorfilters=&comparatorfilters=&tableidfilters="));
+            Sql("DELETE FROM htblhistory WHERE ticketid = 8990; DELETE FROM htblticketteam WHERE ticketid = 8990; DELETE FROM htblticket WHERE ticketid = 8990");
             Sql("DELETE FROM htblticketssummary WHERE userid = 1; INSERT INTO htblticketssummary (summaryid, userid, customtime, standardtime, time1, time2, endtoday, agents, tickettypes, [sort], [order], amount)"
                 + " VALUES (1, 1, 0, 11, '2026-12-01 00:00:00', '2026-12-14 00:00:00', 1, '', '', 1, 0, 100)");
 

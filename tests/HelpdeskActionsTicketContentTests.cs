@@ -84,8 +84,13 @@ namespace Tests {
             Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "run-tests", "site", "helpdesk", "templatefiles", "_8002_logo.png")));
             Assert.Contains("\"Error\":false", Post(client, "action=edittemplate&id=8002", "name", "Closing words", "templatetext", "<p><img src=\"/helpdesk/templatefiles/_8002_logo.png\"></p>", "templatecategory", "8001", "inlineattachmentste", "0", "filestodelete", ""));
             Assert.Equal("<p><img src=\"cid:[draggedimg]@logo.png\"></p>", Sql("SELECT text FROM htbltemplates WHERE templateid = 8002"));
+            // Deleting template 8003 deletes its attachment (8003_) and image (_8003_), not the attachment of template 18003.
+            string templateFiles = Path.Combine(SiteFixture.Root, "run-tests", "site", "helpdesk", "templatefiles");
+            foreach (string file in new[] { "8003_notice.txt", "_8003_logo.png", "18003_notice.txt" }) File.WriteAllText(Path.Combine(templateFiles, file), "text");
             Assert.StartsWith(Ok, Get(client, "action=deltemplate&tempid=8003"));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM htbltemplates WHERE templateid = 8003"));
+            Assert.False(File.Exists(Path.Combine(templateFiles, "8003_notice.txt")) || File.Exists(Path.Combine(templateFiles, "_8003_logo.png")));
+            Assert.True(File.Exists(Path.Combine(templateFiles, "18003_notice.txt")));
             Assert.Contains("Deleted ticket template: 'Old holiday notice'.", Sql("SELECT Description FROM tblConfigLog"));
 
             Assert.Contains("<option value=\"2\">Connect a second monitor</option>", Get(client, "action=selectknowledge&new=1"));
@@ -123,8 +128,11 @@ namespace Tests {
             Assert.Contains("name=\"minutes\" value=\"30\"", form);
             Assert.Contains("Input string was not in a correct format.", Post(client, "action=settimeworked&id=8007&nid=8002", "days", "x", "hours", "1", "minutes", "30"));
 
+            // A custom field value kept in the history after its field (8999) was deleted is shown as text.
+            Sql("INSERT INTO htblhistory (ticketid, userid, typeid, fieldid, newvalue, status, date) VALUES (8007, 1, 16, 8999, '<b>Room 12</b>', 1, '2026-12-10 10:00:00')");
             string history = Get(client, "action=gettickethistory&tid=8007");
             Assert.StartsWith(Ok, history);
+            Assert.Contains("\"&lt;b&gt;Room 12&lt;/b&gt;\"]", history);
             Assert.Contains("[\"48\",\"Administrator\",", history);
             Assert.Contains("1&amp;nbsp;hours&amp;nbsp;30&amp;nbsp;minutes", history, StringComparison.OrdinalIgnoreCase);
             Assert.Contains("[\"1\",\"Client Six\",", history);
